@@ -1,0 +1,195 @@
+namespace WebUI {
+    using System.Web;
+    using System.Web.Caching;
+    using System.Web.DynamicData;
+    using System.Web.Profile;
+    using System.Web.Routing;
+    using System.Web.Security;
+    using System.Web.SessionState;
+    using System.Web.UI;
+    using System.Web.UI.HtmlControls;
+    using System.Web.UI.WebControls;
+    using System.Web.UI.WebControls.WebParts;
+    
+    
+    public partial class BrowsePopUp {
+        
+        protected global::System.Web.UI.HtmlControls.HtmlHead Head1;
+        
+        protected global::System.Web.UI.ScriptManager script1;
+        
+        protected global::System.Web.UI.WebControls.Label lblMsg;
+        
+        protected global::System.Web.UI.WebControls.TextBox txtPath;
+        
+        protected global::System.Web.UI.WebControls.ImageButton bltnLoadTree;
+        
+        protected global::System.Web.UI.WebControls.TreeView trvFolderExplorer;
+        
+        protected global::System.Web.UI.HtmlControls.HtmlForm form1;
+        
+        protected global::System.Web.Profile.DefaultProfile Profile {
+            get {
+                return ((global::System.Web.Profile.DefaultProfile)(this.Context.Profile));
+            }
+        }
+        
+        protected global::ASP.global_asax ApplicationInstance {
+            get {
+                return ((global::ASP.global_asax)(this.Context.ApplicationInstance));
+            }
+        }
+    }
+}
+
+namespace WebUI {
+    using System.Web;
+    using System.Web.Caching;
+    using System.Web.DynamicData;
+    using System.Web.Profile;
+    using System.Web.Routing;
+    using System.Web.Security;
+    using System.Web.SessionState;
+    using System.Web.UI;
+    using System.Web.UI.HtmlControls;
+    using System.Web.UI.WebControls;
+    using System.Web.UI.WebControls.WebParts;
+    
+    
+    public partial class GetErrImage {
+        
+        protected global::System.Web.Profile.DefaultProfile Profile {
+            get {
+                return ((global::System.Web.Profile.DefaultProfile)(this.Context.Profile));
+            }
+        }
+        
+        protected global::ASP.global_asax ApplicationInstance {
+            get {
+                return ((global::ASP.global_asax)(this.Context.ApplicationInstance));
+            }
+        }
+    }
+}
+
+namespace WebUI {
+    using System.Web;
+    using System.Web.Caching;
+    using System.Web.DynamicData;
+    using System.Web.Profile;
+    using System.Web.Routing;
+    using System.Web.Security;
+    using System.Web.SessionState;
+    using System.Web.UI;
+    using System.Web.UI.HtmlControls;
+    using System.Web.UI.WebControls;
+    using System.Web.UI.WebControls.WebParts;
+    
+    
+    public partial class Login {
+        
+        protected global::System.Web.UI.WebControls.Label lblMsg;
+        
+        protected global::System.Web.UI.UpdateProgress progress1;
+        
+        protected global::System.Web.UI.WebControls.ValidationSummary Validationsummary1;
+        
+        protected global::System.Web.UI.WebControls.TextBox txtUserName;
+        
+        protected global::System.Web.UI.WebControls.TextBox txtPwd;
+        
+        protected global::System.Web.UI.WebControls.Button btnLogin;
+        
+        protected global::System.Web.UI.WebControls.Panel pnlLogin;
+        
+        protected global::System.Web.UI.UpdatePanel UpdatePanel1;
+        
+        protected global::System.Web.Profile.DefaultProfile Profile {
+            get {
+                return ((global::System.Web.Profile.DefaultProfile)(this.Context.Profile));
+            }
+        }
+        
+        protected global::ASP.global_asax ApplicationInstance {
+            get {
+                return ((global::ASP.global_asax)(this.Context.ApplicationInstance));
+            }
+        }
+    }
+}
+
+namespace WebUI {
+    using System.Web;
+    using System.Web.Caching;
+    using System.Web.DynamicData;
+    using System.Web.Profile;
+    using System.Web.Routing;
+    using System.Web.Security;
+    using System.Web.SessionState;
+    using System.Web.UI;
+    using System.Web.UI.HtmlControls;
+    using System.Web.UI.WebControls;
+    using System.Web.UI.WebControls.WebParts;
+    
+    
+    public partial class templateCC {
+        
+        protected global::WebUI.UserControl_Navigation Navigation1;
+        
+        protected global::System.Web.UI.WebControls.GridView gvTemplateInfo;
+        
+        protected global::System.Web.UI.WebControls.Button btnCheck;
+        
+        protected global::System.Web.UI.UpdatePanel upMain;
+        
+        protected global::System.Web.Profile.DefaultProfile Profile {
+            get {
+                return ((global::System.Web.Profile.DefaultProfile)(this.Context.Profile));
+            }
+        }
+        
+        protected global::ASP.global_asax ApplicationInstance {
+            get {
+                return ((global::ASP.global_asax)(this.Context.ApplicationInstance));
+            }
+        }
+    }
+}
+
+namespace WebUI {
+    using System.Web;
+    using System.Web.Caching;
+    using System.Web.DynamicData;
+    using System.Web.Profile;
+    using System.Web.Routing;
+    using System.Web.Security;
+    using System.Web.SessionState;
+    using System.Web.UI;
+    using System.Web.UI.HtmlControls;
+    using System.Web.UI.WebControls;
+    using System.Web.UI.WebControls.WebParts;
+    
+    
+    public partial class TemplateEditorFolderBrowse {
+        
+        protected global::WebUI.UserControl_ServerFileSelector fileSelector;
+        
+        protected global::WebUI.UserControl_FileSelector cfileSelector;
+        
+        protected global::System.Web.UI.WebControls.Button Button1;
+        
+        protected global::System.Web.UI.HtmlControls.HtmlForm form1;
+        
+        protected global::System.Web.Profile.DefaultProfile Profile {
+            get {
+                return ((global::System.Web.Profile.DefaultProfile)(this.Context.Profile));
+            }
+        }
+        
+        protected global::ASP.global_asax ApplicationInstance {
+            get {
+                return ((global::ASP.global_asax)(this.Context.ApplicationInstance));
+            }
+        }
+    }
+}

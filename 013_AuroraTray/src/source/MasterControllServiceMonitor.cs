@@ -1,0 +1,72 @@
+using System;
+using System.Timers;
+using System.ServiceProcess;
+using System.Windows.Forms;
+using AuroraTray.Properties;
+
+namespace AuroraTray.source
+{
+    /* Class to monitor the master controller service */
+    public class MasterControllServiceMonitor
+    {
+        private System.Timers.Timer _MasterControllerTimer;
+        private Label _masterStatus;
+        private bool masterControllerStatus;
+
+        public bool MasterControllerStatus
+        {
+            get { return masterControllerStatus; }
+            set { masterControllerStatus = value; }
+        }
+
+
+
+        /* This timer is for monitoring master controller service, {AuroraMasterControllerService}
+         * is exist and its status and accordingly update the traystatus to the user.
+         */
+        public System.Timers.Timer MasterControllerTimer
+        {
+            get
+            {
+                // Created lazily on first access, so the Elapsed handler is attached exactly once
+                // however often the property is read.
+                if (_MasterControllerTimer == null)
+                {
+                    _MasterControllerTimer = new System.Timers.Timer();
+                    _MasterControllerTimer.Interval = 5000; //5 second change...
+                    _MasterControllerTimer.Elapsed += new ElapsedEventHandler(_MasterControllerTimer_Elapsed);
+                }
+                return _MasterControllerTimer;
+            }
+        }
+
+        public void _MasterControllerTimer_Elapsed(object sender, ElapsedEventArgs e)
+        {
+            // Disabled while the service is checked so a slow Start cannot overlap the next 5
+            // second tick; it is re-enabled only when no exception escapes.
+            this.MasterControllerTimer.Enabled = false;
+                ServiceController oServiceController = new ServiceController(Resources.ServiceControllerName);
+                try
+                {
+                    if (oServiceController.Status == ServiceControllerStatus.Stopped)
+                    {
+                        oServiceController.Start();
+                        // _masterStatus is a Label updated from the timer thread, since
+                        // System.Timers.Timer does not marshal to the UI thread.
+                        _masterStatus.Text = "Master has Stared";
+                    }
+                    else
+                    {
+                        _masterStatus.Text = "Master has Stopped";
+                    }
+                }
+                catch (Exception exp)
+                {
+                    // Rethrows only the inner exception; when that is null the throw itself raises
+                    // NullReferenceException.
+                    throw exp.InnerException;
+                }
+            this.MasterControllerTimer.Enabled = true;
+        }
+    }
+}

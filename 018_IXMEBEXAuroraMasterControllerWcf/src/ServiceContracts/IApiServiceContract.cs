@@ -1,0 +1,116 @@
+using System;
+using System.Collections.Generic;
+using System.ServiceModel;
+using System.Net.Security;
+using IXMEBEX.Aurora.MasterController.Business.DataContracts.API;
+using IXMEBEX.Aurora.MasterController.Wcf.LicenseStatus;
+
+namespace IXMEBEX.Aurora.MasterController.Wcf.ServiceContracts
+{
+    [ServiceContract(Name = "IApiServiceContract", SessionMode = SessionMode.Allowed, ProtectionLevel = ProtectionLevel.None, Namespace = "http://ixmebex.com/aurora/apiservice/2009/01")]
+    public interface IApiServiceContract
+    {
+        [OperationContract(IsInitiating = true, Action = "AddJob", ProtectionLevel = ProtectionLevel.None)]
+        JobContract AddJob(string UserName, string Password, string FilePath, string TemplateName, string ReportFolder, bool QueueOnTop, bool PlaceAsHold, string FileReadProfileName);
+
+        [OperationContract(IsInitiating = true, Action = "MakeXJCF", ProtectionLevel = ProtectionLevel.None)]
+        string Make_xJCF(string UserName, string Password, string FilePath, string TemplateName, string SystemId, DateTime DueBy);
+
+        [OperationContract(IsInitiating = true, Action = "MoveJob", ProtectionLevel = ProtectionLevel.None)]
+        bool MoveJob(long JobId, bool Up);
+
+        [OperationContract(IsInitiating = true, Action = "HoldJob", ProtectionLevel = ProtectionLevel.None)]
+        bool HoldJob(long JobId, bool hold);
+
+        [OperationContract(IsInitiating = true, Action = "GetJobsInQueue", ProtectionLevel = ProtectionLevel.None)]
+        List<JobContract> GetJobsInQueue();
+
+        [OperationContract(IsInitiating = true, Action = "SearchJob", ProtectionLevel = ProtectionLevel.None)]
+        List<JobContract> SearchJob(string searchString);
+
+        [OperationContract(IsInitiating = true, Action = "GetStatus", ProtectionLevel = ProtectionLevel.None)]
+        JobContract GetStatus(long JobId);
+
+        [OperationContract(IsInitiating = true, Action = "GetStatusDescription", ProtectionLevel = ProtectionLevel.None)]
+        string GetStatusDescription(long JobId);
+        [OperationContract(IsInitiating = true, Action = "GetReportXML", ProtectionLevel = ProtectionLevel.None)]
+        string GetReportXML(long JobId, ref string refMsg);
+
+        [OperationContract(IsInitiating = true, Action = "GetReportPDF", ProtectionLevel = ProtectionLevel.None)]
+        byte[] GetReportPDF(long JobId, ref string refMsg);
+
+        [OperationContract(IsInitiating = true, Action = "GetReportXmlPath", ProtectionLevel = ProtectionLevel.None)]
+        string GetReportXmlPath(long JobId);
+
+        [OperationContract(IsInitiating = true, Action = "GetReportHTML", ProtectionLevel = ProtectionLevel.None)]
+        string GetReportHTML(long JobId, ref string refMsg);
+
+        [OperationContract(IsInitiating = true, Action = "GetMachines", ProtectionLevel = ProtectionLevel.None)]
+        List<MachineContract> GetMachines();
+        [OperationContract(IsInitiating = true, Action = "GetMachinesByIpAddress", ProtectionLevel = ProtectionLevel.None)]
+        List<MachineContract> GetMachinesByIpAddress(string ipAddress);
+
+        [OperationContract(IsInitiating = true, Action = "GetProcessors", ProtectionLevel = ProtectionLevel.None)]
+        List<ProcessorContract> GetProcessors();
+
+        [OperationContract(IsInitiating = true, Action = "GetTemplates", ProtectionLevel = ProtectionLevel.None)]
+        string[] GetTemplates();
+
+        [OperationContract(IsInitiating = true, Action = "GetDefaultContainerPath", ProtectionLevel = ProtectionLevel.None)]
+        string GetDefaultContainerPath();
+
+        [OperationContract(IsInitiating = true, Action = "GetDefaultReportPath", ProtectionLevel = ProtectionLevel.None)]
+        string GetDefaultReportPath();
+
+        [OperationContract(IsInitiating = true, Action = "GetIBIData", ProtectionLevel = ProtectionLevel.None)]
+        string GetIBIData(string fileName, long fileSize);
+
+        [OperationContract(IsInitiating = true, Action = "GetQualityErrorData", ProtectionLevel = ProtectionLevel.None)]
+        byte[] GetQualityErrorData(string fileName, long fileSize);
+
+        [OperationContract(IsInitiating = true, Action = "GetQualityErrorIndex", ProtectionLevel = ProtectionLevel.None)]
+        byte[] GetQualityErrorIndex(string fileName, long fileSize);
+
+        [OperationContract(IsInitiating = true, Action = "DeleteJob", ProtectionLevel = ProtectionLevel.None)]
+        bool DeleteJob(long JobId, ref string refErrorMsg);
+
+        [OperationContract(IsInitiating = true, Action = "DeleteTemplateByName", ProtectionLevel = ProtectionLevel.None)]
+        void DeleteTemplateByName(string TemplateName);
+
+        [OperationContract(IsInitiating = true, Action = "ExportTemplateByName", ProtectionLevel = ProtectionLevel.None)]
+        string ExportTemplateByName(string TemplateName);
+
+        [OperationContract(IsInitiating = true, Action = "ImportTemplate", ProtectionLevel = ProtectionLevel.None)]
+        bool ImportTemplate(string TemplateXml, string userName, string password, out List<ValidationError> ValidationErrors);
+
+        [OperationContract(IsInitiating = true, Action = "ImportProfile", ProtectionLevel = ProtectionLevel.None)]
+        bool ImportProfile(string ProfileType, string ProfileXml, out List<ValidationError> ValidationErrors);
+
+        [OperationContract(IsInitiating = true, Action = "Get_LicenseStatus", ProtectionLevel = ProtectionLevel.None)]
+        LicenseStatusInfo Get_LicenseStatus();
+
+        [OperationContract(IsInitiating = true, Action = "ToggleVUCoreMode", ProtectionLevel = ProtectionLevel.None)]
+        bool ToggleVUCoreMode(out bool isVUMultiCoreModeEnabled);
+
+        [OperationContract(IsInitiating = true, Action = "isVUMultiCore", ProtectionLevel = ProtectionLevel.None)]
+        bool isVUMultiCore();
+
+        [OperationContract(IsInitiating = true, Action = "GetServiceMapData", ProtectionLevel = ProtectionLevel.None)]
+        string GetServiceMapData(string fileFullPath);
+
+        [OperationContract(IsInitiating = true, Action = "SetServiceMapData", ProtectionLevel = ProtectionLevel.None)]
+        bool SetServiceMapData(string fileFullPath, string serviceMapData);
+        [OperationContract(IsInitiating = true, Action = "AddJobWithReferenceCompare", ProtectionLevel = ProtectionLevel.None)]
+        JobContract AddJobWithReferenceCompare(string UserName, string Password, string FilePath, string TemplateName, string ReportFolder, bool QueueOnTop, bool PlaceAsHold, int ReferenceJobId);
+
+        [OperationContract(IsInitiating = true, Action = "AddComparisonJob", ProtectionLevel = ProtectionLevel.None)]
+        string AddComparisonJob(int ReferenceJobId, int DownstreamJobId);
+
+        [OperationContract(IsInitiating = true, Action = "GetComparisonJobStatus", ProtectionLevel = ProtectionLevel.None)]
+        IXMEBEX.Aurora.Shared.ResultComparison.ResultComparisonJob GetComparisonJobStatus(string ComparisonJobStaus);
+
+
+        [OperationContract(IsInitiating = true, Action = "GetAllComparisonJobs", ProtectionLevel = ProtectionLevel.None)]
+        List<IXMEBEX.Aurora.Shared.ResultComparison.ResultComparisonJob> GetAllComparisonJobs();
+    }
+}

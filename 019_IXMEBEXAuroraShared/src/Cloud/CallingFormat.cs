@@ -1,0 +1,9 @@
+namespace IXMEBEX.Aurora.Shared.Cloud
+{
+    public enum CallingFormat
+    {
+        PATH, 
+        SUBDOMAIN, 
+        VANITY
+    }
+}
