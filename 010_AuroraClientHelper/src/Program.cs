@@ -49,7 +49,7 @@ namespace AuroraClientHelper
             Console.WriteLine("Install: Just run this Application in administrator mode without any arguments");
 
             Console.WriteLine("Launch switch player: Switch player can be launched by running this application with arguments as");
-            Console.WriteLine(@"aurora://server?port=1005&file=%5c%5cMY-DESKTOP-PC%5cE%24%5cvideofiles%5cSAMPLECLIP_02_05_DATA28.MXF");
+            Console.WriteLine(@"aurora://server/?port=1005&file=%5c%5cMY-DESKTOP-PC%5cE%24%5cvideofiles%5cSAMPLECLIP_02_05_DATA28.MXF");
             Console.WriteLine("---------------------------------------------------------------------------------------");
         }
 
@@ -90,9 +90,7 @@ namespace AuroraClientHelper
                 int ampIndex = paramsString.IndexOf('&');
                 if (ampIndex != -1)
                 {
-                    string[] parameters = new string[2];
-                    parameters[0] = paramsString.Substring(0, ampIndex);
-                    parameters[1] = paramsString.Substring(ampIndex + 1);
+                    string[] parameters = paramsString.Split('&');
 
                     if (!String.IsNullOrWhiteSpace(parameters[0]) && !String.IsNullOrWhiteSpace(parameters[1]))
                     {

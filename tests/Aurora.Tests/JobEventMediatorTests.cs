@@ -1,0 +1,33 @@
+using System;
+using IXMEBEX.Aurora.MasterController.Mediators;
+using IXMEBEX.Aurora.MasterController.Mediators.CustomEventArgs;
+using Xunit;
+
+namespace Aurora.Tests
+{
+    public class JobEventMediatorTests
+    {
+        [Fact]
+        public void ReportCreatedReachesEachListenerWithTheJobId()
+        {
+            JobEventMediator mediator = JobEventMediator.GetInstance();
+            mediator.OnReportCreated(this, "no listener yet");
+
+            object sender = null;
+            string jobId = null;
+            EventHandler<JobEventArgs> listener = (s, e) => { sender = s; jobId = e.JobID; };
+            mediator.ReportCreated += listener;
+            try
+            {
+                JobEventMediator.GetInstance().OnReportCreated(this, "42");
+            }
+            finally
+            {
+                mediator.ReportCreated -= listener;
+            }
+
+            Assert.Same(this, sender);
+            Assert.Equal("42", jobId);
+        }
+    }
+}
