@@ -349,7 +349,7 @@ namespace IXMEBEX.Aurora.Shared.Product
         /// </summary>
         private void LoadTelestreamCloud()
         {
-            this.currentProductType = ProductType.AuroraTelestreamCloud;
+            this.currentProductType = ProductType.AuroraObratiaCloud;
             this.availableFeature.Add(Features.LOGIN_USING_INSTANCEID, bool.FalseString);
             this.availableFeature.Add(Features.USE_ALL_CORES, bool.FalseString);
             this.availableFeature.Add(Features.INVALID_TESTS_PRESENT_FOR_FILE_QC_PRO, bool.FalseString);
@@ -441,7 +441,7 @@ namespace IXMEBEX.Aurora.Shared.Product
         /// <returns>boolean result</returns>
         public bool IsProductTypeAuroraTelestreamCloud()
         {
-            if (this.CurrentProductType == ProductType.AuroraTelestreamCloud)
+            if (this.CurrentProductType == ProductType.AuroraObratiaCloud)
             {
                 return true;
             }
