@@ -9,6 +9,10 @@ results=tests/results
 rm -rf "$results" && mkdir -p "$results"
 # Mono keeps its emulated registry here instead of the machine-wide store.
 export MONO_REGISTRY_PATH="$PWD/$results/registry"
+# Mono keeps the event log in this folder.
+export MONO_EVENTLOG_TYPE="local:$PWD/$results/eventlog"
+# The AWS SDK's instance-metadata look-up goes to this machine, where nothing answers.
+export AWS_EC2_METADATA_SERVICE_ENDPOINT="http://127.0.0.1:9/"
 
 packages=$(dotnet nuget locals global-packages -l | sed 's/^global-packages: //')
 runner="$packages/xunit.runner.console/2.9.3/tools/net48/xunit.console.exe"

@@ -26,6 +26,13 @@ namespace IXMEBEX.Aurora.Shared
                 throw new ArgumentNullException("local");
             }
 
+            // WMI exists only on Windows; elsewhere no share is found for the folder.
+            if (Environment.OSVersion.Platform != PlatformID.Win32NT)
+            {
+                Errors.EventLogger.WriteToEventLog("Share look-up for " + local + " skipped: WMI is not available on this platform", "UNCPath", System.Diagnostics.EventLogEntryType.Information, Properties.Resource.EventViewerFolder);
+                return unc;
+            }
+
             // from http://www.codeproject.com/KB/cs/connect_network_drive.aspx
             ManagementObjectSearcher searcher = new ManagementObjectSearcher("SELECT Name FROM Win32_share WHERE path ='" + local.Replace("\\", "\\\\").Replace("'", "\\'") + "'");
             
