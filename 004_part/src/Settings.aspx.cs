@@ -702,44 +702,44 @@ public partial class Settings : System.Web.UI.Page
 
         if (!IsPostBack) //Initialize the Settings Page on Page Load.
         {
-            string strEnableVU = CommonService.Instance.GetFeature(Product.Features.Feature_Verification_Unit);
+            string strEnableVU = CommonService.Instance.GetFeature(Product.Features.VU_CONFIGURATION);
             EnableVUConfiguration = StringExtensions.HasTrueString(strEnableVU);
 
-            string strEnableLicense = CommonService.Instance.GetFeature(Product.Features.Feature_License_Manager);
+            string strEnableLicense = CommonService.Instance.GetFeature(Product.Features.LICENSE_CONFIGURATION);
             EnableLicenseConfiguration = StringExtensions.HasTrueString(strEnableLicense);
 
-            string strEnableHF = CommonService.Instance.GetFeature(Product.Features.Feature_FTP_Server_Locations);
+            string strEnableHF = CommonService.Instance.GetFeature(Product.Features.FTP_CONFIGURATION);
             EnableFTPConfiguration = StringExtensions.HasTrueString(strEnableHF);
 
-            string strEnableGrowingFile = CommonService.Instance.GetFeature(Product.Features.Feature_Growing_File_Configuration);
+            string strEnableGrowingFile = CommonService.Instance.GetFeature(Product.Features.GROWING_FILE_CONFIGURATION);
             EnableGrowingFileConfiguration = StringExtensions.HasTrueString(strEnableGrowingFile);
 
-            string strEnableMulticoreSupport = CommonService.Instance.GetFeature(Product.Features.Feature_Multicore_Configuration);
+            string strEnableMulticoreSupport = CommonService.Instance.GetFeature(Product.Features.MULTICORE_SUPPORT_CONFIGURATION);
             EnableMultiCoreSupportConfiguration = StringExtensions.HasTrueString(strEnableMulticoreSupport);
 
-            string strEnableCustomResultsXsl = CommonService.Instance.GetFeature(Product.Features.Feature_Custom_Results_Xsl);
+            string strEnableCustomResultsXsl = CommonService.Instance.GetFeature(Product.Features.CUSTOM_RESULTS_XSL_CONFIGURATION);
             EnableCustomResultsXslConfiguration = StringExtensions.HasTrueString(strEnableCustomResultsXsl);
 
-            string strEnableLoudnessCorrectionLog = CommonService.Instance.GetFeature(Product.Features.Feature_Loudness_Correction_Log);
+            string strEnableLoudnessCorrectionLog = CommonService.Instance.GetFeature(Product.Features.AUDIO_LOUDNESS_CORRECTION_LOG_CONFIGURATION);
             EnableLoudnessCorrectionLogConfiguration = StringExtensions.HasTrueString(strEnableLoudnessCorrectionLog);
 
-            string strEnableAbortedByTemplate = CommonService.Instance.GetFeature(Product.Features.Feature_Abort_By_Template);
+            string strEnableAbortedByTemplate = CommonService.Instance.GetFeature(Product.Features.ABORTED_BY_TEMPLATE_CONFIGURATION);
             EnableAbortedByTemplateConfiguration = StringExtensions.HasTrueString(strEnableAbortedByTemplate);
 
-            string strEnableEBUConfiguration = CommonService.Instance.GetFeature(Product.Features.Feature_EBU_Mode);
+            string strEnableEBUConfiguration = CommonService.Instance.GetFeature(Product.Features.MANAGE_EBU_CONFIGURATION);
             EnableManageEBUConfiguration = StringExtensions.HasTrueString(strEnableEBUConfiguration);
 
-            string strEnableDecryptionSettingsConfiguration = CommonService.Instance.GetFeature(Product.Features.Feature_Decryption_Settings);
+            string strEnableDecryptionSettingsConfiguration = CommonService.Instance.GetFeature(Product.Features.DECRYPTION_SETTINGS_CONFIGURATION);
             EnableDecryptionSettingsConfiguration = StringExtensions.HasTrueString(strEnableDecryptionSettingsConfiguration);
 
-            string strEnableLDAPSettingsConfiguration = CommonService.Instance.GetFeature(Product.Features.Feature_LDAP_Settings);
+            string strEnableLDAPSettingsConfiguration = CommonService.Instance.GetFeature(Product.Features.LDAP_SETTINGS_CONFIGURATION);
             EnableLDAPSettingsConfiguration = StringExtensions.HasTrueString(strEnableLDAPSettingsConfiguration);
 
 
-            string strMultiTenantCheck = CommonService.Instance.GetFeature(Product.Features.Feature_Enable_Multi_Tenant_Mode);
+            string strMultiTenantCheck = CommonService.Instance.GetFeature(Product.Features.MANAGE_MULTI_TENANT_MODE_CONFIGURATION);
             EnableManageMultiTenantModeConfiguration = StringExtensions.HasTrueString(strMultiTenantCheck);
             
-            string strEnableDXWConfiguration = CommonService.Instance.GetFeature(Product.Features.Feature_DXW_Watch_Folder);
+            string strEnableDXWConfiguration = CommonService.Instance.GetFeature(Product.Features.DXW_CONFIGURATION);
             EnableDXWConfiguration = StringExtensions.HasTrueString(strEnableDXWConfiguration);
 
 

@@ -107,9 +107,9 @@ public partial class TemplateEditorSingle : Page, System.Web.SessionState.IRequi
 
     if (!IsPostBack)
     {
-      string DisableAddTestFeature = CommonProcess.Instance.GetFeature(Features.DisableAddTest);
+      string DisableAddTestFeature = CommonProcess.Instance.GetFeature(Features.DISABLE_ADD_TEST_BUTTON);
       DisableAddTestButton = DisableAddTestFeature.HasTrueString();
-      string EnableAutoFixFeature = CommonProcess.Instance.GetFeature(Features.AutoFixConfiguration);
+      string EnableAutoFixFeature = CommonProcess.Instance.GetFeature(Features.AUTOFIX_CONFIGURATION);
       EnableAutoFixConfiguration = EnableAutoFixFeature.HasTrueString();
       FillTemplatesDropDown();
       ddlTemplate.Attributes.Add("onChange", "return OnTemplateDropDownSelectedIndexChange(this);");

@@ -62,10 +62,10 @@ public partial class AuroraVerifier : System.Web.UI.Page, System.Web.SessionStat
     public bool ResultComparisonEnabled = false;
     #endregion
     #region Private members
-    private string completedJobStatusID = CommonUtility.JobStatus.Completed.ToString("d");
-    private string jobsAbortedByTemplateStatusID = CommonUtility.JobStatus.JobCancelledByTemplateFailure.ToString("d");
-    private string jobsAbortedByUserStatusID = CommonUtility.JobStatus.JobCancelledByAdmin.ToString("d");
-    private string jobsAbortedByAppStatusID = CommonUtility.JobStatus.JobCancelledByApp.ToString("d");
+    private string completedJobStatusID = IXMEBEX.Aurora.Shared.CommonUtility.JobStatus.CompleteNoErrorsOrWarnings.ToString("d");
+    private string jobsAbortedByTemplateStatusID = IXMEBEX.Aurora.Shared.CommonUtility.JobStatus.AbortedTemplate.ToString("d");
+    private string jobsAbortedByUserStatusID = IXMEBEX.Aurora.Shared.CommonUtility.JobStatus.AbortedUser.ToString("d");
+    private string jobsAbortedByAppStatusID = IXMEBEX.Aurora.Shared.CommonUtility.JobStatus.AbortedApplication.ToString("d");
     static IXMEBEX.Aurora.Web.Business.Presenter.AuroraVerifierPresenter objAuroraVerifier = new IXMEBEX.Aurora.Web.Business.Presenter.AuroraVerifierPresenter();
     static int noOfRowsRemoved = 0;
     #region Structs
@@ -1041,7 +1041,7 @@ public partial class AuroraVerifier : System.Web.UI.Page, System.Web.SessionStat
         CommonProcess.Instance.GetHardingFPAUnits(ref FPAUnitsUsed, ref FPAUnitsAvailable);
         CommonProcess.Instance.GetHardingFPA4KUnits(ref FPA4KUnitsUsed, ref FPA4KUnitsAvailable);
         VUCoreMode = CommonProcess.Instance.GetMultiCoreSupportStatus() ? "Multi-core" : "Single-core";
-        string isMarketPlaceProduct = CommonProcess.Instance.GetFeature(IXMEBEX.Aurora.Shared.Product.Features.AwsMarketPlace);
+        string isMarketPlaceProduct = CommonProcess.Instance.GetFeature(IXMEBEX.Aurora.Shared.Product.Features.USE_ALL_CORES);
         if (StringExtensions.HasTrueString(isMarketPlaceProduct))
         {
             int marketPlaceCoreCount = CommonProcess.Instance.GetCoreCountPerVUForAWSMarketplace();

@@ -447,7 +447,7 @@ public partial class TemplateViewV1 : System.Web.UI.Page
             // Aborted jobs read from the default report path rather than the job's own report
             // folder.
             string reportRootFolder =
-                jobContract.JobStatusId == (int)JobStatus.Aborted
+                jobContract.JobStatusId == (int)JobStatus.AbortedApplication
                     ? defaultReportPath
                     : jobContract.ReportFolder;
 

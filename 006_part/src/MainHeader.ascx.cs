@@ -53,7 +53,7 @@ public class UserControl_MainHeader : System.Web.UI.UserControl
 
         if (string.IsNullOrEmpty(CustomizeSystemInformation))
         {
-            string feature = CommonProcess.Instance.GetFeature(Features.CustomizeSystemInformation);
+            string feature = CommonProcess.Instance.GetFeature(Features.CUSTOMIZE_SYSTEM_INFORMATION);
             CustomizeSystemInformation = feature;
         }
 

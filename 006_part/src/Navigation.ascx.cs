@@ -117,7 +117,7 @@ public class UserControl_Navigation : System.Web.UI.UserControl
                     IsUserTypeAdmin = false;
                 }
 
-                string legacyImport = CommonProcess.Instance.GetFeature(Features.EnableTemplateLegacyImport);
+                string legacyImport = CommonProcess.Instance.GetFeature(Features.TEMPLATE_LEGACY_IMPORT);
                 EnableTemplateLegacyImport = StringExtensions.HasTrueString(legacyImport);
 
                 HtmlGenericControl activeTab = null;

@@ -98,7 +98,7 @@ namespace ResultAnalytics
                 {
                     return;
                 }
-                Mediator.GetInstance().OnParseChanged(i, i.ToString(), i, totalCount, CommonUtility.JobStatus.InProgress);
+                Mediator.GetInstance().OnParseChanged(i, i.ToString(), i, totalCount, IXMEBEX.Aurora.Shared.CommonUtility.JobStatus.CurrentlyInProcess);
                 Thread.Sleep(1000);
             }
             // Signals process is complete
@@ -171,7 +171,7 @@ namespace ResultAnalytics
                     // Counting starts at 1 and is incremented before use, so the first report is
                     // reported as 2.
                     parseCount++;
-                    Mediator.GetInstance().OnParseChanged(parseCount, dir.FullName, parseCount, totalCount, CommonUtility.JobStatus.InProgress);
+                    Mediator.GetInstance().OnParseChanged(parseCount, dir.FullName, parseCount, totalCount, IXMEBEX.Aurora.Shared.CommonUtility.JobStatus.CurrentlyInProcess);
                     ParseReportXML(dir);
                 }
             }

@@ -52,7 +52,7 @@ namespace ResultAnalytics
         /// <param name="parseCount"></param>
         /// <param name="totalCount"></param>
         /// <param name="status"></param>
-        public void OnParseChanged(object sender, string reportPathName, int parseCount, int totalCount, CommonUtility.JobStatus status)
+        public void OnParseChanged(object sender, string reportPathName, int parseCount, int totalCount, IXMEBEX.Aurora.Shared.CommonUtility.JobStatus status)
         {
             // The handler is copied first so a subscriber leaving between the null check and the
             // call cannot cause a NullReferenceException.

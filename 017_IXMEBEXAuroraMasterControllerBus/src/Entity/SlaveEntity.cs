@@ -206,7 +206,7 @@ namespace IXMEBEX.Aurora.MasterController.Business.Entity
                             switch (arrDetails[0])
                             {
                                 case "Status":
-                                    JobStatus status = JobStatus.QueuedForJobProcessing;
+                                    JobStatus status = JobStatus.None;
                                     try
                                     {
                                         status = (JobStatus)Enum.Parse(typeof(JobStatus), arrDetails[1]);
@@ -216,22 +216,22 @@ namespace IXMEBEX.Aurora.MasterController.Business.Entity
                                         EventLogger.WriteToEventLog(
                                         "HandleJobStatus error:> jobid " + jobId + " error:> can not parse job status",
                                         "Master Controller Business", EventLogEntryType.Error,  Resource.EventViewerFolder);
-                                        status = JobStatus.QueuedForJobProcessing;
+                                        status = JobStatus.None;
                                     }
 
-                                    if (status != JobStatus.QueuedForJobProcessing && status != JobStatus.Running && status != JobStatus.NotRunning)
+                                    if (status != JobStatus.None && status != JobStatus.CurrentlyInProcess && status != JobStatus.NextInQueue)
                                     {
                                         try
                                         {
                                             DataContracts.JobContract jco = JobLogic.Instance.GetJobInfo(long.Parse(item.JobId));
 
                                             // chack FileNotFound in report and job status Aborted
-                                            if (status == JobStatus.Aborted && IsFileNotFoundMessagePresent(data))
+                                            if (status == JobStatus.AbortedApplication && IsFileNotFoundMessagePresent(data))
                                             {
                                                 EventLogger.WriteToEventLog("Failed to open file for job : " + item.JobId.ToString() + ". Recommend for retry job", "MasterController Business", EventLogEntryType.Error, Resource.EventViewerFolder);
                                                 try
                                                 {
-                                                    jco.JobStatusId = (int)JobStatus.NotRunning;
+                                                    jco.JobStatusId = (int)JobStatus.NextInQueue;
                                                     jco.MaxTryCount += 1;
                                                     EventLogger.WriteToEventLog("At Case status, Inc maxcount for job : " + item.JobId.ToString() + " Maxcount " + jco.MaxTryCount, "MasterController Business", EventLogEntryType.Error, Resource.EventViewerFolder);
                                                     string errMessage="";
@@ -269,7 +269,7 @@ namespace IXMEBEX.Aurora.MasterController.Business.Entity
                                                 EventLogger.WriteToEventLog("Handle Job Status JobID " + jobId + ":> SaveCompleteReport", "Master Controller Business", EventLogEntryType.Information, Resource.EventViewerFolder);
 
                                                 SaveCompleteReport(reportFolderPath, (int)status, jobId);
-                                                if (jco.TemplateId == -1 && status == JobStatus.CompletedFoundWarnings)
+                                                if (jco.TemplateId == -1 && status == JobStatus.CompleteWithWarnings)
                                                 {
                                                     MoveJobDecisionEngine(ref jco);
                                                 }
@@ -278,7 +278,7 @@ namespace IXMEBEX.Aurora.MasterController.Business.Entity
                                             
                                             // If a profile was generated based on API request, delete it
                                             // jco is fetched above from database after job completion
-                                            if (status != JobStatus.Aborted)
+                                            if (status != JobStatus.AbortedApplication)
                                             {
                                                 if (jco.ProfileTemplateId > 0)
                                                 {
@@ -314,7 +314,7 @@ namespace IXMEBEX.Aurora.MasterController.Business.Entity
                                         continue;
                                     }
 
-                                    if (status == JobStatus.Running)
+                                    if (status == JobStatus.CurrentlyInProcess)
                                     {
                                         try
                                         {
@@ -374,7 +374,7 @@ namespace IXMEBEX.Aurora.MasterController.Business.Entity
 
                                                 try
                                                 {
-                                                    jco.JobStatusId = (int)JobStatus.NotRunning;
+                                                    jco.JobStatusId = (int)JobStatus.NextInQueue;
                                                     jco.MaxTryCount += 1;
                                                     EventLogger.WriteToEventLog("At Case NotRunning, Incrementing maxcount for job : " + item.JobId.ToString() + " Maxcount " + jco.MaxTryCount, "MasterController Business", EventLogEntryType.Information, Resource.EventViewerFolder);
                                                     string errMessage = "";
@@ -503,13 +503,13 @@ namespace IXMEBEX.Aurora.MasterController.Business.Entity
 
             curr.LastModified = DateTime.Now;
             curr.ProcessEnd = DateTime.Now;
-            curr.JobStatusId = (int)JobStatus.CompletedFoundWarnings;
+            curr.JobStatusId = (int)JobStatus.CompleteWithWarnings;
 
             DataContracts.QueueJobContract qjco;
             try
             {
                 qjco = JobQueueProcess.Instance.GetQueueJobContract(curr.JobId);
-                qjco.JobStatusId = (int)JobStatus.CompletedFoundWarnings;
+                qjco.JobStatusId = (int)JobStatus.CompleteWithWarnings;
             }
             catch (Exception)
             {
@@ -1664,12 +1664,12 @@ namespace IXMEBEX.Aurora.MasterController.Business.Entity
             {
                 if (!string.IsNullOrEmpty(jc.JobTemplateContract.PassMoveContainerLocation) &&
                     jc.ErrorCount <= 0 && jc.WarningCount <= 0 &&
-                    jc.JobStatusId > (int)JobStatus.QueuedForJobProcessing && jc.JobStatusId <= (int)JobStatus.CompletedFoundWarnings)
+                    jc.JobStatusId > (int)JobStatus.None && jc.JobStatusId <= (int)JobStatus.CompleteWithWarnings)
                 {
                     destinationFile = jc.JobTemplateContract.PassMoveContainerLocation;
                 }
                 if (jc.ErrorCount > 0 || jc.WarningCount > 0 || 
-                    (jc.JobStatusId >= (int)JobStatus.CompletedFoundErrors && jc.JobStatusId <= (int)JobStatus.AbortedByTemplate))
+                    (jc.JobStatusId >= (int)JobStatus.CompleteWithErrors && jc.JobStatusId <= (int)JobStatus.AbortedTemplate))
                 {
                     destinationFile = jc.JobTemplateContract.FailMoveContainerLocation;
                 }
@@ -1937,7 +1937,7 @@ namespace IXMEBEX.Aurora.MasterController.Business.Entity
                                 isTrue = false;
                             break;
                         case "Only jobs aborted by template":
-                            if (jobStatus != JobStatus.AbortedByTemplate)
+                            if (jobStatus != JobStatus.AbortedTemplate)
                                 isTrue = false;
                             break;
                     }
@@ -2079,7 +2079,7 @@ namespace IXMEBEX.Aurora.MasterController.Business.Entity
                     sendEmail = (!"0".Equals(warningsCount)) ? true : false;
                     break;
                 case "4":
-                    sendEmail = (jobStatus == JobStatus.AbortedByTemplate) ? true : false;
+                    sendEmail = (jobStatus == JobStatus.AbortedTemplate) ? true : false;
                     break;
                 default:
                     sendEmail = false;
@@ -3056,7 +3056,7 @@ namespace IXMEBEX.Aurora.MasterController.Business.Entity
             bool result = false;
             if (br != null)
             {
-                if(br.JobStatus != JobStatus.QueuedForJobProcessing.ToString())
+                if(br.JobStatus != JobStatus.None.ToString())
                 {
                     JobStatus jobStatus = (JobStatus)Enum.Parse(typeof(JobStatus), br.JobStatus);
                     string errorMessage = string.Empty;
@@ -3168,7 +3168,7 @@ namespace IXMEBEX.Aurora.MasterController.Business.Entity
             string unformCft = Path.Combine(jco.ContainerPath, jco.ContainerName);
             string cf = string.Empty;
             //Quarantine-Start
-            if (objStatus == JobStatus.AbortedByTemplate && CommonLogic.Instance.GetQuarantineLocation(out cf))
+            if (objStatus == JobStatus.AbortedTemplate && CommonLogic.Instance.GetQuarantineLocation(out cf))
             {
                 if (unformCft.StartsWith("ftp://") || unformCft.StartsWith("http://") || unformCft.StartsWith("https://"))
                 {

@@ -1790,7 +1790,7 @@ namespace IXMEBEX.Aurora.MasterController.Business.JobWorker
                     IXMEBEX.Aurora.Shared.CommonUtility.JobStatus jobStatus = JobLogic.Instance.GetJobStatus(auroraJobId);
                     // Stop and stopnow behave alike. A running job is removed, a queued job is put
                     // on hold below, and any other state leaves retVal at -1.
-                    if (jobStatus == IXMEBEX.Aurora.Shared.CommonUtility.JobStatus.RUNNING)
+                    if (jobStatus == IXMEBEX.Aurora.Shared.CommonUtility.JobStatus.CurrentlyInProcess)
                     {
                         EventLogger.WriteToEventLog("Stopping job " + ixtavikJobName + " aurora job " + auroraJobId, "MasterController", System.Diagnostics.EventLogEntryType.Information,
                             IXMEBEX.Aurora.MasterController.Business.Properties.Resource.EventViewerFolder);
@@ -1801,7 +1801,7 @@ namespace IXMEBEX.Aurora.MasterController.Business.JobWorker
                         }
                         
                     }
-                    else if (jobStatus == IXMEBEX.Aurora.Shared.CommonUtility.JobStatus.QUEUED)
+                    else if (jobStatus == IXMEBEX.Aurora.Shared.CommonUtility.JobStatus.NextInQueue)
                     {
                         //pause the job in that case
                         EventLogger.WriteToEventLog("Pause job " + ixtavikJobName + " aurora job " + auroraJobId, "MasterController", System.Diagnostics.EventLogEntryType.Information,
@@ -1875,7 +1875,7 @@ namespace IXMEBEX.Aurora.MasterController.Business.JobWorker
                     // running job, returns -1.
                     IXMEBEX.Aurora.Shared.CommonUtility.JobStatus jobStatus = JobLogic.Instance.GetJobStatus(auroraJobId);
 
-                    if (jobStatus == IXMEBEX.Aurora.Shared.CommonUtility.JobStatus.QUEUED)
+                    if (jobStatus == IXMEBEX.Aurora.Shared.CommonUtility.JobStatus.NextInQueue)
                     {
                         //resume the job as earlier the job is on hold
                         bool isOnhold = IsAuroraJobInPauseStateByIxtavikJobName(ixtavikJobName);
@@ -1910,12 +1910,12 @@ namespace IXMEBEX.Aurora.MasterController.Business.JobWorker
                         }
                         
                     }
-                    else if (jobStatus == IXMEBEX.Aurora.Shared.CommonUtility.JobStatus.STOPPED
-                        || jobStatus == IXMEBEX.Aurora.Shared.CommonUtility.JobStatus.DELETED
-                        || jobStatus == IXMEBEX.Aurora.Shared.CommonUtility.JobStatus.ABORTED
-                        || jobStatus == IXMEBEX.Aurora.Shared.CommonUtility.JobStatus.SUCCESS
-                        || jobStatus == IXMEBEX.Aurora.Shared.CommonUtility.JobStatus.COMPLETED
-                        || jobStatus == IXMEBEX.Aurora.Shared.CommonUtility.JobStatus.POSTPROCESSINGSTARTED)
+                    else if (jobStatus == IXMEBEX.Aurora.Shared.CommonUtility.JobStatus.AbortedApplication
+                        || jobStatus == IXMEBEX.Aurora.Shared.CommonUtility.JobStatus.AbortedUser
+                        || jobStatus == IXMEBEX.Aurora.Shared.CommonUtility.JobStatus.AbortedTemplate
+                        || jobStatus == IXMEBEX.Aurora.Shared.CommonUtility.JobStatus.CompleteWithErrors
+                        || jobStatus == IXMEBEX.Aurora.Shared.CommonUtility.JobStatus.CompleteNoErrorsOrWarnings
+                        || jobStatus == IXMEBEX.Aurora.Shared.CommonUtility.JobStatus.CompleteWithWarnings)
                     {
                         //Get the current aurora job priority
                         int toBeSetPriority = GetAuroraJobsPriorityByIxtavikJobName(ixtavikJobName);

@@ -509,12 +509,12 @@ namespace IXMEBEX.Aurora.MasterController.Business.JobWorker
 
             // Each status is turned into its numeric form with "d", so jobStatus must arrive as a
             // number string such as the one for Processing, not as an enum name.
-            string running = IXMEBEX.Aurora.Shared.CommonUtility.JobStatus.Processing.ToString("d");
-            string queue = IXMEBEX.Aurora.Shared.CommonUtility.JobStatus.CompleteWithError_InQueue.ToString("d");
-            string completeStatus = IXMEBEX.Aurora.Shared.CommonUtility.JobStatus.Complete.ToString("d");
-            string completeWithError = IXMEBEX.Aurora.Shared.CommonUtility.JobStatus.CompleteWithError.ToString("d");
-            string stopped = IXMEBEX.Aurora.Shared.CommonUtility.JobStatus.Stopped.ToString("d");
-            string failed = IXMEBEX.Aurora.Shared.CommonUtility.JobStatus.Failed.ToString("d");
+            string running = IXMEBEX.Aurora.Shared.CommonUtility.JobStatus.CurrentlyInProcess.ToString("d");
+            string queue = IXMEBEX.Aurora.Shared.CommonUtility.JobStatus.NextInQueue.ToString("d");
+            string completeStatus = IXMEBEX.Aurora.Shared.CommonUtility.JobStatus.CompleteNoErrorsOrWarnings.ToString("d");
+            string completeWithError = IXMEBEX.Aurora.Shared.CommonUtility.JobStatus.CompleteWithErrors.ToString("d");
+            string stopped = IXMEBEX.Aurora.Shared.CommonUtility.JobStatus.AbortedUser.ToString("d");
+            string failed = IXMEBEX.Aurora.Shared.CommonUtility.JobStatus.AbortedApplication.ToString("d");
             string adminusername = "admin";
             string supername = "superuser";
             try

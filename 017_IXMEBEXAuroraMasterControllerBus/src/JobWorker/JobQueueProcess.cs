@@ -159,7 +159,7 @@ namespace IXMEBEX.Aurora.MasterController.Business.JobWorker
 
             QueueJobContract newJob = this[jobIndex];
             
-            if (newJob.JobStatusId == (int)JobStatus.Queued && !newJob.IsDeleted)
+            if (newJob.JobStatusId == (int)JobStatus.NextInQueue && !newJob.IsDeleted)
                 return newJob.JobId;
             else
                 return SwappedJobID(jobIndex, isMoveUp);
@@ -186,7 +186,7 @@ namespace IXMEBEX.Aurora.MasterController.Business.JobWorker
                     // members. Such jobs then simply match neither status.
                     JobStatus status = (JobStatus)Enum.Parse(typeof(JobStatus), jobStatusId.ToString());
 
-                    if (status == JobStatus.Processing || status == JobStatus.Queued)
+                    if (status == JobStatus.CurrentlyInProcess || status == JobStatus.NextInQueue)
                     {
                         //Find Out from any one slave that whether Job was move to Processing Status
                         IXMEBEX.Aurora.SlaveController.Interfaces.IVerifier remoteSlave = null;
@@ -196,7 +196,7 @@ namespace IXMEBEX.Aurora.MasterController.Business.JobWorker
                         {
                             if (slave.RemoteSlaveObject != null && slave.RemoteSlaveObject.RunningJobList.ContainsKey(jobId.ToString()))
                             {
-                                jobStatusId = (int)JobStatus.Processing;
+                                jobStatusId = (int)JobStatus.CurrentlyInProcess;
                                 remoteSlave = slave.RemoteSlaveObject;
                                 break;
                             }
@@ -235,7 +235,7 @@ namespace IXMEBEX.Aurora.MasterController.Business.JobWorker
                     JobStatus status = (JobStatus)Enum.Parse(typeof(JobStatus), jobStatusId.ToString());
                     // Only Queued jobs are deleted. Jobs that are processing or finished stay in
                     // the list.
-                    if (status == JobStatus.Queued)
+                    if (status == JobStatus.NextInQueue)
                     {
                         job.IsDeleted = true;
                         long jobId = job.JobId;
@@ -474,7 +474,7 @@ namespace IXMEBEX.Aurora.MasterController.Business.JobWorker
                 // A job removed above is still checked for status in the same iteration.
                 int jobStatusId = queueJob.JobStatusId;
                 JobStatus status = (JobStatus)Enum.Parse(typeof(JobStatus), jobStatusId.ToString());
-                if (status == JobStatus.Processing)
+                if (status == JobStatus.CurrentlyInProcess)
                 {
                     JobContract jobInfo = JobLogic.Instance.GetJobInfo(queueJob.JobId);
                     QueueJobContract tempQueueJob = GetQueueJobContractFromList(queueJob);
@@ -562,7 +562,7 @@ namespace IXMEBEX.Aurora.MasterController.Business.JobWorker
                         //There is a chance that the remote slaveobject is deleted in SlaveConnection.cs 1st functions updateSlaveStatus after connection timeout. 
                         //Anyway some how it did not process the job. putting it in queue seems to be a good option
                         EventLogger.WriteToEventLog("JobID " + queueJob.JobId.ToString() + " MaxTryToConnect value: " + queueJob.MaxTryToConnect.ToString(), "Master Controller Business", EventLogEntryType.Information, Resource.EventViewerFolder);
-                        jobStatusId = (int)JobStatus.Queued;
+                        jobStatusId = (int)JobStatus.NextInQueue;
                         tempQueueJob.JobStatusId = jobStatusId;
                         JobLogic.Instance.IsQueueChanged = true;
                         EventLogger.WriteToEventLog("JobID " + queueJob.JobId.ToString() + " status changed from currently in process to next in queue", "Master Controller Business", EventLogEntryType.Information, Resource.EventViewerFolder);
@@ -1215,7 +1215,7 @@ namespace IXMEBEX.Aurora.MasterController.Business.JobWorker
 
                     int jobStatusId = queueJob.JobStatusId;
                     JobStatus status = (JobStatus)Enum.Parse(typeof(JobStatus), jobStatusId.ToString());
-                    if (status == JobStatus.Queued && !queueJob.IsOnHold && !queueJob.IsDeleted)
+                    if (status == JobStatus.NextInQueue && !queueJob.IsOnHold && !queueJob.IsDeleted)
                     {
                         isJobProcessed = false;
 
@@ -1290,7 +1290,7 @@ namespace IXMEBEX.Aurora.MasterController.Business.JobWorker
                                 {
                                     QueueJobContract tempQueueJob = GetQueueJobContractFromList(queueJob);
                                     //Update the status of job to Processing
-                                    tempQueueJob.JobStatusId = (int)JobStatus.Processing;
+                                    tempQueueJob.JobStatusId = (int)JobStatus.CurrentlyInProcess;
                                     isJobProcessed = true;
 
                                     if (useNativeHardingFPATest)
@@ -1829,7 +1829,7 @@ namespace IXMEBEX.Aurora.MasterController.Business.JobWorker
 
                                                                 QueueJobContract tempQueueJob = GetQueueJobContractFromList(queueJob);
 
-                                                                jobStatusId = (int)JobStatus.Processing;
+                                                                jobStatusId = (int)JobStatus.CurrentlyInProcess;
 
                                                                 //Update the status of job to Processing
                                                                 tempQueueJob.JobStatusId = jobStatusId;
@@ -1863,7 +1863,7 @@ namespace IXMEBEX.Aurora.MasterController.Business.JobWorker
                                                                 {
                                                                     //There is a chance that the job completed a lot quickly.
                                                                     //This will nullify the status changed by the remote object wcf call.
-                                                                    if (jobInfo.JobStatusId != (int)JobStatus.Completed)
+                                                                    if (jobInfo.JobStatusId != (int)JobStatus.CompleteNoErrorsOrWarnings)
                                                                     {
                                                                         string errorMsg = string.Empty;
                                                                         bool isQueueStatusUpdated = JobLogic.Instance.UpdateJob(queueJob.JobId
@@ -2059,7 +2059,7 @@ namespace IXMEBEX.Aurora.MasterController.Business.JobWorker
                     {
                         availableProcessors += proc.ProcessorId + ",";
                         freeProcessor++;
-                        string isUseAllCoresEnabled = CommonLogic.Instance.GetFeature(Shared.Product.Features.CheckSubProcessorAffinity);
+                        string isUseAllCoresEnabled = CommonLogic.Instance.GetFeature(Shared.Product.Features.USE_ALL_CORES);
                         //Check if use all cores property is turned ON. Always get represents the unavailable cores.
                         if (isUseAllCoresEnabled.HasTrueString())
                         {

@@ -357,10 +357,10 @@ namespace IXMEBEX.Aurora.MasterController.Business.ReportWorker
 
             // A job still awaiting configuration has no report folder of its own, so the
             // configured ReportPath is used.
-            if (job.ReportFolder != null || job.JobStatusId == (int)JobStatus.AwaitingConfiguration)
+            if (job.ReportFolder != null || job.JobStatusId == (int)JobStatus.AbortedApplication)
             {
                 //Created report folder path for report viewer
-                string strReportFolder = job.JobStatusId == (int)JobStatus.AwaitingConfiguration ? ConfigurationManager.AppSettings["ReportPath"].ToString() : job.ReportFolder;
+                string strReportFolder = job.JobStatusId == (int)JobStatus.AbortedApplication ? ConfigurationManager.AppSettings["ReportPath"].ToString() : job.ReportFolder;
                 if (strReportFolder != null && strReportFolder.IsHttp())
                 {
                     webAppDownloadsFolderName = "WebAppDownloads";
@@ -628,7 +628,7 @@ namespace IXMEBEX.Aurora.MasterController.Business.ReportWorker
 
                 string location = ConfigurationManager.AppSettings["ReportPath"];
                 var job = IXMEBEX.Aurora.MasterController.Business.JobWorker.JobLogic.Instance.GetJobInfo(long.Parse(jobId));
-                string strReportFolder = job.JobStatusId == (int)JobStatus.AwaitingConfiguration ? ConfigurationManager.AppSettings["ReportPath"].ToString() : job.ReportFolder;
+                string strReportFolder = job.JobStatusId == (int)JobStatus.AbortedApplication ? ConfigurationManager.AppSettings["ReportPath"].ToString() : job.ReportFolder;
 
                 if (strReportFolder != null)
                 {
@@ -692,7 +692,7 @@ namespace IXMEBEX.Aurora.MasterController.Business.ReportWorker
             if (job.ReportFolder != null)
             {
                 //Created report folder path for report viewer
-                string strReportFolder = job.JobStatusId == (int)JobStatus.AwaitingConfiguration ? ConfigurationManager.AppSettings["ReportPath"].ToString() : job.ReportFolder;
+                string strReportFolder = job.JobStatusId == (int)JobStatus.AbortedApplication ? ConfigurationManager.AppSettings["ReportPath"].ToString() : job.ReportFolder;
                 strReportFolder = job.ReportFolder;
 
                 if (strReportFolder != null && strReportFolder.IsHttp())
@@ -856,7 +856,7 @@ namespace IXMEBEX.Aurora.MasterController.Business.ReportWorker
             if (job.ReportFolder != null)
             {
                 string strReportFolderFileName = string.Empty;
-                string strReportFolder = job.JobStatusId == (int)JobStatus.AwaitingConfiguration ? ConfigurationManager.AppSettings["ReportPath"].ToString() : job.ReportFolder;
+                string strReportFolder = job.JobStatusId == (int)JobStatus.AbortedApplication ? ConfigurationManager.AppSettings["ReportPath"].ToString() : job.ReportFolder;
                 if (strReportFolder.IsHttp())
                 {
                     strReportFolderFileName = strReportFolder.CombinePath(jobId);
@@ -1240,7 +1240,7 @@ namespace IXMEBEX.Aurora.MasterController.Business.ReportWorker
             if (jobInfo.ReportFolder != null)
             {
                 //Created report folder path for report viewer
-                string strReportFolder = jobInfo.JobStatusId == (int)JobStatus.AwaitingConfiguration ?
+                string strReportFolder = jobInfo.JobStatusId == (int)JobStatus.AbortedApplication ?
                     ConfigurationManager.AppSettings["ReportPath"].ToString() :
                     jobInfo.ReportFolder;
 

@@ -26,7 +26,7 @@ namespace IXMEBEX.Aurora.MasterController.Business.ResultAnalyticsWorker
         private static System.Timers.Timer deleteTimer = null;
         private const int DELETE_EXCEL_FILE_MINUTES = 5;
 
-        private static JobStatus resultAnalyticsJobStatus = JobStatus.NotRunning;
+        private static JobStatus resultAnalyticsJobStatus = JobStatus.None;
         private static List<string> liJobQueue = new List<string>();
 
         /// <summary>
@@ -112,13 +112,13 @@ namespace IXMEBEX.Aurora.MasterController.Business.ResultAnalyticsWorker
 
                     // Only one index run may be active at a time. The single-job path and both
                     // full-index methods share resultAnalyticsJobStatus as that gate.
-                    if (resultAnalyticsJobStatus != JobStatus.Running)
+                    if (resultAnalyticsJobStatus != JobStatus.CurrentlyInProcess)
                     {
                         string strJobPath = Path.Combine(CommonLogic.Instance.GetDefaultReportPath(), strJobID);
                         string strIndexPath = CommonLogic.Instance.GetResultAnalyticsIndexLocation();
                         Indexer ObjIndexer = new Indexer(strJobPath, strIndexPath);
 
-                        resultAnalyticsJobStatus = JobStatus.Running;
+                        resultAnalyticsJobStatus = JobStatus.CurrentlyInProcess;
                         ThreadPool.QueueUserWorkItem(ObjIndexer.IndexAuroraReports, 
                             new CustomCancellationToken(false));
                         // A job leaves the queue only after its indexing work has been queued. If
@@ -169,13 +169,13 @@ namespace IXMEBEX.Aurora.MasterController.Business.ResultAnalyticsWorker
                 LastScannedFile = e.LastScannedFile,
                 LastScannedDateTime = e.LastScannedDateTime,
                 PercentageComplete = 100,
-                IndexStatus = JobStatus.Completed
+                IndexStatus = JobStatus.CompleteNoErrorsOrWarnings
             };
             // Clearing the status here is what lets the next queued job, or a new full index,
             // start.
-            resultAnalyticsJobStatus = JobStatus.NotRunning;
+            resultAnalyticsJobStatus = JobStatus.None;
             CommonLogic.Instance.SetResultAnalyticsIndexOperationStatus(
-                Routines.ToDescription<JobStatus>(JobStatus.Completed));
+                Routines.ToDescription<JobStatus>(JobStatus.CompleteNoErrorsOrWarnings));
         }
 
         /// <summary>
@@ -198,7 +198,7 @@ namespace IXMEBEX.Aurora.MasterController.Business.ResultAnalyticsWorker
                     ParseCount = 0,
                     TotalCount = 0,
                     PercentageComplete = 0,
-                    IndexStatus = JobStatus.Running
+                    IndexStatus = JobStatus.CurrentlyInProcess
                 };
 
                 // Clears any earlier cancel request before the new run starts, so the indexer does
@@ -211,7 +211,7 @@ namespace IXMEBEX.Aurora.MasterController.Business.ResultAnalyticsWorker
 
                 // The status is set to Running only after the work is queued. A single-job event
                 // arriving in between could still start its own run.
-                resultAnalyticsJobStatus = JobStatus.Running;
+                resultAnalyticsJobStatus = JobStatus.CurrentlyInProcess;
                 CommonLogic.Instance.SetResultAnalyticsIndexOperationStatus(
                     Routines.ToDescription<JobStatus>(resultAnalyticsJobStatus));
             }
@@ -241,7 +241,7 @@ namespace IXMEBEX.Aurora.MasterController.Business.ResultAnalyticsWorker
                     ParseCount = 0,
                     TotalCount = 0,
                     PercentageComplete = 0,
-                    IndexStatus = JobStatus.Running
+                    IndexStatus = JobStatus.CurrentlyInProcess
                 };
 
                 // Clears any earlier cancel request for the same reason as in
@@ -252,7 +252,7 @@ namespace IXMEBEX.Aurora.MasterController.Business.ResultAnalyticsWorker
                 ThreadPool.QueueUserWorkItem(ObjIndexer.CleanAndIndexAuroraReports, 
                     new CustomCancellationToken(false));
 
-                resultAnalyticsJobStatus = JobStatus.Running;
+                resultAnalyticsJobStatus = JobStatus.CurrentlyInProcess;
                 CommonLogic.Instance.SetResultAnalyticsIndexOperationStatus(
                     Routines.ToDescription<JobStatus>(resultAnalyticsJobStatus));
             }
@@ -291,10 +291,10 @@ namespace IXMEBEX.Aurora.MasterController.Business.ResultAnalyticsWorker
                 // progress.
                 progressStatus = new ResultAnalyticsContract()
                 {
-                    IndexStatus = JobStatus.Cancelled
+                    IndexStatus = JobStatus.AbortedUser
                 };
                 CommonLogic.Instance.SetResultAnalyticsIndexOperationStatus(
-                    Routines.ToDescription<JobStatus>(JobStatus.Cancelled));
+                    Routines.ToDescription<JobStatus>(JobStatus.AbortedUser));
             }
             catch
             {

@@ -100,7 +100,7 @@ namespace IXMEBEX.Aurora.MasterController.Business.ResultComparisonWorker
 
             ResultComparisonJob job = new ResultComparisonJob();
             job.refId = referenceJobId; job.dwnsId = downstreamJobId; job.usedCnt = usedCnt;
-            job.status = ComparisonJobStatus.Waiting;
+            job.status = ComparisonJobStatus.WAITING;
 
             jobs.Add(job);
 
@@ -155,7 +155,7 @@ namespace IXMEBEX.Aurora.MasterController.Business.ResultComparisonWorker
                         {
                             // Failed jobs stay in memory for two days after completion so their
                             // status can still be queried, and are then dropped.
-                            if (rcj.status == ComparisonJobStatus.Error && rcj.completeDate.HasValue)
+                            if (rcj.status == ComparisonJobStatus.ERROR && rcj.completeDate.HasValue)
                             {
                                 if ((DateTime.Now - rcj.completeDate.Value).TotalDays > 2.0)
                                 {
@@ -198,14 +198,14 @@ namespace IXMEBEX.Aurora.MasterController.Business.ResultComparisonWorker
 
                         switch (js)
                         {
-                            case JobStatus.CanceledByUser:
-                            case JobStatus.Interrupted:
-                            case JobStatus.QcCanceled:
+                            case JobStatus.AbortedUser:
+                            case JobStatus.AbortedApplication:
+                            case JobStatus.AbortedTemplate:
                                 executor.Cancel(jobId);
                                 break;
-                            case JobStatus.Done:
-                            case JobStatus.DoneWithErrors:
-                            case JobStatus.DoneWithWarnings:
+                            case JobStatus.CompleteNoErrorsOrWarnings:
+                            case JobStatus.CompleteWithErrors:
+                            case JobStatus.CompleteWithWarnings:
                                 string errors = "";
                                 // The scheduler waits for the QC report XML of each finished job
                                 // before it can compare. Cancelled jobs cancel the comparison
@@ -214,8 +214,8 @@ namespace IXMEBEX.Aurora.MasterController.Business.ResultComparisonWorker
 
                                 executor.SetNeeds(jobId, xml);
                                 break;
-                            case JobStatus.Waiting:
-                            case JobStatus.Submitted:
+                            case JobStatus.NextInQueue:
+                            case JobStatus.CurrentlyInProcess:
                             case JobStatus.None:
                             default:
                                 break;
@@ -245,7 +245,7 @@ namespace IXMEBEX.Aurora.MasterController.Business.ResultComparisonWorker
                 {
                     if (rcj.ToString() == compareId)
                     {
-                        rcj.status = ComparisonJobStatus.InProcess;
+                        rcj.status = ComparisonJobStatus.RUNNING;
                         rcj.percentageComplete = percentage;
                         return true;
                     }
@@ -283,7 +283,7 @@ namespace IXMEBEX.Aurora.MasterController.Business.ResultComparisonWorker
                 // On success, the downstream job's report folder is copied under the comparison
                 // id, and its Report.xml is overwritten with the comparison result. Any failure
                 // here downgrades the status to Error before it is persisted.
-                if (status == ComparisonJobStatus.Complete)
+                if (status == ComparisonJobStatus.COMPLETED)
                 {
                     string refPath = Path.Combine(ConfigurationManager.AppSettings["ReportPath"], complJob.dwnsId.ToString());
                     string compPath = Path.Combine(ConfigurationManager.AppSettings["ReportPath"], complJob.ToString());
@@ -302,7 +302,7 @@ namespace IXMEBEX.Aurora.MasterController.Business.ResultComparisonWorker
                     {
                         EventLogger.WriteToEventLog("Cannot save Compare Report JobID " + complJob.ToString() + " ex " + e.Message + " inner " + (e.InnerException != null ? e.InnerException.Message : ""),
                                                     "IXMEBEX.Aurora.MasterController.Business.ResultComparisonWorker", EventLogEntryType.Error, Resource.EventViewerFolder);
-                        status = ComparisonJobStatus.Error;
+                        status = ComparisonJobStatus.ERROR;
                     }
                 }
                 // If the result cannot be stored, the job is kept in memory as Error so the purge
@@ -316,7 +316,7 @@ namespace IXMEBEX.Aurora.MasterController.Business.ResultComparisonWorker
                     {
                         if (rcj == complJob)
                         {
-                            rcj.status = ComparisonJobStatus.Error;
+                            rcj.status = ComparisonJobStatus.ERROR;
                             return true;
                         }
 
@@ -348,7 +348,7 @@ namespace IXMEBEX.Aurora.MasterController.Business.ResultComparisonWorker
             {
                 // Jobs left unfinished by a previous run are reset to Waiting and queued again
                 // with their stored ids.
-                rcj.status = ComparisonJobStatus.Waiting;
+                rcj.status = ComparisonJobStatus.WAITING;
                 rcj.completeDate = null;
                 jobs.Add(rcj);
                 executor.Add(rcj.refId, rcj.dwnsId, rcj.usedCnt);
@@ -366,9 +366,9 @@ namespace IXMEBEX.Aurora.MasterController.Business.ResultComparisonWorker
             {
                 switch (rcj.status)
                 {
-                    case ComparisonJobStatus.Complete:
-                    case ComparisonJobStatus.Error:
-                    case ComparisonJobStatus.Canceled:
+                    case ComparisonJobStatus.COMPLETED:
+                    case ComparisonJobStatus.ERROR:
+                    case ComparisonJobStatus.CANCELED:
                         rcj.percentageComplete = 100;
                         break;
                     default:

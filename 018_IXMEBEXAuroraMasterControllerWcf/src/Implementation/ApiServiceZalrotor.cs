@@ -896,7 +896,7 @@ namespace IXMEBEX.Aurora.MasterController.Wcf.Implementation
             licStatus.hardingFPA4KNum = hardingFPA4KUnits;
             licStatus.licenseSKU = "Aurora " + AuroraEnterprise;
             licStatus.VUNum = processorCount;
-            string awsMarketPlaceString = CommonLogic.Instance.GetFeature(Features.AwsMarketPlace); ;
+            string awsMarketPlaceString = CommonLogic.Instance.GetFeature(Features.USE_ALL_CORES); ;
             if (StringExtensions.HasTrueString(awsMarketPlaceString))
             {
                 licStatus.coresPerVU = CommonLogic.Instance.GetCoreCountPerVUForAWSMarketplace();

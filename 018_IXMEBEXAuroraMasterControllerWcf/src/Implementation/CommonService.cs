@@ -732,7 +732,7 @@ namespace IXMEBEX.Aurora.MasterController.Wcf.Implementation
             if (jobInfo.ReportFolder != null)
             {
                 //#221523 Use the same path that is used to determine the AuroraReport folder.
-                string reportPathToUse = jobInfo.JobStatusId != (int)JobStatus.Complete ? jobInfo.ReportFolder : ConfigurationManager.AppSettings["ReportPath"].ToString();
+                string reportPathToUse = jobInfo.JobStatusId != (int)JobStatus.CompleteNoErrorsOrWarnings ? jobInfo.ReportFolder : ConfigurationManager.AppSettings["ReportPath"].ToString();
 
                 if (reportPathToUse != null && reportPathToUse.IsHttp())
                 {

@@ -11,31 +11,31 @@ namespace IXMEBEX.Aurora.Shared.CommonUtility
         FIFO=0,
 
         [Description("LIFO")]
-        LIFO=1,
+        NONE=1,
 
         [Description("Date created asc")]
-        DateCreatedAsc=2,
+        FILE_DATE_OLD=2,
         
         [Description("Date created desc")]
-        DateCreatedDesc=3,
+        FILE_DATE_NEW=3,
 
         [Description("Date modified asc")]
-        DateModifiedAsc=4,
+        SOURCE_DATE_OLD=4,
 
         [Description("Date modified desc")]
-        DateModifiedDesc=5,
+        SOURCE_DATE_NEW=5,
 
         [Description("Filename asc")]
-        FilenameAsc=6,
+        FILE_NAME_ASCENDING=6,
 
         [Description("Filename desc")]
-        FilenameDesc=7,
+        FILE_NAME_DESCENDING=7,
 
         [Description("File size asc")]
-        FileSizeAsc=8,
+        FILE_SIZE_ASC=8,
 
         [Description("File size desc")]
-        FileSizeDesc=9     
+        FILE_SIZE_DESC=9     
 
     }
 }

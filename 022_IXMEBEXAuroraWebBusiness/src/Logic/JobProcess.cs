@@ -890,14 +890,14 @@ namespace IXMEBEX.Aurora.Web.Business.Logic
             // report instead.
             resultJobInfo.Errors = Convert.ToString(jobInfo.ErrorCount);
             resultJobInfo.Warnings = Convert.ToString(jobInfo.WarningCount);
-            if (jobInfo.JobStatusId == ((short)JobStatus.InProcess))
+            if (jobInfo.JobStatusId == ((short)JobStatus.CurrentlyInProcess))
             {
                 resultJobInfo.Errors = callBackData.Errors;
                 resultJobInfo.Warnings = callBackData.Warnings;
             }
             // For in-process and the three completed statuses, the colour comes from the report
             // counts even when the displayed counts are the stored ones.
-            if (jobInfo.JobStatusId == ((short)JobStatus.InProcess) || jobInfo.JobStatusId == ((short)JobStatus.CompletedWithWarnings) || jobInfo.JobStatusId == ((short)JobStatus.CompletedWithErrors) || jobInfo.JobStatusId == ((short)JobStatus.CompletedSuccessfully))
+            if (jobInfo.JobStatusId == ((short)JobStatus.CurrentlyInProcess) || jobInfo.JobStatusId == ((short)JobStatus.CompleteWithWarnings) || jobInfo.JobStatusId == ((short)JobStatus.CompleteWithErrors) || jobInfo.JobStatusId == ((short)JobStatus.CompleteNoErrorsOrWarnings))
             {
                 resultJobInfo.ColorCSS = updateSingleJob(callBackData.Errors, callBackData.Warnings);
             }
@@ -945,7 +945,7 @@ namespace IXMEBEX.Aurora.Web.Business.Logic
             {
                 jobAdded = jobInfo.JobAdded.ToString();
 
-                if (jobInfo.JobStatusId == (short)JobStatus.InQueue && (!string.IsNullOrEmpty(jobAdded)))
+                if (jobInfo.JobStatusId == (short)JobStatus.NextInQueue && (!string.IsNullOrEmpty(jobAdded)))
                 {
                     string timeInQueue = Convert.ToString(System.DateTime.Now - Convert.ToDateTime(jobAdded));
                     //update the time in queue for in queue jobs
@@ -959,11 +959,11 @@ namespace IXMEBEX.Aurora.Web.Business.Logic
                     // Duration for everything else, e.g. "In Queue : 00:03:10". An empty value
                     // gets no prefix.
                     string tempstr = string.Empty;
-                    if (jobInfo.JobStatusId == ((short)JobStatus.InProcess))
+                    if (jobInfo.JobStatusId == ((short)JobStatus.CurrentlyInProcess))
                     {
                         tempstr = "Remaining : ";
                     }
-                    else if (jobInfo.JobStatusId == ((short)JobStatus.InQueue))
+                    else if (jobInfo.JobStatusId == ((short)JobStatus.NextInQueue))
                     {
                         tempstr = "In Queue : ";
                     }
@@ -978,14 +978,14 @@ namespace IXMEBEX.Aurora.Web.Business.Logic
                 // An in-process job shows its report start time, a queued one when it was added,
                 // and any other its ProcessEnd. An in-process job with no start time in the report
                 // keeps an empty string.
-                if (jobInfo.JobStatusId == ((short)JobStatus.InProcess))
+                if (jobInfo.JobStatusId == ((short)JobStatus.CurrentlyInProcess))
                 {
                     if (!string.IsNullOrEmpty(callBackData.StartTime))
                     {
                         resultJobInfo.StartOrEndOrAddedTime = "Start : " + System.Convert.ToDateTime(callBackData.StartTime).ToString();
                     }
                 }
-                else if (jobInfo.JobStatusId == ((short)JobStatus.InQueue))
+                else if (jobInfo.JobStatusId == ((short)JobStatus.NextInQueue))
                 {
                     resultJobInfo.StartOrEndOrAddedTime = "Add : " + jobAdded;
                 }
@@ -1002,24 +1002,24 @@ namespace IXMEBEX.Aurora.Web.Business.Logic
                 // label, and the colour tells them apart.
                 switch (jobInfo.JobStatusId)
                 {
-                    case (short)JobStatus.InProcess:
+                    case (short)JobStatus.CurrentlyInProcess:
                         tempstring = "In Process";
                         break;
-                    case (short)JobStatus.InQueue:
+                    case (short)JobStatus.NextInQueue:
                         tempstring = "In Queue";
                         break;
-                    case (short)JobStatus.CompletedWithWarnings:
-                    case (short)JobStatus.CompletedWithErrors:
-                    case (short)JobStatus.CompletedSuccessfully:
+                    case (short)JobStatus.CompleteWithWarnings:
+                    case (short)JobStatus.CompleteWithErrors:
+                    case (short)JobStatus.CompleteNoErrorsOrWarnings:
                         tempstring = "Completed";
                         break;
-                    case (short)JobStatus.AbortedByUser:
+                    case (short)JobStatus.AbortedUser:
                         tempstring = "Aborted, User";
                         break;
-                    case (short)JobStatus.AbortedByApplication:
+                    case (short)JobStatus.AbortedApplication:
                         tempstring = "Aborted, Application";
                         break;
-                    case (short)JobStatus.AbortedByTemplate:
+                    case (short)JobStatus.AbortedTemplate:
                         tempstring = "Aborted, Template";
                         break;
                     default:
@@ -1088,7 +1088,7 @@ namespace IXMEBEX.Aurora.Web.Business.Logic
             newJob.JobStreams = jobStreams;
             newJob.UserId = userId;
             // Every saved job starts in the queue, not on hold, with priority 9.
-            newJob.JobStatusId = (short)JobStatus.InQueue;
+            newJob.JobStatusId = (short)JobStatus.NextInQueue;
             // The sign of templateId picks the field. A negative value is stored, made positive,
             // as TemplateId; zero or positive goes to ProfileTemplateId. Example: "-12" sets
             // TemplateId 12, and "7" sets ProfileTemplateId 7. A null string converts to 0 and
@@ -1147,9 +1147,9 @@ namespace IXMEBEX.Aurora.Web.Business.Logic
                 // completed-with-warnings style; otherwise completed-successfully. Example: errors
                 // "0" and warnings "2" give the warning style. A null or non-numeric count makes
                 // the result an empty string.
-                ColorCSS = (long.Parse(errors) > 0) ? (GetStyle(((int)JobStatus.CompletedWithErrors).ToString())) :
-                            (long.Parse(warnings) > 0) ? (GetStyle(((int)JobStatus.CompletedWithWarnings).ToString())) :
-                            (GetStyle(((int)JobStatus.CompletedSuccessfully).ToString()));
+                ColorCSS = (long.Parse(errors) > 0) ? (GetStyle(((int)JobStatus.CompleteWithErrors).ToString())) :
+                            (long.Parse(warnings) > 0) ? (GetStyle(((int)JobStatus.CompleteWithWarnings).ToString())) :
+                            (GetStyle(((int)JobStatus.CompleteNoErrorsOrWarnings).ToString()));
             }
             catch { }
             return ColorCSS;
@@ -1249,7 +1249,7 @@ namespace IXMEBEX.Aurora.Web.Business.Logic
                 return null;
             }
 
-            if (status == ((short)JobStatus.InProcess))
+            if (status == ((short)JobStatus.CurrentlyInProcess))
             {
                 //update only in process jobs
                 var allRows = AllJobs.Select(" JobStatusId = 1");
@@ -1290,7 +1290,7 @@ namespace IXMEBEX.Aurora.Web.Business.Logic
             }
 
             //update all queue jobs, since their "in queue time" value will change
-            if (status == ((short)JobStatus.InQueue))
+            if (status == ((short)JobStatus.NextInQueue))
             {
                 var allRows = AllJobs.Select("JobStatusId = 2");
 
@@ -1315,7 +1315,7 @@ namespace IXMEBEX.Aurora.Web.Business.Logic
             // last can always wrap it with and.
             DataView dv = null;
             //get the jobs(from the source table) by the JobStatus
-            if ((status == ((short)JobStatus.CompletedSuccessfully) || status == ((short)JobStatus.AbortedByTemplate) || status == ((short)JobStatus.AbortedByApplication) || status == ((short)JobStatus.AbortedByUser)))
+            if ((status == ((short)JobStatus.CompleteNoErrorsOrWarnings) || status == ((short)JobStatus.AbortedTemplate) || status == ((short)JobStatus.AbortedApplication) || status == ((short)JobStatus.AbortedUser)))
             {
                 // Completed-successfully and the three abort statuses are fetched fresh from the
                 // server on every call, not from the cached table. The cache refresh rules above
@@ -1364,7 +1364,7 @@ namespace IXMEBEX.Aurora.Web.Business.Logic
                     // view already holds only that status, so the neutral filter stays.
                     // Aborted-by-template and the cached statuses get the explicit status
                     // equality.
-                    if (status != ((short)JobStatus.CompletedSuccessfully) && status != ((short)JobStatus.AbortedByUser) && status != ((short)JobStatus.AbortedByApplication))
+                    if (status != ((short)JobStatus.CompleteNoErrorsOrWarnings) && status != ((short)JobStatus.AbortedUser) && status != ((short)JobStatus.AbortedApplication))
                     {
                         dv.RowFilter = string.Format(" JobStatusId = {0}", status);
                     }
@@ -1372,13 +1372,13 @@ namespace IXMEBEX.Aurora.Web.Business.Logic
             }
 
             //sort job in queue with job priority information
-            if (status == ((short)JobStatus.InQueue))
+            if (status == ((short)JobStatus.NextInQueue))
             {
                 // Queued jobs sort by numeric priority first, lowest value at the top, then by
                 // JobOrder within the same priority.
                 dv.Sort = "JobPriority asc, JobOrder asc ";
             }
-            else if (status == ((short)JobStatus.InProcess))
+            else if (status == ((short)JobStatus.CurrentlyInProcess))
             {
                 dv.Sort = " JobOrder asc ";
             }
@@ -1512,7 +1512,7 @@ namespace IXMEBEX.Aurora.Web.Business.Logic
                 // Completed lists fetch 10 rows, except completed-successfully, which fetches 20.
                 int pageSize = 10;
 
-                if (status == (int)JobStatus.CompletedSuccessfully)
+                if (status == (int)JobStatus.CompleteNoErrorsOrWarnings)
                 {
                     pageSize = 20;
                 }
@@ -1622,7 +1622,7 @@ namespace IXMEBEX.Aurora.Web.Business.Logic
 
             // Only a job that is still queued is deleted. For any other status nothing is sent,
             // and false comes back with errorMessage unchanged.
-            if (jobStatus == JobStatus.InQueue)
+            if (jobStatus == JobStatus.NextInQueue)
             {
                 deleteStatus = JobService.Instance.DeleteJob(jobId, ref errorMessage);
             }
@@ -1644,7 +1644,7 @@ namespace IXMEBEX.Aurora.Web.Business.Logic
             JobStatus jobStatus = GetJobStatus(jobId.ToString());
 
             // Only an in-process job is removed; otherwise nothing is sent and false comes back.
-            if (jobStatus == JobStatus.InProcess)
+            if (jobStatus == JobStatus.CurrentlyInProcess)
             {
                 deleteStatus = JobService.Instance.RemoveRunningJob(jobId, ref errorMessage);
             }
@@ -1659,7 +1659,7 @@ namespace IXMEBEX.Aurora.Web.Business.Logic
 
             // Every status other than in-process or queued counts as completed here, including the
             // abort statuses.
-            if (jobStatus != JobStatus.InProcess && jobStatus != JobStatus.InQueue)
+            if (jobStatus != JobStatus.CurrentlyInProcess && jobStatus != JobStatus.NextInQueue)
             {
                 // The enum's numeric value is passed as text, so the service receives the status
                 // code, not its name.

@@ -155,7 +155,7 @@ namespace IXMEBEX.Aurora.Web.Business.Presenter
                 foreach (ResultComparisonJob job in comparisonJobs)
                 {
                     // Entries with status None are not shown.
-                    if (job.status != ComparisonJobStatus.None)
+                    if (job.status != ComparisonJobStatus.NOT_FOUND)
                     {
                         string strContainerName = string.Empty;
                         string strContainerPath = string.Empty;
@@ -176,18 +176,18 @@ namespace IXMEBEX.Aurora.Web.Business.Presenter
                         // A status not listed here leaves Progress at the column default.
                         switch (job.status)
                         {
-                            case ComparisonJobStatus.Stopped:
+                            case ComparisonJobStatus.CANCELED:
                                 newJob["Progress"] = "Canceled";
                                 break;
-                            case ComparisonJobStatus.Error:
+                            case ComparisonJobStatus.ERROR:
                                 newJob["Progress"] = "Error";
                                 break;
-                            case ComparisonJobStatus.NotProcessed:
-                            case ComparisonJobStatus.Waiting:
+                            case ComparisonJobStatus.READY:
+                            case ComparisonJobStatus.WAITING:
                                 newJob["Progress"] = "0";
                                 break;
-                            case ComparisonJobStatus.Processing:
-                            case ComparisonJobStatus.Processed:
+                            case ComparisonJobStatus.RUNNING:
+                            case ComparisonJobStatus.COMPLETED:
                                 newJob["Progress"] = job.percentageComplete.ToString() + "%";
                                 break;
                         }

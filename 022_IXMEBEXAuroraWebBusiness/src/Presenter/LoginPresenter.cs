@@ -23,7 +23,7 @@ namespace IXMEBEX.Aurora.Web.Business.Presenter
             UserId = null;
             UserType = null;
             bool retStatus = false;
-            string ec2Instance = CommonProcess.Instance.GetFeature(Features.Ec2Instance);
+            string ec2Instance = CommonProcess.Instance.GetFeature(Features.LOGIN_USING_INSTANCEID);
             if (StringExtensions.HasTrueString(ec2Instance))
             {
                 UserContract usrContract = validateEc2InstanceId(txtUser.Text, txttPwd.Text);

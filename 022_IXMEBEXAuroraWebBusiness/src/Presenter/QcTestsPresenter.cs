@@ -400,7 +400,7 @@ namespace IXMEBEX.Aurora.Web.Business.Presenter
             string text = item.FullTestName;
             if (text != null && (text == "6003.005"))
             {
-                var featureValue = CommonProcess.Instance.GetFeature(Features.VB_RAPM_AutoFix);
+                var featureValue = CommonProcess.Instance.GetFeature(Features.AUTOFIX_CONFIGURATION);
                 if (featureValue.HasTrueString())
                     item.HasAutoFixControl = true;
                 else

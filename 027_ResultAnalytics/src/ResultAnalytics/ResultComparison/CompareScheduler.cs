@@ -62,9 +62,9 @@ namespace ResultAnalytics.ResultComparison
                 // Failed, Stopped and Completed are final, so the result is handed out before the
                 // job leaves the list; GetResult gives an empty string unless the status is
                 // Completed.
-                case ComparisonJobStatus.Failed:
-                case ComparisonJobStatus.Stopped:
-                case ComparisonJobStatus.Completed:
+                case ComparisonJobStatus.ERROR:
+                case ComparisonJobStatus.CANCELED:
+                case ComparisonJobStatus.COMPLETED:
                     if (this.CompleteHandler != null)
                     {
                         this.CompleteHandler(src.CompareId, src.Status, src.GetResult());
@@ -75,13 +75,13 @@ namespace ResultAnalytics.ResultComparison
                     break;
                 // PreStart is reached once both reports have been loaded, and Run is queued here
                 // so that loading a report does not block on the comparison.
-                case ComparisonJobStatus.PreStart:
+                case ComparisonJobStatus.READY:
                     // run result comparison
                     ThreadPool.QueueUserWorkItem(src.Run);
                     break;
                 // Working is raised only when the status actually changes, so this usually fires
                 // once per run, at the first progress step, and not for each later percentage.
-                case ComparisonJobStatus.Working:
+                case ComparisonJobStatus.RUNNING:
                     if (this.UpdateHandler != null)
                     {
                         this.UpdateHandler(src.CompareId, src.Percentage);

@@ -170,7 +170,7 @@ namespace ResultAnalytics.ResultComparison
         {
             // Once the job has left NeededData it takes no more reports, and it returns true so
             // that the scheduler does not count the report as failed.
-            if (this.status != ComparisonJobStatus.NeededData)
+            if (this.status != ComparisonJobStatus.WAITING)
             {
                 return true;
             }
@@ -221,9 +221,9 @@ namespace ResultAnalytics.ResultComparison
             this.forceStop = true;
             // A running job is stopped by Run at its next progress check, because only Run may
             // move Working to Stopped.
-            if (this.status != ComparisonJobStatus.Working)
+            if (this.status != ComparisonJobStatus.RUNNING)
             {
-                ChangeStatusFromTo(this.status, ComparisonJobStatus.Stopped);
+                ChangeStatusFromTo(this.status, ComparisonJobStatus.CANCELED);
             }
         }
 
@@ -234,7 +234,7 @@ namespace ResultAnalytics.ResultComparison
         public void Run(object stateInfo)
         {
             // run just if such state was set
-            if (this.status != ComparisonJobStatus.PreStart)
+            if (this.status != ComparisonJobStatus.READY)
             {
                 return;
             }
@@ -244,7 +244,7 @@ namespace ResultAnalytics.ResultComparison
             {
                 // This is set directly, with no event, so the scheduler does not hear that the job
                 // went back to waiting for data.
-                this.status = ComparisonJobStatus.NeededData;
+                this.status = ComparisonJobStatus.WAITING;
                 return;
             }
 
@@ -284,7 +284,7 @@ namespace ResultAnalytics.ResultComparison
             ChangePercentage(100);
             // Only a job still in Working becomes Completed; a stop raised at the last step is
             // kept as it is.
-            ChangeStatusFromTo(ComparisonJobStatus.Working, ComparisonJobStatus.Completed);
+            ChangeStatusFromTo(ComparisonJobStatus.RUNNING, ComparisonJobStatus.COMPLETED);
         }
 
         /// <summary>
@@ -294,7 +294,7 @@ namespace ResultAnalytics.ResultComparison
         public string GetResult()
         {
             String ret = string.Empty;
-            if (this.status == ComparisonJobStatus.Completed
+            if (this.status == ComparisonJobStatus.COMPLETED
                 && this.result != null)
             {
                 ret = this.result.InnerXml;
@@ -342,7 +342,7 @@ namespace ResultAnalytics.ResultComparison
             // point where a stop takes effect.
             if (this.forceStop)
             {
-                ChangeStatusFromTo(ComparisonJobStatus.Working, ComparisonJobStatus.Stopped);
+                ChangeStatusFromTo(ComparisonJobStatus.RUNNING, ComparisonJobStatus.CANCELED);
                 return true;
             }
 
@@ -360,7 +360,7 @@ namespace ResultAnalytics.ResultComparison
             this.percentageComplete = percentage;
             // The first progress call moves PreStart to Working; the current status is passed as
             // "from", so this call itself never fails the status check.
-            ChangeStatusFromTo(this.status, ComparisonJobStatus.Working);
+            ChangeStatusFromTo(this.status, ComparisonJobStatus.RUNNING);
             return false;
         }
 
@@ -391,7 +391,7 @@ namespace ResultAnalytics.ResultComparison
                 // if both need ready, then changing status
                 if (this.refDoc != null && this.dwnstrDoc != null)
                 {
-                    ChangeStatusFromTo(ComparisonJobStatus.NeededData, ComparisonJobStatus.PreStart);
+                    ChangeStatusFromTo(ComparisonJobStatus.WAITING, ComparisonJobStatus.READY);
                 }
             }
         }
