@@ -1,0 +1,34 @@
+namespace IXMEBEX.Aurora.Shared
+{
+    /// <summary>
+    /// One rule for files a watch folder ignores. A file name matches when it fits every
+    /// criterion that is not empty; the comparison ignores case.
+    /// </summary>
+    public struct filterStruct
+    {
+        /// <summary>
+        /// text the file name ends with, or empty
+        /// </summary>
+        public string endsWith;
+
+        /// <summary>
+        /// text the file name starts with, or empty
+        /// </summary>
+        public string startsWith;
+
+        /// <summary>
+        /// text the file name contains, or empty
+        /// </summary>
+        public string contains;
+
+        /// <summary>
+        /// Creates a rule; pass an empty string for a criterion that is not used.
+        /// </summary>
+        public filterStruct(string endsWith, string startsWith, string contains)
+        {
+            this.endsWith = endsWith;
+            this.startsWith = startsWith;
+            this.contains = contains;
+        }
+    }
+}
