@@ -20,15 +20,5 @@ namespace IXMEBEX.Aurora.Shared
         /// text the file name contains, or empty
         /// </summary>
         public string contains;
-
-        /// <summary>
-        /// Creates a rule; pass an empty string for a criterion that is not used.
-        /// </summary>
-        public filterStruct(string endsWith, string startsWith, string contains)
-        {
-            this.endsWith = endsWith;
-            this.startsWith = startsWith;
-            this.contains = contains;
-        }
     }
 }

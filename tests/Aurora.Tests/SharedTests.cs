@@ -5,6 +5,7 @@ using System.IO;
 using System.Linq;
 using System.Xml;
 using IXMEBEX.Aurora.Shared;
+using IXMEBEX.Aurora.Shared.Jobs;
 using IXMEBEX.Aurora.Shared.Product;
 using IXMEBEX.Aurora.Shared.Properties;
 using IXMEBEX.Aurora.Shared.Reports;
@@ -118,6 +119,31 @@ namespace Aurora.Tests
 
             unit.Protocol = "none";
             Assert.Null(unit.GetRemoteReference(typeof(MarshalByRefObject)));
+        }
+        [Fact]
+        public void PathRulesTellSourcesApartAndHideCredentials()
+        {
+            Assert.True("ftp://user:pw@host/media/clip.mxf".IsFtp());
+            Assert.True("https://bucket.s3.amazonaws.com/clip.mxf?X-Amz-Signature=abc".IsPresignedUrl());
+            Assert.False("https://bucket.s3.amazonaws.com/clip.mxf".IsPresignedUrl());
+            Assert.False(@"\\host\share\clip.mxf".IsHttp());
+            Assert.Equal("ftp://host/media/clip.mxf", "ftp://user:pw@host/media/clip.mxf".GetPathWithoutCredentials());
+            Assert.Equal("ftp://host/media/clip.mxf", "ftp://host/media/clip.mxf".GetPathWithoutCredentials());
+        }
+
+        [Fact]
+        public void JobControlFileReadsBackWhatWasWritten()
+        {
+            string path = Path.Combine(folder, "clip.xjcf");
+            new xJCF { Username = "admin", SourcePath = @"\\host\share", FileName = "clip.mxf", Template = "Default", CreateDate = new DateTime(2026, 12, 1) }.Write(path);
+
+            xJCF job = xJCF.Read(path);
+
+            Assert.Equal("admin", job.Username);
+            Assert.Equal(@"\\host\share", job.SourcePath);
+            Assert.Equal("clip.mxf", job.FileName);
+            Assert.Equal("Default", job.Template);
+            Assert.Equal(new DateTime(2026, 12, 1), job.CreateDate);
         }
     }
 }
