@@ -4,6 +4,9 @@
 set -uo pipefail
 cd "$(dirname "$0")/.."
 dotnet build Aurora.sln -nologo -v q -clp:NoSummary || { echo "0 passed, 1 failed"; exit 1; }
+# The tests that need the database start it through the same script; starting it here first
+# shows a failing start before any test runs.
+bash database/start.sh || { echo "0 passed, 1 failed"; exit 1; }
 
 results=tests/results
 rm -rf "$results" && mkdir -p "$results"

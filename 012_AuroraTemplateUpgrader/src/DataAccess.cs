@@ -1,5 +1,5 @@
 using System.Data;
-using System.Data.SqlClient;
+using MySqlConnector;
 using System.Collections.Generic;
 using System.Linq;
 using System;
@@ -8,17 +8,17 @@ namespace AuroraTemplateUpgrader
 {
     public class DataAccess
     {
-        protected SqlConnection connection;
+        protected MySqlConnection connection;
 
         /// <summary>
         /// Builds a SQL login connection string from the four arguments and opens it. Returns false
-        /// only on SqlException; other exceptions reach the caller.
+        /// only on MySqlException; other exceptions reach the caller.
         /// </summary>
         public bool createConnection(string SqlInstance, string DatabaseName, string username, string password)
         {
             LogFile.Instance.WriteToLogFile("Creating Database connection");
             string sConnectionString = "Data Source = " + SqlInstance + ";Initial Catalog = " + DatabaseName + ";User ID = " + username + ";Password = " + password;
-            connection = new SqlConnection(sConnectionString);
+            connection = new MySqlConnection(sConnectionString);
             try
             {   
                 // The connection is always newly created above, so this check holds and Open
@@ -28,7 +28,7 @@ namespace AuroraTemplateUpgrader
                     connection.Open();
                 }
             }
-            catch (SqlException sqle)
+            catch (MySqlException sqle)
             {
                 Console.WriteLine("Upgrade Failed!");
                 Console.WriteLine("Usage: AuroraDatabaseUpgrader.exe <Sql_Instance> <DatabaseName> <UserName> <Password>");
@@ -44,12 +44,12 @@ namespace AuroraTemplateUpgrader
         public DataSet executeQuery(string Select)
         {
             DataSet ds = new DataSet();
-            using (SqlCommand cmd = new SqlCommand(Select))
+            using (MySqlCommand cmd = new MySqlCommand(Select))
             {
                 cmd.Connection = connection;
                 // The adapter opens and closes the connection itself if it is closed; the command
                 // above is not used for the fill.
-                SqlDataAdapter adapter = new SqlDataAdapter(Select, connection);
+                MySqlDataAdapter adapter = new MySqlDataAdapter(Select, connection);
                 adapter.Fill(ds);
             }
             return ds;
@@ -62,7 +62,7 @@ namespace AuroraTemplateUpgrader
         public bool executeNonQuery(string Update, Dictionary<string, string> colNameValpair)
         {
             bool isUpdateCommandExecuted;
-            using (SqlCommand cmd = connection.CreateCommand())
+            using (MySqlCommand cmd = connection.CreateCommand())
             {
                 cmd.CommandText = Update;
                 foreach (KeyValuePair<string, string> col in colNameValpair.AsEnumerable())

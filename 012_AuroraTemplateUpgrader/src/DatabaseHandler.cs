@@ -2,7 +2,7 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.Data;
-using System.Data.SqlClient;
+using MySqlConnector;
 using System.Xml;
 
 
@@ -85,7 +85,7 @@ namespace AuroraTemplateUpgrader
             try
             {
                 ds = this.executeQuery(commandString);
-                SqlDataAdapter adapter = new SqlDataAdapter(commandString, this.connection);
+                MySqlDataAdapter adapter = new MySqlDataAdapter(commandString, this.connection);
                 adapter.Fill(ds, "tbl_ProfileTemplate");
 
             }

@@ -1,0 +1,89 @@
+-- Rows a first start needs. Every row has a fixed key and INSERT IGNORE leaves an existing row as
+-- it is, so loading this again adds nothing.
+
+-- User types as the code names them (017 LDAPSearchResult: 2 = General; 017 JobLogic: superuser).
+INSERT IGNORE INTO tbl_UserType (UserTypeId, tUserType) VALUES
+    (1, 'Admin'), (2, 'General'), (3, 'SuperUser');
+
+INSERT IGNORE INTO tbl_NotificationType (id, NotificationType) VALUES
+    (1, 'None'), (2, 'Email');
+
+-- The administrator (018 CustomizeStartup resets the password of the user named admin).
+INSERT IGNORE INTO tbl_User (lUserId, tUserName, tPassword, tFirstName, tLastName, tEmail,
+    UserTypeId, NotificationTypeId, AttachPDF, bIsActive) VALUES
+    (1, 'admin', 'admin', 'Admin', '', '', 1, 1, 1, 1);
+
+-- Profile types: ids of 012's Updater, names of 018's XmlValidation.
+INSERT IGNORE INTO tbl_ProfileType (Id, Name) VALUES
+    (1, 'QCTests'), (2, 'AutoFixCorrection'), (3, 'DefaultConditions'),
+    (4, 'AudioLayoutAndReporting'), (5, 'FileReadConditions');
+
+-- Default settings, in the formats their readers parse (017 LDAPServerSettings,
+-- LDAPSearchSettings; JobLogic universal time codes).
+INSERT IGNORE INTO tbl_Settings (Name, Value) VALUES
+    ('StartTimeCode', '00:00:00:00'),
+    ('EndTimeCode', '00:00:00:00'),
+    ('LDAPServer', 'Server='''';Port=''389'';UseSSL=''False'';'),
+    ('LDAPSearchSettings', ''),
+    ('UILanguageOption', 'en'),
+    ('CustomCSSName', '');
+
+INSERT IGNORE INTO tbl_Languages (id, tLanguageCode, tLanguageName) VALUES
+    (1, 'en', 'English');
+
+-- Legacy template item types and units.
+INSERT IGNORE INTO tbl_ItemType (lItemTypeId, tItemType, bIsActive, bIsDefaultSelected) VALUES
+    (1, 'Video', 1, 1), (2, 'Audio', 1, 0), (3, 'Container', 1, 0);
+
+INSERT IGNORE INTO tbl_ItemUnit (lItemUnitId, tItemUnit, tText) VALUES
+    (1, 'SEC', 'Seconds'), (2, 'MSC', 'Milliseconds'), (3, 'MIN', 'Minutes'), (4, 'HRS', 'Hours');
+
+-- QC-test catalogue of the template editors: categories, items, their tests (DataFunction is the
+-- setup id a QC-tests profile writes, e.g. <Setup id="3009">), operators and arguments.
+INSERT IGNORE INTO tbl_ItemCategory (Id, Name, IsActive, DisplayOrder) VALUES
+    (1, 'Video', 1, 1), (2, 'Audio', 1, 2);
+
+INSERT IGNORE INTO tbl_Item (Id, Name, CategoryId, HelpFileName, IsPrePostRoll, IsActive,
+    DisplayOrder, DefaultPreRoll, DefaultPostRoll, EBUTestCodes) VALUES
+    (1, 'Video Bit Rate', 1, '', 0, 1, 1, '', '', ''),
+    (2, 'Luminance', 1, '', 0, 1, 2, '', '', ''),
+    (3, 'Audio Bit Rate', 2, '', 0, 1, 1, '', '', ''),
+    (4, 'Audio Silence', 2, '', 0, 1, 2, '', '', ''),
+    (5, 'Audio Mute', 2, '', 0, 1, 3, '', '', ''),
+    (6, 'Loudness', 2, '', 0, 1, 4, '', '', '');
+
+INSERT IGNORE INTO tbl_ItemTest (Id, ItemId, Name, DataFunction, HelpText, ArgumentFieldSeparator,
+    "Separator", DefaultPreRoll, DefaultPostRoll, HideName, HideRelationalOperator, IsActive,
+    IsEnabled, IsPrePostRoll, DisplayOrder) VALUES
+    (1, 1, 'Video bit rate', '3009', '', ',', ';', '', '', 0, 0, 1, 1, 0, 1),
+    (2, 2, 'Luminance transient', '4026', '', ',', ';', '', '', 0, 1, 1, 1, 0, 1),
+    (3, 3, 'Audio bit rate', '5006', '', ',', ';', '', '', 0, 0, 1, 1, 0, 1),
+    (4, 4, 'Audio silence', '6002', '', ',', ';', '', '', 0, 1, 1, 1, 0, 1),
+    (5, 5, 'Audio mute', '6017', '', ',', ';', '', '', 0, 1, 1, 1, 0, 1),
+    (6, 6, 'Loudness', '6003.005', '', ',', ';', '', '', 0, 1, 1, 1, 0, 1);
+
+INSERT IGNORE INTO tbl_RelationalOperator (Id, Name, code) VALUES
+    (1, 'Equal to', 'eq'), (2, 'Not equal to', 'ne'), (3, 'Greater than', 'gt'),
+    (4, 'Less than', 'lt');
+
+INSERT IGNORE INTO tbl_ItemTestRelationalOperator (Id, ItemTestId, RelationaloperatorId) VALUES
+    (1, 1, 1), (2, 1, 3), (3, 1, 4), (4, 3, 1), (5, 3, 3), (6, 3, 4);
+
+INSERT IGNORE INTO tbl_OptionList (Id, Name) VALUES
+    (1, 'Channels');
+
+INSERT IGNORE INTO tbl_OptionListMember (Id, OptionListId, Name, Value, Label) VALUES
+    (1, 1, 'Any', 'Any', 'Any channel'), (2, 1, 'All', 'All', 'All channels');
+
+-- UITypeId as 019's UIType numbers them (1 = text box).
+INSERT IGNORE INTO tbl_ItemTestArgument (Id, ItemTestId, OptionListId, UITypeId, ValueType, Value,
+    DefaultValue, Label, Format, "Separator", ValidExpression, ErrorMessage, XmlName, XmlNameOptions) VALUES
+    (1, 1, NULL, 1, 0, '', '0', 'Tolerance (bps)', '', '', '^[0-9]+$', 'Enter a whole number', 'tolerance_bps', ''),
+    (2, 3, NULL, 1, 0, '', '0', 'Tolerance (bps)', '', '', '^[0-9]+$', 'Enter a whole number', 'tolerance_aud_bps', ''),
+    (3, 4, 1, 1, 0, '', 'Any', 'Channels', '', '', '', '', 'useOnlyChannels', ''),
+    (4, 5, 1, 1, 0, '', 'Any', 'Channels', '', '', '', '', 'muteOnSpecificChannels', '');
+
+INSERT IGNORE INTO tbl_ItemTestCondition (Id, ItemTestId, RelationalOperatorId, CondNameHidden, Name,
+    DefaultValue, CondLabel, "Separator", ValidExpression, ErrorMessage, XmlName, XmlNameOptions) VALUES
+    (1, 1, 1, 0, 'Bit rate', '0', 'Bit rate (bps)', '', '^[0-9]+$', 'Enter a whole number', 'bps', ''),
+    (2, 3, 1, 0, 'Bit rate', '0', 'Bit rate (bps)', '', '^[0-9]+$', 'Enter a whole number', 'aud_bps', '');
