@@ -104,9 +104,9 @@ namespace IXMEBEX.Aurora.VULicenseInfo {
                 return false;
             }
 
-            // Holds NotActivated until the verifier answers, so the switch always has a defined
+            // Holds LIC_NOT_ACTIVATED until the verifier answers, so the switch always has a defined
             // value.
-            LicenceActivationType activationType = LicenceActivationType.NotActivated;
+            LicenceActivationType activationType = LicenceActivationType.LIC_NOT_ACTIVATED;
 
             try {
                 // The key is written straight into the unit's LicenceKey field through the out
@@ -124,7 +124,7 @@ namespace IXMEBEX.Aurora.VULicenseInfo {
             vu.LicenseSku = fpaVerifier.GetSKUVersion();
 
             switch (activationType) {
-                case LicenceActivationType.Online: {
+                case LicenceActivationType.LIC_ACTIVATED: {
                         if (vu.ExpireDate < DateTime.Now) {
                             vu.LicenseStatus = "Expired " + vu.ExpireDate;
                         }
@@ -134,7 +134,7 @@ namespace IXMEBEX.Aurora.VULicenseInfo {
 
                         break;
                     }
-                case LicenceActivationType.Trial: {
+                case LicenceActivationType.LIC_TRIAL: {
 
                         // The cast truncates toward zero: 2.9 days left reads as 2, and an expired
                         // trial with 0.5 days past reads as 0, not a negative count.
@@ -143,17 +143,17 @@ namespace IXMEBEX.Aurora.VULicenseInfo {
                         break;
                     }
 
-                case LicenceActivationType.NotActivated:
-                case LicenceActivationType.Unknown: {
+                case LicenceActivationType.LIC_NOT_ACTIVATED:
+                case LicenceActivationType.LIC_ACT_FAILED: {
                         vu.LicenseStatus = "Not licensed";                        
                         break;
                     }
 
-                case LicenceActivationType.WaitingForOfflineOperation: {
+                case LicenceActivationType.LIC_WAIT_ACT: {
                         vu.LicenseStatus = "Waiting for offline activation";                        
                         break;
                 }
-                case LicenceActivationType.Communication: {
+                case LicenceActivationType.LIC_LEASE_AVAILABLE: {
                         vu.LicenseStatus = "Licensed";
                         break;
                     }
