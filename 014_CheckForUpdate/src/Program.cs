@@ -1,6 +1,6 @@
 using System;
 using System.Data;
-using System.Data.SqlClient;
+using MySqlConnector;
 using Microsoft.Win32;
 using IXMEBEX.Aurora.VULicenseInfo;
 using IXMEBEX.Aurora.Shared;
@@ -26,15 +26,15 @@ namespace CheckForUpdate
             // 1.
             int returnValue = 1;
             string errorMessage = null;
-            SqlDataReader slaveReader;
+            MySqlDataReader slaveReader;
             try
             {
-                using (SqlConnection sqlConnection = new SqlConnection(GetConnectionString()))
+                using (MySqlConnection sqlConnection = new MySqlConnection(GetConnectionString()))
                 {
                     
                     sqlConnection.Open();
 
-                    SqlCommand sqlCommand = new SqlCommand("GetSlaves", sqlConnection);
+                    MySqlCommand sqlCommand = new MySqlCommand("GetSlaves", sqlConnection);
                     sqlCommand.CommandType = CommandType.StoredProcedure;
 
                     slaveReader = sqlCommand.ExecuteReader();
@@ -49,8 +49,8 @@ namespace CheckForUpdate
                             lv.Protocol = slaveReader["ProtocolName"] as string;
                             lv.ServiceName = slaveReader["ServiceName"] as string;
 
-                            // errorMessage is passed by ref and shared across all units.
-                            bool licenseValid = VULicense.GetVULicenceInfo(ref lv, ref errorMessage);
+                            // errorMessage is an out parameter, overwritten by each unit.
+                            bool licenseValid = VULicense.GetVULicenceInfo(ref lv, out errorMessage);
                             Console.WriteLine("License is valid? " + licenseValid.ToString() + " Updates Expired On: " + lv.UpdatesExpireDate);
                             if (licenseValid)
                             {

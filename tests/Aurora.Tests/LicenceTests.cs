@@ -16,7 +16,6 @@ namespace Aurora.Tests
     /// One class, so the tests of the one CommonLicence instance run one after the other; in the
     /// collection of SharedTests, whose edition test must see ProductInfo's first look-up finished.
     /// </summary>
-    [Collection("Edition")]
     public class LicenceTests : IDisposable
     {
         private const string WellFormedKey = "ABCD-EFGH-JKLM-NPQR-STUV-WXYZ-2345";

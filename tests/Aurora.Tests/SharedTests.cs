@@ -14,7 +14,6 @@ using Xunit;
 
 namespace Aurora.Tests
 {
-    [Collection("Edition")]
     public class SharedTests : IDisposable
     {
         private readonly string folder = Path.Combine(Path.GetTempPath(), "aurora-shared-" + Guid.NewGuid().ToString("N"));

@@ -1,5 +1,4 @@
 using System;
-using System.Diagnostics;
 using System.IO;
 using System.Xml;
 using AuroraTemplateUpgrader;
@@ -10,32 +9,8 @@ namespace Aurora.Tests
 {
     public class TemplateUpgraderTests
     {
-        private const string ConnectionString = "Server=127.0.0.1;Port=3306;Database=dbo;User ID=aurora;Password=aurora";
-        private static readonly object started = StartDatabase();
-
-        /// <summary>
-        /// Starts the database through the script the README names (a running one only gets its
-        /// schema loaded again).
-        /// </summary>
-        private static object StartDatabase()
-        {
-            string dir = Path.GetDirectoryName(typeof(TemplateUpgraderTests).Assembly.Location);
-            while (!File.Exists(Path.Combine(dir, "database", "start.sh")))
-            {
-                dir = Path.GetDirectoryName(dir);
-            }
-            var start = new ProcessStartInfo("bash", "\"" + Path.Combine(dir, "database", "start.sh") + "\"") { UseShellExecute = false };
-            using (Process process = Process.Start(start))
-            {
-                process.WaitForExit();
-                Assert.Equal(0, process.ExitCode);
-            }
-            return dir;
-        }
-
         private static string RunUpgrader(params string[] args)
         {
-            Assert.NotNull(started);
             LogFile.Instance.closeLogFile();
             File.Delete(LogFile.FilePath);
             TextWriter original = Console.Out;
@@ -46,37 +21,23 @@ namespace Aurora.Tests
             return writer.ToString();
         }
 
-        private static object Scalar(MySqlConnection connection, string sql, params object[] values)
-        {
-            using (var command = new MySqlCommand(sql, connection))
-            {
-                for (int i = 0; i < values.Length; i++)
-                {
-                    command.Parameters.AddWithValue("@p" + i, values[i]);
-                }
-                return command.ExecuteScalar();
-            }
-        }
-
         private static int AddProfile(MySqlConnection connection, int typeId, string xml)
         {
-            return Convert.ToInt32(Scalar(connection, "INSERT INTO tbl_Profile (Name, ProfileTypeId, Xml) VALUES ('upgrader test', @p0, @p1); SELECT LAST_INSERT_ID();", typeId, xml));
+            return Convert.ToInt32(TestDatabase.Scalar(connection, "INSERT INTO tbl_Profile (Name, ProfileTypeId, Xml) VALUES ('upgrader test', @p0, @p1); SELECT LAST_INSERT_ID();", typeId, xml));
         }
 
         private static XmlDocument ReadProfile(MySqlConnection connection, int id)
         {
             var doc = new XmlDocument();
-            doc.LoadXml((string)Scalar(connection, "SELECT Xml FROM tbl_Profile WHERE Id = @p0", id));
+            doc.LoadXml((string)TestDatabase.Scalar(connection, "SELECT Xml FROM tbl_Profile WHERE Id = @p0", id));
             return doc;
         }
 
         [Fact]
         public void UpgradesTheProfilesOfATemplateAndLogsIt()
         {
-            Assert.NotNull(started);
-            using (var connection = new MySqlConnection(ConnectionString))
+            using (MySqlConnection connection = TestDatabase.Open())
             {
-                connection.Open();
                 int defaults = AddProfile(connection, 3,
                     "<Template><Default><TemplateInfoUntilOccurences>10</TemplateInfoUntilOccurences><TemplateWarningUntilOccurences>20</TemplateWarningUntilOccurences>" +
                     "<TemplateErrorUntilOccurences>30</TemplateErrorUntilOccurences><TemplateAbortUntilOccurences>25</TemplateAbortUntilOccurences>" +
@@ -86,7 +47,7 @@ namespace Aurora.Tests
                     "<TestErrorUntilOccurences>-1</TestErrorUntilOccurences><TestAbortUntilOccurences>-1</TestAbortUntilOccurences><TestStopTestAfterOccurences>-1</TestStopTestAfterOccurences>";
                 int qcTests = AddProfile(connection, 1,
                     "<Template><Test><Setup id=\"3009\">" + limits + "</Setup><Setup id=\"4026\" TransientFilterToLuminance=\"Yes\">" + limits + "</Setup></Test></Template>");
-                int template = Convert.ToInt32(Scalar(connection, "INSERT INTO tbl_ProfileTemplate (Name, ProfileDefaultId, ProfileAudioReportId, ProfileQcTestsId) VALUES ('upgrader test', @p0, @p1, @p2); SELECT LAST_INSERT_ID();", defaults, audio, qcTests));
+                int template = Convert.ToInt32(TestDatabase.Scalar(connection, "INSERT INTO tbl_ProfileTemplate (Name, ProfileDefaultId, ProfileAudioReportId, ProfileQcTestsId) VALUES ('upgrader test', @p0, @p1, @p2); SELECT LAST_INSERT_ID();", defaults, audio, qcTests));
                 try
                 {
                     string output = RunUpgrader("127.0.0.1", "dbo", "aurora", "aurora");
@@ -111,8 +72,8 @@ namespace Aurora.Tests
                 }
                 finally
                 {
-                    Scalar(connection, "DELETE FROM tbl_ProfileTemplate WHERE Id = @p0", template);
-                    Scalar(connection, "DELETE FROM tbl_Profile WHERE Id IN (@p0, @p1, @p2)", defaults, audio, qcTests);
+                    TestDatabase.Scalar(connection, "DELETE FROM tbl_ProfileTemplate WHERE Id = @p0", template);
+                    TestDatabase.Scalar(connection, "DELETE FROM tbl_Profile WHERE Id IN (@p0, @p1, @p2)", defaults, audio, qcTests);
                 }
             }
         }
