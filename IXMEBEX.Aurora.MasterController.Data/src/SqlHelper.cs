@@ -123,6 +123,23 @@ namespace IXMEBEX.Aurora.MasterController.Data
             return ExecuteDataSet(sql, parameters).Tables[0].Rows;
         }
 
+        /// <summary>
+        /// The value of a named setting of tbl_Settings (null when it is not stored).
+        /// </summary>
+        internal static string GetSetting(string name)
+        {
+            object value = ExecuteScalar("SELECT Value FROM tbl_Settings WHERE Name = @name", P("@name", name));
+            return value == null ? null : value.ToString();
+        }
+
+        /// <summary>
+        /// Stores a named setting of tbl_Settings, replacing its earlier value.
+        /// </summary>
+        internal static void SetSetting(string name, string value)
+        {
+            ExecuteNonQuery("REPLACE INTO tbl_Settings (Name, Value) VALUES (@name, @value)", P("@name", name), P("@value", value));
+        }
+
         private static MySqlCommand CreateCommand(MySqlConnection connection, CommandType type, string sql, MySqlParameter[] parameters)
         {
             MySqlCommand command = new MySqlCommand(sql, connection);
