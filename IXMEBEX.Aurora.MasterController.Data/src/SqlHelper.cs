@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Configuration;
 using System.Data;
 using MySqlConnector;
@@ -138,6 +139,39 @@ namespace IXMEBEX.Aurora.MasterController.Data
         internal static void SetSetting(string name, string value)
         {
             ExecuteNonQuery("REPLACE INTO tbl_Settings (Name, Value) VALUES (@name, @value)", P("@name", name), P("@value", value));
+        }
+
+        /// <summary>
+        /// A column's value as int?, null for SQL NULL.
+        /// </summary>
+        internal static int? NullableInt(DataRow row, string column)
+        {
+            return row.IsNull(column) ? (int?)null : Convert.ToInt32(row[column]);
+        }
+
+        /// <summary>
+        /// A column's value as bool?, null for SQL NULL.
+        /// </summary>
+        internal static bool? NullableBool(DataRow row, string column)
+        {
+            return row.IsNull(column) ? (bool?)null : Convert.ToBoolean(row[column]);
+        }
+
+        /// <summary>
+        /// Parameters @name0, @name1, ... holding the values, for an IN (...) list; their names
+        /// joined with commas come back in names.
+        /// </summary>
+        internal static MySqlParameter[] InList<T>(string name, IList<T> values, out string names)
+        {
+            MySqlParameter[] parameters = new MySqlParameter[values.Count];
+            string[] parameterNames = new string[values.Count];
+            for (int index = 0; index < values.Count; index++)
+            {
+                parameterNames[index] = "@" + name + index;
+                parameters[index] = P(parameterNames[index], values[index]);
+            }
+            names = string.Join(", ", parameterNames);
+            return parameters;
         }
 
         private static MySqlCommand CreateCommand(MySqlConnection connection, CommandType type, string sql, MySqlParameter[] parameters)
