@@ -524,3 +524,11 @@ CREATE TABLE IF NOT EXISTS tbl_CustomResourceFiles (
     Content LONGTEXT,
     DateModified DATETIME
 );
+
+-- Audio fingerprint file of each stream (MID in the report) of a job (017/027 result comparison).
+CREATE TABLE IF NOT EXISTS tbl_JobFingerprint (
+    lJobId INT NOT NULL,
+    StreamMID INT NOT NULL,
+    FilePath VARCHAR(2048) NOT NULL,
+    PRIMARY KEY (lJobId, StreamMID)
+);

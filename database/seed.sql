@@ -26,7 +26,8 @@ INSERT IGNORE INTO tbl_Settings (Name, Value) VALUES
     ('LDAPServer', 'Server='''';Port=''389'';UseSSL=''False'';'),
     ('LDAPSearchSettings', ''),
     ('UILanguageOption', 'en'),
-    ('CustomCSSName', '');
+    ('CustomCSSName', ''),
+    ('AnalyticsCompareFingerprintsEnabled', 'False');
 
 INSERT IGNORE INTO tbl_Languages (id, tLanguageCode, tLanguageName) VALUES
     (1, 'en', 'English');
