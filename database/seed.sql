@@ -88,3 +88,14 @@ INSERT IGNORE INTO tbl_ItemTestCondition (Id, ItemTestId, RelationalOperatorId, 
     DefaultValue, CondLabel, "Separator", ValidExpression, ErrorMessage, XmlName, XmlNameOptions) VALUES
     (1, 1, 1, 0, 'Bit rate', '0', 'Bit rate (bps)', '', '^[0-9]+$', 'Enter a whole number', 'bps', ''),
     (2, 3, 1, 0, 'Bit rate', '0', 'Bit rate (bps)', '', '^[0-9]+$', 'Enter a whole number', 'aud_bps', '');
+
+-- Messages of the CeriTalk (Ixtavik) API by code, with the placeholders its callers fill in
+-- (018 Ceritalk/CeritalkQualified/CeriTalkUtil).
+INSERT IGNORE INTO tbl_ErrorMessage (ErrorCode, ErrorMessage) VALUES
+    (60003, 'Error in {0}: {1}'),
+    (60004, 'The required parameter {0} is missing.'),
+    (60005, 'The URL {0} is not accessible.'),
+    (60006, 'The file {0} could not be added to the media set.'),
+    (60007, 'The media set could not be created.'),
+    (60011, 'The action {0} on job {1} failed with status {2}.'),
+    (60012, 'The time range from {0} to {1} is not valid.');
