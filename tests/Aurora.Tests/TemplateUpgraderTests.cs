@@ -10,7 +10,10 @@ namespace Aurora.Tests
 {
     public class TemplateUpgraderTests
     {
-        private const string ConnectionString = "Server=127.0.0.1;Port=3306;Database=dbo;User ID=aurora;Password=aurora";
+        // The server start.sh starts: port AURORA_DB_PORT (default 3306), given to the upgrader
+        // with its host argument.
+        private static readonly string Host = "127.0.0.1;Port=" + (Environment.GetEnvironmentVariable("AURORA_DB_PORT") ?? "3306");
+        private static readonly string ConnectionString = "Server=" + Host + ";Database=dbo;User ID=aurora;Password=aurora";
         private static readonly object started = StartDatabase();
 
         /// <summary>
@@ -89,7 +92,7 @@ namespace Aurora.Tests
                 int template = Convert.ToInt32(Scalar(connection, "INSERT INTO tbl_ProfileTemplate (Name, ProfileDefaultId, ProfileAudioReportId, ProfileQcTestsId) VALUES ('upgrader test', @p0, @p1, @p2); SELECT LAST_INSERT_ID();", defaults, audio, qcTests));
                 try
                 {
-                    string output = RunUpgrader("127.0.0.1", "dbo", "aurora", "aurora");
+                    string output = RunUpgrader(Host, "dbo", "aurora", "aurora");
 
                     Assert.Contains("Database Updated successfully...", output);
                     XmlNode defaultNode = ReadProfile(connection, defaults).SelectSingleNode("/Template/Default");
@@ -131,7 +134,7 @@ namespace Aurora.Tests
         [Fact]
         public void RefusedLogOnIsLoggedAndNothingIsUpgraded()
         {
-            string output = RunUpgrader("127.0.0.1", "dbo", "aurora", "wrong password");
+            string output = RunUpgrader(Host, "dbo", "aurora", "wrong password");
 
             Assert.DoesNotContain("Upgrading...", output);
             Assert.Contains("Sql connection failed.", File.ReadAllText(LogFile.FilePath));
