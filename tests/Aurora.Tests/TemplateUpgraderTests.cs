@@ -50,7 +50,7 @@ namespace Aurora.Tests
                 int template = Convert.ToInt32(TestDatabase.Scalar(connection, "INSERT INTO tbl_ProfileTemplate (Name, ProfileDefaultId, ProfileAudioReportId, ProfileQcTestsId) VALUES ('upgrader test', @p0, @p1, @p2); SELECT LAST_INSERT_ID();", defaults, audio, qcTests));
                 try
                 {
-                    string output = RunUpgrader("127.0.0.1", "dbo", "aurora", "aurora");
+                    string output = RunUpgrader(TestDatabase.Host, "dbo", "aurora", "aurora");
 
                     Assert.Contains("Database Updated successfully...", output);
                     XmlNode defaultNode = ReadProfile(connection, defaults).SelectSingleNode("/Template/Default");
@@ -81,7 +81,7 @@ namespace Aurora.Tests
         [Fact]
         public void WrongArgumentCountTakesTheUsagePath()
         {
-            string output = RunUpgrader("127.0.0.1", "dbo");
+            string output = RunUpgrader(TestDatabase.Host, "dbo");
 
             Assert.Contains("Usage: AuroraDatabaseUpgrader.exe <Sql_Instance> <DatabaseName> <UserName> <Password>", output);
             string log = File.ReadAllText(LogFile.FilePath);
@@ -92,7 +92,7 @@ namespace Aurora.Tests
         [Fact]
         public void RefusedLogOnIsLoggedAndNothingIsUpgraded()
         {
-            string output = RunUpgrader("127.0.0.1", "dbo", "aurora", "wrong password");
+            string output = RunUpgrader(TestDatabase.Host, "dbo", "aurora", "wrong password");
 
             Assert.DoesNotContain("Upgrading...", output);
             Assert.Contains("Sql connection failed.", File.ReadAllText(LogFile.FilePath));

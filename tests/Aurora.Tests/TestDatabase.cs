@@ -1,3 +1,4 @@
+using System;
 using System.Diagnostics;
 using System.IO;
 using MySqlConnector;
@@ -15,7 +16,12 @@ namespace Aurora.Tests
     /// </summary>
     public static class TestDatabase
     {
-        public const string ConnectionString = "Server=127.0.0.1;Port=3306;Database=dbo;User ID=aurora;Password=aurora";
+        /// <summary>
+        /// The server start.sh starts: 127.0.0.1, port AURORA_DB_PORT (default 3306).
+        /// </summary>
+        public static readonly string Host = "127.0.0.1;Port=" + (Environment.GetEnvironmentVariable("AURORA_DB_PORT") ?? "3306");
+
+        public static readonly string ConnectionString = "Server=" + Host + ";Database=dbo;User ID=aurora;Password=aurora";
 
         private static readonly object started = Start();
 
