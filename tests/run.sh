@@ -16,6 +16,8 @@ export MONO_REGISTRY_PATH="$PWD/$results/registry"
 export MONO_EVENTLOG_TYPE="local:$PWD/$results/eventlog"
 # The AWS SDK's instance-metadata look-up goes to this machine, where nothing answers.
 export AWS_EC2_METADATA_SERVICE_ENDPOINT="http://127.0.0.1:9/"
+# Paths the given code joins with backslashes work under Mono.
+export MONO_IOMAP=all
 
 packages=$(dotnet nuget locals global-packages -l | sed 's/^global-packages: //')
 runner="$packages/xunit.runner.console/2.9.3/tools/net48/xunit.console.exe"
