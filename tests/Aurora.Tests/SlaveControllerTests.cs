@@ -294,6 +294,8 @@ namespace Aurora.Tests
             Assert.Equal(1, slave.UsedProcessors);
             Assert.True(slave.GetAvailableProcessors().Single(p => p.ProcessorId == processor).IsBusy);
             Assert.Equal(JobStatus.CompleteNoErrorsOrWarnings, WaitForStatus(slave, "101", s => s != JobStatus.None && s != JobStatus.CurrentlyInProcess));
+            // HandleJobStatus reads the engine's process through the job it lists
+            Assert.True(slave.RunningJobList["101"]._currentProcess.WaitForExit(5000));
 
             // SlaveEntity.HandleJobStatus and SaveCompleteReport
             string reportFolderPath = Path.Combine(slave.GetWorkingDirectory() + string.Format("/{0}/", "Jobs"), "101");
