@@ -7,14 +7,14 @@ using Lucene.Net.Analysis;
 using Lucene.Net.Analysis.Standard;
 using Lucene.Net.Documents;
 using Lucene.Net.Index;
-using Lucene.Net.QueryParsers;
+using Lucene.Net.QueryParsers.Classic;
 using Lucene.Net.Search;
 using Lucene.Net.Store;
 using Lucene.Net.Util;
 using Directory = Lucene.Net.Store.Directory;
 using Field = Lucene.Net.Documents.Field;
 using FieldInfo = System.Reflection.FieldInfo;
-using Version = Lucene.Net.Util.Version;
+using Version = Lucene.Net.Util.LuceneVersion;
 
 namespace IXMEBEX.Aurora.LuceneLibrary
 {
@@ -81,24 +81,24 @@ namespace IXMEBEX.Aurora.LuceneLibrary
                 return new List<object>();
 
             IndexSearcher searcher;
-                searcher = new IndexSearcher(_directory, false);
+                searcher = new IndexSearcher(DirectoryReader.Open(_directory));
  
 
-            var indexReader = IndexReader.Open(_directory, false);
+            var indexReader = DirectoryReader.Open(_directory);
 
 
             var list_doc = new List<Document>();
-            // TermDocs() with no term walks every document that is not deleted, so this returns
-            // the whole index.
-            var termDocpos = indexReader.TermDocs();
-            while (termDocpos.Next())
+            // Every document that is not deleted is read, so this returns the whole index.
+            var liveDocs = MultiFields.GetLiveDocs(indexReader);
+            for (int termDocpos = 0; termDocpos < indexReader.MaxDoc; termDocpos++)
             {
-                var doc = searcher.Doc(termDocpos.Doc);
+                if (liveDocs != null && !liveDocs.Get(termDocpos)) continue;
+                var doc = searcher.Doc(termDocpos);
                 list_doc.Add(doc);
             }
 
             indexReader.Dispose();
-            searcher.Dispose();
+            searcher.IndexReader.Dispose();
             return _mapLuceneToDataList(list_doc);
         }
 
@@ -142,7 +142,7 @@ namespace IXMEBEX.Aurora.LuceneLibrary
             IndexSearcher searcher = null;
             try
             {
-                    searcher = new IndexSearcher(_directory, false);
+                    searcher = new IndexSearcher(DirectoryReader.Open(_directory));
                         // A search on a single named field is capped at 1000 hits with no paging.
                         // The type T is not used on this path.
                         var Hits_limit = 1000;
@@ -153,11 +153,11 @@ namespace IXMEBEX.Aurora.LuceneLibrary
                             var parser = new QueryParser(Version.LUCENE_30, searchField, analyzer);
                             var query = parseQuery(searchQuery, parser);
                             var hits = searcher.Search(query, Hits_limit).ScoreDocs;
-                            var results = _mapLuceneToDataList(hits, searcher);
-                            analyzer.Close();
-                            searcher.Dispose();
+                            var fieldResults = _mapLuceneToDataList(hits, searcher);
+                            analyzer.Dispose();
+                            searcher.IndexReader.Dispose();
 
-                            return results;
+                            return fieldResults;
                         }
 
                         //Main Query that contains the field name query and the Lucene Indexes query
@@ -197,7 +197,7 @@ namespace IXMEBEX.Aurora.LuceneLibrary
 
                         searcher.Search(queryBoolean, collector);
                         var totalHits = collector.TotalHits;
-                        var topDocsResult = collector.TopDocs(startIndex, SEARCH_RESULT_PAGE_SIZE);
+                        var topDocsResult = collector.GetTopDocs(startIndex, SEARCH_RESULT_PAGE_SIZE);
 
                         var receivedData = new List<ScoreDoc>();
                         if (topDocsResult.ScoreDocs.Length > 0) receivedData.AddRange(topDocsResult.ScoreDocs);
@@ -212,8 +212,8 @@ namespace IXMEBEX.Aurora.LuceneLibrary
                         }
 
                         var results = _mapLuceneToDataList(receivedData.AsEnumerable(), searcher);
-                        analyzer.Close();
-                        searcher.Dispose();
+                        analyzer.Dispose();
+                        searcher.IndexReader.Dispose();
 
                         return results;
             }
@@ -224,7 +224,7 @@ namespace IXMEBEX.Aurora.LuceneLibrary
             {
                 if (searcher != null)
                 {
-                    searcher.Dispose();
+                    searcher.IndexReader.Dispose();
                 }                
             }
             return null;
@@ -249,7 +249,7 @@ namespace IXMEBEX.Aurora.LuceneLibrary
 
             var collector = TopScoreDocCollector.Create(recordsToRetrieveWithStartIndex, true);
             searcher.Search(queryBoolean, collector);
-            var topDocsResult = collector.TopDocs(startIndex, recordsToRetrieveWithStartIndex);
+            var topDocsResult = collector.GetTopDocs(startIndex, recordsToRetrieveWithStartIndex);
 
             pageReadHitsTemp = readHits + topDocsResult.ScoreDocs.Length;
 
@@ -272,8 +272,9 @@ namespace IXMEBEX.Aurora.LuceneLibrary
 
             try
             {
-                using (var searcher = new IndexSearcher(_directory, false))
+                using (var reader = DirectoryReader.Open(_directory))
                 {
+                    var searcher = new IndexSearcher(reader);
                     var Hits_limit = 100;
 
                     var analyzer = new StandardAnalyzer(Version.LUCENE_30);
@@ -288,8 +289,8 @@ namespace IXMEBEX.Aurora.LuceneLibrary
 
                     var hits = searcher.Search(query, null, Hits_limit, Sort.RELEVANCE).ScoreDocs;
                     var results = _mapLuceneToDataList(hits, searcher);
-                    analyzer.Close();
-                    searcher.Dispose();
+                    analyzer.Dispose();
+                    searcher.IndexReader.Dispose();
                     return results;
                 }
             }
@@ -310,17 +311,18 @@ namespace IXMEBEX.Aurora.LuceneLibrary
 
             try
             {
-                using (var searcher = new IndexSearcher(_directory, false))
+                using (var reader = DirectoryReader.Open(_directory))
                 {
+                    var searcher = new IndexSearcher(reader);
                     var Hits_limit = 100;
                     var analyzer = new StandardAnalyzer(Version.LUCENE_30);
 
-                    var innerNumeric = NumericRangeQuery.NewIntRange("Duration", 6707, 6707, true, true);
+                    var innerNumeric = NumericRangeQuery.NewInt32Range("Duration", 6707, 6707, true, true);
 
                     var hits = searcher.Search(innerNumeric, null, Hits_limit, Sort.RELEVANCE).ScoreDocs;
                     var results = _mapLuceneToDataList(hits, searcher);
-                    analyzer.Close();
-                    searcher.Dispose();
+                    analyzer.Dispose();
+                    searcher.IndexReader.Dispose();
                     return results;
                 }
             }
@@ -373,7 +375,7 @@ namespace IXMEBEX.Aurora.LuceneLibrary
         private static object _mapLuceneDocumentToData(Document doc)
         {
             IDictionary<string, object> data = new Dictionary<string, object>();
-            var fields = doc.GetFields();
+            var fields = doc.Fields;
 
             foreach (var f in fields)
             {
@@ -400,11 +402,11 @@ namespace IXMEBEX.Aurora.LuceneLibrary
             var analyzer = new StandardAnalyzer(Version.LUCENE_30);
             try
             {
-                using (var writer = new IndexWriter(_directory, analyzer, IndexWriter.MaxFieldLength.UNLIMITED))
+                using (var writer = new IndexWriter(_directory, new IndexWriterConfig(Version.LUCENE_30, analyzer)))
                 {
                     // add data to lucene search index (replaces older entry if any)
                     foreach (var sample in sampleDatas) _addToLuceneIndex(sample, writer);
-                    analyzer.Close();
+                    analyzer.Dispose();
 
                     // close handles
                     writer.Dispose();
@@ -420,13 +422,13 @@ namespace IXMEBEX.Aurora.LuceneLibrary
             var analyzer = new StandardAnalyzer(Version.LUCENE_30);
             try
             {
-                using (var writer = new IndexWriter(_directory, analyzer, IndexWriter.MaxFieldLength.UNLIMITED))
+                using (var writer = new IndexWriter(_directory, new IndexWriterConfig(Version.LUCENE_30, analyzer)))
                 {
                     // remove older index entry
                     var searchQuery = new TermQuery(new Term("ID", record_id.ToString()));
 
                     writer.DeleteDocuments(searchQuery);
-                    analyzer.Close();
+                    analyzer.Dispose();
                     // close handles
                     writer.Dispose();
                 }
@@ -441,13 +443,13 @@ namespace IXMEBEX.Aurora.LuceneLibrary
             var analyzer = new StandardAnalyzer(Version.LUCENE_30);
             try
             {
-                using (var writer = new IndexWriter(_directory, analyzer, IndexWriter.MaxFieldLength.UNLIMITED))
+                using (var writer = new IndexWriter(_directory, new IndexWriterConfig(Version.LUCENE_30, analyzer)))
                 {
                     // remove older index entry
                     var searchQuery = new TermQuery(new Term(searchId, searchValue));
 
                     writer.DeleteDocuments(searchQuery);
-                    analyzer.Close();
+                    analyzer.Dispose();
                     // close handles
                     writer.Dispose(); 
                 }
@@ -466,10 +468,10 @@ namespace IXMEBEX.Aurora.LuceneLibrary
                 var analyzer = new StandardAnalyzer(Version.LUCENE_30);
                 // The create flag set to true starts a new empty index in place of the existing
                 // one. DeleteAll then has nothing left to remove.
-                using (var writer = new IndexWriter(_directory, analyzer, true, IndexWriter.MaxFieldLength.UNLIMITED))
+                using (var writer = new IndexWriter(_directory, new IndexWriterConfig(Version.LUCENE_30, analyzer) { OpenMode = OpenMode.CREATE }))
                 {
                     writer.DeleteAll();
-                    analyzer.Close();                
+                    analyzer.Dispose();                
                     writer.Dispose();
                 
                 }
@@ -487,12 +489,12 @@ namespace IXMEBEX.Aurora.LuceneLibrary
             var analyzer = new StandardAnalyzer(Version.LUCENE_30);
             try
             {
-                using (var writer = new IndexWriter(_directory, analyzer, IndexWriter.MaxFieldLength.UNLIMITED))
+                using (var writer = new IndexWriter(_directory, new IndexWriterConfig(Version.LUCENE_30, analyzer)))
                 {
-                    // The analyzer is not used by Optimize, so closing it first does not affect
-                    // the merge.
-                    analyzer.Close();
-                    writer.Optimize();
+                    // The analyzer is not used by the merge, so closing it first does not affect
+                    // it.
+                    analyzer.Dispose();
+                    writer.ForceMerge(1);
                     writer.Dispose();
                 }
             }
@@ -542,7 +544,7 @@ namespace IXMEBEX.Aurora.LuceneLibrary
                             // and MaxDoc also counts deleted documents. With 5 documents, 2 of
                             // them deleted, the new document gets ID "6". Objects written in the
                             // same writer session before a flush may see the same MaxDoc.
-                            var id = writer.MaxDoc() + 1;
+                            var id = writer.MaxDoc + 1;
                             doc.Add(new Field(s_propName.ToUpper(), id.ToString(), Field.Store.YES,
                                                           Field.Index.NOT_ANALYZED));
                         }
@@ -565,14 +567,13 @@ namespace IXMEBEX.Aurora.LuceneLibrary
                         case ("System.Int32"):
                             // Int32 and Int64 values are stored as numeric fields. A text query
                             // against them through QueryParser will not match the numeric terms.
-                            doc.Add(new NumericField(s_propName, Field.Store.YES, true).SetIntValue(
-                                                                                 Convert.ToInt32(s_propVal)));
+                            doc.Add(new Int32Field(s_propName, Convert.ToInt32(s_propVal), Field.Store.YES));
                             break;
                         case ("System.Int64"):
                             // Int64 values are narrowed to int in an unchecked cast, so values
                             // outside the int range wrap. For example, 4294967297 is indexed as 1.
                             var result = (int)Convert.ToInt64(s_propVal);
-                            doc.Add(new NumericField(s_propName, Field.Store.YES, true).SetIntValue(result));
+                            doc.Add(new Int32Field(s_propName, result, Field.Store.YES));
                             break;
                         // Only nullable DateTime matches here. A plain DateTime property falls to
                         // the default case and is indexed as analyzed text. When TryParse fails,
@@ -581,7 +582,7 @@ namespace IXMEBEX.Aurora.LuceneLibrary
                         case ("System.Nullable`1[System.DateTime]"):
                             var dateTimeValue = DateTime.Now;
                             DateTime.TryParse(s_propVal, out dateTimeValue);
-                            doc.Add(new Field(s_propName, DateTools.DateToString(dateTimeValue, DateTools.Resolution.SECOND), Field.Store.YES, Field.Index.ANALYZED));
+                            doc.Add(new Field(s_propName, DateTools.DateToString(dateTimeValue, DateResolution.SECOND), Field.Store.YES, Field.Index.ANALYZED));
                             break;
                         case ("System.Boolean"):
                             // Booleans are indexed but not stored. They can be searched, but they

@@ -160,7 +160,7 @@ namespace PDFGenerator
                 // Trailing slashes and spaces are trimmed and one "/" is added back, so the
                 // relative names below resolve inside reportDir rather than replacing its last
                 // segment.
-                baseUri = new Uri(reportDir.Trim(new char[] { ' ', '\\', '/' }) + "/");
+                baseUri = new Uri(reportDir.TrimEnd(new char[] { ' ', '\\', '/' }) + "/");
                 xmlUri = new Uri(baseUri, "Report.xml");
                 xsltUri = new Uri(baseUri, "Common/AuroraReport.xsl");
                 htmlUri = new Uri(baseUri, "htmlDump.htm");

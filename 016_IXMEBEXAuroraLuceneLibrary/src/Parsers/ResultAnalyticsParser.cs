@@ -1,4 +1,4 @@
-using Lucene.Net.QueryParsers;
+using Lucene.Net.QueryParsers.Classic;
 using Lucene.Net.Search;
 using Lucene.Net.Analysis;
 using Lucene.Net.Util;
@@ -18,7 +18,7 @@ namespace IXMEBEX.Aurora.LuceneLibrary.Parsers
         /// </summary>
         private static List<string> liCols = new List<string>();
 
-        public ResultAnalyticsParser(Version matchVersion, string f, Analyzer a)
+        public ResultAnalyticsParser(LuceneVersion matchVersion, string f, Analyzer a)
             : base(matchVersion, f, a)
         {
             // Every constructor call runs this. The guard inside stops the names from being added
@@ -349,12 +349,12 @@ namespace IXMEBEX.Aurora.LuceneLibrary.Parsers
         /// become exact numeric matches, start/end dates become single-value text ranges, and
         /// anything else is left to the base parser.
         /// </summary>
-        protected override Query GetFieldQuery(string field, string queryText)
+        protected override Query GetFieldQuery(string field, string queryText, bool quoted)
         {
             if (IsStringField(field))
             {
                 string pField = GetProperCasedFieldName(field);
-                return (base.GetFieldQuery(pField, queryText));
+                return (base.GetFieldQuery(pField, queryText, quoted));
             }
             else if (IsIntegerField(field))
             {
@@ -364,7 +364,7 @@ namespace IXMEBEX.Aurora.LuceneLibrary.Parsers
                 string pField = GetProperCasedFieldName(field);
                 // Convert.ToInt32 throws FormatException on non-numeric text and OverflowException
                 // outside the Int32 range. That exception leaves the parser uncaught.
-                Query q = NumericRangeQuery.NewIntRange(pField,
+                Query q = NumericRangeQuery.NewInt32Range(pField,
                         System.Convert.ToInt32(queryText), System.Convert.ToInt32(queryText), true, true);
                 return q;
             }
@@ -373,41 +373,40 @@ namespace IXMEBEX.Aurora.LuceneLibrary.Parsers
                 // A TermRangeQuery from a value to itself matches the term exactly and skips the
                 // analyzer, so the date text is compared verbatim. The field name is hard-coded,
                 // so any casing of "jobinfo_start" works.
-                TermRangeQuery rangeQuery = new TermRangeQuery("JobInfo_Start",
+                TermRangeQuery rangeQuery = TermRangeQuery.NewStringRange("JobInfo_Start",
                         queryText, queryText, true, true);
                 return rangeQuery;
             }
             else if (field.ToLower().Equals("jobinfo_end"))
             {
-                TermRangeQuery rangeQuery = new TermRangeQuery("JobInfo_End",
+                TermRangeQuery rangeQuery = TermRangeQuery.NewStringRange("JobInfo_End",
                         queryText, queryText, true, true);
                 return rangeQuery;
             }
             else
             {
-                return base.GetFieldQuery(field, queryText);
+                return base.GetFieldQuery(field, queryText, quoted);
             }
         }
 
         /// <summary>
-        /// Called for [a TO b] and {a TO b}. The single inclusive flag applies to both ends, so
-        /// mixed bounds cannot be expressed.
+        /// Called for [a TO b] and {a TO b}; each end has its own inclusive flag.
         /// </summary>
         protected override Query GetRangeQuery(string field,
-              string part1, string part2, bool inclusive)
+              string part1, string part2, bool startInclusive, bool endInclusive)
         {
             if (IsStringField(field))
             {
                 string pField = GetProperCasedFieldName(field);
-                return (base.GetRangeQuery(pField, part1, part2, inclusive));
+                return (base.GetRangeQuery(pField, part1, part2, startInclusive, endInclusive));
             }
             else if (IsIntegerField(field))
             {
                 string pField = GetProperCasedFieldName(field);
                 // Both bounds are parsed as Int32, e.g. "[10 TO 20]" becomes 10..20 inclusive. A
                 // non-numeric bound such as "*" makes Convert.ToInt32 throw.
-                Query q = NumericRangeQuery.NewIntRange(pField,
-                        System.Convert.ToInt32(part1), System.Convert.ToInt32(part2), inclusive, inclusive);
+                Query q = NumericRangeQuery.NewInt32Range(pField,
+                        System.Convert.ToInt32(part1), System.Convert.ToInt32(part2), startInclusive, endInclusive);
                 return q;
             }
             else if (field.ToLower().Equals("jobinfo_start"))
@@ -415,19 +414,19 @@ namespace IXMEBEX.Aurora.LuceneLibrary.Parsers
                 // Term ranges compare strings in ordinal order, so date ranges follow
                 // chronological order only if the indexed dates and the query bounds use a format
                 // that sorts that way.
-                TermRangeQuery rangeQuery = new TermRangeQuery("JobInfo_Start",
-                        part1, part2, inclusive, inclusive);
+                TermRangeQuery rangeQuery = TermRangeQuery.NewStringRange("JobInfo_Start",
+                        part1, part2, startInclusive, endInclusive);
                 return rangeQuery;
             }
             else if (field.ToLower().Equals("jobinfo_end"))
             {
-                TermRangeQuery rangeQuery = new TermRangeQuery("JobInfo_End",
-                        part1, part2, inclusive, inclusive);
+                TermRangeQuery rangeQuery = TermRangeQuery.NewStringRange("JobInfo_End",
+                        part1, part2, startInclusive, endInclusive);
                 return rangeQuery;
             }
             else
             {
-                return base.GetRangeQuery(field, part1, part2, inclusive);
+                return base.GetRangeQuery(field, part1, part2, startInclusive, endInclusive);
             }
         }
     }
