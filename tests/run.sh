@@ -1,8 +1,10 @@
 #!/usr/bin/env bash
-# Builds the solution and runs every test project under Mono with xunit's console runner.
+# Builds the native AudioFingerprint stand-in and the solution and runs every test project under
+# Mono with xunit's console runner.
 # Ends with one line "N passed, N failed"; exits non-zero when the build or a test fails.
 set -uo pipefail
 cd "$(dirname "$0")/.."
+bash stubs/AudioFingerprint/build.sh || { echo "0 passed, 1 failed"; exit 1; }
 dotnet build Aurora.sln -nologo -v q -clp:NoSummary || { echo "0 passed, 1 failed"; exit 1; }
 # The tests that need the database start it through the same script; starting it here first
 # shows a failing start before any test runs.
