@@ -29,6 +29,10 @@ INSERT IGNORE INTO tbl_Settings (Name, Value) VALUES
     ('CustomCSSName', ''),
     ('AnalyticsCompareFingerprintsEnabled', 'False');
 
+-- The default results XSL (its compressed content is stored by 017 CustomResourceLogic).
+INSERT IGNORE INTO tbl_CustomResourceFiles (ID, Name, ResourceType, IsActive) VALUES
+    (1, 'Default', 'Results.xsl', 1);
+
 INSERT IGNORE INTO tbl_Languages (id, tLanguageCode, tLanguageName) VALUES
     (1, 'en', 'English');
 

@@ -1,6 +1,8 @@
 using System;
+using System.Configuration;
 using System.Diagnostics;
 using System.IO;
+using System.Reflection;
 using MySqlConnector;
 using Xunit;
 
@@ -38,7 +40,30 @@ namespace Aurora.Tests
                 process.WaitForExit();
                 Assert.Equal(0, process.ExitCode);
             }
+            SetAppSetting("ConnectionString", ConnectionString);
             return dir;
+        }
+
+        /// <summary>
+        /// Sets an appSetting of this (the runner's) process, as a program's exe.config would give
+        /// it: the runner runs without an app domain, so the test assembly's config is not read.
+        /// Mono keeps the process's configuration in ConfigurationManager's config system, whose
+        /// appSettings section is writable in memory (nothing is saved).
+        /// </summary>
+        public static void SetAppSetting(string name, string value)
+        {
+            object system = typeof(ConfigurationManager).GetField("configSystem", BindingFlags.Static | BindingFlags.NonPublic).GetValue(null);
+            var configuration = (Configuration)system.GetType().GetProperty("Configuration", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(system, null);
+            configuration.AppSettings.Settings.Remove(name);
+            configuration.AppSettings.Settings.Add(name, value);
+        }
+
+        /// <summary>
+        /// Starts the database (once) and gives the business classes its connection string.
+        /// </summary>
+        public static void Use()
+        {
+            Assert.NotNull(started);
         }
 
         /// <summary>

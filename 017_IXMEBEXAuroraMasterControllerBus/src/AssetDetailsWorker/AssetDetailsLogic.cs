@@ -4,7 +4,6 @@ using IXMEBEX.Aurora.MasterController.Business.Properties;
 using IXMEBEX.Aurora.MasterController.Data.AssetProvider;
 using IXMEBEX.Aurora.Shared;
 using IXMEBEX.Aurora.Shared.Errors;
-using IXMEBEX.Aurora.Shared.Network;
 using System;
 using System.Collections.Generic;
 using System.Data;

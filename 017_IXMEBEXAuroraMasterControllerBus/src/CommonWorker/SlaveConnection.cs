@@ -9,7 +9,6 @@ using IXMEBEX.Aurora.MasterController.Data;
 using System.Timers;
 using Entity = IXMEBEX.Aurora.MasterController.Business.Entity;
 using System.ServiceModel;
-using IXMEBEX.Aurora.MasterController.Business.Exceptions;
 using IXMEBEX.Aurora.Shared.Errors;
 using IXMEBEX.Aurora.MasterController.Business.Properties;
 using System.Data;

@@ -3,7 +3,6 @@ using System.Runtime.Serialization;
 using System.ServiceModel;
 using IXMEBEX.Aurora.Shared;
 using IXMEBEX.Aurora.Shared.CommonUtility;
-using IXMEBEX.Aurora.Shared.DataContracts;
 namespace IXMEBEX.Aurora.MasterController.Business.DataContracts
 {
     #region Namespace

@@ -1,5 +1,5 @@
 using System;
-using System.DirectoryServices.Protocols;
+using Novell.Directory.Ldap;
 using System.Net;
 
 using IXMEBEX.Aurora.MasterController.Business.Properties;
@@ -13,24 +13,22 @@ namespace IXMEBEX.Aurora.MasterController.Business.LDAPConnection
     /// </summary>
     public class LDAPConnection
     {
-        LdapDirectoryIdentifier dirIdentifier = null;
-        System.DirectoryServices.Protocols.LdapConnection connection = null;
+        LDAPServerSettings dirIdentifier = null;
+        Novell.Directory.Ldap.LdapConnection connection = null;
         private string lastError = string.Empty;
 
         public LDAPConnection(LDAPServerSettings server)
         {
-            dirIdentifier = new LdapDirectoryIdentifier(server.Server, server.Port);
-            connection = new System.DirectoryServices.Protocols.LdapConnection(dirIdentifier);
-            // Basic auth sends the bind password as given, so it is encrypted on the wire only
+            dirIdentifier = server;
+            connection = new Novell.Directory.Ldap.LdapConnection();
+            // A simple bind sends the password as given, so it is encrypted on the wire only
             // when UseSSL is set.
-            connection.AuthType = AuthType.Basic;
-            connection.Timeout = new TimeSpan(0, 0, 5);
+            connection.Constraints = new LdapConstraints(5000, false, null, 0);
             // Off by default; only UseSSL turns it on, and only then is LDAP version 3 forced.
-            connection.SessionOptions.SecureSocketLayer = false;
+            connection.SecureSocketLayer = false;
             if (server.UseSSL)
             {
-                connection.SessionOptions.SecureSocketLayer = true;
-                connection.SessionOptions.ProtocolVersion = 3;
+                connection.SecureSocketLayer = true;
             }
             lastError = string.Empty;
         }
@@ -55,7 +53,8 @@ namespace IXMEBEX.Aurora.MasterController.Business.LDAPConnection
             {
                 // Bind throws on bad credentials or an unreachable server; the catch turns that
                 // into a false result instead of an exception.
-                connection.Bind(new System.Net.NetworkCredential(userDN, password));
+                connection.Connect(dirIdentifier.Server, dirIdentifier.Port);
+                connection.Bind(Novell.Directory.Ldap.LdapConnection.Ldap_V3, userDN, password);
             }
             catch (Exception ee)
             {
@@ -98,17 +97,17 @@ namespace IXMEBEX.Aurora.MasterController.Business.LDAPConnection
                 try
                 {
                     tempQuery = string.Format(searchQuery, searchTemplate, c);
-                    SearchRequest request = new SearchRequest(searchSet.SearchDN, tempQuery, SearchScope.Subtree, searchSet.GetSearchAttributes());
-                    SearchResponse response = (SearchResponse)connection.SendRequest(request);
+                    LdapSearchResults response = connection.Search(searchSet.SearchDN, Novell.Directory.Ldap.LdapConnection.SCOPE_SUB, tempQuery, searchSet.GetSearchAttributes(), false);
 
-                    foreach (SearchResultEntry en in response.Entries)
+                    while (response.hasMore())
                     {
-                        LDAPSearchItem item = new LDAPSearchItem(en.DistinguishedName, searchSet.GetSearchAttributes());
+                        LdapEntry en = response.next();
+                        LDAPSearchItem item = new LDAPSearchItem(en.DN, searchSet.GetSearchAttributes());
 
-                        foreach (string atr in en.Attributes.AttributeNames)
+                        foreach (LdapAttribute atr in en.getAttributeSet())
                         {
                             // Only the first value of a multi-valued attribute is kept.
-                            item[atr] = en.Attributes[atr][0].ToString();
+                            item[atr.Name] = atr.StringValue;
                         }
                         srch.AddSearchItem(item);
                     }

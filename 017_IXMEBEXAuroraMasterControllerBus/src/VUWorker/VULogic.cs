@@ -3,7 +3,6 @@ using System.Linq;
 using System.Configuration;
 
 using IXMEBEX.Aurora.MasterController.Business.DataContracts;
-using IXMEBEX.Aurora.MasterController.Data.VUProvider;
 using IXMEBEX.Aurora.Shared.Errors;
 
 namespace IXMEBEX.Aurora.MasterController.Business.VUWorker

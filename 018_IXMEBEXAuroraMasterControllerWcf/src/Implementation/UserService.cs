@@ -321,7 +321,7 @@ namespace IXMEBEX.Aurora.MasterController.Wcf.Implementation
 
             // Get users to import and add it to database
             List<UserContract> newUsers = GetNewFromLDAP(ldapUsers, Users);
-            if (searchSet.ImportPolicy == LDAPImportType.New && newUsers.Count > 0)
+            if (searchSet.ImportPolicy == LDAPImportType.All && newUsers.Count > 0)
             {
                 errorMessage = string.Empty;
                 if (!this.UpdateUsers(newUsers, ref errorMessage))
@@ -333,7 +333,7 @@ namespace IXMEBEX.Aurora.MasterController.Wcf.Implementation
 
             // Get user in conflict to import and
             List<UserContract> conflictUsers = GetConflictFromLDAP(ldapUsers, Users);
-            if (searchSet.ConflictPolicy == LDAPConflictType.Overwrite && conflictUsers.Count > 0)
+            if (searchSet.ConflictPolicy == LDAPConflictType.PreferLDAP && conflictUsers.Count > 0)
             {
                 errorMessage = string.Empty;
                 if (!this.UpdateUsers(conflictUsers, ref errorMessage))
@@ -343,15 +343,15 @@ namespace IXMEBEX.Aurora.MasterController.Wcf.Implementation
             }
 
             // Do policy for users in conflict
-            if (searchSet.ConflictPolicy == LDAPConflictType.DoNothing ||
-                searchSet.ConflictPolicy == LDAPConflictType.Overwrite)
+            if (searchSet.ConflictPolicy == LDAPConflictType.PreferInternal ||
+                searchSet.ConflictPolicy == LDAPConflictType.PreferLDAP)
             {
                 conflictUsers.Clear();
             }
 
             // Get user update
             List<UserContract> updateUsers = GetUpdateFromLDAP(ldapUsers, Users, searchSet);
-            if (searchSet.UpdatePolicy == LDAPUpdateType.Update && updateUsers.Count > 0)
+            if (searchSet.UpdatePolicy == LDAPUpdateType.PreferLDAP && updateUsers.Count > 0)
             {
                 errorMessage = string.Empty;
                 if (!this.UpdateUsers(updateUsers, ref errorMessage))
@@ -361,8 +361,8 @@ namespace IXMEBEX.Aurora.MasterController.Wcf.Implementation
             }
 
             // Do policy for users to update
-            if (searchSet.UpdatePolicy == LDAPUpdateType.Update ||
-                searchSet.UpdatePolicy == LDAPUpdateType.DoNothing)
+            if (searchSet.UpdatePolicy == LDAPUpdateType.PreferLDAP ||
+                searchSet.UpdatePolicy == LDAPUpdateType.PreferInternal)
             {
                 updateUsers.Clear();
             }

@@ -1,4 +1,5 @@
 using System;
+using System.Data;
 
 namespace IXMEBEX.Aurora.MasterController.Data.CommonProvider
 {
@@ -29,6 +30,59 @@ namespace IXMEBEX.Aurora.MasterController.Data.CommonProvider
         {
             bool enabled;
             return bool.TryParse(SqlHelper.GetSetting("AnalyticsCompareFingerprintsEnabled"), out enabled) && enabled;
+        }
+
+        /// <summary>
+        /// The value of a named master setting (tbl_Settings); null when it is not stored.
+        /// </summary>
+        public string GetSettingValue(string name)
+        {
+            return SqlHelper.GetSetting(name);
+        }
+
+        /// <summary>
+        /// Stores a named master setting, replacing its earlier value.
+        /// </summary>
+        public void SetSettingValue(string name, string value)
+        {
+            SqlHelper.SetSetting(name, value);
+        }
+
+        /// <summary>
+        /// The custom resources of a type: ID, Name, ResourceType, FilePath, IsActive.
+        /// </summary>
+        public DataSet GetAllCustomResourcesByType(string resourceType)
+        {
+            return SqlHelper.ExecuteDataSet("SELECT ID, Name, ResourceType, FilePath, IsActive FROM tbl_CustomResourceFiles WHERE ResourceType = @type ORDER BY ID",
+                SqlHelper.P("@type", resourceType));
+        }
+
+        /// <summary>
+        /// Adds a custom resource; false with the error in errorMessage when it fails.
+        /// </summary>
+        public bool AddCustomResource(string resourceType, string name, string filePath, bool isActive, ref string errorMessage)
+        {
+            return SqlHelper.TryExecute("INSERT INTO tbl_CustomResourceFiles (ResourceType, Name, FilePath, IsActive) VALUES (@type, @name, @filePath, @isActive)",
+                ref errorMessage, SqlHelper.P("@type", resourceType), SqlHelper.P("@name", name),
+                SqlHelper.P("@filePath", filePath), SqlHelper.P("@isActive", isActive));
+        }
+
+        /// <summary>
+        /// Deletes a custom resource; false with the error in errorMessage when it fails.
+        /// </summary>
+        public bool DeleteCustomResource(int id, ref string errorMessage)
+        {
+            return SqlHelper.TryExecute("DELETE FROM tbl_CustomResourceFiles WHERE ID = @id", ref errorMessage, SqlHelper.P("@id", id));
+        }
+
+        /// <summary>
+        /// Stores the compressed content of the default results XSL (the Results.xsl resource
+        /// named Default); false when that row is not there.
+        /// </summary>
+        public bool UpdateCustomResourceFilesContent(string compressedContent)
+        {
+            return SqlHelper.ExecuteNonQuery("UPDATE tbl_CustomResourceFiles SET DateModified = NOW(), Content = @content WHERE ResourceType = 'Results.xsl' AND Name = 'Default'",
+                SqlHelper.P("@content", compressedContent)) > 0;
         }
     }
 }

@@ -247,6 +247,79 @@ namespace IXMEBEX.Aurora.MasterController.Data.ProfileProvider
         }
 
         /// <summary>
+        /// Every profile template with its branch profiles, by name.
+        /// </summary>
+        public List<Template> GetTemplates()
+        {
+            List<Template> templates = new List<Template>();
+            foreach (DataRow row in SqlHelper.ExecuteRows("SELECT Id FROM tbl_ProfileTemplate ORDER BY Name"))
+            {
+                templates.Add(GetTemplate(Convert.ToInt32(row["Id"])));
+            }
+            return templates;
+        }
+
+        /// <summary>
+        /// The profile template of that name with its branch profiles, or null.
+        /// </summary>
+        public Template GetTemplateByName(string templateName)
+        {
+            object id = SqlHelper.ExecuteScalar("SELECT Id FROM tbl_ProfileTemplate WHERE Name = @name LIMIT 1", SqlHelper.P("@name", templateName));
+            return id == null ? null : GetTemplate(Convert.ToInt32(id));
+        }
+
+        /// <summary>
+        /// Adds a profile template when templateId is 0, otherwise updates that one; a branch id
+        /// of 0 is stored as none. newTemplateId is its id.
+        /// </summary>
+        public bool SaveTemplate(int templateId, string name, bool isActive, string xml, int defaultId, int audioReportId, int fileReadId, int qcTestsId,
+            bool isCreatedFromAPI, ref int newTemplateId, ref string errorMessage)
+        {
+            try
+            {
+                object id = SqlHelper.ExecuteScalar(templateId == 0
+                    ? "INSERT INTO tbl_ProfileTemplate (Name, bIsActive, Xml, ProfileDefaultId, ProfileAudioReportId, ProfileFileReadId, ProfileQcTestsId, IsCreatedFromAPI) " +
+                      "VALUES (@name, @isActive, @xml, @defaultId, @audioId, @fileReadId, @qcTestsId, @api); SELECT LAST_INSERT_ID()"
+                    : "UPDATE tbl_ProfileTemplate SET Name = @name, bIsActive = @isActive, Xml = @xml, ProfileDefaultId = @defaultId, ProfileAudioReportId = @audioId, " +
+                      "ProfileFileReadId = @fileReadId, ProfileQcTestsId = @qcTestsId, IsCreatedFromAPI = @api WHERE Id = @id; SELECT Id FROM tbl_ProfileTemplate WHERE Id = @id",
+                    SqlHelper.P("@name", name), SqlHelper.P("@isActive", isActive), SqlHelper.P("@xml", xml), SqlHelper.P("@defaultId", BranchId(defaultId)),
+                    SqlHelper.P("@audioId", BranchId(audioReportId)), SqlHelper.P("@fileReadId", BranchId(fileReadId)),
+                    SqlHelper.P("@qcTestsId", BranchId(qcTestsId)), SqlHelper.P("@api", isCreatedFromAPI), SqlHelper.P("@id", templateId));
+                if (id == null)
+                {
+                    errorMessage = "Template not found";
+                    return false;
+                }
+                newTemplateId = Convert.ToInt32(id);
+                return true;
+            }
+            catch (Exception ex)
+            {
+                errorMessage = ex.Message;
+                return false;
+            }
+        }
+
+        /// <summary>
+        /// Stores the profile template's XML and branch ids.
+        /// </summary>
+        public bool UpdateTemplateXml(int templateId, string xml, int audioReportId, int defaultId, int qcTestsId, int fileReadId)
+        {
+            return SqlHelper.ExecuteNonQuery("UPDATE tbl_ProfileTemplate SET Xml = @xml, ProfileAudioReportId = @audioId, ProfileDefaultId = @defaultId, " +
+                "ProfileQcTestsId = @qcTestsId, ProfileFileReadId = @fileReadId WHERE Id = @id",
+                SqlHelper.P("@xml", xml), SqlHelper.P("@audioId", BranchId(audioReportId)), SqlHelper.P("@defaultId", BranchId(defaultId)),
+                SqlHelper.P("@qcTestsId", BranchId(qcTestsId)), SqlHelper.P("@fileReadId", BranchId(fileReadId)), SqlHelper.P("@id", templateId)) > 0;
+        }
+
+        /// <summary>
+        /// Removes the profile template (its branch profiles stay).
+        /// </summary>
+        public bool DeleteTemplate(int templateId, ref string errorMessage)
+        {
+            return SqlHelper.TryExecute("DELETE FROM tbl_ProfileTemplate WHERE Id = @id", ref errorMessage, SqlHelper.P("@id", templateId));
+        }
+
+        /// <summary>
         /// The profile template with its branch profiles, or null.
         /// </summary>
         internal Template GetTemplate(int templateId)
@@ -268,6 +341,11 @@ namespace IXMEBEX.Aurora.MasterController.Data.ProfileProvider
         {
             return SqlHelper.ExecuteScalar("SELECT 1 FROM tbl_ProfileTemplate WHERE " + column + " = @branchId AND Id <> @templateId LIMIT 1",
                 SqlHelper.P("@branchId", branchProfileId), SqlHelper.P("@templateId", templateId)) == null;
+        }
+
+        private static int? BranchId(int id)
+        {
+            return id > 0 ? (int?)id : null;
         }
 
         private int? CopyBranch(Profile branch)

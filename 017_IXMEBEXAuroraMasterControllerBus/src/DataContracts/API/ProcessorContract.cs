@@ -1,6 +1,5 @@
 using System.ServiceModel;
 using System.Runtime.Serialization;
-using IXMEBEX.Aurora.SlaveController.Interfaces.DataContracts;
 namespace IXMEBEX.Aurora.MasterController.Business.DataContracts.API
 {
 	/// <summary>

@@ -42,16 +42,16 @@ namespace IXMEBEX.Aurora.MasterController.Business.DataContracts.APIIxtavik {
     [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://www.zalrotor.com/ixtavik/templateInfo/2008/06/06")]
     public partial class testdefinitionType2 {
         
-        private testdefinitionrowinputType[] testdefinitionrowField;
+        private testdefinitionrowinputType2[] testdefinitionrowField;
         
         private string ruleidField;
         
         private string testidField;
         
         /// <remarks/>
-        [System.Xml.Serialization.XmlArrayItemAttribute("input", typeof(testdefinitionrowinputType), IsNullable=false)]
+        [System.Xml.Serialization.XmlArrayItemAttribute("input", typeof(testdefinitionrowinputType2), IsNullable=false)]
         [System.Xml.Serialization.XmlArrayAttribute(Order=0)]
-        public testdefinitionrowinputType[] testdefinitionrow {
+        public testdefinitionrowinputType2[] testdefinitionrow {
             get {
                 return this.testdefinitionrowField;
             }
@@ -91,7 +91,7 @@ namespace IXMEBEX.Aurora.MasterController.Business.DataContracts.APIIxtavik {
     [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://www.zalrotor.com/ixtavik/templateInfo/2008/06/06")]
     public partial class templateType2 {
         
-        private testdefinitionType[] testdefinitionField;
+        private testdefinitionType2[] testdefinitionField;
         
         private string nameField;
         
@@ -105,7 +105,7 @@ namespace IXMEBEX.Aurora.MasterController.Business.DataContracts.APIIxtavik {
         
         /// <remarks/>
         [System.Xml.Serialization.XmlElementAttribute("testdefinition", Order=0)]
-        public testdefinitionType[] testdefinition {
+        public testdefinitionType2[] testdefinition {
             get {
                 return this.testdefinitionField;
             }
