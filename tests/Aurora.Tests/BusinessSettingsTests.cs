@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.IO;
 using System.Linq;
 using IXMEBEX.Aurora.MasterController.Business.CommonWorker;
 using IXMEBEX.Aurora.MasterController.Business.CustomResourceWorker;
@@ -58,10 +59,32 @@ namespace Aurora.Tests
             Assert.Equal("dark", resource.Name);
             Assert.True(resource.IsActive);
             Assert.True(CustomResourceLogic.Instance.UpdateCustomResourceFilesContent("UEsDBA=="));
+            Assert.Equal("UEsDBA==", CommonLogic.Instance.GetDefaultResultsXSL());
 
             CustomResourceLogic.Instance.DeleteCustomResourceType(resource.Id, ref message);
             Assert.Empty(CustomResourceLogic.Instance.GetAllCustomReoucesByType("Custom.css"));
             CustomResourceLogic.Instance.SetCustomCSSName(string.Empty);
+        }
+
+        [Fact]
+        public void ReportBrandingKeepsTheLogoFileAsBase64()
+        {
+            string logo = Path.GetTempFileName();
+            File.WriteAllBytes(logo, new byte[] { 0x89, 0x50, 0x4E, 0x47 });
+            try
+            {
+                Assert.True(CommonLogic.Instance.SaveCustomReportInfomration(true, logo, "Aurora", "http://127.0.0.1/", "Support", "support@aurora.test"));
+                Assert.True(CommonLogic.Instance.SaveCustomReportInfomration(true, "", "Aurora QC", "http://127.0.0.1/", "Support", "support@aurora.test"));
+                Dictionary<string, string> branding = CommonLogic.Instance.GetCustomReportInformation();
+                Assert.Equal("iVBORw==", branding["CustomReportLogo"]);
+                Assert.Equal("True", branding["CustomReportStatus"]);
+                Assert.Equal("Aurora QC", branding["ReportWebsiteText"]);
+                Assert.Throws<FileNotFoundException>(() => CommonLogic.Instance.SaveCustomReportInfomration(true, logo + ".missing", "", "", "", ""));
+            }
+            finally
+            {
+                File.Delete(logo);
+            }
         }
 
         [Fact]

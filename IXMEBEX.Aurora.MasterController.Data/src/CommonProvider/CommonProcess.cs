@@ -76,6 +76,15 @@ namespace IXMEBEX.Aurora.MasterController.Data.CommonProvider
         }
 
         /// <summary>
+        /// The compressed content of the default results XSL (null when none is stored).
+        /// </summary>
+        public string GetCustomResourceFilesContent()
+        {
+            object content = SqlHelper.ExecuteScalar("SELECT Content FROM tbl_CustomResourceFiles WHERE ResourceType = 'Results.xsl' AND Name = 'Default'");
+            return content == null ? null : content.ToString();
+        }
+
+        /// <summary>
         /// Stores the compressed content of the default results XSL (the Results.xsl resource
         /// named Default); false when that row is not there.
         /// </summary>
