@@ -282,7 +282,7 @@ namespace IXMEBEX.Aurora.MasterController.Business.Entity
                                             {
                                                 if (jco.ProfileTemplateId > 0)
                                                 {
-                                                    DataContracts.Template.ProfileTemplateContract tempTemplate = TemplateLogic.Instance.GetTemplateById(jco.ProfileTemplateId);
+                                                    DataContracts.Template.ProfileTemplateContract tempTemplate = ProfileWorker.TemplateLogic.Instance.GetTemplateById(jco.ProfileTemplateId);
                                                     if (tempTemplate != null)
                                                     {
                                                         if (tempTemplate.IsCreatedFromAPI)
@@ -292,7 +292,7 @@ namespace IXMEBEX.Aurora.MasterController.Business.Entity
                                                             string errormsg = string.Empty;
                                                             try
                                                             {
-                                                                TemplateLogic.Instance.DeleteTemplateAndTemplateBranches(tempTemplate.Id, ref errormsg);
+                                                                ProfileWorker.TemplateLogic.Instance.DeleteTemplateAndTemplateBranches(tempTemplate.Id, ref errormsg);
                                                             }
                                                             catch (Exception ex)
                                                             {
@@ -862,7 +862,7 @@ namespace IXMEBEX.Aurora.MasterController.Business.Entity
                                 string templateName = GetUsedTemplateName(xmlPath);
                                 if (templateName != null)
                                 {
-                                    ProfileTemplateContract templateObj = TemplateLogic.Instance.GetTemplateByName(templateName);
+                                    ProfileTemplateContract templateObj = ProfileWorker.TemplateLogic.Instance.GetTemplateByName(templateName);
                                     if (templateObj != null && templateObj.ProfileDefault != null)
                                     {
                                         string templateXML = templateObj.ProfileDefault.Xml;
@@ -2000,7 +2000,7 @@ namespace IXMEBEX.Aurora.MasterController.Business.Entity
             JobStatus jobStatus, string errorsCount, string warningsCount,
             List<string> toAddressList, List<string> ccAddressList, List<string> bcAddressList, bool withAttachment)
         {
-            ProfileTemplateContract profileTemplate = TemplateLogic.Instance.GetTemplateById(profileTemplateId);
+            ProfileTemplateContract profileTemplate = ProfileWorker.TemplateLogic.Instance.GetTemplateById(profileTemplateId);
             string profileDefaultCondXML = profileTemplate.ProfileDefault.Xml;
             int attachmentValue = withAttachment ? 1 : 0;
             XmlNodeList emailOptionList = GetEmailOptionList(profileDefaultCondXML, attachmentValue);

@@ -178,7 +178,7 @@ namespace IXMEBEX.Aurora.MasterController.Business.JobWorker
 
                 // The media set is checked before the profile, so when both names are invalid the
                 // client gets the media set fault.
-                ProfileTemplateContract template = TemplateLogic.Instance.GetTemplateByName(profileName);
+                ProfileTemplateContract template = ProfileWorker.TemplateLogic.Instance.GetTemplateByName(profileName);
 
                 if (template == null)
                 {
@@ -2477,7 +2477,7 @@ namespace IXMEBEX.Aurora.MasterController.Business.JobWorker
             // Profile names are the names of the Aurora templates, returned in the order
             // GetTemplates gives them.
             List<IXMEBEX.Aurora.MasterController.Business.DataContracts.Template.ProfileTemplateContract> profileTemplates
-                     = TemplateLogic.Instance.GetTemplates();
+                     = ProfileWorker.TemplateLogic.Instance.GetTemplates();
             string[] profileNames=null;
             // Returns null, not an empty array, when no templates exist.
             if (profileTemplates != null && profileTemplates.Count>0)

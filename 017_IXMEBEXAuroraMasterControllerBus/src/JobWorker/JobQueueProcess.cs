@@ -1225,7 +1225,7 @@ namespace IXMEBEX.Aurora.MasterController.Business.JobWorker
                         ProfileTemplateContract queueTemplate = null;
                         if (jobInfo != null)
                         {
-                            queueTemplate = TemplateLogic.Instance.GetTemplateById(jobInfo.ProfileTemplateId);
+                            queueTemplate = ProfileWorker.TemplateLogic.Instance.GetTemplateById(jobInfo.ProfileTemplateId);
 
                             List<StreamContract> streamsList = jobInfo.JobStreams;  // Used only in case of HardingFPA4K. Determining whether streams are 4K videos or not
                             isVideo4KType = IsVideoOf4KType(streamsList);
@@ -1400,7 +1400,7 @@ namespace IXMEBEX.Aurora.MasterController.Business.JobWorker
                                             string moveDestination = string.Empty;
                                             SmartTemplateProcessor smartTemplateProcessor = new SmartTemplateProcessor(System.Convert.ToInt32(jobInfo.TemplateId), Path.Combine(jobInfo.ContainerPath, jobInfo.ContainerName));
                                             string actualTemplateName = smartTemplateProcessor.GetActualTemplateName(out srvMsg, out moveDestination);
-                                            queueTemplate = TemplateLogic.Instance.GetTemplateByName(actualTemplateName);
+                                            queueTemplate = ProfileWorker.TemplateLogic.Instance.GetTemplateByName(actualTemplateName);
                                             if (queueTemplate != null)
                                             {
                                                 jobInfo.ProfileTemplateId = queueTemplate.Id;
@@ -2381,14 +2381,14 @@ namespace IXMEBEX.Aurora.MasterController.Business.JobWorker
             // are deleted, together with their profiles.
             if (profileTemplateId > 0)
             {
-                ProfileTemplateContract queueTemplate = TemplateLogic.Instance.GetTemplateById(profileTemplateId);
+                ProfileTemplateContract queueTemplate = ProfileWorker.TemplateLogic.Instance.GetTemplateById(profileTemplateId);
                 if (queueTemplate != null && queueTemplate.IsCreatedFromAPI)
                 {
                     EventLogger.WriteToEventLog("Deleting Template and Branches (Profiles) created from AddJobWithTemplateXML API :> ", "MasterController Business", EventLogEntryType.Information, Resource.EventViewerFolder);
                     string errMsg = string.Empty;
                     try
                     {
-                        bool success = TemplateLogic.Instance.DeleteTemplateAndTemplateBranches(queueTemplate.Id, ref errMsg);
+                        bool success = ProfileWorker.TemplateLogic.Instance.DeleteTemplateAndTemplateBranches(queueTemplate.Id, ref errMsg);
                         if (!success)
                         {
                             EventLogger.WriteToEventLog("Error during deletion of Template and Branches : " + errMsg, "MasterController Business", EventLogEntryType.Error, Resource.EventViewerFolder);

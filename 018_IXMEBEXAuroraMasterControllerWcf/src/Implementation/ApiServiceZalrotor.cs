@@ -133,7 +133,7 @@ namespace IXMEBEX.Aurora.MasterController.Wcf.Implementation
             //Import QCTest Branch Xml to Database, Mandatory Parameter
             if (!string.IsNullOrEmpty(qcBranchXML))
             {
-                string XmlForImport = TemplateLogic.Instance.AddTestDefaults(qcBranchXML);
+                string XmlForImport = Business.ProfileWorker.TemplateLogic.Instance.AddTestDefaults(qcBranchXML);
                 this.ImportPartialTemplateWithoutNames(PartialTemplateType: "QCTests", PartialTemplateXml: XmlForImport, ValidationErrors: out validationErrors, partialTemplateName: out qcTestsName, profileId: out qcTestsId);
                 validationErrorsAggregated.AddRange(validationErrors);
             }
@@ -146,7 +146,7 @@ namespace IXMEBEX.Aurora.MasterController.Wcf.Implementation
             //Import File read Conditions Branch Xml to Database, if the profile is not sent use the Default
             if (!string.IsNullOrEmpty(fileReadCondBranchXML))
             {
-                string XmlForImport = TemplateLogic.Instance.AddNamespaces(fileReadCondBranchXML);
+                string XmlForImport = Business.ProfileWorker.TemplateLogic.Instance.AddNamespaces(fileReadCondBranchXML);
                 this.ImportPartialTemplateWithoutNames(PartialTemplateType: "FileReadConditions", PartialTemplateXml: XmlForImport, ValidationErrors: out validationErrors, partialTemplateName: out fileReadCondName, profileId: out fileReadCondId);
                 validationErrorsAggregated.AddRange(validationErrors);
             }
@@ -161,7 +161,7 @@ namespace IXMEBEX.Aurora.MasterController.Wcf.Implementation
             //Import Defaults Conditions Branch Xml to Database, if the profile is not sent use the Default
             if (!string.IsNullOrEmpty(defaultCondBranchXML))
             {
-                string XmlForImport = TemplateLogic.Instance.AddNamespaces(defaultCondBranchXML);
+                string XmlForImport = Business.ProfileWorker.TemplateLogic.Instance.AddNamespaces(defaultCondBranchXML);
                 this.ImportPartialTemplateWithoutNames(PartialTemplateType: "DefaultConditions", PartialTemplateXml: XmlForImport, ValidationErrors: out validationErrors, partialTemplateName: out defCondName, profileId: out defConditionsId);
                 validationErrorsAggregated.AddRange(validationErrors);
             }
@@ -176,7 +176,7 @@ namespace IXMEBEX.Aurora.MasterController.Wcf.Implementation
             //Import AudioLayout Branch Xml to Database, if the profile is not sent use the Default
             if (!string.IsNullOrEmpty(audioLayoutBranchXML))
             {
-                string XmlForImport = TemplateLogic.Instance.AddNamespaces(audioLayoutBranchXML);
+                string XmlForImport = Business.ProfileWorker.TemplateLogic.Instance.AddNamespaces(audioLayoutBranchXML);
                 this.ImportPartialTemplateWithoutNames(PartialTemplateType: "AudioLayoutAndReporting", PartialTemplateXml: XmlForImport, ValidationErrors: out validationErrors, partialTemplateName: out audioLayoutName, profileId: out audioLayoutId);
                 validationErrorsAggregated.AddRange(validationErrors);
             }
@@ -230,12 +230,12 @@ namespace IXMEBEX.Aurora.MasterController.Wcf.Implementation
                     //Now create the template Unique Name
                     long ticks = DateTime.Now.Ticks;
                     string uniqueName = "API_Template_" + ticks;
-                    if (TemplateLogic.Instance.IsTemplateNameExists(uniqueName))
+                    if (Business.ProfileWorker.TemplateLogic.Instance.IsTemplateNameExists(uniqueName))
                     {
                         for (int index = 1; index < int.MaxValue; index++)
                         {
                             uniqueName = "API_Template_" + index + "_" + ticks;
-                            if (!TemplateLogic.Instance.IsTemplateNameExists(uniqueName))
+                            if (!Business.ProfileWorker.TemplateLogic.Instance.IsTemplateNameExists(uniqueName))
                                 break;
                         }
                     }
@@ -249,7 +249,7 @@ namespace IXMEBEX.Aurora.MasterController.Wcf.Implementation
                 string templateXML = aTemplate.xmlSerialize();
 
                 //Save the Template before executing the Job
-                saveStatus = TemplateLogic.Instance.SaveTemplateFromXML(aTemplate.name, templateXML, qcTestsId, defConditionsId, audioLayoutId, fileReadCondId, out id);
+                saveStatus = Business.ProfileWorker.TemplateLogic.Instance.SaveTemplateFromXML(aTemplate.name, templateXML, qcTestsId, defConditionsId, audioLayoutId, fileReadCondId, out id);
             }
 
             //Create the Job now
@@ -275,7 +275,7 @@ namespace IXMEBEX.Aurora.MasterController.Wcf.Implementation
                 if (saveStatus)
                 {
                     EventLogger.WriteToEventLog("Deleting template and template branches created as part of AddJobWithTemplateXML API", "ApiService", System.Diagnostics.EventLogEntryType.Error, Resource.EventViewerFolder);
-                    TemplateLogic.Instance.DeleteTemplateAndTemplateBranches(id, ref error);
+                    Business.ProfileWorker.TemplateLogic.Instance.DeleteTemplateAndTemplateBranches(id, ref error);
                     error = string.IsNullOrEmpty(error) ? string.Empty : " Template Deletion Failed : " + error;
                 }
 
@@ -1153,7 +1153,7 @@ namespace IXMEBEX.Aurora.MasterController.Wcf.Implementation
                 //Remove loudnessFixCorrection if Profile is AutoFixCorrection, so that validation of UserReferenceLoudness is not done.
                 if ("AutoFixCorrection".Equals(PartialTemplateType, StringComparison.OrdinalIgnoreCase))
                 {
-                    PartialTemplateXml = TemplateLogic.Instance.RemoveLoudnessCorrectionFromXml(PartialTemplateXml);
+                    PartialTemplateXml = Business.ProfileWorker.TemplateLogic.Instance.RemoveLoudnessCorrectionFromXml(PartialTemplateXml);
                 }
 
                 saved = XmlValidation.ValidateProfileXml(PartialTemplateXml, PartialTemplateType, ref validationErrors);
@@ -1162,7 +1162,7 @@ namespace IXMEBEX.Aurora.MasterController.Wcf.Implementation
                 if (saved)
                 {
                     string refMsg;
-                    saved = TemplateLogic.Instance.ImportBranchXml(PartialTemplateType, PartialTemplateXml, out refMsg);
+                    saved = Business.ProfileWorker.TemplateLogic.Instance.ImportBranchXml(PartialTemplateType, PartialTemplateXml, out refMsg);
 
                     if (!saved)
                     {
@@ -1202,7 +1202,7 @@ namespace IXMEBEX.Aurora.MasterController.Wcf.Implementation
                 //Remove loudnessFixCorrection if Profile is AutoFixCorrection, so that validation of UserReferenceLoudness is not done.
                 if ("AutoFixCorrection".Equals(PartialTemplateType, StringComparison.OrdinalIgnoreCase))
                 {
-                    PartialTemplateXml = TemplateLogic.Instance.RemoveLoudnessCorrectionFromXml(PartialTemplateXml);
+                    PartialTemplateXml = Business.ProfileWorker.TemplateLogic.Instance.RemoveLoudnessCorrectionFromXml(PartialTemplateXml);
                 }
 
                 saved = XmlValidation.ValidateProfileXml(PartialTemplateXml, PartialTemplateType, ref validationErrors);
@@ -1211,7 +1211,7 @@ namespace IXMEBEX.Aurora.MasterController.Wcf.Implementation
                 if (saved)
                 {
                     string refMsg;
-                    saved = TemplateLogic.Instance.ImportBranchXmlWithoutTemplateNames(PartialTemplateType, PartialTemplateXml, out refMsg, out profileName, out profId);
+                    saved = Business.ProfileWorker.TemplateLogic.Instance.ImportBranchXmlWithoutTemplateNames(PartialTemplateType, PartialTemplateXml, out refMsg, out profileName, out profId);
 
                     if (!saved)
                     {
@@ -1243,7 +1243,7 @@ namespace IXMEBEX.Aurora.MasterController.Wcf.Implementation
 
             try
             {
-                success = TemplateLogic.Instance.ImportTemplate(templateZipFileContent, templateZipFileName);
+                success = Business.ProfileWorker.TemplateLogic.Instance.ImportTemplate(templateZipFileContent, templateZipFileName);
             }
             catch (Exception ex)
             {
