@@ -79,5 +79,19 @@ namespace Aurora.Tests
             Assert.NotNull(ProfileLogic.Instance.GetProfileById(audio));
             Assert.True(ProfileLogic.Instance.DeleteProfile(audio, ref error));
         }
+
+        [Fact]
+        public void ApiTemplateIsMarkedAsMadeByTheApi()
+        {
+            int qcTests = SaveProfile(1, "Bus api qc", "<QCTests />", false);
+            int id;
+            Assert.True(TemplateLogic.Instance.SaveTemplateFromXML("Bus api template", "<Template />", qcTests, 0, 0, 0, out id));
+            ProfileTemplateContract read = TemplateLogic.Instance.GetTemplateById(id);
+            Assert.True(read.IsCreatedFromAPI);
+            Assert.Equal(0, read.ProfileDefaultId);
+            string error = string.Empty;
+            Assert.True(TemplateLogic.Instance.DeleteTemplateAndTemplateBranches(id, ref error), error);
+            Assert.Null(ProfileLogic.Instance.GetProfileById(qcTests));
+        }
     }
 }

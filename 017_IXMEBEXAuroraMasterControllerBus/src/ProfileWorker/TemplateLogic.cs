@@ -120,6 +120,22 @@ namespace IXMEBEX.Aurora.MasterController.Business.ProfileWorker
         }
 
         /// <summary>
+        /// Adds an active template made by the API from its XML and its four branch profiles;
+        /// id is the new template's id (0 when it could not be stored, which is logged).
+        /// </summary>
+        public bool SaveTemplateFromXML(string templateName, string templateXml, int qcTestsId, int defaultId, int audioReportId, int fileReadId, out int id)
+        {
+            id = 0;
+            string errorMessage = string.Empty;
+            bool result = ProfileProcess.Instance.SaveTemplate(0, templateName, true, templateXml, defaultId, audioReportId, fileReadId, qcTestsId, true, ref id, ref errorMessage);
+            if (!result)
+            {
+                WriteError(errorMessage);
+            }
+            return result;
+        }
+
+        /// <summary>
         /// Stores the template's XML and branch ids.
         /// </summary>
         public bool UpdateTemplateXml(int templateId, string templateXml, int profileAudioReportId, int profileDefaultId, int profileQcTestsId, int profileFileReadId)
