@@ -1,18 +1,9 @@
 namespace IXMEBEX.Aurora.MasterController.Data.SettingsProvider
 {
     /// <summary>
-    /// The user name and password of a CIFS (network share) location: paths below Path use them.
+    /// The user name and password of a CIFS (network share) location.
     /// </summary>
-    public class CifsFilePathCredential
+    public class CifsFilePathCredential : PathCredential
     {
-        public int Id { get; set; }
-
-        public string Name { get; set; }
-
-        public string Path { get; set; }
-
-        public string UserName { get; set; }
-
-        public string Password { get; set; }
     }
 }

@@ -1,18 +1,9 @@
 namespace IXMEBEX.Aurora.MasterController.Data.SettingsProvider
 {
     /// <summary>
-    /// The user name and password of an FTP location: paths below Path use them.
+    /// The user name and password of an FTP location.
     /// </summary>
-    public class FtpFilePathCredential
+    public class FtpFilePathCredential : PathCredential
     {
-        public int Id { get; set; }
-
-        public string Name { get; set; }
-
-        public string Path { get; set; }
-
-        public string UserName { get; set; }
-
-        public string Password { get; set; }
     }
 }
