@@ -30,6 +30,12 @@ namespace IXMEBEX.Aurora.MasterController.Wcf
 
         private void ShareDirectory(string directory, string shareName)
         {
+            // WMI exists only on Windows; elsewhere the folder is not shared.
+            if (Environment.OSVersion.Platform != PlatformID.Win32NT)
+            {
+                EventLogger.WriteToEventLog("Sharing " + directory + " as " + shareName + " skipped: WMI is not available on this platform", "Master Controller Service", EventLogEntryType.Information, Resource.EventViewerFolder);
+                return;
+            }
             string name = null;
             try
             {
@@ -161,12 +167,14 @@ namespace IXMEBEX.Aurora.MasterController.Wcf
             OperationDescription opDes = jobService.Description.Endpoints[0].Contract.Operations.Find("GetOlderJobs");
             DataContractSerializerOperationBehavior dataContractBehavior =
                 opDes.Behaviors.Find<DataContractSerializerOperationBehavior>();
-            dataContractBehavior.MaxItemsInObjectGraph = 250000;
+            if (dataContractBehavior != null) // Mono's operations carry no DataContractSerializerOperationBehavior
+                dataContractBehavior.MaxItemsInObjectGraph = 250000;
 
             opDes = jobService.Description.Endpoints[0].Contract.Operations.Find("GetJobs");
             dataContractBehavior =
                 opDes.Behaviors.Find<DataContractSerializerOperationBehavior>();
-            dataContractBehavior.MaxItemsInObjectGraph = 250000;
+            if (dataContractBehavior != null) // Mono's operations carry no DataContractSerializerOperationBehavior
+                dataContractBehavior.MaxItemsInObjectGraph = 250000;
 
             try
             {
@@ -193,7 +201,7 @@ namespace IXMEBEX.Aurora.MasterController.Wcf
                         if (path.IsHttp())
                         {
                             ReportLogic.Instance.DeleteCompleteFolder(path);
-                            isPathRemoved = JobLogic.Instance.RemoveToBeDeletedJobFolderPath(path, out result);
+                            isPathRemoved = JobLogic.Instance.RemoveToBeDeletedJobFolderPath(path, ref result);
                         }
                         else
                         {
@@ -201,7 +209,7 @@ namespace IXMEBEX.Aurora.MasterController.Wcf
                             if (di.Exists)
                             {
                                 Directory.Delete(path, true);
-                                isPathRemoved = JobLogic.Instance.RemoveToBeDeletedJobFolderPath(path, out result);
+                                isPathRemoved = JobLogic.Instance.RemoveToBeDeletedJobFolderPath(path, ref result);
                             }
                         }
                         if (isPathRemoved)
@@ -345,7 +353,7 @@ namespace IXMEBEX.Aurora.MasterController.Wcf
                     if (dbMacAddress.Trim() == "" || isOverWrite)
                     {
                         isMacIpWrittenSucessfully = MasterControllerLogic.SetMasterController(
-                                            macAddress, ipAddress, out dbFullyQualifiedHostName, conStr);
+                                            macAddress, ipAddress, ref dbFullyQualifiedHostName, conStr);
                     }
                 }
             }

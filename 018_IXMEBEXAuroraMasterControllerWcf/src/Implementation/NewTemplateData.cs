@@ -1,13 +1,11 @@
 using System;
 using System.Collections.Generic;
 using System.Data;
-using System.Data.SqlClient;
+using MySqlConnector;
 using System.Xml;
 using IXMEBEX.Aurora.MasterController.Business.DataContracts.APIInternal;
 using IXMEBEX.Aurora.MasterController.Business.SmartTemplate;
-using IXMEBEX.Aurora.MasterController.Wcf.Proxies;
 using IXMEBEX.Aurora.MasterController.Wcf.ServiceContracts;
-using IXMEBEX.Aurora.MasterController.Wcf.Helper;
 using IXMEBEX.Aurora.Shared;
 using IXMEBEX.Aurora.Shared.Errors;
 using System.Xml.Linq;
@@ -23,26 +21,26 @@ namespace IXMEBEX.Aurora.MasterController.Wcf.Implementation
 	[ServiceBehavior(Name = "NewTemplateData", Namespace = "http://templates.example/aurora/NewTemplateData/2015/01", InstanceContextMode = InstanceContextMode.PerSession, ConcurrencyMode = ConcurrencyMode.Single, AddressFilterMode = AddressFilterMode.Any)]
 	public class NewTemplateData : INewTemplateDataContract
 	{
-		private SqlDataAdapter sqlDataAdapter;
+		private MySqlDataAdapter sqlDataAdapter;
 		private DataSet resultDataSet;
 
 		/// <summary>
-		/// Returns an opened connection, except when Open throws a SqlException: that is logged and
+		/// Returns an opened connection, except when Open throws a MySqlException: that is logged and
 		/// the unopened connection is returned, so the caller's first command fails instead. A
 		/// missing "ConnectionString" app setting throws from ToString and is not caught here.
 		/// </summary>
-		SqlConnection GetConnection()
+		MySqlConnection GetConnection()
 		{
-			SqlConnection conn = null;
+			MySqlConnection conn = null;
 			try
 			{
-				conn = new SqlConnection(Configuration.ConfigurationManager.AppSettings["ConnectionString"].ToString());
+				conn = new MySqlConnection(Configuration.ConfigurationManager.AppSettings["ConnectionString"].ToString());
 				if (conn.State != ConnectionState.Open)
 				{
 					conn.Open();
 				}
 			}
-			catch (SqlException ex)
+			catch (MySqlException ex)
 			{
 				EventLogger.WriteToEventLog("GetConnection:> " + ex.Message, "WCF", System.Diagnostics.EventLogEntryType.Error,
 					Properties.Resource.EventViewerFolder);
@@ -57,9 +55,9 @@ namespace IXMEBEX.Aurora.MasterController.Wcf.Implementation
 		public DataSet ReadTests()
 		{
 			DataSet resultDataSet = new DataSet();
-			using (SqlConnection conn = GetConnection())
+			using (MySqlConnection conn = GetConnection())
 			{
-				SqlDataAdapter dataAdapter = new SqlDataAdapter("SELECT * FROM tbl_ItemCategory", conn);
+				MySqlDataAdapter dataAdapter = new MySqlDataAdapter("SELECT * FROM tbl_ItemCategory", conn);
 				dataAdapter.Fill(resultDataSet, "tbl_ItemCategory");
 
 				dataAdapter.SelectCommand.CommandText = "SELECT * FROM tbl_Item order by displayorder";
@@ -110,9 +108,9 @@ namespace IXMEBEX.Aurora.MasterController.Wcf.Implementation
 
 		public DataSet GetItemCategories()
 		{
-			using (SqlConnection conn = GetConnection())
+			using (MySqlConnection conn = GetConnection())
 			{
-				this.sqlDataAdapter = new SqlDataAdapter("Select * from tbl_ItemCategory", conn);
+				this.sqlDataAdapter = new MySqlDataAdapter("Select * from tbl_ItemCategory", conn);
 				this.resultDataSet = new DataSet();
 				this.sqlDataAdapter.Fill(this.resultDataSet);
 			}
@@ -121,12 +119,12 @@ namespace IXMEBEX.Aurora.MasterController.Wcf.Implementation
 
 		public DataSet GetItems(int categoryId)
 		{
-			using (SqlConnection conn = GetConnection())
+			using (MySqlConnection conn = GetConnection())
 			{
 				// The join keeps only inactive tests (IsActive = 0), and extraname carries the
 				// name of such a test. An item with no inactive test gets a null extraname, and an
 				// item with two gets two rows.
-				this.sqlDataAdapter = new SqlDataAdapter("SELECT item.*, ittest.name as extraname FROM tbl_Item item left join tbl_ItemTest ittest on (item.id = ittest.itemid  and ittest.IsActive = 0) where item.CategoryId=" + categoryId + " order by item.displayorder", conn);
+				this.sqlDataAdapter = new MySqlDataAdapter("SELECT item.*, ittest.name as extraname FROM tbl_Item item left join tbl_ItemTest ittest on (item.id = ittest.itemid  and ittest.IsActive = 0) where item.CategoryId=" + categoryId + " order by item.displayorder", conn);
 				this.resultDataSet = new DataSet();
 				this.sqlDataAdapter.Fill(this.resultDataSet);
 			}
@@ -135,11 +133,11 @@ namespace IXMEBEX.Aurora.MasterController.Wcf.Implementation
 
 		public DataSet GetItemTests(int itemId)
 		{
-			using (SqlConnection conn = GetConnection())
+			using (MySqlConnection conn = GetConnection())
 			{
 				// Only active tests (IsActive=1) are returned, which is the opposite filter to the
 				// join in GetItems.
-				this.sqlDataAdapter = new SqlDataAdapter("SELECT * FROM tbl_ItemTest where ItemId=" + itemId + " and IsActive=1" + " order by DisplayOrder", conn);
+				this.sqlDataAdapter = new MySqlDataAdapter("SELECT * FROM tbl_ItemTest where ItemId=" + itemId + " and IsActive=1" + " order by DisplayOrder", conn);
 				this.resultDataSet = new DataSet();
 				this.sqlDataAdapter.Fill(this.resultDataSet);
 			}
@@ -148,10 +146,10 @@ namespace IXMEBEX.Aurora.MasterController.Wcf.Implementation
 
 		public DataSet GetTestRelationalOperators(int itemTestId)
 		{
-			using (SqlConnection conn = GetConnection())
+			using (MySqlConnection conn = GetConnection())
 			{
 				this.sqlDataAdapter =
-					new SqlDataAdapter("SELECT r.Id,r.Name,r.code FROM tbl_RelationalOperator r join tbl_ItemTestRelationalOperator itro on itro.RelationaloperatorId = r.Id where itro.ItemTestId=" + itemTestId, conn);
+					new MySqlDataAdapter("SELECT r.Id,r.Name,r.code FROM tbl_RelationalOperator r join tbl_ItemTestRelationalOperator itro on itro.RelationaloperatorId = r.Id where itro.ItemTestId=" + itemTestId, conn);
 				this.resultDataSet = new DataSet();
 				this.sqlDataAdapter.Fill(this.resultDataSet);
 			}
@@ -160,9 +158,9 @@ namespace IXMEBEX.Aurora.MasterController.Wcf.Implementation
 
 		public DataSet GetTestArguments(int itemTestId)
 		{
-			using (SqlConnection conn = GetConnection())
+			using (MySqlConnection conn = GetConnection())
 			{
-				this.sqlDataAdapter = new SqlDataAdapter("SELECT * FROM tbl_ItemTestArgument where ItemTestId=" + itemTestId, conn);
+				this.sqlDataAdapter = new MySqlDataAdapter("SELECT * FROM tbl_ItemTestArgument where ItemTestId=" + itemTestId, conn);
 				this.resultDataSet = new DataSet();
 				this.sqlDataAdapter.Fill(this.resultDataSet);
 			}
@@ -171,9 +169,9 @@ namespace IXMEBEX.Aurora.MasterController.Wcf.Implementation
 
 		public DataSet GetOptions(int testArgId)
 		{
-			using (SqlConnection conn = GetConnection())
+			using (MySqlConnection conn = GetConnection())
 			{
-				this.sqlDataAdapter = new SqlDataAdapter("SELECT  OLM.Id,OLM.Name,OLM.Label, OLM.Value FROM tbl_ItemTestArgument ita join tbl_OptionList ol on ita.OptionListId = ol.Id join tbl_OptionListMember olm on olm.OptionListId = ol.Id where ita.Id =" + testArgId, conn);
+				this.sqlDataAdapter = new MySqlDataAdapter("SELECT  OLM.Id,OLM.Name,OLM.Label, OLM.Value FROM tbl_ItemTestArgument ita join tbl_OptionList ol on ita.OptionListId = ol.Id join tbl_OptionListMember olm on olm.OptionListId = ol.Id where ita.Id =" + testArgId, conn);
 				this.resultDataSet = new DataSet();
 				this.sqlDataAdapter.Fill(this.resultDataSet);
 			}
@@ -182,9 +180,9 @@ namespace IXMEBEX.Aurora.MasterController.Wcf.Implementation
 
 		public DataSet GetTestConditions(int itemTestId)
 		{
-			using (SqlConnection conn = GetConnection())
+			using (MySqlConnection conn = GetConnection())
 			{
-				this.sqlDataAdapter = new SqlDataAdapter("SELECT * FROM tbl_ItemTestCondition where ItemTestId=" + itemTestId, conn);
+				this.sqlDataAdapter = new MySqlDataAdapter("SELECT * FROM tbl_ItemTestCondition where ItemTestId=" + itemTestId, conn);
 				this.resultDataSet = new DataSet();
 				this.sqlDataAdapter.Fill(this.resultDataSet);
 			}
@@ -193,9 +191,9 @@ namespace IXMEBEX.Aurora.MasterController.Wcf.Implementation
 
 		public DataSet GetTemplateItemValue(int itemId, int templateId)
 		{
-			using (SqlConnection conn = GetConnection())
+			using (MySqlConnection conn = GetConnection())
 			{
-				this.sqlDataAdapter = new SqlDataAdapter("SELECT * FROM tbl_TemplateItemValue where ItemId=" + itemId + " and TemplateId=" + templateId, conn);
+				this.sqlDataAdapter = new MySqlDataAdapter("SELECT * FROM tbl_TemplateItemValue where ItemId=" + itemId + " and TemplateId=" + templateId, conn);
 				this.resultDataSet = new DataSet();
 				this.sqlDataAdapter.Fill(this.resultDataSet);
 			}
@@ -204,9 +202,9 @@ namespace IXMEBEX.Aurora.MasterController.Wcf.Implementation
 
 		public DataSet GetTemplateItemTestValue(int itemTestId, int templateId)
 		{
-			using (SqlConnection conn = GetConnection())
+			using (MySqlConnection conn = GetConnection())
 			{
-				this.sqlDataAdapter = new SqlDataAdapter("SELECT * FROM tbl_TemplateItemTestValue where ItemTestId=" + itemTestId + " and TemplateId=" + templateId, conn);
+				this.sqlDataAdapter = new MySqlDataAdapter("SELECT * FROM tbl_TemplateItemTestValue where ItemTestId=" + itemTestId + " and TemplateId=" + templateId, conn);
 				this.resultDataSet = new DataSet();
 				this.sqlDataAdapter.Fill(this.resultDataSet);
 			}
@@ -215,9 +213,9 @@ namespace IXMEBEX.Aurora.MasterController.Wcf.Implementation
 
 		public DataSet GettemplateTestArgValue(int testArgId, int templateId)
 		{
-			using (SqlConnection conn = GetConnection())
+			using (MySqlConnection conn = GetConnection())
 			{
-				this.sqlDataAdapter = new SqlDataAdapter("SELECT * FROM tbl_TemplateTestArgValue where ItemTestArgId=" + testArgId + " and TemplateId=" + templateId, conn);
+				this.sqlDataAdapter = new MySqlDataAdapter("SELECT * FROM tbl_TemplateTestArgValue where ItemTestArgId=" + testArgId + " and TemplateId=" + templateId, conn);
 				this.resultDataSet = new DataSet();
 				this.sqlDataAdapter.Fill(this.resultDataSet);
 			}
@@ -226,9 +224,9 @@ namespace IXMEBEX.Aurora.MasterController.Wcf.Implementation
 
 		public DataSet GettemplateTestConditionValue(int conditionId, int templateId)
 		{
-			using (SqlConnection conn = GetConnection())
+			using (MySqlConnection conn = GetConnection())
 			{
-				this.sqlDataAdapter = new SqlDataAdapter("SELECT * FROM tbl_TemplateTestConditionValue where ConditionId=" + conditionId + " and TemplateId=" + templateId, conn);
+				this.sqlDataAdapter = new MySqlDataAdapter("SELECT * FROM tbl_TemplateTestConditionValue where ConditionId=" + conditionId + " and TemplateId=" + templateId, conn);
 				this.resultDataSet = new DataSet();
 				this.sqlDataAdapter.Fill(this.resultDataSet);
 			}
@@ -282,51 +280,51 @@ namespace IXMEBEX.Aurora.MasterController.Wcf.Implementation
 			{
 				using (var conn = GetConnection())
 				{
-					SqlCommand cmd = new SqlCommand("[dbo].[SaveNewTemplate]", conn);
+					MySqlCommand cmd = new MySqlCommand("dbo.SaveNewTemplate", conn);
 					cmd.CommandType = System.Data.CommandType.StoredProcedure;
 
-					var parameter = cmd.Parameters.Add("@templateId", SqlDbType.Int);
+					var parameter = cmd.Parameters.Add("@templateId", MySqlDbType.Int32);
 					parameter.Direction = ParameterDirection.Input;
 					// 0 asks the procedure to create a template rather than update an existing
 					// one.
 					parameter.Value = 0;
 
-					parameter = cmd.Parameters.Add("@templateName", SqlDbType.NVarChar);
+					parameter = cmd.Parameters.Add("@templateName", MySqlDbType.VarChar);
 					parameter.Direction = ParameterDirection.Input;
 					parameter.Value = templateName;
 
-					parameter = cmd.Parameters.Add("@startTimeCode", SqlDbType.NVarChar);
+					parameter = cmd.Parameters.Add("@startTimeCode", MySqlDbType.VarChar);
 					parameter.Direction = ParameterDirection.Input;
 					parameter.Value = sDate;
 
-					parameter = cmd.Parameters.Add("@endTimeCode", SqlDbType.NVarChar);
+					parameter = cmd.Parameters.Add("@endTimeCode", MySqlDbType.VarChar);
 					parameter.Direction = ParameterDirection.Input;
 					parameter.Value = eDate;
 
-					parameter = cmd.Parameters.Add("@IsActive", SqlDbType.Bit);
+					parameter = cmd.Parameters.Add("@IsActive", MySqlDbType.Bit);
 					parameter.Direction = ParameterDirection.Input;
 					// The byte is sent as a Bit, so any nonzero flag stores an active template.
 					parameter.Value = flag;
 
-					parameter = cmd.Parameters.Add("@TemplateXML", SqlDbType.Xml);
+					parameter = cmd.Parameters.Add("@TemplateXML", MySqlDbType.LongText);
 					parameter.Direction = ParameterDirection.Input;
 					parameter.Value = xml;
 
-					parameter = cmd.Parameters.Add("@isSmart", SqlDbType.Bit);
+					parameter = cmd.Parameters.Add("@isSmart", MySqlDbType.Bit);
 					parameter.Direction = ParameterDirection.Input;
 					// The smart flag is not supplied by the caller. It is taken from the XML, so a
 					// SmartTemplate root always saves as smart.
 					parameter.Value = IsSmartTemplate(xml);
 
-					parameter = cmd.Parameters.Add("@userId", SqlDbType.Int);
+					parameter = cmd.Parameters.Add("@userId", MySqlDbType.Int32);
 					parameter.Direction = ParameterDirection.Input;
 					parameter.Value = userId;
 
-					parameter = cmd.Parameters.Add("@newTemplateId", SqlDbType.Int);
+					parameter = cmd.Parameters.Add("@newTemplateId", MySqlDbType.Int32);
 					parameter.Direction = ParameterDirection.Output;
 
 
-					parameter = cmd.Parameters.Add("@error", SqlDbType.NVarChar);
+					parameter = cmd.Parameters.Add("@error", MySqlDbType.VarChar);
 					parameter.Direction = ParameterDirection.ReturnValue;
 
 					cmd.ExecuteNonQuery();
@@ -357,33 +355,33 @@ namespace IXMEBEX.Aurora.MasterController.Wcf.Implementation
 			{
 				using (var conn = GetConnection())
 				{
-					SqlCommand cmd = new SqlCommand("[dbo].[SaveNewProfile]", conn);
+					MySqlCommand cmd = new MySqlCommand("dbo.SaveNewProfile", conn);
 					cmd.CommandType = System.Data.CommandType.StoredProcedure;
 
-					var parameter = cmd.Parameters.Add("@profileId", SqlDbType.Int);
+					var parameter = cmd.Parameters.Add("@profileId", MySqlDbType.Int32);
 					parameter.Direction = ParameterDirection.Input;
 					parameter.Value = 0;
 
-					parameter = cmd.Parameters.Add("@profileName", SqlDbType.NVarChar);
+					parameter = cmd.Parameters.Add("@profileName", MySqlDbType.VarChar);
 					parameter.Direction = ParameterDirection.Input;
 					parameter.Value = profileName;
 
-					parameter = cmd.Parameters.Add("@IsActive", SqlDbType.Bit);
+					parameter = cmd.Parameters.Add("@IsActive", MySqlDbType.Bit);
 					parameter.Direction = ParameterDirection.Input;
 					parameter.Value = flag;
 
-					parameter = cmd.Parameters.Add("@ProfileXML", SqlDbType.Xml);
+					parameter = cmd.Parameters.Add("@ProfileXML", MySqlDbType.LongText);
 					parameter.Direction = ParameterDirection.Input;
 					parameter.Value = xml;
 
-					parameter = cmd.Parameters.Add("@profileType", SqlDbType.NVarChar);
+					parameter = cmd.Parameters.Add("@profileType", MySqlDbType.VarChar);
 					parameter.Direction = ParameterDirection.Input;
 					parameter.Value = profileType;
 
-					parameter = cmd.Parameters.Add("@newProfileId", SqlDbType.Int);
+					parameter = cmd.Parameters.Add("@newProfileId", MySqlDbType.Int32);
 					parameter.Direction = ParameterDirection.Output;
 
-					parameter = cmd.Parameters.Add("@error", SqlDbType.NVarChar);
+					parameter = cmd.Parameters.Add("@error", MySqlDbType.VarChar);
 					parameter.Direction = ParameterDirection.ReturnValue;
 
 					cmd.ExecuteNonQuery();
@@ -414,16 +412,16 @@ namespace IXMEBEX.Aurora.MasterController.Wcf.Implementation
 
 			using (var conn = GetConnection())
 			{
-				SqlCommand cmd = new SqlCommand(sqlCommand, conn);
-				cmd.Parameters.Add("@xml", SqlDbType.Xml).Value = xml;
-				cmd.Parameters.Add("@templateid", SqlDbType.Int).Value = templateId;
+				MySqlCommand cmd = new MySqlCommand(sqlCommand, conn);
+				cmd.Parameters.Add("@xml", MySqlDbType.LongText).Value = xml;
+				cmd.Parameters.Add("@templateid", MySqlDbType.Int32).Value = templateId;
 
 				cmd.ExecuteNonQuery();
 			}
 
-			using (SqlConnection conn = GetConnection())
+			using (MySqlConnection conn = GetConnection())
 			{
-				this.sqlDataAdapter = new SqlDataAdapter("SELECT * FROM tbl_Template where lTemplateId='" + templateId + "'", conn);
+				this.sqlDataAdapter = new MySqlDataAdapter("SELECT * FROM tbl_Template where lTemplateId='" + templateId + "'", conn);
 				this.resultDataSet = new DataSet();
 				this.sqlDataAdapter.Fill(this.resultDataSet);
 			}
@@ -437,7 +435,7 @@ namespace IXMEBEX.Aurora.MasterController.Wcf.Implementation
 		/// Any error, including a null isSmart value that fails the bool cast, is logged and
 		/// returns an empty list. One bad row therefore hides every row.
 		/// </summary>
-		private List<Template> CreateTemplateList(SqlDataAdapter dataAdapt)
+		private List<Template> CreateTemplateList(MySqlDataAdapter dataAdapt)
 		{
 			List<Template> myList = new List<Template>();
 			if (dataAdapt == null)
@@ -462,7 +460,7 @@ namespace IXMEBEX.Aurora.MasterController.Wcf.Implementation
 					// tTemplateName and isSmart, in any order.
 					t.Id = tbl.Rows[row].ItemArray[tbl.Columns["lTemplateId"].Ordinal].ToString();
 					t.Name = tbl.Rows[row].ItemArray[tbl.Columns["tTemplateName"].Ordinal].ToString();
-					t.IsSmart = (bool)tbl.Rows[row].ItemArray[tbl.Columns["isSmart"].Ordinal];
+					t.IsSmart = Convert.ToBoolean(tbl.Rows[row].ItemArray[tbl.Columns["isSmart"].Ordinal]);
 					myList.Add(t);
 				}
 			}
@@ -482,11 +480,11 @@ namespace IXMEBEX.Aurora.MasterController.Wcf.Implementation
 		public List<Template> GetAllTemplates()
 		{
 			List<Template> myList = null;
-			using (SqlConnection conn = GetConnection())
+			using (MySqlConnection conn = GetConnection())
 			{
 				// Rows with null XML are left out of every list query, so such templates cannot be
 				// listed, exported or deleted by name through these lists.
-				myList = CreateTemplateList(new SqlDataAdapter("SELECT lTemplateId, tTemplateName, isSmart FROM tbl_Template where XML is not null and bIsActive='true' and IsSmart='False' order by tTemplateName", conn));
+				myList = CreateTemplateList(new MySqlDataAdapter("SELECT lTemplateId, tTemplateName, isSmart FROM tbl_Template where XML is not null and bIsActive='true' and IsSmart='False' order by tTemplateName", conn));
 			}
 			return myList;
 		}
@@ -494,9 +492,9 @@ namespace IXMEBEX.Aurora.MasterController.Wcf.Implementation
 		public List<Template> GetInactiveTemplates()
 		{
 			List<Template> myList = null;
-			using (SqlConnection conn = GetConnection())
+			using (MySqlConnection conn = GetConnection())
 			{
-				myList = CreateTemplateList(new SqlDataAdapter("SELECT lTemplateId, tTemplateName, isSmart FROM tbl_Template where XML is not null and bIsActive='False' order by tTemplateName", conn));
+				myList = CreateTemplateList(new MySqlDataAdapter("SELECT lTemplateId, tTemplateName, isSmart FROM tbl_Template where XML is not null and bIsActive='False' order by tTemplateName", conn));
 			}
 			return myList;
 		}
@@ -504,18 +502,18 @@ namespace IXMEBEX.Aurora.MasterController.Wcf.Implementation
 		public List<Template> GetAllSmartTemplates()
 		{
 			List<Template> myList = null;
-			using (SqlConnection conn = GetConnection())
+			using (MySqlConnection conn = GetConnection())
 			{
-				myList = CreateTemplateList(new SqlDataAdapter("SELECT lTemplateId, tTemplateName, isSmart FROM tbl_Template where XML is not null and bIsActive='true' and IsSmart='True' order by tTemplateName", conn));
+				myList = CreateTemplateList(new MySqlDataAdapter("SELECT lTemplateId, tTemplateName, isSmart FROM tbl_Template where XML is not null and bIsActive='true' and IsSmart='True' order by tTemplateName", conn));
 			}
 			return myList;
 		}
 
 		public string GetXMLForCurrenttemplate(int id)
 		{
-			using (SqlConnection conn = GetConnection())
+			using (MySqlConnection conn = GetConnection())
 			{
-				this.sqlDataAdapter = new SqlDataAdapter("SELECT Xml FROM tbl_Template where lTemplateId=" + id, conn);
+				this.sqlDataAdapter = new MySqlDataAdapter("SELECT Xml FROM tbl_Template where lTemplateId=" + id, conn);
 				this.resultDataSet = new DataSet();
 				this.sqlDataAdapter.Fill(this.resultDataSet);
 			}
@@ -538,22 +536,22 @@ namespace IXMEBEX.Aurora.MasterController.Wcf.Implementation
 			// already inactive.
 			string queryString = "update tbl_Template set bIsActive = @active where lTemplateId=@id and isSmart=@smart ";
 			int recs = 0;
-			using (SqlConnection conn = GetConnection())
+			using (MySqlConnection conn = GetConnection())
 			{
-				SqlCommand cmd = new SqlCommand(queryString, conn);
+				MySqlCommand cmd = new MySqlCommand(queryString, conn);
 
 				//ACTIVE              
-				var parameter = cmd.Parameters.Add("@active", SqlDbType.Bit);
+				var parameter = cmd.Parameters.Add("@active", MySqlDbType.Bit);
 				parameter.Direction = ParameterDirection.Input;
-				parameter.Value = false;
+				parameter.Value = "False";
 
-				parameter = cmd.Parameters.Add("@id", SqlDbType.Int);
+				parameter = cmd.Parameters.Add("@id", MySqlDbType.Int32);
 				parameter.Direction = ParameterDirection.Input;
 				parameter.Value = id;
 
-				parameter = cmd.Parameters.Add("@smart", SqlDbType.Bit);
+				parameter = cmd.Parameters.Add("@smart", MySqlDbType.Bit);
 				parameter.Direction = ParameterDirection.Input;
-				parameter.Value = true;
+				parameter.Value = "True";
 
 				recs = cmd.ExecuteNonQuery();
 			}
@@ -570,22 +568,22 @@ namespace IXMEBEX.Aurora.MasterController.Wcf.Implementation
 		{
 			string queryString = "update tbl_Template set bIsActive = @active where tTemplateName=@name and isSmart=@smart ";
 			int recs = 0;
-			using (SqlConnection conn = GetConnection())
+			using (MySqlConnection conn = GetConnection())
 			{
-				SqlCommand cmd = new SqlCommand(queryString, conn);
+				MySqlCommand cmd = new MySqlCommand(queryString, conn);
 
 				//ACTIVE              
-				var parameter = cmd.Parameters.Add("@active", SqlDbType.Bit);
+				var parameter = cmd.Parameters.Add("@active", MySqlDbType.Bit);
 				parameter.Direction = ParameterDirection.Input;
-				parameter.Value = false;
+				parameter.Value = "False";
 
-				parameter = cmd.Parameters.Add("@name", SqlDbType.NVarChar);
+				parameter = cmd.Parameters.Add("@name", MySqlDbType.VarChar);
 				parameter.Direction = ParameterDirection.Input;
 				parameter.Value = name;
 
-				parameter = cmd.Parameters.Add("@smart", SqlDbType.Bit);
+				parameter = cmd.Parameters.Add("@smart", MySqlDbType.Bit);
 				parameter.Direction = ParameterDirection.Input;
-				parameter.Value = true;
+				parameter.Value = "True";
 
 				recs = cmd.ExecuteNonQuery();
 			}
@@ -604,22 +602,22 @@ namespace IXMEBEX.Aurora.MasterController.Wcf.Implementation
 			// GetInactiveTemplates can still list it.
 			string queryString = "update tbl_Template set bIsActive = @active where lTemplateId=@id and isSmart=@smart ";
 			int recs = 0;
-			using (SqlConnection conn = GetConnection())
+			using (MySqlConnection conn = GetConnection())
 			{
-				SqlCommand cmd = new SqlCommand(queryString, conn);
+				MySqlCommand cmd = new MySqlCommand(queryString, conn);
 
 				//ACTIVE              
-				var parameter = cmd.Parameters.Add("@active", SqlDbType.Bit);
+				var parameter = cmd.Parameters.Add("@active", MySqlDbType.Bit);
 				parameter.Direction = ParameterDirection.Input;
-				parameter.Value = false;
+				parameter.Value = "False";
 
-				parameter = cmd.Parameters.Add("@id", SqlDbType.Int);
+				parameter = cmd.Parameters.Add("@id", MySqlDbType.Int32);
 				parameter.Direction = ParameterDirection.Input;
 				parameter.Value = id;
 
-				parameter = cmd.Parameters.Add("@smart", SqlDbType.Bit);
+				parameter = cmd.Parameters.Add("@smart", MySqlDbType.Bit);
 				parameter.Direction = ParameterDirection.Input;
-				parameter.Value = false;
+				parameter.Value = "False";
 
 				recs = cmd.ExecuteNonQuery();
 			}
@@ -635,22 +633,22 @@ namespace IXMEBEX.Aurora.MasterController.Wcf.Implementation
 		{
 			string queryString = "update tbl_Template set bIsActive = @active where tTemplateName=@name and isSmart=@smart ";
 			int recs = 0;
-			using (SqlConnection conn = GetConnection())
+			using (MySqlConnection conn = GetConnection())
 			{
-				SqlCommand cmd = new SqlCommand(queryString, conn);
+				MySqlCommand cmd = new MySqlCommand(queryString, conn);
 
 				//ACTIVE              
-				var parameter = cmd.Parameters.Add("@active", SqlDbType.Bit);
+				var parameter = cmd.Parameters.Add("@active", MySqlDbType.Bit);
 				parameter.Direction = ParameterDirection.Input;
-				parameter.Value = false;
+				parameter.Value = "False";
 
-				parameter = cmd.Parameters.Add("@name", SqlDbType.NVarChar);
+				parameter = cmd.Parameters.Add("@name", MySqlDbType.VarChar);
 				parameter.Direction = ParameterDirection.Input;
 				parameter.Value = name;
 
-				parameter = cmd.Parameters.Add("@smart", SqlDbType.Bit);
+				parameter = cmd.Parameters.Add("@smart", MySqlDbType.Bit);
 				parameter.Direction = ParameterDirection.Input;
-				parameter.Value = false;
+				parameter.Value = "False";
 
 				recs = cmd.ExecuteNonQuery();
 			}
@@ -707,13 +705,13 @@ namespace IXMEBEX.Aurora.MasterController.Wcf.Implementation
 		public List<Template> GetSmartTemplatesThatUseTheTemplateId(int id)
 		{
 			List<Template> myList = null;
-			using (SqlConnection conn = GetConnection())
+			using (MySqlConnection conn = GetConnection())
 			{
 				// The subquery yields the name of the active non-smart template with this id. If
 				// there is none, the cross join is empty and the result is an empty list, so
 				// deletion goes ahead. Smart templates refer to other templates by name in
 				// UseTemplate or OtherwizeUseTemplate name attributes.
-				myList = CreateTemplateList(new SqlDataAdapter("SELECT lTemplateId, tTemplateName, isSmart FROM tbl_Template, " +
+				myList = CreateTemplateList(new MySqlDataAdapter("SELECT lTemplateId, tTemplateName, isSmart FROM tbl_Template, " +
 															   "(select tTemplateName AS tname from tbl_Template where IsSmart='False' and bIsActive='True' and lTemplateId = " + id + ") AS subq " +
 															   "where IsSmart='True' and bIsActive='True' and " +
 															   "([Xml].exist('//UseTemplate[@name = sql:column(\"subq.tname\")]') = 1 OR " +
@@ -727,17 +725,17 @@ namespace IXMEBEX.Aurora.MasterController.Wcf.Implementation
 		public List<Template> GetSmartTemplatesThatUseTheTemplateName(string name)
 		{
 			List<Template> myList = null;
-			using (SqlConnection conn = GetConnection())
+			using (MySqlConnection conn = GetConnection())
 			{
 				// sql:variable binds the XQuery to the @name parameter, so the name is matched
 				// exactly inside the XML. The comparison is case-sensitive.
-				SqlDataAdapter dataAdapt = new SqlDataAdapter("SELECT lTemplateId, tTemplateName, isSmart FROM tbl_Template where IsSmart='True' and bIsActive='True' and " +
+				MySqlDataAdapter dataAdapt = new MySqlDataAdapter("SELECT lTemplateId, tTemplateName, isSmart FROM tbl_Template where IsSmart='True' and bIsActive='True' and " +
 															  "([Xml].exist('//UseTemplate[@name = sql:variable(\"@name\")]') = 1 OR [Xml].exist('//OtherwizeUseTemplate[@name = sql:variable(\"@name\")]') = 1)" +
 															  " order by tTemplateName",
 															   conn);
 				// A null name becomes an empty string, so it matches only references whose name
 				// attribute is empty.
-				dataAdapt.SelectCommand.Parameters.Add("@name", SqlDbType.NVarChar).Value = name ?? string.Empty;
+				dataAdapt.SelectCommand.Parameters.Add("@name", MySqlDbType.VarChar).Value = name ?? string.Empty;
 				myList = CreateTemplateList(dataAdapt);
 			}
 			return myList;
@@ -939,10 +937,10 @@ namespace IXMEBEX.Aurora.MasterController.Wcf.Implementation
 					// name in UseTemplate or OtherwizeUseTemplate are not updated, so the in-use
 					// check no longer links them to this template.
 					string sqlCommand = "update tbl_Template set [tTemplateName]= @name, Xml= @xml where lTemplateId=@templateid";
-					SqlCommand cmd = new SqlCommand(sqlCommand, conn);
-					cmd.Parameters.Add("@name", SqlDbType.NVarChar).Value = templateName;
-					cmd.Parameters.Add("@xml", SqlDbType.Xml).Value = newXmlData;
-					cmd.Parameters.Add("@templateid", SqlDbType.Int).Value = templateId;
+					MySqlCommand cmd = new MySqlCommand(sqlCommand, conn);
+					cmd.Parameters.Add("@name", MySqlDbType.VarChar).Value = templateName;
+					cmd.Parameters.Add("@xml", MySqlDbType.LongText).Value = newXmlData;
+					cmd.Parameters.Add("@templateid", MySqlDbType.Int32).Value = templateId;
 					cmd.ExecuteNonQuery();
 					retVal = true;
 				}
@@ -1045,8 +1043,8 @@ namespace IXMEBEX.Aurora.MasterController.Wcf.Implementation
 			{
 				// Only active smart templates count, so the name of an inactive or non-smart
 				// template is treated as free.
-				SqlDataAdapter dataAdapt = new SqlDataAdapter("SELECT * FROM tbl_Template where bIsActive='True' and isSmart='True' and tTemplateName=@name", conn);
-				dataAdapt.SelectCommand.Parameters.Add("@name", SqlDbType.NVarChar).Value = templateName ?? string.Empty;
+				MySqlDataAdapter dataAdapt = new MySqlDataAdapter("SELECT * FROM tbl_Template where bIsActive='True' and isSmart='True' and tTemplateName=@name", conn);
+				dataAdapt.SelectCommand.Parameters.Add("@name", MySqlDbType.VarChar).Value = templateName ?? string.Empty;
 				DataSet dataSet = new DataSet();
 				dataAdapt.Fill(dataSet);
 				if (dataSet.Tables[0].Rows.Count > 0)

@@ -37,7 +37,7 @@ namespace IXMEBEX.Aurora.MasterController.Wcf.ServiceContracts
         /// <param name="isActive">Flag that indicates if this resource is the active</param>
         /// <param name="msg">Out parameter Message.</param>
         [OperationContract]
-        void AddCustomResourceType(string resourceType, string name, string filePath, bool isActive, out string msg);
+        void AddCustomResourceType(string resourceType, string name, string filePath, bool isActive, ref string msg);
 
         /// <summary>
         /// Delete Custom resources into Database.
@@ -45,7 +45,7 @@ namespace IXMEBEX.Aurora.MasterController.Wcf.ServiceContracts
         /// <param name="id">Id of resource type</param>
         /// <param name="msg">Out parameter Message.</param>
         [OperationContract]
-        void DeleteCustomResourceType(int id, out string msg);
+        void DeleteCustomResourceType(int id, ref string msg);
 
         #endregion
 

@@ -57,7 +57,7 @@ namespace IXMEBEX.Aurora.MasterController.Wcf.ServiceContracts
         /// <param name="errorMessage">The error message.</param>
         /// <returns></returns>
         [OperationContract]
-        bool SwapJobOrder(long jobId, bool isMoveUp, out string errorMessage);
+        bool SwapJobOrder(long jobId, bool isMoveUp, ref string errorMessage);
 
         /// <summary>
         /// Updates the job's sequence number and job status as part of the move functionality. 
@@ -67,7 +67,7 @@ namespace IXMEBEX.Aurora.MasterController.Wcf.ServiceContracts
         /// <param name="errorMessage">The error message.</param>
         /// <returns></returns>
         [OperationContract]
-        bool UpdateJob(JobContract job, out string errorMessage);
+        bool UpdateJob(JobContract job, ref string errorMessage);
 
         /// <summary>
         /// Gets the job info.
@@ -90,15 +90,15 @@ namespace IXMEBEX.Aurora.MasterController.Wcf.ServiceContracts
         /// report failure, so no fault is needed for an ordinary save error.
         /// </summary>
         [OperationContract]
-        bool SaveJob(JobContract job, ref long newJobId, out string errorMessage);
+        bool SaveJob(JobContract job, ref long newJobId, ref string errorMessage);
 
         /// <summary>
-        /// Same ref and out pattern as SaveJob. referenceJobId comes after the out parameter, which
+        /// Same ref pattern as SaveJob. referenceJobId comes after the ref parameters, which
         /// is allowed for WCF operations, but callers must keep this parameter order. It is an int
         /// while job ids elsewhere are long, so ids above int.MaxValue cannot be passed here.
         /// </summary>
         [OperationContract]
-        bool SaveJobWithCompare(JobContract job, ref long newJobId, out string errorMessage, int referenceJobId);
+        bool SaveJobWithCompare(JobContract job, ref long newJobId, ref string errorMessage, int referenceJobId);
 
         /// <summary>
         /// The parameter name keeps its capital S. Renaming it changes the message element name on
@@ -149,11 +149,11 @@ namespace IXMEBEX.Aurora.MasterController.Wcf.ServiceContracts
         void CancelAllQueueJobs();
 
         /// <summary>
-        /// All paging arguments are long and totalRecords comes back as an out parameter. One call
+        /// All paging arguments are long and totalRecords comes back as a ref parameter. One call
         /// therefore returns both the page and the count needed to size a pager.
         /// </summary>
         [OperationContract]
-        List<JobContract> GetAllCompletedJobs(long currentPage, long pageSize, long jobStatusId, out long totalRecords);
+        List<JobContract> GetAllCompletedJobs(long currentPage, long pageSize, long jobStatusId, ref long totalRecords);
 
         /// <summary>
         /// Removes the running job.
@@ -162,7 +162,7 @@ namespace IXMEBEX.Aurora.MasterController.Wcf.ServiceContracts
         /// <param name="errorMessage">The error message.</param>
         /// <returns></returns>
         [OperationContract]
-        bool RemoveRunningJob(long jobId, out string errorMessage);
+        bool RemoveRunningJob(long jobId, ref string errorMessage);
 
         /// <summary>
         /// Deletes the job.
@@ -171,7 +171,7 @@ namespace IXMEBEX.Aurora.MasterController.Wcf.ServiceContracts
         /// <param name="errorMessage">The error message.</param>
         /// <returns></returns>
         [OperationContract]
-        bool DeleteJob(long jobId, out string errorMessage);
+        bool DeleteJob(long jobId, ref string errorMessage);
 
         /// <summary>
         /// Deletes the completed job.
@@ -180,7 +180,7 @@ namespace IXMEBEX.Aurora.MasterController.Wcf.ServiceContracts
         /// <param name="errorMessage">The error message.</param>
         /// <returns></returns>
         [OperationContract]
-        bool DeleteCompletedJob(long jobId, out string errorMessage, string jobStatusId);
+        bool DeleteCompletedJob(long jobId, ref string errorMessage, string jobStatusId);
 
         /// <summary>
         /// Gets the job change status. Checks to See if any data has changed for the jobs or workflows webpage
@@ -230,7 +230,7 @@ namespace IXMEBEX.Aurora.MasterController.Wcf.ServiceContracts
         /// convert between the two forms themselves.
         /// </summary>
         [OperationContract]
-        bool SaveTemplate(TemplateContract pTemplate, out string newTemplateId, out string errorMessage);
+        bool SaveTemplate(TemplateContract pTemplate, ref string newTemplateId, ref string errorMessage);
 
         /// <summary>
         /// Gets the item units.
@@ -247,7 +247,7 @@ namespace IXMEBEX.Aurora.MasterController.Wcf.ServiceContracts
         /// <param name="errorMessage">The error message.</param>
         /// <returns></returns>
         [OperationContract]
-        bool DeleteTemplate(long templateId, bool status, out string errorMessage);
+        bool DeleteTemplate(long templateId, bool status, ref string errorMessage);
 
         #endregion
 
@@ -261,7 +261,7 @@ namespace IXMEBEX.Aurora.MasterController.Wcf.ServiceContracts
         /// <param name="errorMessage">The error message.</param>
         /// <returns></returns>
         [OperationContract]
-        bool DeleteHotFolder(long hotFolderId, string hotFolderPath, out string errorMessage);
+        bool DeleteHotFolder(long hotFolderId, string hotFolderPath, ref string errorMessage);
 
         /// <summary>
         /// Saves the hot folder.
@@ -284,7 +284,7 @@ namespace IXMEBEX.Aurora.MasterController.Wcf.ServiceContracts
         /// <param name="errorMessage">The error message.</param>
         /// <returns></returns>
         [OperationContract]
-        long SaveHotFolder(ref long hotFolderID, int userId, string path, long templateID, string successPath, string errorPath, int cascaded, bool checkSubfolders, int sortMode, int priority, bool useTemplateMoveContainerLocation, bool LeaveFilesInPlace, bool foreignKeyApplied, string includeFilters, string excludeFilters, bool moveSidecarFiles, out string errorMessage);
+        long SaveHotFolder(ref long hotFolderID, int userId, string path, long templateID, string successPath, string errorPath, int cascaded, bool checkSubfolders, int sortMode, int priority, bool useTemplateMoveContainerLocation, bool LeaveFilesInPlace, bool foreignKeyApplied, string includeFilters, string excludeFilters, bool moveSidecarFiles, ref string errorMessage);
 
         /// <summary>
         /// Gets the hot folders.
@@ -325,7 +325,7 @@ namespace IXMEBEX.Aurora.MasterController.Wcf.ServiceContracts
         /// <param name="errorMessage">The error message.</param>
         /// <returns></returns>
         [OperationContract]
-        bool SaveUniversalTimeCodes(string startTimeCode, string endTimeCode, out string errorMessage);
+        bool SaveUniversalTimeCodes(string startTimeCode, string endTimeCode, ref string errorMessage);
 
         /// <summary>
         /// Gets the universal time codes.
@@ -334,7 +334,7 @@ namespace IXMEBEX.Aurora.MasterController.Wcf.ServiceContracts
         /// <param name="endTimeCode">The end time code.</param>
         /// <returns></returns>
         [OperationContract]
-        bool GetUniversalTimeCodes(out string startTimeCode, out string endTimeCode);
+        bool GetUniversalTimeCodes(ref string startTimeCode, ref string endTimeCode);
 
         #endregion
 
@@ -362,7 +362,7 @@ namespace IXMEBEX.Aurora.MasterController.Wcf.ServiceContracts
                                  string emailPassword,
                                  byte connectionType,
                                  string emailSubjectFormat,
-                                 out string errorMessage);
+                                 ref string errorMessage);
 
         /// <summary>
         /// Gets the SMTP info.
@@ -377,14 +377,14 @@ namespace IXMEBEX.Aurora.MasterController.Wcf.ServiceContracts
         /// <param name="emailSubjectFormat">The email subject format.</param>
         /// <returns></returns>
         [OperationContract]
-        bool GetSMTPInfo(out string serverIPAddress,
-                                 out string fromEmailId,
-                                 out string portNumber,
-                                 out byte authenticationType,
-                                 out string emailUser,
-                                 out string emailPassword,
-                                 out byte connectionType,
-                                 out string emailSubjectFormat);
+        bool GetSMTPInfo(ref string serverIPAddress,
+                                 ref string fromEmailId,
+                                 ref string portNumber,
+                                 ref byte authenticationType,
+                                 ref string emailUser,
+                                 ref string emailPassword,
+                                 ref byte connectionType,
+                                 ref string emailSubjectFormat);
 
         #endregion
         #region UnClutter
@@ -396,7 +396,7 @@ namespace IXMEBEX.Aurora.MasterController.Wcf.ServiceContracts
         /// <param name="error">Contains the exception,if any was caught; otherwise empty.</param>
         /// <returns>A collection of file name(s) available in the specified directory; empty otherwise.</returns>
         [OperationContract]
-        bool GetFiles(string path, out Dictionary<string, bool> files, ref string error);
+        bool GetFiles(string path, ref Dictionary<string, bool> files, ref string error);
 
         // @: This method is using IXMEBEX.Aurora.MasterController.Business.DataContracts
         /// <summary>
@@ -406,7 +406,7 @@ namespace IXMEBEX.Aurora.MasterController.Wcf.ServiceContracts
         /// <param name="error">Contains the exception,if any was caught; otherwise empty.</param>
         /// <returns>A collection of file name(s) available in the specified directory; empty otherwise.</returns>
         [OperationContract]
-        List<BrowseFileContract> GetFileList(string path, out string error);
+        List<BrowseFileContract> GetFileList(string path, ref string error);
 
         // @: This method is using IXMEBEX.Aurora.MasterController.Business.DataContracts
         /// <summary>
@@ -417,7 +417,7 @@ namespace IXMEBEX.Aurora.MasterController.Wcf.ServiceContracts
         /// <param name="fileCountRemaining">out number of files not yet included</param>
         /// <returns>A collection of file name(s) available in the specified directory; empty otherwise.</returns>
         [OperationContract]
-        List<BrowseFileContract> GetFileListPaged(string path, int pageIndex, out int fileCountRemaining);
+        List<BrowseFileContract> GetFileListPaged(string path, int pageIndex, ref int fileCountRemaining);
 
         /// <summary>
         /// Returns int ids for a path, while jobs are identified by long elsewhere in this
@@ -437,7 +437,7 @@ namespace IXMEBEX.Aurora.MasterController.Wcf.ServiceContracts
         /// save operations. Keep the four in step when changing one set.
         /// </summary>
         [OperationContract]
-        bool DeleteFilePathCredentials(int filePathCredentialsId, out string errorMessage);
+        bool DeleteFilePathCredentials(int filePathCredentialsId, ref string errorMessage);
 
         /// <summary>
         /// Returns all generic file path credentials, with no paging.
@@ -452,18 +452,17 @@ namespace IXMEBEX.Aurora.MasterController.Wcf.ServiceContracts
         FilePathCredentialContract GetFilePathCredentialsById(int filePathCredentialId);
 
         /// <summary>
-        /// The new id is returned as an out parameter, not by ref as in SaveJob. The caller's value
-        /// is never sent, so this save cannot carry an existing id.
+        /// The new id comes back by ref, as in SaveJob.
         /// </summary>
         [OperationContract]
-        bool SaveFilePathCredentials(FilePathCredentialContract filePathCredential, out int newFilePathCredentialId, out string errorMessage);  
+        bool SaveFilePathCredentials(FilePathCredentialContract filePathCredential, ref int newFilePathCredentialId, ref string errorMessage);  
         
         /// <summary>
         /// This is the S3 counterpart of DeleteFilePathCredentials, with the same parameters and
         /// result.
         /// </summary>
         [OperationContract]
-        bool DeleteS3FilePathCredentials(int filePathCredentialsId, out string errorMessage);
+        bool DeleteS3FilePathCredentials(int filePathCredentialsId, ref string errorMessage);
 
         /// <summary>
         /// Returns the S3-specific contract type, not FilePathCredentialContract.
@@ -482,13 +481,13 @@ namespace IXMEBEX.Aurora.MasterController.Wcf.ServiceContracts
         /// Same out-id pattern as SaveFilePathCredentials, but for S3 entries.
         /// </summary>
         [OperationContract]
-        bool SaveS3FilePathCredentials(S3FilePathCredentialContract filePathCredential, out int newFilePathCredentialId, out string errorMessage);
+        bool SaveS3FilePathCredentials(S3FilePathCredentialContract filePathCredential, ref int newFilePathCredentialId, ref string errorMessage);
 
         /// <summary>
         /// This is the CIFS counterpart of DeleteFilePathCredentials.
         /// </summary>
         [OperationContract]
-        bool DeleteCifsFilePathCredentials(int filePathCredentialsId, out string errorMessage);
+        bool DeleteCifsFilePathCredentials(int filePathCredentialsId, ref string errorMessage);
 
         /// <summary>
         /// Returns the CIFS-specific contract type.
@@ -506,7 +505,7 @@ namespace IXMEBEX.Aurora.MasterController.Wcf.ServiceContracts
         /// Same out-id pattern as the other credential saves.
         /// </summary>
         [OperationContract]
-        bool SaveCifsFilePathCredentials(CifsFilePathCredentialContract filePathCredential, out int newFilePathCredentialId, out string errorMessage);   
+        bool SaveCifsFilePathCredentials(CifsFilePathCredentialContract filePathCredential, ref int newFilePathCredentialId, ref string errorMessage);   
 
         #endregion UnClutter  
 
