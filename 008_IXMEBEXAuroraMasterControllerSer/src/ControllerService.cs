@@ -9,7 +9,7 @@ using IXMEBEX.Aurora.MasterController.Services.Properties;
 using IXMEBEX.Aurora.MasterController.Business.ReportWorker;
 using IXMEBEX.Aurora.MasterController.Business.CommonWorker;
 using System.Configuration;
-using System.Data.SqlClient;
+using MySqlConnector;
 using System.Diagnostics;
 using System.IO;
 using System.Xml;
@@ -109,7 +109,7 @@ namespace IXMEBEX.Aurora.MasterController.Services
             int maxTry = int.Parse(ConfigurationManager.AppSettings["StartReconnectCount"]);
             int tryCnt=0;
 
-            using (SqlConnection connection = new SqlConnection(ConfigurationManager.AppSettings["ConnectionString"].ToString()))
+            using (MySqlConnection connection = new MySqlConnection(ConfigurationManager.AppSettings["ConnectionString"].ToString()))
             {
                 // With StartReconnectCount zero or less no attempt is made at all.
                 while (!connected && tryCnt < maxTry)
@@ -124,7 +124,11 @@ namespace IXMEBEX.Aurora.MasterController.Services
                         // time is requested before sleeping. With a timeout of 1000 and a count of
                         // 3: try at once, wait 1400 ms, try, wait 1800 ms, try.
                         initialTimeout += 400; // increase time out between fail connect
-                        this.RequestAdditionalTime(initialTimeout); // inform windows to wait start pending
+                        // Only the Windows service manager takes the request (Mono: NotImplementedException).
+                        if (Environment.OSVersion.Platform == PlatformID.Win32NT)
+                            this.RequestAdditionalTime(initialTimeout); // inform windows to wait start pending
+                        else
+                            EventLogger.WriteToEventLog("Request for additional start time skipped: no service manager on this platform", "MasterController Service", EventLogEntryType.Information, Resource.EventViewerFolder);
                         System.Threading.Thread.Sleep(initialTimeout); // pause thread
                     }
                     // try connect
@@ -261,7 +265,9 @@ namespace IXMEBEX.Aurora.MasterController.Services
                                             if (isApiService(behaviorConfiguration)
                                                 || isApiServiceZalrotor(behaviorConfiguration))
                                             {
-                                                childNode.Attributes.GetNamedItem("binding").Value = "basicHttpsBinding";
+                                                // basicHttpBinding with the Transport security of the Https configuration
+                                                // (Mono knows no basicHttpsBinding).
+                                                childNode.Attributes.GetNamedItem("binding").Value = "basicHttpBinding";
                                                 childNode.Attributes.GetNamedItem("bindingConfiguration").Value = "CustomBasicHttpsBindingConfiguration";
                                             }
 

@@ -287,7 +287,7 @@ namespace IXMEBEX.Aurora.MasterController.Services
                                                 || isApiServiceZalrotor(behaviorConfiguration))
                                             {
                                                 childNode.Attributes.GetNamedItem("binding").Value
-                                                    = "basicHttpsBinding";
+                                                    = "basicHttpBinding"; // with the Transport security of the Https configuration (Mono knows no basicHttpsBinding)
                                                 childNode.Attributes.GetNamedItem("bindingConfiguration").Value = "CustomBasicHttpsBindingConfiguration";
                                             }
 
