@@ -23,7 +23,8 @@ export MONO_IOMAP=all
 
 packages=$(dotnet nuget locals global-packages -l | sed 's/^global-packages: //')
 runner="$packages/xunit.runner.console/2.9.3/tools/net48/xunit.console.exe"
-mono "$runner" $(ls tests/*/bin/Debug/net48/*.Tests.dll) -noappdomain -xml "$results/results.xml"
+# The tray monitor's form (WinForms) needs a display: the runner gets an Xvfb of its own.
+xvfb-run -a mono "$runner" $(ls tests/*/bin/Debug/net48/*.Tests.dll) -noappdomain -xml "$results/results.xml"
 code=$?
 
 python3 - "$results/results.xml" "$code" <<'PY'

@@ -10,6 +10,7 @@ using System.ComponentModel;
 using System.Collections;
 using AuroraTray.Properties;
 using AuroraTray.source;
+using AuroraTray.MD5Hash;
 using System.ServiceProcess;
 using IXMEBEX.Aurora.Shared.Errors;
 using System.Reflection;
@@ -35,7 +36,7 @@ namespace AuroraTray
         public AuroraTrayForm()
         {
             int processCount = 0;
-            foreach (Process process in Process.GetProcesses())
+            foreach (Process process in Process.GetProcessesByName(Resources.TrayAppName))
             {
                 if (process.ProcessName == Resources.TrayAppName)
                 {
@@ -88,6 +89,7 @@ namespace AuroraTray
         /// </summary>
         private void crossThreadOperation_TimerElapsed()
         {
+            MoveConatiner();
             try
             {
 
@@ -134,6 +136,42 @@ namespace AuroraTray
         }
 
         /// <summary>
+        /// Moves the next container that waits for its new location, one at a time: the copy is
+        /// checked against the original by MD5 before the original goes and the item is Moved.
+        /// </summary>
+        private void MoveConatiner()
+        {
+            if (isMovingConatier)
+            {
+                return;
+            }
+            isMovingConatier = true;
+            try
+            {
+                HotFolderItem item = HotFolderProcessBL.Instance.GetToBeMovedConatiner();
+                if (item != null)
+                {
+                    string newPath = System.IO.Path.Combine(item.NewLocation, System.IO.Path.GetFileName(item.Container));
+                    if (MD5HashUtility.DOMD5Hash(item.Container, newPath))
+                    {
+                        System.IO.File.Delete(item.Container);
+                        HotFolderProcessBL.Instance.UpdateHotFolderItem(item.Id, "Moved", string.Empty);
+                        BindHotFolders();
+                    }
+                }
+            }
+            catch (Exception ex)
+            {
+                EventLogger.WriteToEventLog("MoveConatiner() is failed: " + ex.Message, Resources.TrayAppName,
+                                                EventLogEntryType.Error, Resources.EventViewerFolder);
+            }
+            finally
+            {
+                isMovingConatier = false;
+            }
+        }
+
+        /// <summary>
         /// The grid is bound to its own fetch. The "ALL" entry is added to the list from the first
         /// fetch, which feeds only the combo. Column names must match HotFolderItem property names.
         /// Any failure is swallowed so the form still opens.
@@ -149,15 +187,15 @@ namespace AuroraTray
 
                 dgvHotFolderItems.Columns["Id"].HeaderText = "Id";
                 dgvHotFolderItems.Columns["Id"].Visible = false;
-                dgvHotFolderItems.Columns["hotFolderPath"].HeaderText = "HotFolder Path";
-                dgvHotFolderItems.Columns["jobId"].HeaderText = "Job Id";
-                dgvHotFolderItems.Columns["jobStatus"].HeaderText = "Job Status";
-                dgvHotFolderItems.Columns["newLocation"].HeaderText = "New Location";
+                dgvHotFolderItems.Columns["HotFolderPath"].HeaderText = "HotFolder Path";
+                dgvHotFolderItems.Columns["JobId"].HeaderText = "Job Id";
+                dgvHotFolderItems.Columns["JobStatus"].HeaderText = "Job Status";
+                dgvHotFolderItems.Columns["NewLocation"].HeaderText = "New Location";
 
-                dgvHotFolderItems.Columns["hotFolderPath"].Width = 115;
-                dgvHotFolderItems.Columns["jobId"].Width = 70;
-                dgvHotFolderItems.Columns["jobStatus"].Width = 150;
-                dgvHotFolderItems.Columns["newLocation"].Width = 122;
+                dgvHotFolderItems.Columns["HotFolderPath"].Width = 115;
+                dgvHotFolderItems.Columns["JobId"].Width = 70;
+                dgvHotFolderItems.Columns["JobStatus"].Width = 150;
+                dgvHotFolderItems.Columns["NewLocation"].Width = 122;
 
                
 
@@ -401,9 +439,11 @@ namespace AuroraTray
             crossThreadOperation.Go();
             contextMenuForMasterColumn.MenuItems.Add("Copy", new EventHandler(this.MasterCopy));
             contextMenuForSlaveColumn.MenuItems.Add("Copy", new EventHandler(this.SlaveCopy));
+            // ShowInTaskbar recreates the window; Mono waits for a minimized one to be mapped,
+            // which never happens, so it is set before the form is minimized.
+            this.ShowInTaskbar = false;
             this.WindowState = FormWindowState.Minimized;
             this.Visible = false;
-            this.ShowInTaskbar = false;
         }
 
         private void MasterCopy(System.Object sender, System.EventArgs e)
@@ -557,6 +597,12 @@ namespace AuroraTray
         /// </summary>
         private void SetButtonStatus()
         {
+            if (Environment.OSVersion.Platform != PlatformID.Win32NT)
+            {
+                EventLogger.WriteToEventLog("SetButtonStatus() skipped: no Service Control Manager on this platform", Resources.TrayAppName,
+                                                EventLogEntryType.Warning, Resources.EventViewerFolder);
+                return;
+            }
             ServiceController sc = null;
 
             sc = new ServiceController(Resources.ServiceControllerName);
@@ -795,6 +841,9 @@ namespace AuroraTray
             this.Close();
             notifyIcon1.Visible = false;
             KillAuroraTrayProcess();
+            // Under Mono the tray's process is named after the runtime (mono-sgen), so the kill
+            // above finds none; ending the message loop ends the app.
+            Application.Exit();
         }
 
         /// <summary>
@@ -802,7 +851,7 @@ namespace AuroraTray
         /// </summary>
         private static void KillAuroraTrayProcess()
         {
-            foreach (Process process in Process.GetProcesses())
+            foreach (Process process in Process.GetProcessesByName(Resources.TrayAppName))
             {
                 if (process.ProcessName.Equals(Resources.TrayAppName))
                 {

@@ -84,20 +84,19 @@ namespace AuroraTray.Data
                                     // leave SlaveIPAddress unset.
                                     result.SlaveIPAddress = ipAddress[i].ToString();
                                     stamp = entry.TimeGenerated;
-                                    string[] formats = stamp.GetDateTimeFormats();
-                                    // The date text is entry 83 of the format list for the current
-                                    // culture, so its layout follows that culture.
-                                    result.Date = formats[83];
+                                    // The general date/long time of the current culture (entry 83
+                                    // of the en-US format list, which the invariant culture's
+                                    // shorter list lacks).
+                                    result.Date = stamp.ToString("G");
                                     result.EntryType = entry.EntryType.ToString();
                                     result.Message = entry.Message;
                                     logList.Add(result);
                                 }
                             }
-                            else if (entry.Source.Equals("Aurora Master Controller Service"))
+                            else if (entry.Source.Equals("Master Controller Service"))
                                 {
                                     stamp = entry.TimeGenerated;
-                                    string[] formats = stamp.GetDateTimeFormats();
-                                    result.Date = formats[83];
+                                    result.Date = stamp.ToString("G");
                                     result.EntryType = entry.EntryType.ToString();
                                     result.Message = entry.Message;
                                     logList.Add(result);
