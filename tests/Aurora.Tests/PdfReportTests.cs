@@ -1,6 +1,8 @@
 using System;
+using System.Configuration;
 using System.Diagnostics;
 using System.IO;
+using System.Reflection;
 using PDFGenerator;
 using Xunit;
 
@@ -13,6 +15,10 @@ namespace Aurora.Tests
     public class PdfReportTests : IDisposable
     {
         private readonly string job = Path.Combine(Path.GetTempPath(), "aurora-pdf-" + Guid.NewGuid().ToString("N"));
+
+        private static readonly FieldInfo configSystem = typeof(ConfigurationManager).GetField("configSystem", BindingFlags.Static | BindingFlags.NonPublic);
+
+        private readonly object processConfigSystem = configSystem.GetValue(null);
 
         public PdfReportTests()
         {
@@ -29,6 +35,10 @@ namespace Aurora.Tests
 
         public void Dispose()
         {
+            // The PSE report reaches System.Web, whose first use gives Mono's ConfigurationManager
+            // a web config system in place of the process's, and with it drops the appSettings
+            // the other tests set in memory (TestDatabase.SetAppSetting): the process's goes back.
+            configSystem.SetValue(null, processConfigSystem);
             Directory.Delete(job, true);
         }
 

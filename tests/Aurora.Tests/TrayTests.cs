@@ -101,9 +101,10 @@ namespace Aurora.Tests
                 Assert.Throws<NotImplementedException>(() => Call(form, "btnMasterStatus_Click"));
                 Assert.Throws<NotImplementedException>(() => Call(form, "btnMasterRestart_Click"));
 
-                typeof(AuroraTrayForm).GetMethod("crossThreadOperation_TimerElapsed", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(form, null);
                 var log = new EventLog("Aurora", ".");
-                Assert.StartsWith("crossThreadOperation_TimerElapsed() is failed", log.Entries[log.Entries.Count - 1].Message);
+                int before = log.Entries.Count;
+                typeof(AuroraTrayForm).GetMethod("crossThreadOperation_TimerElapsed", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(form, null);
+                Assert.Contains(log.Entries.Cast<EventLogEntry>().Skip(before), e => e.Source == "AuroraTray" && e.Message.StartsWith("crossThreadOperation_TimerElapsed() is failed"));
             }
         }
 
