@@ -9,7 +9,7 @@ using System.Threading;
 using IXMEBEX.Aurora.MasterController.Business.DataContracts;
 using IXMEBEX.Aurora.MasterController.Business.JobWorker;
 using IXMEBEX.Aurora.MasterController.Business.Properties;
-using IXMEBEX.Aurora.MasterController.Data.JobProvider.JobProcess;
+using static IXMEBEX.Aurora.MasterController.Data.JobProvider.JobProcess;
 using IXMEBEX.Aurora.Shared;
 using IXMEBEX.Aurora.Shared.CommonUtility;
 using IXMEBEX.Aurora.Shared.Errors;

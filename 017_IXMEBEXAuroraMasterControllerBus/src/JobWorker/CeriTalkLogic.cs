@@ -16,7 +16,6 @@ using IXMEBEX.Aurora.MasterController.Business.DataContracts.Template;
 using IXMEBEX.Aurora.MasterController.Business.DataContracts.Settings;
 using IXMEBEX.Aurora.Shared.Errors;
 using IXMEBEX.Aurora.MasterController.Data;
-using IXMEBEX.Aurora.MasterController.Business.DataContracts.Report;
 using IXMEBEX.Aurora.MasterController.Business.ReportWorker;
 using IXMEBEX.Aurora.Shared.Reports;
 

@@ -16,21 +16,10 @@ using IXMEBEX.Aurora.MasterController.Business.FaultContracts.APIIxtavik;
 using IXMEBEX.Aurora.MasterController.Business.JobWorker;
 using IXMEBEX.Aurora.MasterController.Business.Properties;
 using IXMEBEX.Aurora.MasterController.Data;
-using IXMEBEX.Aurora.MasterController.Data.Entities;
-using IXMEBEX.Aurora.MasterController.Data.Export;
-using IXMEBEX.Aurora.MasterController.Data.MediaAnalytics;
 using IXMEBEX.Aurora.Shared;
-using IXMEBEX.Aurora.Shared.Data;
 using IXMEBEX.Aurora.Shared.Errors;
-using IXMEBEX.Aurora.Shared.Serialization.DataContracts;
-using IXMEBEX.Aurora.SlaveController.Interfaces.Contracts.Service;
-using IXMEBEX.Aurora.SlaveController.Interfaces.Contracts.WebServices;
-using PDFGenerator.CommonObjects;
-using PDFGenerator.PDFBuilder;
 using IXMEBEX.Aurora.MasterController.Business.DataContracts;
-using IXMEBEX.Aurora.MasterController.Data.Reports;
 using IXMEBEX.Aurora.MasterController.Business.FaultContracts;
-using IXMEBEX.Aurora.MasterController.Business.Utility;
 
 
 namespace IXMEBEX.Aurora.MasterController.Business.JobWorker

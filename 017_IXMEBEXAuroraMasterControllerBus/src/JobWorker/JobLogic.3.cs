@@ -1,10 +1,8 @@
 using IXMEBEX.Aurora.MasterController.Business.DataContracts;
-using IXMEBEX.Aurora.MasterController.Business.DataContracts.ReportingGroup;
 using IXMEBEX.Aurora.MasterController.Business.DataContracts.Settings;
 using IXMEBEX.Aurora.MasterController.Business.Properties;
 using IXMEBEX.Aurora.MasterController.Data.JobProvider;
 using IXMEBEX.Aurora.Shared;
-using IXMEBEX.Aurora.Shared.Common;
 using IXMEBEX.Aurora.Shared.Errors;
 using IXMEBEX.Aurora.SlaveController.Interfaces;
 using System;
@@ -14,7 +12,6 @@ using System.IO;
 using System.Linq;
 using System.Xml;
 using IXMEBEX.Aurora.MasterController.Business.JobWorker;
-using IXMEBEX.Aurora.Shared.Licensing;
 namespace IXMEBEX.Aurora.MasterController.Business.JobWorker
 {
     public partial class JobLogic

@@ -9,13 +9,11 @@ using System.Reflection;
 using IXMEBEX.Aurora.Shared;
 using IXMEBEX.Aurora.Shared.CommonUtility;
 using IXMEBEX.Aurora.Shared.Errors;
-using IXMEBEX.Aurora.Shared.Statistics;
 using IXMEBEX.Aurora.MasterController.Business.Properties;
 using IXMEBEX.Aurora.MasterController.Data.JobProvider;
 using IXMEBEX.Aurora.MasterController.Data.SettingsProvider;
 using System.Collections.Specialized;
 using System.Diagnostics;
-using IXMEBEX.Aurora.MasterController.Business.CeriTalkCloudPortal;
 using IXMEBEX.Aurora.MasterController.Business.DataContracts.Settings;
 using IXMEBEX.Aurora.Shared.Cloud;
 

@@ -8,11 +8,8 @@ using IXMEBEX.Aurora.MasterController.Data.JobProvider;
 using IXMEBEX.Aurora.MasterController.Data.ProfileProvider;
 using IXMEBEX.Aurora.Shared;
 using IXMEBEX.Aurora.Shared.Errors;
-using IXMEBEX.Aurora.Shared.TraceManagers;
 using IXMEBEX.Aurora.MasterController.Business.UserWorker;
-using IXMEBEX.Aurora.MasterController.Mediators.Tracing;
 using System.Diagnostics;
-using IXMEBEX.Aurora.Shared.TraceEvents;
 using System.Xml;
 using IXMEBEX.Aurora.MasterController.Mediators;
 

@@ -20,7 +20,6 @@ using IXMEBEX.Aurora.MasterController.Business.Properties;
 using IXMEBEX.Aurora.Shared;
 using IXMEBEX.Aurora.Shared.CommonUtility;
 using IXMEBEX.Aurora.Shared.Errors;
-using IXMEBEX.Aurora.Shared.XMLProcess;
 using IXMEBEX.Aurora.SlaveController.Interfaces.Entity;
 using System.Security.Cryptography;
 using Amazon;

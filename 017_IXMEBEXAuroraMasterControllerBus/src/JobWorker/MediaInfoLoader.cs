@@ -2,15 +2,9 @@ using System;
 using System.Reflection;
 using System.Xml.XPath;
 using System.Security.Cryptography;
-using IXMEBEX.Aurora.MasterController.Entities;
-using IXMEBEX.Aurora.MasterController.Business.ResultAnalyser;
-using IXMEBEX.Aurora.MasterController.Data.WorkflowModule;
 
 
 
-using IXMEBEX.Aurora.MasterController.Business.QCReport;
-using IXMEBEX.Aurora.Shared.Logger;
-using IXMEBEX.Aurora.Shared.Framework;
 
 
 

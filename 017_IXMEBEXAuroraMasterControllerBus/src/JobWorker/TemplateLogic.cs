@@ -6,8 +6,6 @@ using System.Linq;
 using System.Xml;
 using IXMEBEX.Aurora.MasterController.Business.DataContracts;
 using System.IO;
-using IXMEBEX.Aurora.Shared.Contracts;
-using IXMEBEX.Aurora.MasterController.Data.DataContracts;
 using IXMEBEX.Aurora.MasterController.Data.JobProvider;
 using System.Xml.Linq;
 using System.Data.Linq;

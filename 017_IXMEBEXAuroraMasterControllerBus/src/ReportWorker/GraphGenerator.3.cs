@@ -6,8 +6,6 @@ using System.Reflection.Emit;
 using System.Xml;
 using System.Xml.Linq;
 using IXMEBEX.Aurora.Shared;
-using IXMEBEX.Aurora.Shared.Utility;
-using IXMEBEX.Aurora.Shared.LicenseRelated;
 namespace IXMEBEX.Aurora.MasterController.Business.ReportWorker
 {
     /// <summary>

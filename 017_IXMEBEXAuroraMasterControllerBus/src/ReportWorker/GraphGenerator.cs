@@ -1,8 +1,6 @@
 using System;
 using System.Globalization;
 using System.Xml;
-using IXMEBEX.Aurora.SlaveController.Interfaces.DataContracts;
-using System.Windows.Forms;
 
 namespace IXMEBEX.Aurora.MasterController.Business.ReportWorker
 {

@@ -4,7 +4,6 @@ using System.Linq;
 using System.IO;
 using System.Xml.Linq;
 using IXMEBEX.Aurora.Shared;
-using IXMEBEX.Aurora.Shared.Enums;
 
 namespace IXMEBEX.Aurora.MasterController.Business.ReportWorker {
   public class ReportModification : IReportModification {
