@@ -625,6 +625,16 @@ namespace IXMEBEX.Aurora.MasterController.Business.CommonWorker
         }
 
         /// <summary>
+        /// The shared (UNC) name of a local folder, so units reach it; the path itself when it is
+        /// not inside a share.
+        /// </summary>
+        public string GetUNCPath(string path)
+        {
+            string unc = string.IsNullOrEmpty(path) ? string.Empty : IXMEBEX.Aurora.Shared.UNCPath.GetUncFromLocal(path);
+            return string.IsNullOrEmpty(unc) ? path : unc;
+        }
+
+        /// <summary>
         /// Whether the units take floating licences (appSetting UseFloatingLicense), and the
         /// licence server's address and port.
         /// </summary>
