@@ -122,12 +122,7 @@ namespace Aurora.Tests
         [Fact]
         public void TheUserTrialSettingGivesNoTrial()
         {
-            // Mono keeps the process's configuration in its config system; the setting goes there
-            // as an exe.config entry would put it.
-            object system = typeof(ConfigurationManager).GetProperty("ConfigurationSystem", BindingFlags.Static | BindingFlags.NonPublic).GetValue(null);
-            var config = (Configuration)system.GetType().GetProperty("Configuration", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(system);
-            KeyValueConfigurationCollection settings = config.AppSettings.Settings;
-            settings.Add("UserTrialRequired", "true");
+            TestDatabase.SetAppSetting("UserTrialRequired", "true");
             Assert.Equal("true", ConfigurationManager.AppSettings["UserTrialRequired"]);
             try
             {
@@ -141,7 +136,7 @@ namespace Aurora.Tests
             }
             finally
             {
-                settings.Remove("UserTrialRequired");
+                TestDatabase.SetAppSetting("UserTrialRequired", null);
             }
         }
 

@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Specialized;
 using System.Configuration;
 using System.Diagnostics;
 using System.IO;
@@ -47,15 +48,24 @@ namespace Aurora.Tests
         /// <summary>
         /// Sets an appSetting of this (the runner's) process, as a program's exe.config would give
         /// it: the runner runs without an app domain, so the test assembly's config is not read.
-        /// Mono keeps the process's configuration in ConfigurationManager's config system, whose
-        /// appSettings section is writable in memory (nothing is saved).
+        /// The first HTML or URL encoding of System.Web (which the report and web code use) swaps
+        /// the process's config system for System.Web's, dropping settings set before; so that
+        /// swap is made first, and the setting goes into the appSettings collection both systems
+        /// keep in memory (writable once its read-only flag is cleared; nothing is saved).
         /// </summary>
         public static void SetAppSetting(string name, string value)
         {
-            object system = typeof(ConfigurationManager).GetField("configSystem", BindingFlags.Static | BindingFlags.NonPublic).GetValue(null);
-            var configuration = (Configuration)system.GetType().GetProperty("Configuration", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(system, null);
-            configuration.AppSettings.Settings.Remove(name);
-            configuration.AppSettings.Settings.Add(name, value);
+            System.Web.HttpUtility.HtmlEncode(string.Empty);
+            NameValueCollection settings = ConfigurationManager.AppSettings;
+            typeof(NameObjectCollectionBase).GetProperty("IsReadOnly", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(settings, false, null);
+            if (value == null)
+            {
+                settings.Remove(name);
+            }
+            else
+            {
+                settings[name] = value;
+            }
         }
 
         /// <summary>
