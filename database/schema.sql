@@ -532,3 +532,14 @@ CREATE TABLE IF NOT EXISTS tbl_JobFingerprint (
     FilePath VARCHAR(2048) NOT NULL,
     PRIMARY KEY (lJobId, StreamMID)
 );
+
+-- IBI and quality error data a unit measured for a media file, by file name and size (017
+-- CommonLogic.SaveIBIData/SaveQualityErrorData; the API hands them out).
+CREATE TABLE IF NOT EXISTS tbl_MediaData (
+    DataType VARCHAR(32) NOT NULL,
+    MediaName VARCHAR(1024) NOT NULL,
+    MediaSize BIGINT NOT NULL,
+    Data LONGBLOB,
+    IndexData LONGBLOB,
+    PRIMARY KEY (DataType, MediaName(255), MediaSize)
+);

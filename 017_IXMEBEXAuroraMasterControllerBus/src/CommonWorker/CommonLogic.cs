@@ -13,7 +13,7 @@ namespace IXMEBEX.Aurora.MasterController.Business.CommonWorker
     /// Master-wide settings kept in the database (quarantine, file selector, XML/PDF output,
     /// custom resources) and this master's identity as the WCF host stamps it on the units.
     /// </summary>
-    public class CommonLogic
+    public partial class CommonLogic
     {
         /// <summary>
         /// This master's name, first IPv4 address and host name, set when the host starts; a unit

@@ -33,6 +33,15 @@ namespace IXMEBEX.Aurora.MasterController.Data.CommonProvider
         }
 
         /// <summary>
+        /// Stores (or replaces) data of a type measured for a media file (by name and size).
+        /// </summary>
+        public void SaveMediaData(string dataType, string mediaName, long mediaSize, byte[] data, byte[] indexData)
+        {
+            SqlHelper.ExecuteNonQuery("REPLACE INTO tbl_MediaData (DataType, MediaName, MediaSize, Data, IndexData) VALUES (@type, @name, @size, @data, @index)",
+                SqlHelper.P("@type", dataType), SqlHelper.P("@name", mediaName), SqlHelper.P("@size", mediaSize), SqlHelper.P("@data", data), SqlHelper.P("@index", indexData));
+        }
+
+        /// <summary>
         /// The value of a named master setting (tbl_Settings); null when it is not stored.
         /// </summary>
         public string GetSettingValue(string name)

@@ -109,6 +109,16 @@ namespace IXMEBEX.Aurora.MasterController.Data.JobProvider
         }
 
         /// <summary>
+        /// The name of the API job whose media set holds the file the Aurora job runs (null when none).
+        /// </summary>
+        public string GetIxtavikJobNameByAuroraJob(string auroraJobId)
+        {
+            object name = SqlHelper.ExecuteScalar("SELECT x.Name FROM tbl_IxtavikJob x JOIN tbl_MediaFile f ON f.MediaSetId = x.MediaSetId WHERE f.AuroraJobId = @jobId ORDER BY x.Id DESC LIMIT 1",
+                SqlHelper.P("@jobId", auroraJobId));
+            return name == null ? null : name.ToString();
+        }
+
+        /// <summary>
         /// The name of the media set whose file the Aurora job runs (null when none).
         /// </summary>
         public string GetIxtavikMediaSetNameByAuroraJob(string auroraJobId)
