@@ -152,6 +152,14 @@ namespace IXMEBEX.Aurora.Shared
         }
 
         /// <summary>
+        /// A folder path ending in the folder's own separator.
+        /// </summary>
+        public static string AppendSlashToFolderPath(this string path)
+        {
+            return path.EndsWith("/") || path.EndsWith(@"\") ? path : path + GetDirectorySeparatorForPath(path);
+        }
+
+        /// <summary>
         /// Before an https location is contacted, allows TLS 1.1 and 1.2 besides what is already
         /// enabled.
         /// </summary>

@@ -12,6 +12,26 @@ namespace IXMEBEX.Aurora.Shared
     public static class StringExtensions
     {
         /// <summary>
+        /// The text after the first occurrence of marker (empty when it does not occur).
+        /// </summary>
+        public static string After(this string value, string marker)
+        {
+            int index = value.IndexOf(marker, StringComparison.Ordinal);
+            return index < 0 ? string.Empty : value.Substring(index + marker.Length);
+        }
+
+        /// <summary>
+        /// The text between the first occurrence of start and the next occurrence of end (empty
+        /// when either does not occur).
+        /// </summary>
+        public static string Between(this string value, string start, string end)
+        {
+            string rest = value.After(start);
+            int index = rest.IndexOf(end, StringComparison.Ordinal);
+            return index < 0 ? string.Empty : rest.Substring(0, index);
+        }
+
+        /// <summary>
         /// Checks whether the text is "True" in any case, as stored for an enabled feature.
         /// </summary>
         /// <param name="value">text to check</param>

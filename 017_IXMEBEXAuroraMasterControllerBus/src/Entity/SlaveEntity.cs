@@ -238,7 +238,7 @@ namespace IXMEBEX.Aurora.MasterController.Business.Entity
                                                     JobLogic.Instance.UpdateJob(jco, ref errMessage);
 
                                                     RemoteSlaveObject.SaveInCompleteReport(jco.JobId.ToString(), Path.Combine(reportPath, jco.JobId.ToString()), "Aborted, Application");
-                                                    CommonUtility.copyReportFilesFromSlave(Path.Combine(reportPath, jco.JobId.ToString()), reportFolderPath, RemoteSlaveObject);
+                                                    Data.CommonUtility.copyReportFilesFromSlave(Path.Combine(reportPath, jco.JobId.ToString()), reportFolderPath, RemoteSlaveObject);
 
                                                     if (CommonLogic.Instance.GetIxtavikReportEnabledStatus())
                                                     {
@@ -330,7 +330,7 @@ namespace IXMEBEX.Aurora.MasterController.Business.Entity
                                                     JobLogic.Instance.UpdateJob(jco, ref errMessage);
 
                                                     RemoteSlaveObject.SaveInCompleteReport(jco.JobId.ToString(), Path.Combine(reportPath, jco.JobId.ToString()), "Aborted, Application");
-                                                    CommonUtility.copyReportFilesFromSlave(Path.Combine(reportPath, jco.JobId.ToString()), reportFolderPath, RemoteSlaveObject);
+                                                    Data.CommonUtility.copyReportFilesFromSlave(Path.Combine(reportPath, jco.JobId.ToString()), reportFolderPath, RemoteSlaveObject);
 
                                                     if (CommonLogic.Instance.GetIxtavikReportEnabledStatus())
                                                     {
@@ -381,7 +381,7 @@ namespace IXMEBEX.Aurora.MasterController.Business.Entity
                                                     JobLogic.Instance.UpdateJob(jco, ref errMessage);
 
                                                     RemoteSlaveObject.SaveInCompleteReport(jco.JobId.ToString(), Path.Combine(reportPath, jco.JobId.ToString()), "Aborted, Application");
-                                                    CommonUtility.copyReportFilesFromSlave(Path.Combine(reportPath, jco.JobId.ToString()), reportFolderPath, RemoteSlaveObject);
+                                                    Data.CommonUtility.copyReportFilesFromSlave(Path.Combine(reportPath, jco.JobId.ToString()), reportFolderPath, RemoteSlaveObject);
 
                                                     if (CommonLogic.Instance.GetIxtavikReportEnabledStatus())
                                                     {
@@ -432,7 +432,7 @@ namespace IXMEBEX.Aurora.MasterController.Business.Entity
                             JobLogic.Instance.UpdateJob(jco, ref errMessage);
 
                             RemoteSlaveObject.SaveInCompleteReport(jco.JobId.ToString(), Path.Combine(reportPath, jco.JobId.ToString()), "Aborted, Application");
-                            CommonUtility.copyReportFilesFromSlave(Path.Combine(reportPath, jco.JobId.ToString()), reportFolderPath, RemoteSlaveObject);
+                            Data.CommonUtility.copyReportFilesFromSlave(Path.Combine(reportPath, jco.JobId.ToString()), reportFolderPath, RemoteSlaveObject);
 
                             if (CommonLogic.Instance.GetIxtavikReportEnabledStatus())
                             {
@@ -844,7 +844,7 @@ namespace IXMEBEX.Aurora.MasterController.Business.Entity
                             IReportModification reportModificationObj = ReportModification.GetInstance();
                             reportModificationObj.cleanReportImages(filePath);
 
-                            CommonUtility.copyReportFilesFromSlave(reportPath, filePath, RemoteSlaveObject);
+                            Data.CommonUtility.copyReportFilesFromSlave(reportPath, filePath, RemoteSlaveObject);
 
                             if (CommonLogic.Instance.GetIxtavikReportEnabledStatus())
                             {
@@ -993,7 +993,7 @@ namespace IXMEBEX.Aurora.MasterController.Business.Entity
                                             }
 
                                             PDFStatus status = GeneratePSEPDFReport(reportFolder, jobId, psePdfFileNameFormatWithExt, reportHostName, isCustomReportEnabled);
-                                            if (status == PDFStatus.PDF_OK)
+                                            if (status == PDFStatus.OK)
                                             {
                                                 string pseCertificatePath = CommonLogic.Instance.GetPseCertificateFolderPath();
                                                 if (!string.IsNullOrEmpty(pseCertificatePath))
@@ -2202,7 +2202,7 @@ namespace IXMEBEX.Aurora.MasterController.Business.Entity
 
         private static void GeneratePDFDocument(string reportWorkFolder, string pdfFileNameFormatWithExt)
         {
-            PDFGenerator.PDFStatus stat = PDFStatus.Unknown_Error;
+            PDFGenerator.PDFStatus stat = PDFStatus.PDF_ERROR;
             try
             {
                 stat = PDFGenerator.PDFGenerator.GeneratePdfReport(reportWorkFolder, pdfFileNameFormatWithExt.Substring(1));
@@ -2212,15 +2212,15 @@ namespace IXMEBEX.Aurora.MasterController.Business.Entity
                 EventLogger.WriteToEventLog("Cannot generate PDF  : " + e.Message + "  " + e.StackTrace, "GeneratePDFDocument.", EventLogEntryType.Error,  Resource.EventViewerFolder);
             }
 
-            if (stat == PDFGenerator.PDFStatus.Invalid_Path)
+            if (stat == PDFGenerator.PDFStatus.SOURCE_PATH_ERROR)
             {
                 EventLogger.WriteToEventLog("Cannot generate PDF:> Invalid path provided:> " + reportWorkFolder, "GeneratePDFDocument.", EventLogEntryType.Error,  Resource.EventViewerFolder);
             }
-            else if (stat == PDFGenerator.PDFStatus.HtmlFileError)
+            else if (stat == PDFGenerator.PDFStatus.HTML_XML_XSLT_ERROR)
             {
                 EventLogger.WriteToEventLog("Cannot generate PDF:> Cannot generate htmlDump.html in report folder:> " + reportWorkFolder, "GeneratePDFDocument.", EventLogEntryType.Error,  Resource.EventViewerFolder);
             }
-            else if (stat == PDFGenerator.PDFStatus.Unknown_Error)
+            else if (stat == PDFGenerator.PDFStatus.PDF_ERROR)
             {
                 EventLogger.WriteToEventLog("Cannot generate PDF:> pdf generator internal error:> " + reportWorkFolder, "GeneratePDFDocument.", EventLogEntryType.Error, Resource.EventViewerFolder);
             }
@@ -2266,7 +2266,7 @@ namespace IXMEBEX.Aurora.MasterController.Business.Entity
 
         private static PDFGenerator.PDFStatus GeneratePSEPDFDocument(string pseReportFolderPath, string psePdfFileNameFormatWithExt, string reportHostName, bool isCustomReportEnabled)
         {
-            PDFGenerator.PDFStatus stat = PDFStatus.Unknown_Error;
+            PDFGenerator.PDFStatus stat = PDFStatus.PDF_ERROR;
             try
             {
                 stat = PDFGenerator.PsePdfGenerator.Instance.GeneratePsePdfReport(pseReportFolderPath, reportHostName, isCustomReportEnabled, psePdfFileNameFormatWithExt.Substring(1));
@@ -2276,15 +2276,15 @@ namespace IXMEBEX.Aurora.MasterController.Business.Entity
                 EventLogger.WriteToEventLog("Cannot generate PDF  : " + e.Message + "  " + e.StackTrace, "GeneratePDFDocument.", EventLogEntryType.Error,  Resource.EventViewerFolder);
             }
 
-            if (stat == PDFGenerator.PDFStatus.Invalid_Path)
+            if (stat == PDFGenerator.PDFStatus.SOURCE_PATH_ERROR)
             {
                 EventLogger.WriteToEventLog("Cannot generate PDF:> Invalid path provided:> " + pseReportFolderPath, "GeneratePDFDocument.", EventLogEntryType.Error,  Resource.EventViewerFolder);
             }
-            else if (stat == PDFGenerator.PDFStatus.HtmlFileError)
+            else if (stat == PDFGenerator.PDFStatus.HTML_XML_XSLT_ERROR)
             {
                 EventLogger.WriteToEventLog("Cannot generate PDF:> Cannot generate htmlDump.html in report folder:> " + pseReportFolderPath, "GeneratePDFDocument.", EventLogEntryType.Error,  Resource.EventViewerFolder);
             }
-            else if (stat == PDFGenerator.PDFStatus.Unknown_Error)
+            else if (stat == PDFGenerator.PDFStatus.PDF_ERROR)
             {
                 EventLogger.WriteToEventLog("Cannot generate PDF:> pdf generator internal error:> " + pseReportFolderPath, "GeneratePDFDocument.", EventLogEntryType.Error, Resource.EventViewerFolder);
             }
@@ -2294,7 +2294,7 @@ namespace IXMEBEX.Aurora.MasterController.Business.Entity
 
         public PDFGenerator.PDFStatus GeneratePSEPDFReport(string reportFolder, string JobId, string pdfFileNameFormatWithExt, string reportHostName, bool isCustomReportEnabled)
         {
-            PDFGenerator.PDFStatus PseReportGenerationStatus = PDFStatus.Unknown_Error;
+            PDFGenerator.PDFStatus PseReportGenerationStatus = PDFStatus.PDF_ERROR;
             try
             {
                 string reportFolderPath = PathExtensions.CombinePath(reportFolder, JobId);
@@ -3329,12 +3329,14 @@ namespace IXMEBEX.Aurora.MasterController.Business.Entity
 
                 string containerPath = jco.ContainerPath;
 
-                IWshRuntimeLibrary.WshShell shell = new IWshRuntimeLibrary.WshShell();
+                // WScript.Shell is reached late-bound (no IWshRuntimeLibrary interop assembly here);
+                // where COM is missing, GetTypeFromProgID throws and the catch below logs it.
+                object shell = Activator.CreateInstance(Type.GetTypeFromProgID("WScript.Shell", true));
                 string shortcutAddress = containerPath + "Shortcut to " + jobId + " Report.lnk";
-                IWshRuntimeLibrary.IWshShortcut shortcut = (IWshRuntimeLibrary.IWshShortcut)shell.CreateShortcut(shortcutAddress);
-                shortcut.TargetPath = reportPath + jobId + @"\" + "Report.xml";
-                shortcut.Description = "Aurora Report";
-                shortcut.Save();
+                object shortcut = shell.GetType().InvokeMember("CreateShortcut", BindingFlags.InvokeMethod, null, shell, new object[] { shortcutAddress });
+                shortcut.GetType().InvokeMember("TargetPath", BindingFlags.SetProperty, null, shortcut, new object[] { reportPath + jobId + @"\" + "Report.xml" });
+                shortcut.GetType().InvokeMember("Description", BindingFlags.SetProperty, null, shortcut, new object[] { "Aurora Report" });
+                shortcut.GetType().InvokeMember("Save", BindingFlags.InvokeMethod, null, shortcut, null);
             }
             catch (Exception ex)
             {

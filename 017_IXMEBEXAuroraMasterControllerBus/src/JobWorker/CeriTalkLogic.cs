@@ -14,6 +14,7 @@ using IXMEBEX.Aurora.MasterController.Business.ProfileWorker;
 using IXMEBEX.Aurora.MasterController.Data.JobProvider;
 using IXMEBEX.Aurora.MasterController.Business.DataContracts.Template;
 using IXMEBEX.Aurora.MasterController.Business.DataContracts.Settings;
+using IXMEBEX.Aurora.Shared;
 using IXMEBEX.Aurora.Shared.Errors;
 using IXMEBEX.Aurora.MasterController.Data;
 using IXMEBEX.Aurora.MasterController.Business.ReportWorker;

@@ -294,6 +294,15 @@ namespace IXMEBEX.Aurora.MasterController.Business.JobWorker
         }
 
         /// <summary>
+        /// Stores the size of the media file a completed job checked (from its brief report) with
+        /// the CeriTalk media file the job ran, where the API reads it.
+        /// </summary>
+        public void updateWarningDetails(long jobId, long fileSize)
+        {
+            CeriTalkProcess.Instance.UpdateFileSizeInMediaFile(jobId, fileSize);
+        }
+
+        /// <summary>
         /// An appSetting of the master.
         /// </summary>
         public string GetAppConfiguration(string key)

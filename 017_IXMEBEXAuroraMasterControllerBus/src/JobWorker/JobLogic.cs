@@ -756,7 +756,7 @@ namespace IXMEBEX.Aurora.MasterController.Business.JobWorker
                 // Pages start at 1. Page 3 gives a start index of (3 - 1) * 50 = 100. A page
                 // number of 0 or less is treated as the first page.
                 int startIndex = searchFilter.PageNo <= 0 ? 0 : (searchFilter.PageNo - 1) * constRowsPerPage;
-                var queryFormatted = this.FormatQuery(searchFilter, startIndex, constRowsPerPage, name);
+                var queryFormatted = this.FormatQuery(searchFilter, startIndex, constRowsPerPage, name, false);
                 DataSet dsJobs = JobProcess.Instance.SearchJobsByFilter(queryFormatted);
 
                 this.FillSearchedJobCollection(jobCollection, dsJobs);

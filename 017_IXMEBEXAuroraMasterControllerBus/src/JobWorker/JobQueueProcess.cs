@@ -1282,7 +1282,7 @@ namespace IXMEBEX.Aurora.MasterController.Business.JobWorker
                             // The slave already lists this job as running, so it is only marked
                             // Processing and counted against its licence pools. It is not started
                             // a second time.
-                            if (slave.Status == SlaveStatus.Connected && slave.RemoteSlaveObject != null)
+                            if (slave.Status == ConnectionStatus.Connected && slave.RemoteSlaveObject != null)
                             {
                                 //if the job has already started thr thread in VU. Don't process
                                 if (slave.RemoteSlaveObject.RunningJobList.ContainsKey(queueJob.JobId.ToString()))
@@ -1308,7 +1308,7 @@ namespace IXMEBEX.Aurora.MasterController.Business.JobWorker
                             }
 
                             //If the job is not started. Check for available resource and unassigned job and start it
-                            if (slave.Status == SlaveStatus.Connected && slave.RemoteSlaveObject != null && slave.RemoteSlaveObject.UsedProcessors < slave.RemoteSlaveObject.MaxAllowedProcessor)
+                            if (slave.Status == ConnectionStatus.Connected && slave.RemoteSlaveObject != null && slave.RemoteSlaveObject.UsedProcessors < slave.RemoteSlaveObject.MaxAllowedProcessor)
                             {
                                 // The try count is checked again just before a start, using
                                 // MaxTryCount from config or 5 when that setting cannot be parsed.
@@ -1946,7 +1946,7 @@ namespace IXMEBEX.Aurora.MasterController.Business.JobWorker
             bool isProcessAvailable = false;
             foreach (SlaveEntity slave in activeSlaves)
             {
-                if (slave.Status == SlaveStatus.Connected && slave.RemoteSlaveObject != null && slave.RemoteSlaveObject.UsedProcessors < slave.RemoteSlaveObject.MaxAllowedProcessor)
+                if (slave.Status == ConnectionStatus.Connected && slave.RemoteSlaveObject != null && slave.RemoteSlaveObject.UsedProcessors < slave.RemoteSlaveObject.MaxAllowedProcessor)
                 {
                     isProcessAvailable = true;
                     break;

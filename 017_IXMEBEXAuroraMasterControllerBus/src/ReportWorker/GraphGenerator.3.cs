@@ -793,6 +793,7 @@ namespace IXMEBEX.Aurora.MasterController.Business.ReportWorker
         {
             PVQ = 0,
             TekMOS = 1,
+            GaldeLio = 2,
         }
     }
 }

@@ -566,7 +566,7 @@ namespace IXMEBEX.Aurora.MasterController.Business.ResultComparisonWorker
             string wellFormedPDFFileNameWithExtension = wellFormedPDFFileNameWithoutExtension + ".pdf";
             string completeFileName = Path.Combine(reportFolderPath, wellFormedPDFFileNameWithExtension);
 
-            PDFStatus status = PDFStatus.OtherExceptionOccur;
+            PDFStatus status = PDFStatus.PDF_ERROR;
             try
             {
                 // A status that is none of the three handled failures is taken as success, and the
@@ -578,17 +578,17 @@ namespace IXMEBEX.Aurora.MasterController.Business.ResultComparisonWorker
                 EventLogger.WriteToEventLog("Cannot generate PDF  : " + Ex.Message + "  " + Ex.StackTrace,
                     "GeneratePDFDocument.", EventLogEntryType.Error, Resource.EventViewerFolder);
             }
-            if (status == PDFStatus.InvalidPath)
+            if (status == PDFStatus.SOURCE_PATH_ERROR)
             {
                 EventLogger.WriteToEventLog("Cannot generate PDF:> Invalid path provided:> " + reportFolderPath, "ResultComparison"
                     , EventLogEntryType.Error, Resource.EventViewerFolder);
             }
-            else if (status == PDFStatus.HtmlDumpCreationError)
+            else if (status == PDFStatus.HTML_XML_XSLT_ERROR)
             {
                 EventLogger.WriteToEventLog("Cannot generate PDF:> Cannot generate htmlDump.html in report folder:> " + reportFolderPath, "ResultComparison"
                     , EventLogEntryType.Error, Resource.EventViewerFolder);
             }
-            else if (status == PDFStatus.OtherExceptionOccur)
+            else if (status == PDFStatus.PDF_ERROR)
             {
                 EventLogger.WriteToEventLog("Cannot generate PDF:> pdf generator internal error:> " + reportFolderPath, "ResultComparison"
                     , EventLogEntryType.Error, Resource.EventViewerFolder);

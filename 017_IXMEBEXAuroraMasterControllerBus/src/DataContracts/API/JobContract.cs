@@ -87,12 +87,12 @@ namespace IXMEBEX.Aurora.MasterController.Business.DataContracts.API
 		{
 			get 
 			{
-                // Any status other than DEPLOYING, PAUSED or QUEUED reports "100" whatever was
+                // Any status other than CurrentlyInProcess or NextInQueue (held or not) reports "100" whatever was
                 // stored. Status is parsed ignoring case, so a null or unknown status throws here,
                 // which also fails serialization.
-                if (((JobStatus)Enum.Parse(typeof(JobStatus), Status, true)) != JobStatus.DEPLOYING &&
-                    ((JobStatus)Enum.Parse(typeof(JobStatus), Status, true)) != JobStatus.PAUSED &&
-                    ((JobStatus)Enum.Parse(typeof(JobStatus), Status, true)) != JobStatus.QUEUED)
+                if (((JobStatus)Enum.Parse(typeof(JobStatus), Status, true)) != JobStatus.CurrentlyInProcess &&
+                    ((JobStatus)Enum.Parse(typeof(JobStatus), Status, true)) != JobStatus.NextInQueue &&
+                    ((JobStatus)Enum.Parse(typeof(JobStatus), Status, true)) != JobStatus.NextInQueue)
                     return "100";
 				// Only the three unfinished states pass the stored value through, for example "42"
 				// for a queued job.
@@ -234,7 +234,7 @@ namespace IXMEBEX.Aurora.MasterController.Business.DataContracts.API
 			jobApi.Status = briefReport.JobStatus;
 			jobApi.TemplateName = job.TemplateName;
 			jobApi.TimeToComplete = briefReport.TimeToComplete;
-			// PercentComplete keeps this value only while Status is DEPLOYING, PAUSED or QUEUED.
+			// PercentComplete keeps this value only while Status is CurrentlyInProcess or NextInQueue.
 			jobApi.PercentComplete = briefReport.Completed;
 			jobApi.UserName = job.UserName;
 			jobApi.WarningCount = briefReport.Warnings;		

@@ -159,6 +159,18 @@ namespace IXMEBEX.Aurora.MasterController.Business.DataContracts.APIIxtavik
 
         [XmlAttribute]
         public string alertframe { get; set; }
+
+        [XmlAttribute]
+        public string end { get; set; }
+
+        [XmlAttribute]
+        public string channelindex { get; set; }
+
+        [XmlAttribute]
+        public string channelname { get; set; }
+
+        [XmlAttribute]
+        public string trackId { get; set; }
     }
 
     /// <summary>

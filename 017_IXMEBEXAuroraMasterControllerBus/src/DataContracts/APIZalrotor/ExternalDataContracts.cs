@@ -32,12 +32,12 @@ namespace IXMEBEX.Aurora.MasterController.Business.DataContracts.APIZalrotor
 		public string ErrorCount { get { return _errorCount; } set { _errorCount = value; } }
 		/// <summary>
 		/// Status is parsed as a JobStatus, ignoring case, up to three times. The stored value is
-		/// returned only while the job is Running, Preparing or Pending; any other status reads as
+		/// returned only while the job is CurrentlyInProcess or NextInQueue; any other status reads as
 		/// "100". Serializing calls this getter, so Status must hold a JobStatus name first. A null
 		/// Status throws ArgumentNullException, and an unknown name throws ArgumentException.
 		/// </summary>
 		[DataMember(IsRequired = true, Name = "PercentComplete", Order = 0)]
-		public string PercentComplete { get { return (JobStatus)System.Enum.Parse(typeof(JobStatus), Status, true) == JobStatus.Running || (JobStatus)System.Enum.Parse(typeof(JobStatus), Status, true) == JobStatus.Preparing || (JobStatus)System.Enum.Parse(typeof(JobStatus), Status, true) == JobStatus.Pending? _percentComplete:"100"; } set { _percentComplete = value; } }
+		public string PercentComplete { get { return (JobStatus)System.Enum.Parse(typeof(JobStatus), Status, true) == JobStatus.CurrentlyInProcess || (JobStatus)System.Enum.Parse(typeof(JobStatus), Status, true) == JobStatus.CurrentlyInProcess || (JobStatus)System.Enum.Parse(typeof(JobStatus), Status, true) == JobStatus.NextInQueue? _percentComplete:"100"; } set { _percentComplete = value; } }
 		[DataMember(IsRequired = true, Name = "Status", Order = 0)]
 		public string Status { get { return _status; } set { _status = value; } }
 		[DataMember(IsRequired = true, Name = "JobId", Order = 0)]
