@@ -43,15 +43,16 @@ namespace IXMEBEX.Aurora.MasterController.Business.JobWorker
         public JobContract SaveJob(string userName, string password, string filePath, string templateName, string reportFolder, bool queueOnTop,
             bool placeAsHold, bool xjcf, DateTime date, int priority, int? referenceJobId = null, string fileReadProfileName = null)
         {
-            string storedPassword = UserLogic.Instance.GetUserPassword(userName);
+            string errorMessage = string.Empty;
+            List<UserContract> users = UserLogic.Instance.GetUserByType(userName, string.Empty, password, true, ref errorMessage);
             ProfileTemplateContract template = ProfileWorker.TemplateLogic.Instance.GetTemplateByName(templateName);
-            if (storedPassword == null || storedPassword != password || template == null)
+            if (users == null || users.Count == 0 || template == null)
             {
                 EventLogger.WriteToEventLog("Job for " + filePath + " not added: unknown user, wrong password or unknown template " + templateName, "JobLogic", EventLogEntryType.Warning, Resource.EventViewerFolder);
                 return null;
             }
             JobContract job = new JobContract();
-            job.UserId = UserLogic.Instance.GetUserId(userName, "");
+            job.UserId = users[0].Id;
             job.UserName = userName;
             job.ProfileTemplateId = template.Id;
             job.TemplateName = templateName;
@@ -65,7 +66,6 @@ namespace IXMEBEX.Aurora.MasterController.Business.JobWorker
             job.JobPriority = priority;
             job.JobStreams = GetContainerStreams(filePath);
             long newJobId = 0;
-            string errorMessage = string.Empty;
             return SaveJob(job, ref newJobId, ref errorMessage, referenceJobId) ? GetJobInfo(newJobId) : null;
         }
 

@@ -1,0 +1,115 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using IXMEBEX.Aurora.MasterController.Business.DataContracts;
+using IXMEBEX.Aurora.MasterController.Business.DataContracts.Template;
+using IXMEBEX.Aurora.MasterController.Business.JobWorker;
+using IXMEBEX.Aurora.MasterController.Business.ProfileWorker;
+using IXMEBEX.Aurora.Shared.CommonUtility;
+using ProfileTemplateLogic = IXMEBEX.Aurora.MasterController.Business.ProfileWorker.TemplateLogic;
+using Xunit;
+
+namespace Aurora.Tests
+{
+    /// <summary>
+    /// 017 jobs: added, listed, ordered, held, cancelled and deleted as 018's JobService and
+    /// ApiService call JobLogic.
+    /// </summary>
+    public class BusinessJobTests
+    {
+        private static readonly string Folder = Path.Combine(Path.GetTempPath(), "aurora-jobs-" + Guid.NewGuid().ToString("N"));
+
+        public BusinessJobTests()
+        {
+            TestDatabase.Use();
+            Directory.CreateDirectory(Folder);
+            TestDatabase.SetAppSetting("ReportPath", Path.Combine(Folder, "reports") + "/");
+        }
+
+        /// <summary>
+        /// A profile template of four profiles under a new name.
+        /// </summary>
+        internal static string SaveTemplate(string name)
+        {
+            string error = string.Empty;
+            var ids = new List<int>();
+            foreach (var profile in new[] { Tuple.Create(1, "<QCTests />"), Tuple.Create(3, "<DefaultConditions />"), Tuple.Create(4, "<AudioLayout />"), Tuple.Create(5, "<FileRead />") })
+            {
+                int id = 0;
+                var contract = new ProfileContract(null) { Name = name + " " + profile.Item1, ProfileTypeId = profile.Item1, IsActive = true, Xml = profile.Item2 };
+                Assert.True(ProfileLogic.Instance.SaveProfile(contract, ref id, ref error), error);
+                ids.Add(id);
+            }
+            var template = new ProfileTemplateContract(null)
+            {
+                Name = name, IsActive = true, Xml = "<Template />", ProfileQcTestsId = ids[0], ProfileDefaultId = ids[1], ProfileAudioReportId = ids[2], ProfileFileReadId = ids[3]
+            };
+            int templateId = 0;
+            Assert.True(ProfileTemplateLogic.Instance.SaveTemplate(template, ref templateId, ref error), error);
+            return name;
+        }
+
+        /// <summary>
+        /// A short PCM WAV file (silence) under a new name.
+        /// </summary>
+        internal static string MediaFile(string name)
+        {
+            string path = Path.Combine(Folder, name);
+            using (var writer = new BinaryWriter(File.Create(path)))
+            {
+                int samples = 4800;
+                writer.Write("RIFF".ToCharArray());
+                writer.Write(36 + samples * 2);
+                writer.Write("WAVEfmt ".ToCharArray());
+                writer.Write(16);
+                writer.Write((short)1);
+                writer.Write((short)1);
+                writer.Write(48000);
+                writer.Write(96000);
+                writer.Write((short)2);
+                writer.Write((short)16);
+                writer.Write("data".ToCharArray());
+                writer.Write(samples * 2);
+                writer.Write(new byte[samples * 2]);
+            }
+            return path;
+        }
+
+        private static List<long> Queue()
+        {
+            return JobLogic.Instance.GetJobsForDashBoard(((int)JobStatus.NextInQueue).ToString(), null, "[JobInfo].lSortOrder ASC", 100, "admin", "Admin", false)
+                .Select(j => j.JobId).ToList();
+        }
+
+        [Fact]
+        public void JobIsAddedListedMovedHeldReleasedCancelledAndDeleted()
+        {
+            string template = SaveTemplate("Job tpl " + Guid.NewGuid().ToString("N").Substring(0, 8));
+            JobContract first = JobLogic.Instance.SaveJob("admin", "admin", MediaFile("first.wav"), template, "", false, false, false, DateTime.Now, 9);
+            JobContract second = JobLogic.Instance.SaveJob("admin", "admin", MediaFile("second.wav"), template, "", false, false, false, DateTime.Now, 9);
+            Assert.NotNull(first);
+            Assert.Equal("first.wav", first.ContainerName);
+            Assert.Equal((int)JobStatus.NextInQueue, first.JobStatusId);
+            Assert.Contains(first.JobStreams, s => s.StreamType == "Audio");
+            Assert.Null(JobLogic.Instance.SaveJob("admin", "wrong", MediaFile("third.wav"), template, "", false, false, false, DateTime.Now, 9));
+
+            List<long> queue = Queue();
+            Assert.True(queue.IndexOf(first.JobId) < queue.IndexOf(second.JobId));
+            string error = string.Empty;
+            Assert.True(JobLogic.Instance.SwapJobOrder(second.JobId, true, ref error), error);
+            queue = Queue();
+            Assert.True(queue.IndexOf(second.JobId) < queue.IndexOf(first.JobId));
+
+            Assert.True(JobLogic.Instance.PauseAllJobsInQueue("admin", "Admin", false, true));
+            Assert.True(JobLogic.Instance.GetJobInfo(first.JobId).IsOnHold);
+            Assert.True(JobLogic.Instance.PauseAllJobsInQueue("admin", "Admin", false, false));
+            Assert.False(JobLogic.Instance.GetJobInfo(first.JobId).IsOnHold);
+
+            Assert.True(JobLogic.Instance.DeleteJob(first.JobId, ref error), error);
+            Assert.Null(JobLogic.Instance.GetJobInfo(first.JobId));
+            JobLogic.Instance.CancelAllQueueJobs();
+            Assert.DoesNotContain(second.JobId, Queue());
+        }
+    }
+}
