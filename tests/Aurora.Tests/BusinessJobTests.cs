@@ -28,9 +28,9 @@ namespace Aurora.Tests
         }
 
         /// <summary>
-        /// A profile template of four profiles under a new name.
+        /// A profile template of four profiles under a new name; its id.
         /// </summary>
-        internal static string SaveTemplate(string name)
+        internal static int SaveTemplate(string name)
         {
             string error = string.Empty;
             var ids = new List<int>();
@@ -47,7 +47,7 @@ namespace Aurora.Tests
             };
             int templateId = 0;
             Assert.True(ProfileTemplateLogic.Instance.SaveTemplate(template, ref templateId, ref error), error);
-            return name;
+            return templateId;
         }
 
         /// <summary>
@@ -85,7 +85,8 @@ namespace Aurora.Tests
         [Fact]
         public void JobIsAddedListedMovedHeldReleasedCancelledAndDeleted()
         {
-            string template = SaveTemplate("Job tpl " + Guid.NewGuid().ToString("N").Substring(0, 8));
+            string template = "Job tpl " + Guid.NewGuid().ToString("N").Substring(0, 8);
+            int templateId = SaveTemplate(template);
             JobContract first = JobLogic.Instance.SaveJob("admin", "admin", MediaFile("first.wav"), template, "", false, false, false, DateTime.Now, 9);
             JobContract second = JobLogic.Instance.SaveJob("admin", "admin", MediaFile("second.wav"), template, "", false, false, false, DateTime.Now, 9);
             Assert.NotNull(first);
@@ -110,6 +111,7 @@ namespace Aurora.Tests
             Assert.Null(JobLogic.Instance.GetJobInfo(first.JobId));
             JobLogic.Instance.CancelAllQueueJobs();
             Assert.DoesNotContain(second.JobId, Queue());
+            Assert.True(ProfileTemplateLogic.Instance.DeleteTemplateAndTemplateBranches(templateId, ref error), error);
         }
     }
 }

@@ -20,6 +20,9 @@ namespace Aurora.Tests
             WriteJob("1001", "2024-03-01 10:00:00", "<Errors UniqueCount='1' InstanceCount='3'><Error Id='E17' Name='Freeze' Count='3'/></Errors>");
             WriteJob("1002-1", "2024-03-05 22:30:00",
                 "<Errors UniqueCount='2' InstanceCount='7'><Error Id='E4' Name='Dropout' Count='5'/><Error Id='E9' Name='Blockiness' Count='2'/></Errors>");
+            // 017's result analytics may have fixed 016's index folder first (at the location
+            // stored for the master); constructing one sets the process's folder to this one.
+            new IXMEBEX.Aurora.LuceneLibrary.GetLucene(IndexFolder);
             Index();
         }
 
