@@ -113,5 +113,44 @@ namespace Aurora.Tests
             Assert.DoesNotContain(second.JobId, Queue());
             Assert.True(ProfileTemplateLogic.Instance.DeleteTemplateAndTemplateBranches(templateId, ref error), error);
         }
+
+        [Fact]
+        public void JobsAreFoundByFileNameAndByTemplateFiftyToAPage()
+        {
+            string template = "Search tpl " + Guid.NewGuid().ToString("N").Substring(0, 8);
+            int templateId = SaveTemplate(template);
+            string prefix = "srch" + Guid.NewGuid().ToString("N").Substring(0, 6);
+            string error = string.Empty;
+            var ids = new List<long>();
+            for (int i = 0; i < 52; i++)
+            {
+                long id = 0;
+                var job = new JobContract { UserId = 1, ProfileTemplateId = templateId, ContainerPath = Folder, ContainerName = prefix + "_" + i + ".mxf", JobStreams = new List<StreamContract>() };
+                Assert.True(JobLogic.Instance.SaveJob(job, ref id, ref error), error);
+                ids.Add(id);
+            }
+            try
+            {
+                SearchResultContract first = JobLogic.Instance.SearchJobsWithPagination(new SearchFilterContract { FileName = prefix, PageNo = 1 }, "admin", "Admin", false);
+                SearchResultContract second = JobLogic.Instance.SearchJobsWithPagination(new SearchFilterContract { FileName = prefix, PageNo = 2 }, "admin", "Admin", false);
+                Assert.Equal(52, first.AvailableNoOfRows);
+                Assert.Equal(50, first.JobSearchResults.Count);
+                Assert.Equal(2, second.JobSearchResults.Count);
+                Assert.Empty(first.JobSearchResults.Select(j => j.JobId).Intersect(second.JobSearchResults.Select(j => j.JobId)));
+
+                SearchResultContract byTemplate = JobLogic.Instance.SearchJobsWithPagination(new SearchFilterContract { TemplateName = template, FileName = prefix + "_1", PageNo = 1 }, "admin", "Admin", false);
+                Assert.Equal(11, byTemplate.AvailableNoOfRows);
+                Assert.All(byTemplate.JobSearchResults, j => Assert.Equal(template, j.JobTemplateContract.Name));
+                Assert.Equal(0, JobLogic.Instance.SearchJobsWithPagination(new SearchFilterContract { TemplateName = "no such template", PageNo = 1 }, "admin", "Admin", false).AvailableNoOfRows);
+            }
+            finally
+            {
+                foreach (long id in ids)
+                {
+                    JobLogic.Instance.DeleteJob(id, ref error);
+                }
+                ProfileTemplateLogic.Instance.DeleteTemplateAndTemplateBranches(templateId, ref error);
+            }
+        }
     }
 }
