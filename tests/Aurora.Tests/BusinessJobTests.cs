@@ -55,6 +55,7 @@ namespace Aurora.Tests
         /// </summary>
         internal static string MediaFile(string name)
         {
+            Directory.CreateDirectory(Folder);
             string path = Path.Combine(Folder, name);
             using (var writer = new BinaryWriter(File.Create(path)))
             {

@@ -7,7 +7,6 @@ using System.Xml;
 using IXMEBEX.Aurora.Shared;
 using IXMEBEX.Aurora.Shared.Jobs;
 using IXMEBEX.Aurora.Shared.Product;
-using IXMEBEX.Aurora.Shared.Properties;
 using IXMEBEX.Aurora.Shared.Reports;
 using IXMEBEX.Aurora.Shared.Zip;
 using Xunit;
@@ -28,12 +27,14 @@ namespace Aurora.Tests
             Directory.Delete(folder, true);
         }
 
+        /// <summary>
+        /// Whether an entry holding the text was logged: in any log, as a source writes to the log
+        /// it was first registered with (017 registers "Master Controller Business" with its own
+        /// log, Server, when its code logs first).
+        /// </summary>
         private static bool Logged(string text)
         {
-            using (var log = new EventLog(Resource.EventViewerFolder))
-            {
-                return log.Entries.Cast<EventLogEntry>().Any(e => e.Message.Contains(text));
-            }
+            return EventLog.GetEventLogs().Any(log => log.Entries.Cast<EventLogEntry>().Any(e => e.Message.Contains(text)));
         }
 
         [Fact]

@@ -463,12 +463,18 @@ namespace IXMEBEX.Aurora.MasterController.Business.CommonWorker
         }
 
         /// <summary>
-        /// Copies a report folder (with its subfolders); false (logged) when it fails.
+        /// Copies a report folder (with its subfolders); false (logged) when it fails. The same
+        /// folder written another way is not copied onto itself: false, as no second copy exists
+        /// (the caller deletes the source of a copy made).
         /// </summary>
         public bool CopyReportFolder(string sourceFolder, string targetFolder)
         {
             try
             {
+                if (Path.GetFullPath(sourceFolder).TrimEnd('/', '\\') == Path.GetFullPath(targetFolder).TrimEnd('/', '\\'))
+                {
+                    return false;
+                }
                 foreach (string file in Directory.GetFiles(sourceFolder, "*", SearchOption.AllDirectories))
                 {
                     string target = Path.Combine(targetFolder, file.Substring(sourceFolder.TrimEnd('/', '\\').Length + 1));

@@ -37,8 +37,9 @@ namespace IXMEBEX.Aurora.MasterController.Business.JobWorker
 
         /// <summary>
         /// Adds a job for a media file with the named profile template, as the API, hot folders,
-        /// xJCF files and CeriTalk add one: the user must log on with the password given. Gives
-        /// the new job, or null.
+        /// xJCF files and CeriTalk add one: the user must log on with the password given; an
+        /// empty report folder means the master's ReportPath (set when the report is taken in).
+        /// Gives the new job, or null.
         /// </summary>
         public JobContract SaveJob(string userName, string password, string filePath, string templateName, string reportFolder, bool queueOnTop,
             bool placeAsHold, bool xjcf, DateTime date, int priority, int? referenceJobId = null, string fileReadProfileName = null)
@@ -58,7 +59,7 @@ namespace IXMEBEX.Aurora.MasterController.Business.JobWorker
             job.TemplateName = templateName;
             job.ContainerPath = Path.GetDirectoryName(filePath);
             job.ContainerName = Path.GetFileName(filePath);
-            job.ReportFolder = reportFolder;
+            job.ReportFolder = string.IsNullOrEmpty(reportFolder) ? null : reportFolder;
             job.SortOrder = queueOnTop ? -1 : 0;
             job.IsOnHold = placeAsHold;
             job.xJCF = xjcf;

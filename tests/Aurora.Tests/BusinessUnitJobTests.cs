@@ -1,0 +1,137 @@
+using System;
+using System.Collections.Generic;
+using System.Diagnostics;
+using System.IO;
+using System.Linq;
+using System.Threading;
+using IXMEBEX.Aurora.MasterController.Business;
+using IXMEBEX.Aurora.MasterController.Business.CommonWorker;
+using IXMEBEX.Aurora.MasterController.Business.DataContracts;
+using IXMEBEX.Aurora.MasterController.Business.Entity;
+using IXMEBEX.Aurora.MasterController.Business.JobWorker;
+using IXMEBEX.Aurora.MasterController.Business.ReportWorker;
+using IXMEBEX.Aurora.MasterController.Business.ResultAnalyticsWorker;
+using IXMEBEX.Aurora.MasterController.Mediators;
+using IXMEBEX.Aurora.MasterController.Mediators.CustomEventArgs;
+using IXMEBEX.Aurora.Shared.CommonUtility;
+using IXMEBEX.Aurora.SlaveController.Interfaces.Entity;
+using Xunit;
+
+namespace Aurora.Tests
+{
+    /// <summary>
+    /// A verification unit (021 under mono-service) reached through 017's SlaveEntity, as the
+    /// master's SlaveConnection and JobQueueProcess reach it.
+    /// </summary>
+    public class BusinessUnitJobTests : IClassFixture<VerifierFixture>
+    {
+        private readonly VerifierFixture unit;
+        private readonly string reports;
+
+        public BusinessUnitJobTests(VerifierFixture unit)
+        {
+            this.unit = unit;
+            TestDatabase.Use();
+            reports = Path.Combine(unit.Folder, "master-reports");
+            Directory.CreateDirectory(reports);
+            TestDatabase.SetAppSetting("ReportPath", reports + "/");
+            TestDatabase.SetAppSetting("SlaveListenerPort", "0");
+            TestDatabase.SetAppSetting("SlaveListenerTimeout", "10000");
+            TestDatabase.SetAppSetting("NetSendAlertMessage", "OFF");
+            TestDatabase.SetAppSetting("CreateReportShortcut", "False");
+            TestDatabase.SetAppSetting("CopyReportToContainerFolder", "False");
+            CommonLogic.Instance.SetResultAnalyticsIndexLocation(Path.Combine(unit.Folder, "index"));
+            CommonLogic.masterMacAddress = "MASTER-T";
+            CommonLogic.masterIpAddress = "127.0.0.1";
+            CommonLogic.masterFullyQualifiedHostName = "master.test";
+        }
+
+        private SlaveEntity Connect()
+        {
+            var slave = new SlaveEntity { Id = 1, HostName = "127.0.0.1", PortNumber = unit.Port, ServiceName = "AuroraVerifier", ProtocolName = "tcp", IsActive = true };
+            slave.TryConnect();
+            Assert.Equal(ConnectionStatus.Connected, slave.Status);
+            return slave;
+        }
+
+        [Fact]
+        public void TheQueueHandsAJobToAUnitAndTakesInItsCompletedReport()
+        {
+            string template = "Unit tpl " + Guid.NewGuid().ToString("N").Substring(0, 8);
+            int templateId = BusinessJobTests.SaveTemplate(template);
+            string error = string.Empty;
+            JobContract job = JobLogic.Instance.SaveJob("admin", "admin", BusinessJobTests.MediaFile("unit.wav"), template, "", false, false, false, DateTime.Now, 9);
+            SlaveEntity slave = Connect();
+            SlaveConnection.slaveDictionary[slave.Id] = slave;
+            try
+            {
+                // The unit is unlicensed (no VU allowed), so the queue's gate keeps the job queued.
+                JobQueueProcess.Instance.ProcessQueueJobs();
+                Assert.Equal(JobStatus.NextInQueue, JobLogic.Instance.GetJobStatus(job.JobId));
+                Assert.False(slave.RemoteSlaveObject.RunningJobList.ContainsKey(job.JobId.ToString()));
+
+                // Behind the gate: the queue's StartVU with the job's parameters, then the job is
+                // marked as processing on that unit.
+                IProcessorEntity free = slave.Procesors.First(p => !p.IsBusy);
+                var parameters = new Dictionary<string, string>
+                {
+                    { "FilePath", Path.Combine(job.ContainerPath, job.ContainerName) }, { "ReportPath", Path.Combine(reports, job.JobId.ToString()) },
+                    { "JobID", job.JobId.ToString() }, { "TemplateXML", "<Template name=\"" + template + "\"><Default/></Template>" },
+                    { "ProcessorID", free.ProcessorId }, { "SlaveID", slave.Id.ToString() }, { "UserName", "admin" },
+                    { "IsGenerateTemplateEnabled", "False" }, { "IsMultiCoreEnabled", "False" }, { "Priority", "Medium" },
+                    { "QCTestsXML", "<QCTests />" }, { "DefaultConditionsXML", "<DefaultConditions />" }, { "GrowingFileEnabled", "0" },
+                    { "GrowingFileStabilizationInterval", "10" }, { "SignatureVersion", "4" }, { "SessionTokens", "SESSION_TOKEN_NULL" }
+                };
+                Assert.True(slave.RemoteSlaveObject.StartVU(parameters));
+                Assert.True(JobLogic.Instance.UpdateJob(job.JobId, null, DateTime.Now, null, (long)JobStatus.CurrentlyInProcess, null, null, null, null, 1, slave.HostName, ref error), error);
+
+                string created = null;
+                EventHandler<JobEventArgs> listener = (s, e) => created = e.JobID;
+                JobEventMediator.GetInstance().ReportCreated += listener;
+                Stopwatch waited = Stopwatch.StartNew();
+                try
+                {
+                    // SlaveConnection's timer: each pass of TryConnect handles the unit's job states.
+                    while (created == null && waited.ElapsedMilliseconds < 60000)
+                    {
+                        Thread.Sleep(500);
+                        slave.TryConnect();
+                    }
+                }
+                finally
+                {
+                    JobEventMediator.GetInstance().ReportCreated -= listener;
+                }
+
+                Assert.Equal(job.JobId.ToString(), created);
+                JobContract done = JobLogic.Instance.GetJobInfo(job.JobId);
+                Assert.Equal((int)JobStatus.CompleteNoErrorsOrWarnings, done.JobStatusId);
+                Assert.Equal(0, done.ErrorCount);
+                Assert.Equal(0, done.WarningCount);
+                string folder = Path.Combine(reports, job.JobId.ToString());
+                Assert.True(File.Exists(Path.Combine(folder, "Report.xml")));
+                string report = string.Empty;
+                ReportLogic.Instance.GetXMLReport(job.JobId.ToString(), ref report);
+                Assert.Contains("unit.wav", report);
+                IXMEBEX.Aurora.Shared.Reports.BriefReport brief = ReportLogic.Instance.GetBriefReport(job.JobId.ToString());
+                Assert.Equal(JobStatus.CompleteNoErrorsOrWarnings.ToString(), brief.JobStatus);
+
+                // ReportCreated put the job into the result analytics index (indexed in the background).
+                List<ResultAnalyticsSearchDataContract> hits = null;
+                waited.Restart();
+                while ((hits == null || hits.Count == 0) && waited.ElapsedMilliseconds < 10000)
+                {
+                    Thread.Sleep(200);
+                    hits = ResultAnalyticsLogic.GetInstance().GetSearchResults("JobInfo_JobId:" + job.JobId);
+                }
+                Assert.Equal(job.JobId.ToString(), hits.Single().JobID);
+            }
+            finally
+            {
+                SlaveConnection.slaveDictionary.Remove(slave.Id);
+                JobLogic.Instance.DeleteCompletedJob(job.JobId, ref error, ((int)JobLogic.Instance.GetJobStatus(job.JobId)).ToString());
+                IXMEBEX.Aurora.MasterController.Business.ProfileWorker.TemplateLogic.Instance.DeleteTemplateAndTemplateBranches(templateId, ref error);
+            }
+        }
+    }
+}
