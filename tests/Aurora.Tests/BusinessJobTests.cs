@@ -4,6 +4,7 @@ using System.IO;
 using System.Linq;
 using IXMEBEX.Aurora.MasterController.Business.DataContracts;
 using IXMEBEX.Aurora.MasterController.Business.DataContracts.Template;
+using IXMEBEX.Aurora.MasterController.Business.External;
 using IXMEBEX.Aurora.MasterController.Business.JobWorker;
 using IXMEBEX.Aurora.MasterController.Business.ProfileWorker;
 using IXMEBEX.Aurora.Shared.CommonUtility;
@@ -24,7 +25,6 @@ namespace Aurora.Tests
         {
             TestDatabase.Use();
             Directory.CreateDirectory(Folder);
-            TestDatabase.SetAppSetting("ReportPath", Path.Combine(Folder, "reports") + "/");
         }
 
         /// <summary>
@@ -150,6 +150,96 @@ namespace Aurora.Tests
                 {
                     JobLogic.Instance.DeleteJob(id, ref error);
                 }
+                ProfileTemplateLogic.Instance.DeleteTemplateAndTemplateBranches(templateId, ref error);
+            }
+        }
+
+        /// <summary>
+        /// Polls until the condition holds (at most the given seconds).
+        /// </summary>
+        internal static bool Wait(Func<bool> condition, int seconds)
+        {
+            var waited = System.Diagnostics.Stopwatch.StartNew();
+            while (!condition())
+            {
+                if (waited.Elapsed.TotalSeconds > seconds)
+                {
+                    return false;
+                }
+                System.Threading.Thread.Sleep(200);
+            }
+            return true;
+        }
+
+        private static List<JobContract> Found(string fileName)
+        {
+            return JobLogic.Instance.SearchJobsWithPagination(new SearchFilterContract { FileName = fileName, PageNo = 1 }, "admin", "Admin", false).JobSearchResults;
+        }
+
+        [Fact]
+        public void AHotFolderPicksUpANewFileAsAJob()
+        {
+            string template = "Hot tpl " + Guid.NewGuid().ToString("N").Substring(0, 8);
+            int templateId = SaveTemplate(template);
+            string watched = Path.Combine(Folder, "hot-" + Guid.NewGuid().ToString("N").Substring(0, 6));
+            Directory.CreateDirectory(watched);
+            string error = string.Empty;
+            long hotFolderId = 0;
+            JobLogic.Instance.SaveHotFolder(ref hotFolderId, 1, watched, templateId, Path.Combine(Folder, "passed"), Path.Combine(Folder, "failed"), 1, false, 0, 9, false, false, true, "", "", false, ref error);
+            Assert.True(hotFolderId > 0, error);
+            string name = "hot" + Guid.NewGuid().ToString("N").Substring(0, 6) + ".wav";
+            File.Copy(MediaFile("hot.wav"), Path.Combine(watched, name));
+            try
+            {
+                // The master's 10-second pass over the hot folders, run once here.
+                var hf = JobLogic.Instance.GetHotFolders().Single(h => h.Id == hotFolderId);
+                HotFolderProcessor.Instance.ProcessHotFolders();
+                Assert.True(Wait(() => Found(name).Count == 1, 20));
+                JobContract job = Found(name)[0];
+                Assert.Equal(template, job.JobTemplateContract.Name);
+                Assert.True(job.xJCF);
+                Assert.Contains(JobLogic.Instance.GetHotFolderJobs(watched, templateId), j => j.Key == job.JobId);
+
+                // A second pass finds the file already taken (same hash): no second job.
+                HotFolderProcessor.Instance.ProcessHotFolders();
+                System.Threading.Thread.Sleep(1000);
+                Assert.Single(Found(name));
+                JobLogic.Instance.DeleteJob(job.JobId, ref error);
+            }
+            finally
+            {
+                HotFolderProcessor.Instance.DeleteHotFolder(watched);
+                JobLogic.Instance.DeleteHotFolder(hotFolderId, ref error);
+                ProfileTemplateLogic.Instance.DeleteTemplateAndTemplateBranches(templateId, ref error);
+            }
+        }
+
+        [Fact]
+        public void AnXjcfFileDroppedInTheXjcfFolderBecomesAJob()
+        {
+            string template = "Xjcf tpl " + Guid.NewGuid().ToString("N").Substring(0, 8);
+            int templateId = SaveTemplate(template);
+            string root = Path.Combine(Folder, "containers");
+            TestDatabase.SetAppSetting("DefaultContainerPath", root);
+            string name = "x" + Guid.NewGuid().ToString("N").Substring(0, 6) + ".wav";
+            string media = Path.Combine(Folder, name);
+            File.Copy(MediaFile("xjcf.wav"), media);
+            string error = string.Empty;
+            try
+            {
+                xJCFProcessor.Instance.Start();
+                var control = new IXMEBEX.Aurora.Shared.Jobs.xJCF { Id = "1", Username = "admin", Password = "admin", SourcePath = media, Template = template, CreateDate = DateTime.Now };
+                control.Write(Path.Combine(xJCFProcessor.xJCFRoot, "drop.xjcf"));
+
+                // The watcher waits 10 s for the writer to finish, then files a copy in InQueue.
+                Assert.True(Wait(() => File.Exists(Path.Combine(xJCFProcessor.InQueuePath, "drop.xjcf")), 30));
+                JobContract job = Found(name).Single();
+                Assert.Equal(template, job.JobTemplateContract.Name);
+                Assert.False(File.Exists(Path.Combine(xJCFProcessor.xJCFRoot, "drop.xjcf")));
+                JobLogic.Instance.DeleteJob(job.JobId, ref error);
+            }
+            finally
+            {
                 ProfileTemplateLogic.Instance.DeleteTemplateAndTemplateBranches(templateId, ref error);
             }
         }

@@ -32,9 +32,7 @@ namespace Aurora.Tests
         {
             this.unit = unit;
             TestDatabase.Use();
-            reports = Path.Combine(unit.Folder, "master-reports");
-            Directory.CreateDirectory(reports);
-            TestDatabase.SetAppSetting("ReportPath", reports + "/");
+            reports = TestDatabase.ReportPath;
             TestDatabase.SetAppSetting("SlaveListenerPort", "0");
             TestDatabase.SetAppSetting("SlaveListenerTimeout", "10000");
             TestDatabase.SetAppSetting("NetSendAlertMessage", "OFF");

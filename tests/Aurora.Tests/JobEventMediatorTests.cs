@@ -12,10 +12,8 @@ namespace Aurora.Tests
         {
             // The master's result analytics (017) listens too once it exists and indexes the
             // report folder of each job named, so the jobs named here have (empty) report folders.
-            string reports = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "aurora-events-" + Guid.NewGuid().ToString("N"));
-            System.IO.Directory.CreateDirectory(System.IO.Path.Combine(reports, "no listener yet"));
-            System.IO.Directory.CreateDirectory(System.IO.Path.Combine(reports, "42"));
-            TestDatabase.SetAppSetting("ReportPath", reports);
+            System.IO.Directory.CreateDirectory(System.IO.Path.Combine(TestDatabase.ReportPath, "no listener yet"));
+            System.IO.Directory.CreateDirectory(System.IO.Path.Combine(TestDatabase.ReportPath, "42"));
             JobEventMediator mediator = JobEventMediator.GetInstance();
             mediator.OnReportCreated(this, "no listener yet");
 

@@ -26,6 +26,13 @@ namespace Aurora.Tests
 
         public static readonly string ConnectionString = "Server=" + Host + ";Database=dbo;User ID=aurora;Password=aurora";
 
+        /// <summary>
+        /// The master's report folder (appSetting ReportPath) for the whole run: jobs' reports
+        /// land there and the result analytics index reads them from there, also after the test
+        /// that made a job has ended.
+        /// </summary>
+        public static readonly string ReportPath = Path.Combine(Path.GetTempPath(), "aurora-reports-" + Guid.NewGuid().ToString("N"));
+
         private static readonly object started = Start();
 
         private static object Start()
@@ -42,6 +49,8 @@ namespace Aurora.Tests
                 Assert.Equal(0, process.ExitCode);
             }
             SetAppSetting("ConnectionString", ConnectionString);
+            Directory.CreateDirectory(ReportPath);
+            SetAppSetting("ReportPath", ReportPath + "/");
             return dir;
         }
 

@@ -69,7 +69,7 @@ namespace IXMEBEX.Aurora.MasterController.Business.External
                     // Copies are written into subfolders under the watched folder. Leaving
                     // subfolders unwatched keeps those copies from being picked up again.
                     _xJCFWatcher.IncludeSubdirectories = false;
-                    _xJCFWatcher.Path = Path.Combine(ConfigurationManager.AppSettings["DefaultContainerPath"], "xjcf");
+                    _xJCFWatcher.Path = xJCFRoot;
                     _xJCFWatcher.Created += new FileSystemEventHandler(_xJCFWatcher_Created);
                 }
                 return _xJCFWatcher;

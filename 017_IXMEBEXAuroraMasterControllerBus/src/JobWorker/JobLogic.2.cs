@@ -714,7 +714,7 @@ namespace IXMEBEX.Aurora.MasterController.Business.JobWorker
                                 {
                                     if (dir.Length > 0)
                                     {
-                                        mediaInfoFile = dir + '\\' + file;
+                                        mediaInfoFile = dir + Path.DirectorySeparatorChar + file;
                                         container.Container = mediaInfoFile;
                                     }
                                     else
