@@ -109,5 +109,139 @@ namespace Aurora.Tests
                 }
             }
         }
+
+        [Fact]
+        public void AUnitAddedThroughSlaveConnectionThatDoesNotAnswerIsUnavailable()
+        {
+            var listener = new System.Net.Sockets.TcpListener(System.Net.IPAddress.Loopback, 0);
+            listener.Start();
+            int closedPort = ((System.Net.IPEndPoint)listener.LocalEndpoint).Port;
+            listener.Stop();
+            var connection = new SlaveConnection();
+            string error = string.Empty;
+            int id = connection.AddSlave(new SlaveContract { HostName = "127.0.0.1", PortNumber = closedPort, ProtocolName = "tcp", ServiceName = "AuroraVerifier", IsActive = true }, ref error);
+            Assert.True(id > 0, error);
+            try
+            {
+                // SlaveConnection's timer: a pass of TryConnect over the unit.
+                SlaveConnection.slaveDictionary[id].TryConnect();
+                Assert.Equal("Unavailable", SlaveConnection.GetSlavesForGrid(ref error)[id].Status);
+                Assert.False(SlaveConnection.GetSlaves(ref error).ContainsKey(id));
+                string again = string.Empty;
+                Assert.Equal(0, connection.AddSlave(new SlaveContract { HostName = "127.0.0.1", PortNumber = closedPort, ProtocolName = "tcp", IsActive = true }, ref again));
+                Assert.Equal("Slave already exist", again);
+            }
+            finally
+            {
+                Assert.True(connection.Remove(id, ref error), error);
+            }
+        }
+
+        [Fact]
+        public void SmtpSettingsAreSavedAndATestEmailReachesTheServer()
+        {
+            using (var server = new TestSmtpServer())
+            {
+                // Authentication 1 (user name and password, none given here): Mono's SmtpClient has
+                // no default (Windows) credentials, type 0.
+                string error = string.Empty;
+                Assert.True(IXMEBEX.Aurora.MasterController.Business.JobWorker.JobLogic.Instance.SaveSMTPInfo("127.0.0.1", "aurora@aurora.test", server.Port.ToString(), 1, "", "", 0, "%JOB_ID%", ref error), error);
+                string host = null, from = null, port = null, user = null, password = null, subject = null;
+                byte authentication = 9, connectionType = 9;
+                Assert.True(IXMEBEX.Aurora.MasterController.Business.JobWorker.JobLogic.Instance.GetSMTPInfo(ref host, ref from, ref port, ref authentication, ref user, ref password, ref connectionType, ref subject));
+                Assert.Equal("aurora@aurora.test", from);
+                Assert.Equal(server.Port.ToString(), port);
+                Assert.Equal(1, authentication);
+                Assert.Equal(0, connectionType);
+
+                Assert.True(CommonLogic.Instance.SendTestEmail("qa@aurora.test"));
+                Assert.Contains("RCPT TO:<qa@aurora.test>", server.Transcript);
+                Assert.Contains("test e-mail", server.Transcript);
+            }
+        }
+
+        /// <summary>
+        /// An SMTP server of the test's own on 127.0.0.1 that accepts one message and keeps what
+        /// the client sent.
+        /// </summary>
+        private sealed class TestSmtpServer : System.IDisposable
+        {
+            private readonly System.Net.Sockets.TcpListener listener = new System.Net.Sockets.TcpListener(System.Net.IPAddress.Loopback, 0);
+            private readonly System.Text.StringBuilder transcript = new System.Text.StringBuilder();
+            private readonly System.Threading.Thread thread;
+
+            public TestSmtpServer()
+            {
+                listener.Start();
+                thread = new System.Threading.Thread(Serve) { IsBackground = true };
+                thread.Start();
+            }
+
+            public int Port
+            {
+                get { return ((System.Net.IPEndPoint)listener.LocalEndpoint).Port; }
+            }
+
+            public string Transcript
+            {
+                get { lock (transcript) { return transcript.ToString(); } }
+            }
+
+            private void Serve()
+            {
+                try
+                {
+                    using (var client = listener.AcceptTcpClient())
+                    using (var stream = client.GetStream())
+                    using (var reader = new StreamReader(stream))
+                    using (var writer = new StreamWriter(stream) { AutoFlush = true, NewLine = "\r\n" })
+                    {
+                        writer.WriteLine("220 test ESMTP");
+                        bool data = false;
+                        string line;
+                        while ((line = reader.ReadLine()) != null)
+                        {
+                            lock (transcript)
+                            {
+                                transcript.AppendLine(line);
+                            }
+                            if (data)
+                            {
+                                if (line == ".")
+                                {
+                                    data = false;
+                                    writer.WriteLine("250 queued");
+                                }
+                                continue;
+                            }
+                            string command = line.Length >= 4 ? line.Substring(0, 4).ToUpperInvariant() : line;
+                            if (command == "DATA")
+                            {
+                                data = true;
+                                writer.WriteLine("354 go on");
+                            }
+                            else if (command == "QUIT")
+                            {
+                                writer.WriteLine("221 bye");
+                                break;
+                            }
+                            else
+                            {
+                                writer.WriteLine("250 OK");
+                            }
+                        }
+                    }
+                }
+                catch (System.Exception)
+                {
+                }
+            }
+
+            public void Dispose()
+            {
+                listener.Stop();
+                thread.Join(5000);
+            }
+        }
     }
 }

@@ -127,6 +127,8 @@ namespace Aurora.Tests
             finally
             {
                 SlaveConnection.slaveDictionary.Remove(slave.Id);
+                // As JobService deletes a job: its reports leave the analytics index too.
+                CommonLogic.Instance.DeleteReportIndexUsingJobId(job.JobId.ToString());
                 JobLogic.Instance.DeleteCompletedJob(job.JobId, ref error, ((int)JobLogic.Instance.GetJobStatus(job.JobId)).ToString());
                 IXMEBEX.Aurora.MasterController.Business.ProfileWorker.TemplateLogic.Instance.DeleteTemplateAndTemplateBranches(templateId, ref error);
             }

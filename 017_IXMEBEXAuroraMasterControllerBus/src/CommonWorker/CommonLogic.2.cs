@@ -4,7 +4,9 @@ using System.Configuration;
 using System.Diagnostics;
 using System.IO;
 using System.Xml;
+using IXMEBEX.Aurora.MasterController.Business.JobWorker;
 using IXMEBEX.Aurora.MasterController.Business.Properties;
+using IXMEBEX.Aurora.MasterController.Business.SMTP;
 using IXMEBEX.Aurora.MasterController.Data.CommonProvider;
 using IXMEBEX.Aurora.MasterController.Data.JobProvider;
 using IXMEBEX.Aurora.Shared.Errors;
@@ -515,6 +517,31 @@ namespace IXMEBEX.Aurora.MasterController.Business.CommonWorker
                 info["JobName"] = CeriTalkProcess.Instance.GetIxtavikJobNameByAuroraJob(auroraJobId);
             }
             return info;
+        }
+
+        /// <summary>
+        /// Sends a test e-mail to the address through the stored SMTP settings; false (logged)
+        /// when none are stored or the server refuses it.
+        /// </summary>
+        public bool SendTestEmail(string toEmailAddress)
+        {
+            string server = string.Empty, from = string.Empty, port = string.Empty, user = string.Empty, password = string.Empty, subjectFormat = string.Empty;
+            byte authenticationType = 0, connectionType = 0;
+            try
+            {
+                if (!JobLogic.Instance.GetSMTPInfo(ref server, ref from, ref port, ref authenticationType, ref user, ref password, ref connectionType, ref subjectFormat))
+                {
+                    return false;
+                }
+                new MailSender().SendEmail(new List<string> { toEmailAddress }, new List<string>(), new List<string>(), from, Resource.Product + " test e-mail",
+                    "This is a test e-mail from " + Resource.Product + ": the SMTP settings work.", server, port, new List<string>(), authenticationType, user, password, connectionType);
+                return true;
+            }
+            catch (Exception ex)
+            {
+                EventLogger.WriteToEventLog("Test e-mail to " + toEmailAddress + " failed: " + ex.Message, "Master Controller Business", EventLogEntryType.Error, Resource.EventViewerFolder);
+                return false;
+            }
         }
 
         /// <summary>
