@@ -7,6 +7,7 @@ using IXMEBEX.Aurora.MasterController.Business.DataContracts.Template;
 using IXMEBEX.Aurora.MasterController.Business.External;
 using IXMEBEX.Aurora.MasterController.Business.JobWorker;
 using IXMEBEX.Aurora.MasterController.Business.ProfileWorker;
+using IXMEBEX.Aurora.MasterController.Business.ReportWorker;
 using IXMEBEX.Aurora.Shared.CommonUtility;
 using ProfileTemplateLogic = IXMEBEX.Aurora.MasterController.Business.ProfileWorker.TemplateLogic;
 using Xunit;
@@ -241,6 +242,73 @@ namespace Aurora.Tests
             finally
             {
                 ProfileTemplateLogic.Instance.DeleteTemplateAndTemplateBranches(templateId, ref error);
+            }
+        }
+
+        /// <summary>
+        /// A job that ended on the given day with its report (the given report body) in the
+        /// master's report folder, added on the day given.
+        /// </summary>
+        internal static long CompletedJob(string name, DateTime added, DateTime ended, string reportBody)
+        {
+            string error = string.Empty;
+            long id = 0;
+            var job = new JobContract { UserId = 1, ContainerPath = Folder, ContainerName = name, JobAdded = added, JobStreams = new List<StreamContract>() };
+            Assert.True(JobLogic.Instance.SaveJob(job, ref id, ref error), error);
+            JobQueueProcess.Instance.DeleteJobInQueue(id);
+            Assert.True(JobLogic.Instance.UpdateJob(id, null, ended.AddMinutes(-5), ended, (long)JobStatus.CompleteWithErrors, false, 2, 0, TestDatabase.ReportPath + "/", null, "unit", ref error), error);
+            string folder = Path.Combine(TestDatabase.ReportPath, id.ToString());
+            Directory.CreateDirectory(folder);
+            File.WriteAllText(Path.Combine(folder, "Report.xml"), "<AuroraReport><JobInfo JobId='" + id + "' Filepath='" + name + "'/>" + reportBody + "</AuroraReport>");
+            return id;
+        }
+
+        [Fact]
+        public void ScheduledDeletionRemovesOldJobsWithTheirReportsAndBacksThemUp()
+        {
+            long old = CompletedJob("old.mxf", DateTime.Now.AddDays(-40), DateTime.Now.AddDays(-40), "");
+            long recent = CompletedJob("recent.mxf", DateTime.Now, DateTime.Now, "");
+            string backup = Path.Combine(Folder, "backup-" + Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(backup);
+            string error = string.Empty;
+
+            // As ScheduleJobDeletion runs it each day: jobs older than 30 days, reports deleted
+            // after a zip backup.
+            JobLogic.Instance.ScheduledDeletionOfOlderJobs(30, true, true, backup);
+
+            Assert.Null(JobLogic.Instance.GetJobInfo(old));
+            Assert.False(Directory.Exists(Path.Combine(TestDatabase.ReportPath, old.ToString())));
+            using (var zip = Ionic.Zip.ZipFile.Read(Directory.GetFiles(backup, "AuroraBackup *.zip").Single()))
+            {
+                Assert.Contains(zip.Entries, e => e.FileName.StartsWith(old + "/") && e.FileName.EndsWith("Report.xml"));
+            }
+            Assert.NotNull(JobLogic.Instance.GetJobInfo(recent));
+            JobLogic.Instance.DeleteCompletedJob(recent, ref error, ((int)JobStatus.CompleteWithErrors).ToString());
+        }
+
+        [Fact]
+        public void TheTrendChartSumsTheFindingsOfTheJobsOfADay()
+        {
+            DateTime day = new DateTime(2001, 2, 3, 14, 0, 0);
+            long first = CompletedJob("trend1.mxf", day, day, "<Errors><Error Id='E4' Count='2'/></Errors><Warnings><Warning Id='W9' Count='1'/></Warnings>");
+            long second = CompletedJob("trend2.mxf", day, day.AddHours(1), "<Errors><Error Id='E4' Count='3'/></Errors>");
+            string error = string.Empty;
+            try
+            {
+                // As TrendChartReportProcessor runs it each night for the day before.
+                ReportLogic.Instance.CalculateReportForDate(day.Date);
+
+                List<TrendChartContract> chart = ReportLogic.Instance.GetTrendChartsReport(day.Date, day.Date);
+                TrendChartContract e4 = chart.Single(c => c.TestId.EndsWith(" - E4"));
+                Assert.Equal(5, e4.Errors);
+                Assert.Equal("Unknown Test Id - E4", e4.TestId);
+                Assert.Equal(1, chart.Single(c => c.TestId.EndsWith(" - W9")).Warnings);
+                Assert.Empty(ReportLogic.Instance.GetTrendChartsReport(day.Date.AddDays(1), day.Date.AddDays(1)));
+            }
+            finally
+            {
+                JobLogic.Instance.DeleteCompletedJob(first, ref error, ((int)JobStatus.CompleteWithErrors).ToString());
+                JobLogic.Instance.DeleteCompletedJob(second, ref error, ((int)JobStatus.CompleteWithErrors).ToString());
             }
         }
     }

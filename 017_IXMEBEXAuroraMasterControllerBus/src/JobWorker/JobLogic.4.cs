@@ -648,7 +648,7 @@ namespace IXMEBEX.Aurora.MasterController.Business.JobWorker
                         {
                             //Create Temp Report Backup Folder under %Temp%\AuroraBackup \reportFolderPath
                             String reportsForBackupFolder = System.Environment.GetEnvironmentVariable("TEMP");
-                            if (String.IsNullOrEmpty(reportsForBackupFolder)) { reportsForBackupFolder = @"C:\Temp"; }
+                            if (String.IsNullOrEmpty(reportsForBackupFolder)) { reportsForBackupFolder = Path.GetTempPath(); }
                             reportsForBackupFolder = Path.Combine(reportsForBackupFolder, "AuroraBackup");
                             if (Directory.Exists(reportsForBackupFolder))
                             {
