@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using IXMEBEX.Aurora.MasterController.Business.DataContracts;
+using IXMEBEX.Aurora.MasterController.Business.DataContracts.APIIxtavik;
 using IXMEBEX.Aurora.MasterController.Business.DataContracts.Template;
 using IXMEBEX.Aurora.MasterController.Business.External;
 using IXMEBEX.Aurora.MasterController.Business.JobWorker;
@@ -309,6 +310,41 @@ namespace Aurora.Tests
             {
                 JobLogic.Instance.DeleteCompletedJob(first, ref error, ((int)JobStatus.CompleteWithErrors).ToString());
                 JobLogic.Instance.DeleteCompletedJob(second, ref error, ((int)JobStatus.CompleteWithErrors).ToString());
+            }
+        }
+
+        [Fact]
+        public void CeriTalkCreatesAMediaSetAndAJobAndReportsIt()
+        {
+            string template = "Ceri tpl " + Guid.NewGuid().ToString("N").Substring(0, 8);
+            int templateId = SaveTemplate(template);
+            string set = "set-" + Guid.NewGuid().ToString("N").Substring(0, 8);
+            string jobName = "job-" + Guid.NewGuid().ToString("N").Substring(0, 8);
+            string media = MediaFile("ceri" + Guid.NewGuid().ToString("N").Substring(0, 6) + ".wav");
+            string error;
+            long setId, fileId;
+            Assert.Equal(0, CeriTalkLogic.Instance.CreateMediaSet(set, out setId, out error));
+            Assert.Equal(0, CeriTalkLogic.Instance.AddMediaFilesToMediaSet(setId, media, out fileId, out error));
+            Assert.Contains(set, CeriTalkLogic.Instance.GetMediaSets().GetMediaSetsResponse1);
+
+            Assert.True(CeriTalkLogic.Instance.CreateJob(jobName, set, template, null, null, null));
+            long auroraJobId = CeriTalkLogic.Instance.GetAuroraJobIdByIxtavikJobName(jobName);
+            try
+            {
+                JobContract job = JobLogic.Instance.GetJobInfo(auroraJobId);
+                Assert.Equal(Path.GetFileName(media), job.ContainerName);
+                GetJobStatusResponse status = CeriTalkLogic.Instance.GetJobStatus(jobName);
+                Assert.Equal(jobStatusType.waiting, status.status);
+                Assert.Contains(CeriTalkLogic.Instance.GetIxtavikJobNames(null, null, null).Cast<string>(), n => n == jobName);
+                // A second job on the same media set is refused.
+                Assert.ThrowsAny<Exception>(() => CeriTalkLogic.Instance.CreateJob(jobName + "b", set, template, null, null, null));
+            }
+            finally
+            {
+                string message = string.Empty;
+                JobLogic.Instance.DeleteJob(auroraJobId, ref message);
+                CeriTalkLogic.Instance.deleteMediaSetByName(set, out message);
+                ProfileTemplateLogic.Instance.DeleteTemplateAndTemplateBranches(templateId, ref message);
             }
         }
     }
