@@ -347,5 +347,25 @@ namespace Aurora.Tests
                 ProfileTemplateLogic.Instance.DeleteTemplateAndTemplateBranches(templateId, ref message);
             }
         }
+
+        [Fact]
+        public void ASmartTemplatePicksItsBranchFromTheFilesProperties()
+        {
+            string xml = "<SmartTemplate>" +
+                "<UseTemplate name='Video branch'><Condition parameter='Container Video Program Count' operator='GT' value='0' streamPID='ANY'/></UseTemplate>" +
+                "<UseTemplate name='Audio branch'><And><Condition parameter='File Extension' operator='EQ' value='wav' streamPID='ANY'/>" +
+                "<Condition parameter='Container Audio Program Count' operator='EQ' value='1' streamPID='ANY'/></And></UseTemplate>" +
+                "<OtherwizeMoveContainer name='/srv/unknown'/></SmartTemplate>";
+            string nodeType, controlFlow;
+
+            // As the queue resolves a job's smart template before it starts the job.
+            Assert.Equal("Audio branch", new IXMEBEX.Aurora.MasterController.Business.SmartTemplate.SmartTemplateProcessor(xml, MediaFile("smart.wav")).GetActualTemplateName(out nodeType, out controlFlow));
+            Assert.Equal("UseTemplate", nodeType);
+
+            string text = Path.Combine(Folder, "smart.txt");
+            File.WriteAllText(text, "not media");
+            Assert.Equal("/srv/unknown", new IXMEBEX.Aurora.MasterController.Business.SmartTemplate.SmartTemplateProcessor(xml, text).GetActualTemplateName(out nodeType, out controlFlow));
+            Assert.Equal("OtherwizeMoveContainer", nodeType);
+        }
     }
 }
