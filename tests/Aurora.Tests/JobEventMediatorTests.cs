@@ -10,6 +10,10 @@ namespace Aurora.Tests
         [Fact]
         public void ReportCreatedReachesEachListenerWithTheJobId()
         {
+            // The master's result analytics (017) listens too once it exists and indexes the
+            // report folder of each job named, so the jobs named here have (empty) report folders.
+            System.IO.Directory.CreateDirectory(System.IO.Path.Combine(TestDatabase.ReportPath, "no listener yet"));
+            System.IO.Directory.CreateDirectory(System.IO.Path.Combine(TestDatabase.ReportPath, "42"));
             JobEventMediator mediator = JobEventMediator.GetInstance();
             mediator.OnReportCreated(this, "no listener yet");
 

@@ -13,7 +13,7 @@ namespace IXMEBEX.Aurora.MasterController.Business.CommonWorker
     /// Master-wide settings kept in the database (quarantine, file selector, XML/PDF output,
     /// custom resources) and this master's identity as the WCF host stamps it on the units.
     /// </summary>
-    public class CommonLogic
+    public partial class CommonLogic
     {
         /// <summary>
         /// This master's name, first IPv4 address and host name, set when the host starts; a unit
@@ -622,6 +622,16 @@ namespace IXMEBEX.Aurora.MasterController.Business.CommonWorker
         public string GetDefaultReportPath()
         {
             return GetSystemConfigurationProperty("ReportPath");
+        }
+
+        /// <summary>
+        /// The shared (UNC) name of a local folder, so units reach it; the path itself when it is
+        /// not inside a share.
+        /// </summary>
+        public string GetUNCPath(string path)
+        {
+            string unc = string.IsNullOrEmpty(path) ? string.Empty : IXMEBEX.Aurora.Shared.UNCPath.GetUncFromLocal(path);
+            return string.IsNullOrEmpty(unc) ? path : unc;
         }
 
         /// <summary>

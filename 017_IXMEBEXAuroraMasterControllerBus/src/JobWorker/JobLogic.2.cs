@@ -4,11 +4,7 @@ using IXMEBEX.Aurora.MasterController.Business.DataContracts.Settings;
 using IXMEBEX.Aurora.MasterController.Business.Properties;
 using IXMEBEX.Aurora.MasterController.Data.JobProvider;
 using IXMEBEX.Aurora.Shared;
-using IXMEBEX.Aurora.Shared.Crypting;
-using IXMEBEX.Aurora.Shared.DataContracts.v5;
 using IXMEBEX.Aurora.Shared.Errors;
-using IXMEBEX.Aurora.Shared.SchedulingContracts;
-using IXMEBEX.Aurora.Shared.StreamContracts;
 using MediaStreams;
 using System;
 using System.Collections.Concurrent;
@@ -718,7 +714,7 @@ namespace IXMEBEX.Aurora.MasterController.Business.JobWorker
                                 {
                                     if (dir.Length > 0)
                                     {
-                                        mediaInfoFile = dir + '\\' + file;
+                                        mediaInfoFile = dir + Path.DirectorySeparatorChar + file;
                                         container.Container = mediaInfoFile;
                                     }
                                     else
