@@ -67,7 +67,13 @@ namespace Aurora.Tests
         public void MasterAndUnitEventLogEntriesShow()
         {
             string message = "Queue process started " + Guid.NewGuid();
-            // As the master's Controller writes them (018), into the log the tray reads.
+            // As the master's Controller writes them (018), into the log the tray reads. In the
+            // master, 018 registers this source first; a business test may have registered it
+            // with 017's log, so it starts over as the master does.
+            if (EventLog.SourceExists("Master Controller Service") && EventLog.LogNameFromSourceName("Master Controller Service", ".") != "Aurora")
+            {
+                EventLog.DeleteEventSource("Master Controller Service");
+            }
             EventLogger.WriteToEventLog(message, "Master Controller Service", EventLogEntryType.Information, "Aurora");
             using (var form = new AuroraTrayForm())
             {
