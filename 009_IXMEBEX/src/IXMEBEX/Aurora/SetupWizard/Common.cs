@@ -41,7 +41,8 @@ namespace IXMEBEX.Aurora.SetupWizard
                 var serviceOperations = new System.Diagnostics.Process();
                 serviceOperations.StartInfo.UseShellExecute = false;
                 serviceOperations.StartInfo.CreateNoWindow = true;
-                serviceOperations.StartInfo.FileName = "CheckForUpdate.exe";
+                // Beside this exe, where Windows looks first; Mono looks only on the PATH.
+                serviceOperations.StartInfo.FileName = System.IO.Path.Combine(System.IO.Path.GetDirectoryName(typeof(Common).Assembly.Location), "CheckForUpdate.exe");
 
                 serviceOperations.Start();
                 // Blocks the calling thread until the checker exits.

@@ -1,10 +1,10 @@
 using System;
 using System.Collections;
-using System.Data.SqlClient;
 using System.IO;
 using System.Text.RegularExpressions;
 using IXMEBEX.Aurora.Shared.Errors;
 using IXMEBEX.Aurora.SetupWizard.Properties;
+using MySqlConnector;
 
 namespace IXMEBEX.Aurora.SetupWizard
 {
@@ -143,7 +143,7 @@ namespace IXMEBEX.Aurora.SetupWizard
         /// <returns></returns>
         public static string GetLogin(string connectionString)
         {
-            // Rebuilds the connection string with database=master, so connecting does not depend
+            // Rebuilds the connection string with database=information_schema (MariaDB's catalog), so connecting does not depend
             // on the target database existing. The key must be exactly lowercase "database" after
             // trimming; other keys pass through unchanged. Every part gets a ';' appended, so an
             // input ending in ';' comes out ending in ';;'.
@@ -156,7 +156,7 @@ namespace IXMEBEX.Aurora.SetupWizard
                 string[] param1 = param.Split(prmSep);
                 if ((param1[0] != null) && (param1[0].Trim() == "database"))
                 {
-                    con = con + "database" + "=" + "master" + ";";
+                    con = con + "database" + "=" + "information_schema" + ";";
                 }
                 else
                 {
@@ -175,7 +175,7 @@ namespace IXMEBEX.Aurora.SetupWizard
         /// <param name="old_version">The old_version.</param>
         /// <param name="current_version">The current_version.</param>
         /// <returns></returns>
-        private static bool ExecuteSql(SqlConnection sqlCon, string _databasename, string option, string old_version,
+        private static bool ExecuteSql(MySqlConnection sqlCon, string _databasename, string option, string old_version,
             string current_version, ref string errMsg)
         {
             EventLogger.WriteToEventLog("ExecuteSql>> " + option, "Controller Installer",
@@ -192,9 +192,8 @@ namespace IXMEBEX.Aurora.SetupWizard
             // lost.
             if (option == "Create")
             {
-                script = "USE [master]\n IF EXISTS (SELECT name FROM master.dbo.sysdatabases WHERE name ='" + QuoteLiteral(_databasename) +
-                                "') DROP DATABASE [" + QuoteIdentifier(_databasename) + "]\n GO\n\n CREATE DATABASE [" + QuoteIdentifier(_databasename) +
-                                "]\n GO \n\n SET NOCOUNT ON USE [" + QuoteIdentifier(_databasename) + "]\n GO \n\n";
+                script = "DROP DATABASE IF EXISTS [" + QuoteIdentifier(_databasename) + "]\n GO\n\n CREATE DATABASE [" + QuoteIdentifier(_databasename) +
+                                "]\n GO \n\n USE [" + QuoteIdentifier(_databasename) + "]\n GO \n\n";
                 script = script + "\n" + GetScript("Install.txt", "", "");
             }
             else
@@ -221,8 +220,10 @@ namespace IXMEBEX.Aurora.SetupWizard
                 }
             }
 
+            // The MariaDB client's DELIMITER lines and "END //" ends (procedures.sql) end a batch as GO does.
+            script = Regex.Replace(script, "^DELIMITER\\s+\\S+[ \\t]*$|//[ \\t]*$", "\nGO\n", RegexOptions.IgnoreCase | RegexOptions.Multiline);
             sql = go.Split(script);
-            SqlCommand comm = sqlCon.CreateCommand();
+            MySqlCommand comm = sqlCon.CreateCommand();
             comm.Connection = sqlCon;
 
             foreach (string stSql in sql)
@@ -265,7 +266,7 @@ namespace IXMEBEX.Aurora.SetupWizard
         /// Executes the drop.
         /// </summary>
         /// <param name="sqlCon">The SQL connection.</param>
-        private static void ExecuteDrop(SqlConnection sqlCon)
+        private static void ExecuteDrop(MySqlConnection sqlCon)
         {
             // Drops the database named in the static databaseName, which is set by the last
             // Install call. The connection is reopened so the drop starts on a fresh session.
@@ -275,9 +276,9 @@ namespace IXMEBEX.Aurora.SetupWizard
             }
             sqlCon.Open();
 
-            SqlCommand comm = sqlCon.CreateCommand();
+            MySqlCommand comm = sqlCon.CreateCommand();
             comm.Connection = sqlCon;
-            string sql = " IF EXISTS (SELECT name FROM master.dbo.sysdatabases WHERE name ='" + QuoteLiteral(databaseName) + "') DROP DATABASE [" + QuoteIdentifier(databaseName) + "]\n";
+            string sql = " DROP DATABASE IF EXISTS [" + QuoteIdentifier(databaseName) + "]\n";
             comm.CommandText = sql;
             comm.CommandType = System.Data.CommandType.Text;
             comm.ExecuteNonQuery();
@@ -308,7 +309,7 @@ namespace IXMEBEX.Aurora.SetupWizard
                 conStr = GetLogin(connectionString);
                 EventLogger.WriteToEventLog("Install conStr=" + HidePassword(conStr), "Controller Installer",
                     System.Diagnostics.EventLogEntryType.Information, Resources.EventViewerFolder);
-                using (SqlConnection sqlCon = new SqlConnection(conStr))
+                using (MySqlConnection sqlCon = new MySqlConnection(conStr))
                 {
                     sqlCon.Open();
                     // GetScript is static and reads the static field, so the instance property is
@@ -373,7 +374,7 @@ namespace IXMEBEX.Aurora.SetupWizard
                 conStr = rc.Decrypt((byte[])savedState["conStr"]);
             }
 
-            using (SqlConnection sqlCon = new SqlConnection(conStr))
+            using (MySqlConnection sqlCon = new MySqlConnection(conStr))
             {
                 ExecuteDrop(sqlCon);
             }
