@@ -304,7 +304,7 @@ namespace IXMEBEX.Aurora.SetupWizard
 
             try
             {
-                // The name is read before conStr is rewritten to point at master.
+                // The name is read before conStr is rewritten to point at the catalog.
                 databaseName = GetDatabaseName(connectionString);
                 conStr = GetLogin(connectionString);
                 EventLogger.WriteToEventLog("Install conStr=" + HidePassword(conStr), "Controller Installer",
