@@ -11,6 +11,8 @@ using System.Runtime.Remoting.Channels;
 using System.Runtime.Remoting.Channels.Tcp;
 using System.Threading;
 using System.Xml;
+using IXMEBEX.Aurora.MasterController.Business;
+using IXMEBEX.Aurora.MasterController.Business.Entity;
 using IXMEBEX.Aurora.Shared.CommonUtility;
 using IXMEBEX.Aurora.SlaveController.Interfaces;
 using IXMEBEX.Aurora.SlaveController.Interfaces.Entity;
@@ -22,8 +24,8 @@ namespace Aurora.Tests
     /// <summary>
     /// A verification unit (021's exe under mono-service, in a folder of its own with its own
     /// port and working directory) as the master reaches it. Each call is made the way the
-    /// master's SlaveEntity, SlaveConnection and JobQueueProcess make it (017, not yet built:
-    /// these tests move onto SlaveEntity once it is).
+    /// master's SlaveEntity, SlaveConnection and JobQueueProcess make it (connecting and the
+    /// processors through 017's SlaveEntity itself).
     /// </summary>
     public sealed class VerifierFixture : IDisposable
     {
@@ -240,32 +242,45 @@ namespace Aurora.Tests
             return path;
         }
 
+        /// <summary>
+        /// 017's SlaveEntity for the unit, as SlaveConnection keeps it, after a TryConnect as the
+        /// master with the given MAC.
+        /// </summary>
+        private SlaveEntity ConnectEntity(string masterMac)
+        {
+            IXMEBEX.Aurora.MasterController.Business.CommonWorker.CommonLogic.masterMacAddress = masterMac;
+            IXMEBEX.Aurora.MasterController.Business.CommonWorker.CommonLogic.masterIpAddress = "127.0.0.1";
+            IXMEBEX.Aurora.MasterController.Business.CommonWorker.CommonLogic.masterFullyQualifiedHostName = "master.test";
+            var slave = new SlaveEntity { Id = 1, HostName = "127.0.0.1", PortNumber = unit.Port, ServiceName = "AuroraVerifier", ProtocolName = "tcp", IsActive = true };
+            slave.TryConnect();
+            return slave;
+        }
+
         [Fact]
         public void TheUnitAcceptsOnlyTheMasterThatConnectedFirst()
         {
-            IVerifier slave = Connect(MasterMac);
+            SlaveEntity slave = ConnectEntity(MasterMac);
 
-            Assert.NotNull(slave);
-            Assert.Null(Connect("MASTER-B"));
-            Assert.Equal(MasterMac, slave.MasterMacAddress);
-            Assert.Equal("127.0.0.1", slave.MasterIpAddress);
-            Assert.Equal("master.test", slave.MasterFullyQualifiedHostName);
-            Assert.Equal(Url, slave.SlaveIP);
+            Assert.Equal(ConnectionStatus.Connected, slave.Status);
+            Assert.Equal(ConnectionStatus.Unavailable, ConnectEntity("MASTER-B").Status);
+            Assert.Equal(MasterMac, slave.RemoteSlaveObject.MasterMacAddress);
+            Assert.Equal("127.0.0.1", slave.RemoteSlaveObject.MasterIpAddress);
+            Assert.Equal("master.test", slave.RemoteSlaveObject.MasterFullyQualifiedHostName);
+            Assert.Equal(Url, slave.RemoteSlaveObject.SlaveIP);
             Assert.Equal("Aurora Verifier", slave.GetSlaveServiceName());
         }
 
         [Fact]
         public void TheUnitReportsItsProcessors()
         {
-            IVerifier slave = Connect(MasterMac);
+            SlaveEntity slave = ConnectEntity(MasterMac);
 
-            List<IProcessorEntity> processors = slave.GetAvailableProcessors();
-
-            Assert.Equal(Environment.ProcessorCount, processors.Count);
-            Assert.Equal(processors.Count, processors.Select(p => p.ProcessorId).Distinct().Count());
-            Assert.All(processors, p => Assert.InRange(int.Parse(p.LoadPercentage), 0, 100));
+            Assert.Equal(Environment.ProcessorCount, slave.GetProcessorCount());
+            Assert.Equal(0, slave.GetProcessorsInUseCount());
+            Assert.Equal(slave.Procesors.Count, slave.Procesors.Select(p => p.ProcessorId).Distinct().Count());
+            Assert.All(slave.Procesors, p => Assert.InRange(int.Parse(p.LoadPercentage), 0, 100));
             // Without a valid licence the unit allows no VU, so the queue's gate stays closed.
-            Assert.Equal(0, slave.MaxAllowedProcessor);
+            Assert.Equal(0, slave.RemoteSlaveObject.MaxAllowedProcessor);
         }
 
         [Fact]
