@@ -24,7 +24,7 @@ export MONO_IOMAP=all
 packages=$(dotnet nuget locals global-packages -l | sed 's/^global-packages: //')
 runner="$packages/xunit.runner.console/2.9.3/tools/net48/xunit.console.exe"
 # The tray monitor's form (WinForms) needs a display: the runner gets an Xvfb of its own.
-xvfb-run -a mono "$runner" $(ls tests/*/bin/Debug/net48/*.Tests.dll) -noappdomain -xml "$results/results.xml"
+timeout 1800 xvfb-run -a mono "$runner" $(ls tests/*/bin/Debug/net48/*.Tests.dll) -noappdomain -xml "$results/results.xml"
 code=$?
 
 python3 - "$results/results.xml" "$code" <<'PY'

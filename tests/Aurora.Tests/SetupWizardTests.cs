@@ -120,9 +120,35 @@ namespace Aurora.Tests
             Assert.NotNull(Installation.GetAppNameGuid("Aurora Server Controller"));
         }
 
-        private static void RunMain()
+        /// <summary>
+        /// Runs the wizard's Main on a thread of its own, as a program's main thread, so its message
+        /// loop sees no window an earlier test left on the runner's thread; onThread runs there first.
+        /// </summary>
+        private static void RunMain(Action onThread = null)
         {
-            typeof(Installation).Assembly.GetType("IXMEBEX.Aurora.SetupWizard.Program").GetMethod("Main", BindingFlags.Static | BindingFlags.NonPublic).Invoke(null, null);
+            Exception failure = null;
+            var main = new System.Threading.Thread(() =>
+            {
+                try
+                {
+                    if (onThread != null)
+                    {
+                        onThread();
+                    }
+                    typeof(Installation).Assembly.GetType("IXMEBEX.Aurora.SetupWizard.Program").GetMethod("Main", BindingFlags.Static | BindingFlags.NonPublic).Invoke(null, null);
+                }
+                catch (Exception ex)
+                {
+                    failure = ex;
+                }
+            });
+            main.SetApartmentState(System.Threading.ApartmentState.STA);
+            main.Start();
+            main.Join();
+            if (failure != null)
+            {
+                throw failure;
+            }
         }
 
         /// <summary>
@@ -219,20 +245,23 @@ namespace Aurora.Tests
             }
 
             string caption = null;
-            var timer = new Timer { Interval = 200 };
-            timer.Tick += (sender, e) =>
-            {
-                Form box = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.Text == "Aurora Setup" && f.Modal);
-                if (box != null)
-                {
-                    caption = box.Text;
-                    box.Close();
-                }
-            };
-            timer.Start();
+            Timer timer = null;
             try
             {
-                RunMain();
+                RunMain(() =>
+                {
+                    timer = new Timer { Interval = 200 };
+                    timer.Tick += (sender, e) =>
+                    {
+                        Form box = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.Text == "Aurora Setup" && f.Modal);
+                        if (box != null)
+                        {
+                            caption = box.Text;
+                            box.Close();
+                        }
+                    };
+                    timer.Start();
+                });
             }
             finally
             {
