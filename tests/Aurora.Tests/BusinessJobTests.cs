@@ -200,7 +200,8 @@ namespace Aurora.Tests
                 JobContract job = Found(name)[0];
                 Assert.Equal(template, job.JobTemplateContract.Name);
                 Assert.True(job.xJCF);
-                Assert.Contains(JobLogic.Instance.GetHotFolderJobs(watched, templateId), j => j.Key == job.JobId);
+                // The pass records its item after it has queued the job.
+                Assert.True(Wait(() => JobLogic.Instance.GetHotFolderJobs(watched, templateId).ContainsKey(job.JobId), 20));
 
                 // A second pass finds the file already taken (same hash): no second job.
                 HotFolderProcessor.Instance.ProcessHotFolders();

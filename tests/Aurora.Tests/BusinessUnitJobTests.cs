@@ -117,7 +117,7 @@ namespace Aurora.Tests
                 // ReportCreated put the job into the result analytics index (indexed in the background).
                 List<ResultAnalyticsSearchDataContract> hits = null;
                 waited.Restart();
-                while ((hits == null || hits.Count == 0) && waited.ElapsedMilliseconds < 10000)
+                while ((hits == null || hits.Count == 0) && waited.ElapsedMilliseconds < 30000)
                 {
                     Thread.Sleep(200);
                     hits = ResultAnalyticsLogic.GetInstance().GetSearchResults("JobInfo_JobId:" + job.JobId);

@@ -15,6 +15,9 @@ namespace Aurora.Tests
     {
         public readonly string Folder = Path.Combine(Path.GetTempPath(), "aurora-analytics-" + Guid.NewGuid().ToString("N"));
 
+        // The process's index folder before this fixture's, given back when it is done.
+        private readonly string previousIndexFolder = IXMEBEX.Aurora.LuceneLibrary.GetLucene._luceneDir;
+
         public ReportIndexFixture()
         {
             WriteJob("1001", "2024-03-01 10:00:00", "<Errors UniqueCount='1' InstanceCount='3'><Error Id='E17' Name='Freeze' Count='3'/></Errors>");
@@ -23,6 +26,7 @@ namespace Aurora.Tests
             // 017's result analytics may have fixed 016's index folder first (at the location
             // stored for the master); constructing one sets the process's folder to this one.
             new IXMEBEX.Aurora.LuceneLibrary.GetLucene(IndexFolder);
+            ForgetQuery();
             Index();
         }
 
@@ -59,8 +63,19 @@ namespace Aurora.Tests
                 "<Streams><StreamInfo StreamCode='1' StreamType='Video' FWidth='1920' FHeight='1080'/></Streams></AuroraReport>");
         }
 
+        /// <summary>
+        /// 026's Query keeps the index folder of its first use for the process; the next use after
+        /// this starts it anew with its own folder.
+        /// </summary>
+        private static void ForgetQuery()
+        {
+            typeof(Query).GetField("_Instance", System.Reflection.BindingFlags.Static | System.Reflection.BindingFlags.NonPublic).SetValue(null, null);
+        }
+
         public void Dispose()
         {
+            IXMEBEX.Aurora.LuceneLibrary.GetLucene._luceneDir = previousIndexFolder;
+            ForgetQuery();
             Directory.Delete(Folder, true);
         }
     }
