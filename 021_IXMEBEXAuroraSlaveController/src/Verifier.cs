@@ -240,7 +240,8 @@ namespace IXMEBEX.Aurora.SlaveController
         {
             for (int i = 0; i < loadCounters.Count; i++)
             {
-                processors[i].LoadPercentage = ((int)loadCounters[i].NextValue()).ToString();
+                // Mono's counter can dip just below 0 or above 100 between two samples
+                processors[i].LoadPercentage = Math.Min(100, Math.Max(0, (int)loadCounters[i].NextValue())).ToString();
             }
             return processors;
         }

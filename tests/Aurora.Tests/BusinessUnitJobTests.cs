@@ -114,10 +114,11 @@ namespace Aurora.Tests
                 IXMEBEX.Aurora.Shared.Reports.BriefReport brief = ReportLogic.Instance.GetBriefReport(job.JobId.ToString());
                 Assert.Equal(JobStatus.CompleteNoErrorsOrWarnings.ToString(), brief.JobStatus);
 
-                // ReportCreated put the job into the result analytics index (indexed in the background).
+                // ReportCreated put the job into the result analytics index (indexed in the background;
+                // while an earlier index run holds the gate, the logic's one-minute timer retries).
                 List<ResultAnalyticsSearchDataContract> hits = null;
                 waited.Restart();
-                while ((hits == null || hits.Count == 0) && waited.ElapsedMilliseconds < 30000)
+                while ((hits == null || hits.Count == 0) && waited.ElapsedMilliseconds < 75000)
                 {
                     Thread.Sleep(200);
                     hits = ResultAnalyticsLogic.GetInstance().GetSearchResults("JobInfo_JobId:" + job.JobId);
