@@ -5,6 +5,7 @@
 set -uo pipefail
 cd "$(dirname "$0")/.."
 bash stubs/AudioFingerprint/build.sh || { echo "0 passed, 1 failed"; exit 1; }
+bash stubs/AudioServiceMap/build.sh || { echo "0 passed, 1 failed"; exit 1; }
 dotnet build Aurora.sln -nologo -v q -clp:NoSummary || { echo "0 passed, 1 failed"; exit 1; }
 # The tests that need the database start it through the same script; starting it here first
 # shows a failing start before any test runs.
