@@ -261,7 +261,7 @@ namespace AuroraProfile.QCTests
 
         private decimal idField;
 
-        private SubtestExclude excludeField;
+        private string excludeField; // its values are not known here
 
         private bool excludeFieldSpecified;
 
@@ -387,7 +387,7 @@ namespace AuroraProfile.QCTests
         }
 
         [System.Xml.Serialization.XmlAttributeAttribute()]
-        public SubtestExclude Exclude
+        public string Exclude
         {
             get
             {

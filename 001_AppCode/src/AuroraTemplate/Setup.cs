@@ -1,5 +1,10 @@
+// Attributes whose values no code here names are typed string; their enums are not known.
 namespace AuroraTemplate {
     using System.Xml.Serialization;
+    // A setup's rolls and subtests have the shapes of the QC-tests profile's.
+    using Subtest = AuroraProfile.QCTests.Subtest;
+    using TestPostRoll = AuroraProfile.QCTests.TestPostRoll;
+    using TestPreRoll = AuroraProfile.QCTests.TestPreRoll;
     
     
     [System.CodeDom.Compiler.GeneratedCodeAttribute("xsd", "4.0.30319.33440")]
@@ -38,7 +43,7 @@ namespace AuroraTemplate {
 
         private bool reqOutBErrFieldSpecified;
 
-        private SetupActPicAreaOnly actPicAreaOnlyField;
+        private string actPicAreaOnlyField;
 
         private bool actPicAreaOnlyFieldSpecified;
 
@@ -54,17 +59,17 @@ namespace AuroraTemplate {
         
         private string useOnlyStreamsField;
 
-        private SetupVideoProfile videoProfileField;
+        private string videoProfileField;
 
         private bool videoProfileFieldSpecified;
 
         private string videoPIDField;
 
-        private SetupVideoLevel videoLevelField;
+        private string videoLevelField;
 
         private bool videoLevelFieldSpecified;
 
-        private SetupVideoIsCBR videoIsCBRField;
+        private string videoIsCBRField;
 
         private bool videoIsCBRFieldSpecified;
 
@@ -120,11 +125,11 @@ namespace AuroraTemplate {
         
         private string patPIDField;
 
-        private SetupOperator operatorField;
+        private string operatorField;
 
         private bool operatorFieldSpecified;
 
-        private SetupOpenGOP openGOPField;
+        private string openGOPField;
 
         private bool openGOPFieldSpecified;
 
@@ -184,7 +189,7 @@ namespace AuroraTemplate {
 
         private bool minAudio_bpsFieldSpecified;
 
-        private SetupPPM_type pPM_typeField;
+        private string pPM_typeField;
 
         private bool pPM_typeFieldSpecified;
 
@@ -316,7 +321,7 @@ namespace AuroraTemplate {
 
         private bool lumaBlackFieldSpecified;
 
-        private SetupInterlacedMode interlacedModeField;
+        private string interlacedModeField;
 
         private bool interlacedModeFieldSpecified;
         
@@ -346,11 +351,11 @@ namespace AuroraTemplate {
         
         private string frameVertSizeField;
 
-        private SetupFrameType frameTypeField;
+        private string frameTypeField;
 
         private bool frameTypeFieldSpecified;
 
-        private SetupKDG kDGField;
+        private string kDGField;
 
         private bool kDGFieldSpecified;
         
@@ -530,7 +535,7 @@ namespace AuroraTemplate {
 
         private bool minChromaFieldSpecified;
 
-        private SetupColorSpaceConversion1 colorSpaceConversion1Field;
+        private string colorSpaceConversion1Field;
 
         private bool colorSpaceConversion1FieldSpecified;
 
@@ -670,19 +675,19 @@ namespace AuroraTemplate {
         
         private string audioBitDepthField;
 
-        private SetupPillarBoxFrequency pillarBoxFrequencyField;
+        private string pillarBoxFrequencyField;
 
         private bool pillarBoxFrequencyFieldSpecified;
 
-        private SetupPillarBoxFrequencyNegative pillarBoxFrequencyNegativeField;
+        private string pillarBoxFrequencyNegativeField;
 
         private bool pillarBoxFrequencyNegativeFieldSpecified;
 
-        private SetupLetterBoxFrequency letterBoxFrequencyField;
+        private string letterBoxFrequencyField;
 
         private bool letterBoxFrequencyFieldSpecified;
 
-        private SetupLetterBoxFrequencyNegative letterBoxFrequencyNegativeField;
+        private string letterBoxFrequencyNegativeField;
 
         private bool letterBoxFrequencyNegativeFieldSpecified;
 
@@ -702,7 +707,7 @@ namespace AuroraTemplate {
 
         private bool letterBoxFrequencyCountNegativeFieldSpecified;
 
-        private SetupHardingGuidelineStandard hardingGuidelineStandardField;
+        private string hardingGuidelineStandardField;
 
         private bool hardingGuidelineStandardFieldSpecified;
 
@@ -726,7 +731,7 @@ namespace AuroraTemplate {
 
         private bool maxConsecutiveFrames4007FieldSpecified;
 
-        private SetupFieldOrder fieldOrderField;
+        private string fieldOrderField;
 
         private bool fieldOrderFieldSpecified;
 
@@ -736,7 +741,7 @@ namespace AuroraTemplate {
         
         private string slateColorBarValField;
 
-        private SetupSlateColorBarType slateColorBarTypeField;
+        private string slateColorBarTypeField;
 
         private bool slateColorBarTypeFieldSpecified;
 
@@ -744,21 +749,21 @@ namespace AuroraTemplate {
 
         private bool slateColorBarScopeValFieldSpecified;
 
-        private SetupMono_stereo_channel mono_stereo_channelField;
+        private string mono_stereo_channelField;
 
         private bool mono_stereo_channelFieldSpecified;
 
-        private SetupAudioChannelIncludeTotalCount audioChannelIncludeTotalCountField;
+        private string audioChannelIncludeTotalCountField;
 
         private bool audioChannelIncludeTotalCountFieldSpecified;
 
-        private SetupSlateColorBarScopeType slateColorBarScopeTypeField;
+        private string slateColorBarScopeTypeField;
 
         private bool slateColorBarScopeTypeFieldSpecified;
         
         private string slateTestToneValField;
 
-        private SetupSlateTestToneType slateTestToneTypeField;
+        private string slateTestToneTypeField;
 
         private bool slateTestToneTypeFieldSpecified;
 
@@ -766,13 +771,13 @@ namespace AuroraTemplate {
 
         private bool slateTestToneScopeValFieldSpecified;
 
-        private SetupSlateTestToneScopeType slateTestToneScopeTypeField;
+        private string slateTestToneScopeTypeField;
 
         private bool slateTestToneScopeTypeFieldSpecified;
         
         private string slateBlackFrameValField;
 
-        private SetupSlateBlackFrameType slateBlackFrameTypeField;
+        private string slateBlackFrameTypeField;
 
         private bool slateBlackFrameTypeFieldSpecified;
 
@@ -780,13 +785,13 @@ namespace AuroraTemplate {
 
         private bool slateBlackFrameScopeValFieldSpecified;
 
-        private SetupSlateBlackFrameScopeType slateBlackFrameScopeTypeField;
+        private string slateBlackFrameScopeTypeField;
 
         private bool slateBlackFrameScopeTypeFieldSpecified;
         
         private string slateFreezeFrameValField;
 
-        private SetupSlateFreezeFrameType slateFreezeFrameTypeField;
+        private string slateFreezeFrameTypeField;
 
         private bool slateFreezeFrameTypeFieldSpecified;
 
@@ -794,13 +799,13 @@ namespace AuroraTemplate {
 
         private bool slateFreezeFrameScopeValFieldSpecified;
 
-        private SetupSlateFreezeFrameScopeType slateFreezeFrameScopeTypeField;
+        private string slateFreezeFrameScopeTypeField;
 
         private bool slateFreezeFrameScopeTypeFieldSpecified;
         
         private string slateAudioSilenceValField;
 
-        private SetupSlateAudioSilenceType slateAudioSilenceTypeField;
+        private string slateAudioSilenceTypeField;
 
         private bool slateAudioSilenceTypeFieldSpecified;
 
@@ -808,13 +813,13 @@ namespace AuroraTemplate {
 
         private bool slateAudioSilenceScopeValFieldSpecified;
 
-        private SetupSlateAudioSilenceScopeType slateAudioSilenceScopeTypeField;
+        private string slateAudioSilenceScopeTypeField;
 
         private bool slateAudioSilenceScopeTypeFieldSpecified;
         
         private string slateColorBarVal2Field;
 
-        private SetupSlateColorBarType2 slateColorBarType2Field;
+        private string slateColorBarType2Field;
 
         private bool slateColorBarType2FieldSpecified;
 
@@ -822,13 +827,13 @@ namespace AuroraTemplate {
 
         private bool slateColorBarScopeVal2FieldSpecified;
 
-        private SetupSlateColorBarScopeType2 slateColorBarScopeType2Field;
+        private string slateColorBarScopeType2Field;
 
         private bool slateColorBarScopeType2FieldSpecified;
         
         private string slateTestToneVal2Field;
 
-        private SetupSlateTestToneType2 slateTestToneType2Field;
+        private string slateTestToneType2Field;
 
         private bool slateTestToneType2FieldSpecified;
 
@@ -836,13 +841,13 @@ namespace AuroraTemplate {
 
         private bool slateTestToneScopeVal2FieldSpecified;
 
-        private SetupSlateTestToneScopeType2 slateTestToneScopeType2Field;
+        private string slateTestToneScopeType2Field;
 
         private bool slateTestToneScopeType2FieldSpecified;
         
         private string slateBlackFrameVal2Field;
 
-        private SetupSlateBlackFrameType2 slateBlackFrameType2Field;
+        private string slateBlackFrameType2Field;
 
         private bool slateBlackFrameType2FieldSpecified;
 
@@ -850,13 +855,13 @@ namespace AuroraTemplate {
 
         private bool slateBlackFrameScopeVal2FieldSpecified;
 
-        private SetupSlateBlackFrameScopeType2 slateBlackFrameScopeType2Field;
+        private string slateBlackFrameScopeType2Field;
 
         private bool slateBlackFrameScopeType2FieldSpecified;
         
         private string slateFreezeFrameVal2Field;
 
-        private SetupSlateFreezeFrameType2 slateFreezeFrameType2Field;
+        private string slateFreezeFrameType2Field;
 
         private bool slateFreezeFrameType2FieldSpecified;
 
@@ -864,13 +869,13 @@ namespace AuroraTemplate {
 
         private bool slateFreezeFrameScopeVal2FieldSpecified;
 
-        private SetupSlateFreezeFrameScopeType2 slateFreezeFrameScopeType2Field;
+        private string slateFreezeFrameScopeType2Field;
 
         private bool slateFreezeFrameScopeType2FieldSpecified;
         
         private string slateAudioSilenceVal2Field;
 
-        private SetupSlateAudioSilenceType2 slateAudioSilenceType2Field;
+        private string slateAudioSilenceType2Field;
 
         private bool slateAudioSilenceType2FieldSpecified;
 
@@ -878,7 +883,7 @@ namespace AuroraTemplate {
 
         private bool slateAudioSilenceScopeVal2FieldSpecified;
 
-        private SetupSlateAudioSilenceScopeType2 slateAudioSilenceScopeType2Field;
+        private string slateAudioSilenceScopeType2Field;
 
         private bool slateAudioSilenceScopeType2FieldSpecified;
         
@@ -956,7 +961,7 @@ namespace AuroraTemplate {
 
         private bool audioSampleRateFieldSpecified;
         
-        private SetupAncillaryDataTypeToggle ancillaryDataTypeToggleField;
+        private string ancillaryDataTypeToggleField;
 
         private bool ancillaryDataTypeToggleFieldSpecified;
 
@@ -980,7 +985,7 @@ namespace AuroraTemplate {
 
         private bool maxBlockLevel4ConsecutiveFramesFieldSpecified;
         
-        private SetupDeadPixTestVideoContentType deadPixTestVideoContentTypeField;
+        private string deadPixTestVideoContentTypeField;
 
         private bool deadPixTestVideoContentTypeFieldSpecified;
 
@@ -1016,7 +1021,7 @@ namespace AuroraTemplate {
 
         private bool eBP_Distance_NonVideoDrift_PlusFieldSpecified;
 
-        private SetupIgnoreEBPAudioEvents ignoreEBPAudioEventsField;
+        private string ignoreEBPAudioEventsField;
 
         private bool ignoreEBPAudioEventsFieldSpecified;
         
@@ -1032,11 +1037,11 @@ namespace AuroraTemplate {
 
         private bool ddDurationFieldSpecified;
 
-        private SetupARD_ZDFProfile aRD_ZDFProfileField;
+        private string aRD_ZDFProfileField;
 
         private bool aRD_ZDFProfileFieldSpecified;
 
-        private SetupNumberofAES3AudioTracks numberofAES3AudioTracksField;
+        private string numberofAES3AudioTracksField;
 
         private bool numberofAES3AudioTracksFieldSpecified;
 
@@ -1048,7 +1053,7 @@ namespace AuroraTemplate {
 
         private bool maximumKAGSizeFieldSpecified;
         
-        private SetupEssenceWrappingMode essenceWrappingModeField;
+        private string essenceWrappingModeField;
 
         private bool essenceWrappingModeFieldSpecified;
 
@@ -1072,7 +1077,7 @@ namespace AuroraTemplate {
 
         private bool maxBodyPartitionDurationFieldSpecified;
 
-        private SetupCheckLastBodyPartitionforDuration checkLastBodyPartitionforDurationField;
+        private string checkLastBodyPartitionforDurationField;
 
         private bool checkLastBodyPartitionforDurationFieldSpecified;
         
@@ -1084,11 +1089,11 @@ namespace AuroraTemplate {
 
         private bool maxMuteDurationFieldSpecified;
 
-        private SetupMuteOnAnyChannel muteOnAnyChannelField;
+        private string muteOnAnyChannelField;
 
         private bool muteOnAnyChannelFieldSpecified;
         
-        private SetupMuteOnAllChannels muteOnAllChannelsField;
+        private string muteOnAllChannelsField;
 
         private bool muteOnAllChannelsFieldSpecified;
         
@@ -1098,11 +1103,11 @@ namespace AuroraTemplate {
         
         private string videoBitDepthField;
         
-        private SetupEntropyCodingMode entropyCodingModeField;
+        private string entropyCodingModeField;
 
         private bool entropyCodingModeFieldSpecified;
 
-        private SetupColorGamutLegality1 colorGamutLegality1Field;
+        private string colorGamutLegality1Field;
 
         private bool colorGamutLegality1FieldSpecified;
 
@@ -1237,7 +1242,7 @@ namespace AuroraTemplate {
         }
 
         [System.Xml.Serialization.XmlAttributeAttribute()]
-        public SetupActPicAreaOnly actPicAreaOnly {
+        public string actPicAreaOnly {
             get {
                 return this.actPicAreaOnlyField;
             }
@@ -1317,7 +1322,7 @@ namespace AuroraTemplate {
         }
 
         [System.Xml.Serialization.XmlAttributeAttribute()]
-        public SetupVideoProfile videoProfile {
+        public string videoProfile {
             get {
                 return this.videoProfileField;
             }
@@ -1347,7 +1352,7 @@ namespace AuroraTemplate {
         }
 
         [System.Xml.Serialization.XmlAttributeAttribute()]
-        public SetupVideoLevel videoLevel {
+        public string videoLevel {
             get {
                 return this.videoLevelField;
             }
@@ -1367,7 +1372,7 @@ namespace AuroraTemplate {
         }
 
         [System.Xml.Serialization.XmlAttributeAttribute()]
-        public SetupVideoIsCBR videoIsCBR {
+        public string videoIsCBR {
             get {
                 return this.videoIsCBRField;
             }
@@ -1647,7 +1652,7 @@ namespace AuroraTemplate {
         }
 
         [System.Xml.Serialization.XmlAttributeAttribute()]
-        public SetupOperator @operator {
+        public string @operator {
             get {
                 return this.operatorField;
             }
@@ -1667,7 +1672,7 @@ namespace AuroraTemplate {
         }
 
         [System.Xml.Serialization.XmlAttributeAttribute()]
-        public SetupOpenGOP openGOP {
+        public string openGOP {
             get {
                 return this.openGOPField;
             }
@@ -1967,7 +1972,7 @@ namespace AuroraTemplate {
         }
 
         [System.Xml.Serialization.XmlAttributeAttribute()]
-        public SetupPPM_type PPM_type {
+        public string PPM_type {
             get {
                 return this.pPM_typeField;
             }
@@ -2627,7 +2632,7 @@ namespace AuroraTemplate {
         }
 
         [System.Xml.Serialization.XmlAttributeAttribute()]
-        public SetupInterlacedMode interlacedMode {
+        public string interlacedMode {
             get {
                 return this.interlacedModeField;
             }
@@ -2777,7 +2782,7 @@ namespace AuroraTemplate {
         }
 
         [System.Xml.Serialization.XmlAttributeAttribute()]
-        public SetupFrameType frameType {
+        public string frameType {
             get {
                 return this.frameTypeField;
             }
@@ -2797,7 +2802,7 @@ namespace AuroraTemplate {
         }
 
         [System.Xml.Serialization.XmlAttributeAttribute()]
-        public SetupKDG KDG {
+        public string KDG {
             get {
                 return this.kDGField;
             }
@@ -3697,7 +3702,7 @@ namespace AuroraTemplate {
         }
 
         [System.Xml.Serialization.XmlAttributeAttribute()]
-        public SetupColorSpaceConversion1 ColorSpaceConversion1 {
+        public string ColorSpaceConversion1 {
             get {
                 return this.colorSpaceConversion1Field;
             }
@@ -4397,7 +4402,7 @@ namespace AuroraTemplate {
         }
 
         [System.Xml.Serialization.XmlAttributeAttribute()]
-        public SetupPillarBoxFrequency pillarBoxFrequency {
+        public string pillarBoxFrequency {
             get {
                 return this.pillarBoxFrequencyField;
             }
@@ -4417,7 +4422,7 @@ namespace AuroraTemplate {
         }
 
         [System.Xml.Serialization.XmlAttributeAttribute()]
-        public SetupPillarBoxFrequencyNegative pillarBoxFrequencyNegative {
+        public string pillarBoxFrequencyNegative {
             get {
                 return this.pillarBoxFrequencyNegativeField;
             }
@@ -4437,7 +4442,7 @@ namespace AuroraTemplate {
         }
 
         [System.Xml.Serialization.XmlAttributeAttribute()]
-        public SetupLetterBoxFrequency letterBoxFrequency {
+        public string letterBoxFrequency {
             get {
                 return this.letterBoxFrequencyField;
             }
@@ -4457,7 +4462,7 @@ namespace AuroraTemplate {
         }
 
         [System.Xml.Serialization.XmlAttributeAttribute()]
-        public SetupLetterBoxFrequencyNegative letterBoxFrequencyNegative {
+        public string letterBoxFrequencyNegative {
             get {
                 return this.letterBoxFrequencyNegativeField;
             }
@@ -4557,7 +4562,7 @@ namespace AuroraTemplate {
         }
 
         [System.Xml.Serialization.XmlAttributeAttribute()]
-        public SetupHardingGuidelineStandard hardingGuidelineStandard {
+        public string hardingGuidelineStandard {
             get {
                 return this.hardingGuidelineStandardField;
             }
@@ -4677,7 +4682,7 @@ namespace AuroraTemplate {
         }
 
         [System.Xml.Serialization.XmlAttributeAttribute()]
-        public SetupFieldOrder FieldOrder {
+        public string FieldOrder {
             get {
                 return this.fieldOrderField;
             }
@@ -4727,7 +4732,7 @@ namespace AuroraTemplate {
         }
 
         [System.Xml.Serialization.XmlAttributeAttribute()]
-        public SetupSlateColorBarType slateColorBarType {
+        public string slateColorBarType {
             get {
                 return this.slateColorBarTypeField;
             }
@@ -4767,7 +4772,7 @@ namespace AuroraTemplate {
         }
 
         [System.Xml.Serialization.XmlAttributeAttribute()]
-        public SetupMono_stereo_channel mono_stereo_channel {
+        public string mono_stereo_channel {
             get {
                 return this.mono_stereo_channelField;
             }
@@ -4787,7 +4792,7 @@ namespace AuroraTemplate {
         }
 
         [System.Xml.Serialization.XmlAttributeAttribute()]
-        public SetupAudioChannelIncludeTotalCount AudioChannelIncludeTotalCount {
+        public string AudioChannelIncludeTotalCount {
             get {
                 return this.audioChannelIncludeTotalCountField;
             }
@@ -4807,7 +4812,7 @@ namespace AuroraTemplate {
         }
 
         [System.Xml.Serialization.XmlAttributeAttribute()]
-        public SetupSlateColorBarScopeType slateColorBarScopeType {
+        public string slateColorBarScopeType {
             get {
                 return this.slateColorBarScopeTypeField;
             }
@@ -4837,7 +4842,7 @@ namespace AuroraTemplate {
         }
 
         [System.Xml.Serialization.XmlAttributeAttribute()]
-        public SetupSlateTestToneType slateTestToneType {
+        public string slateTestToneType {
             get {
                 return this.slateTestToneTypeField;
             }
@@ -4877,7 +4882,7 @@ namespace AuroraTemplate {
         }
 
         [System.Xml.Serialization.XmlAttributeAttribute()]
-        public SetupSlateTestToneScopeType slateTestToneScopeType {
+        public string slateTestToneScopeType {
             get {
                 return this.slateTestToneScopeTypeField;
             }
@@ -4907,7 +4912,7 @@ namespace AuroraTemplate {
         }
 
         [System.Xml.Serialization.XmlAttributeAttribute()]
-        public SetupSlateBlackFrameType slateBlackFrameType {
+        public string slateBlackFrameType {
             get {
                 return this.slateBlackFrameTypeField;
             }
@@ -4947,7 +4952,7 @@ namespace AuroraTemplate {
         }
 
         [System.Xml.Serialization.XmlAttributeAttribute()]
-        public SetupSlateBlackFrameScopeType slateBlackFrameScopeType {
+        public string slateBlackFrameScopeType {
             get {
                 return this.slateBlackFrameScopeTypeField;
             }
@@ -4977,7 +4982,7 @@ namespace AuroraTemplate {
         }
 
         [System.Xml.Serialization.XmlAttributeAttribute()]
-        public SetupSlateFreezeFrameType slateFreezeFrameType {
+        public string slateFreezeFrameType {
             get {
                 return this.slateFreezeFrameTypeField;
             }
@@ -5017,7 +5022,7 @@ namespace AuroraTemplate {
         }
 
         [System.Xml.Serialization.XmlAttributeAttribute()]
-        public SetupSlateFreezeFrameScopeType slateFreezeFrameScopeType {
+        public string slateFreezeFrameScopeType {
             get {
                 return this.slateFreezeFrameScopeTypeField;
             }
@@ -5047,7 +5052,7 @@ namespace AuroraTemplate {
         }
 
         [System.Xml.Serialization.XmlAttributeAttribute()]
-        public SetupSlateAudioSilenceType slateAudioSilenceType {
+        public string slateAudioSilenceType {
             get {
                 return this.slateAudioSilenceTypeField;
             }
@@ -5087,7 +5092,7 @@ namespace AuroraTemplate {
         }
 
         [System.Xml.Serialization.XmlAttributeAttribute()]
-        public SetupSlateAudioSilenceScopeType slateAudioSilenceScopeType {
+        public string slateAudioSilenceScopeType {
             get {
                 return this.slateAudioSilenceScopeTypeField;
             }
@@ -5117,7 +5122,7 @@ namespace AuroraTemplate {
         }
 
         [System.Xml.Serialization.XmlAttributeAttribute()]
-        public SetupSlateColorBarType2 slateColorBarType2 {
+        public string slateColorBarType2 {
             get {
                 return this.slateColorBarType2Field;
             }
@@ -5157,7 +5162,7 @@ namespace AuroraTemplate {
         }
 
         [System.Xml.Serialization.XmlAttributeAttribute()]
-        public SetupSlateColorBarScopeType2 slateColorBarScopeType2 {
+        public string slateColorBarScopeType2 {
             get {
                 return this.slateColorBarScopeType2Field;
             }
@@ -5187,7 +5192,7 @@ namespace AuroraTemplate {
         }
 
         [System.Xml.Serialization.XmlAttributeAttribute()]
-        public SetupSlateTestToneType2 slateTestToneType2 {
+        public string slateTestToneType2 {
             get {
                 return this.slateTestToneType2Field;
             }
@@ -5227,7 +5232,7 @@ namespace AuroraTemplate {
         }
 
         [System.Xml.Serialization.XmlAttributeAttribute()]
-        public SetupSlateTestToneScopeType2 slateTestToneScopeType2 {
+        public string slateTestToneScopeType2 {
             get {
                 return this.slateTestToneScopeType2Field;
             }
@@ -5257,7 +5262,7 @@ namespace AuroraTemplate {
         }
 
         [System.Xml.Serialization.XmlAttributeAttribute()]
-        public SetupSlateBlackFrameType2 slateBlackFrameType2 {
+        public string slateBlackFrameType2 {
             get {
                 return this.slateBlackFrameType2Field;
             }
@@ -5297,7 +5302,7 @@ namespace AuroraTemplate {
         }
 
         [System.Xml.Serialization.XmlAttributeAttribute()]
-        public SetupSlateBlackFrameScopeType2 slateBlackFrameScopeType2 {
+        public string slateBlackFrameScopeType2 {
             get {
                 return this.slateBlackFrameScopeType2Field;
             }
@@ -5327,7 +5332,7 @@ namespace AuroraTemplate {
         }
 
         [System.Xml.Serialization.XmlAttributeAttribute()]
-        public SetupSlateFreezeFrameType2 slateFreezeFrameType2 {
+        public string slateFreezeFrameType2 {
             get {
                 return this.slateFreezeFrameType2Field;
             }
@@ -5367,7 +5372,7 @@ namespace AuroraTemplate {
         }
 
         [System.Xml.Serialization.XmlAttributeAttribute()]
-        public SetupSlateFreezeFrameScopeType2 slateFreezeFrameScopeType2 {
+        public string slateFreezeFrameScopeType2 {
             get {
                 return this.slateFreezeFrameScopeType2Field;
             }
@@ -5397,7 +5402,7 @@ namespace AuroraTemplate {
         }
 
         [System.Xml.Serialization.XmlAttributeAttribute()]
-        public SetupSlateAudioSilenceType2 slateAudioSilenceType2 {
+        public string slateAudioSilenceType2 {
             get {
                 return this.slateAudioSilenceType2Field;
             }
@@ -5437,7 +5442,7 @@ namespace AuroraTemplate {
         }
 
         [System.Xml.Serialization.XmlAttributeAttribute()]
-        public SetupSlateAudioSilenceScopeType2 slateAudioSilenceScopeType2 {
+        public string slateAudioSilenceScopeType2 {
             get {
                 return this.slateAudioSilenceScopeType2Field;
             }
@@ -5827,7 +5832,7 @@ namespace AuroraTemplate {
         }
         
         [System.Xml.Serialization.XmlAttributeAttribute()]
-        public SetupAncillaryDataTypeToggle ancillaryDataTypeToggle {
+        public string ancillaryDataTypeToggle {
             get {
                 return this.ancillaryDataTypeToggleField;
             }
@@ -5947,7 +5952,7 @@ namespace AuroraTemplate {
         }
         
         [System.Xml.Serialization.XmlAttributeAttribute()]
-        public SetupDeadPixTestVideoContentType deadPixTestVideoContentType {
+        public string deadPixTestVideoContentType {
             get {
                 return this.deadPixTestVideoContentTypeField;
             }
@@ -6127,7 +6132,7 @@ namespace AuroraTemplate {
         }
 
         [System.Xml.Serialization.XmlAttributeAttribute()]
-        public SetupIgnoreEBPAudioEvents ignoreEBPAudioEvents {
+        public string ignoreEBPAudioEvents {
             get {
                 return this.ignoreEBPAudioEventsField;
             }
@@ -6207,7 +6212,7 @@ namespace AuroraTemplate {
         }
 
         [System.Xml.Serialization.XmlAttributeAttribute()]
-        public SetupARD_ZDFProfile ARD_ZDFProfile {
+        public string ARD_ZDFProfile {
             get {
                 return this.aRD_ZDFProfileField;
             }
@@ -6227,7 +6232,7 @@ namespace AuroraTemplate {
         }
 
         [System.Xml.Serialization.XmlAttributeAttribute()]
-        public SetupNumberofAES3AudioTracks NumberofAES3AudioTracks {
+        public string NumberofAES3AudioTracks {
             get {
                 return this.numberofAES3AudioTracksField;
             }
@@ -6287,7 +6292,7 @@ namespace AuroraTemplate {
         }
         
         [System.Xml.Serialization.XmlAttributeAttribute()]
-        public SetupEssenceWrappingMode EssenceWrappingMode {
+        public string EssenceWrappingMode {
             get {
                 return this.essenceWrappingModeField;
             }
@@ -6407,7 +6412,7 @@ namespace AuroraTemplate {
         }
 
         [System.Xml.Serialization.XmlAttributeAttribute()]
-        public SetupCheckLastBodyPartitionforDuration CheckLastBodyPartitionforDuration {
+        public string CheckLastBodyPartitionforDuration {
             get {
                 return this.checkLastBodyPartitionforDurationField;
             }
@@ -6467,7 +6472,7 @@ namespace AuroraTemplate {
         }
 
         [System.Xml.Serialization.XmlAttributeAttribute()]
-        public SetupMuteOnAnyChannel muteOnAnyChannel {
+        public string muteOnAnyChannel {
             get {
                 return this.muteOnAnyChannelField;
             }
@@ -6487,7 +6492,7 @@ namespace AuroraTemplate {
         }
         
         [System.Xml.Serialization.XmlAttributeAttribute()]
-        public SetupMuteOnAllChannels muteOnAllChannels {
+        public string muteOnAllChannels {
             get {
                 return this.muteOnAllChannelsField;
             }
@@ -6537,7 +6542,7 @@ namespace AuroraTemplate {
         }
         
         [System.Xml.Serialization.XmlAttributeAttribute()]
-        public SetupEntropyCodingMode entropyCodingMode {
+        public string entropyCodingMode {
             get {
                 return this.entropyCodingModeField;
             }
@@ -6557,7 +6562,7 @@ namespace AuroraTemplate {
         }
 
         [System.Xml.Serialization.XmlAttributeAttribute()]
-        public SetupColorGamutLegality1 ColorGamutLegality1 {
+        public string ColorGamutLegality1 {
             get {
                 return this.colorGamutLegality1Field;
             }

@@ -3,6 +3,9 @@ using System.Xml.Serialization;
 
 namespace AuroraTemplate
 {
+	// The audio service map is the audio layout profile's.
+	using Audio_ServiceMap = AuroraProfile.AudioLayout.Audio_ServiceMap;
+
 	#region Template
 
 	[System.CodeDom.Compiler.GeneratedCodeAttribute("xsd", "4.0.30319.33440")]

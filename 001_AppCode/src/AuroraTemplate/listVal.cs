@@ -1,3 +1,4 @@
+// Attributes whose values no code here names are typed string; their enums are not known.
 namespace AuroraTemplate {
     using System.Xml.Serialization;
     
@@ -17,25 +18,25 @@ namespace AuroraTemplate {
         
         private bool codecIdFieldSpecified;
         
-        private listValRating ratingField;
+        private string ratingField;
         
         private bool ratingFieldSpecified;
         
         private string containerTypeField;
         
-        private listValColorSpace colorSpaceField;
+        private string colorSpaceField;
         
         private bool colorSpaceFieldSpecified;
         
-        private listValCompareHashValue compareHashValueField;
+        private string compareHashValueField;
         
         private bool compareHashValueFieldSpecified;
         
-        private listValCgmsa cgmsaField;
+        private string cgmsaField;
         
         private bool cgmsaFieldSpecified;
         
-        private listValAudioLang audioLangField;
+        private string audioLangField;
         
         private bool audioLangFieldSpecified;
         
@@ -51,67 +52,67 @@ namespace AuroraTemplate {
         
         private string checkTypeField;
         
-        private listValFreezeWithSilence freezeWithSilenceField;
+        private string freezeWithSilenceField;
         
         private bool freezeWithSilenceFieldSpecified;
         
-        private listValFreezeWithoutBlackFrames freezeWithoutBlackFramesField;
+        private string freezeWithoutBlackFramesField;
         
         private bool freezeWithoutBlackFramesFieldSpecified;
         
-        private listValEnableFreezeFrameTapeIngest enableFreezeFrameTapeIngestField;
+        private string enableFreezeFrameTapeIngestField;
         
         private bool enableFreezeFrameTapeIngestFieldSpecified;
         
-        private listValBlackFrameWithSilence blackFrameWithSilenceField;
+        private string blackFrameWithSilenceField;
         
         private bool blackFrameWithSilenceFieldSpecified;
         
-        private listValColorbarWithTestTone colorbarWithTestToneField;
+        private string colorbarWithTestToneField;
         
         private bool colorbarWithTestToneFieldSpecified;
         
-        private listValRefDecoder refDecoderField;
+        private string refDecoderField;
         
         private bool refDecoderFieldSpecified;
         
-        private listValValidColorGamut validColorGamutField;
+        private string validColorGamutField;
         
         private bool validColorGamutFieldSpecified;
         
-        private listValIgnoreVANCDataBlackMain ignoreVANCDataBlackMainField;
+        private string ignoreVANCDataBlackMainField;
         
         private bool ignoreVANCDataBlackMainFieldSpecified;
         
-        private listValIgnoreVANCDataBlackSlate ignoreVANCDataBlackSlateField;
+        private string ignoreVANCDataBlackSlateField;
         
         private bool ignoreVANCDataBlackSlateFieldSpecified;
         
-        private listValAudioDropoutOption audioDropoutOptionField;
+        private string audioDropoutOptionField;
         
         private bool audioDropoutOptionFieldSpecified;
         
-        private listValEnableDPPShim enableDPPShimField;
+        private string enableDPPShimField;
         
         private bool enableDPPShimFieldSpecified;
         
-        private listValDisableVideoAudioQuality disableVideoAudioQualityField;
+        private string disableVideoAudioQualityField;
         
         private bool disableVideoAudioQualityFieldSpecified;
         
-        private listValUseOnlyChnCheck useOnlyChnCheckField;
+        private string useOnlyChnCheckField;
         
         private bool useOnlyChnCheckFieldSpecified;
         
-        private listValUseOnlyStrCheck useOnlyStrCheckField;
+        private string useOnlyStrCheckField;
         
         private bool useOnlyStrCheckFieldSpecified;
         
-        private listValNetFlixSubtitleCheck netFlixSubtitleCheckField;
+        private string netFlixSubtitleCheckField;
         
         private bool netFlixSubtitleCheckFieldSpecified;
         
-        private listValIgnoreLumaChromaColorGamutLegality ignoreLumaChromaColorGamutLegalityField;
+        private string ignoreLumaChromaColorGamutLegalityField;
         
         private bool ignoreLumaChromaColorGamutLegalityFieldSpecified;
         
@@ -123,7 +124,7 @@ namespace AuroraTemplate {
         
         private string containerBodyValuesField;
         
-        private listValFrameRateAndFormat frameRateAndFormatField;
+        private string frameRateAndFormatField;
         
         private bool frameRateAndFormatFieldSpecified;
         
@@ -166,7 +167,7 @@ namespace AuroraTemplate {
         
         /// <remarks/>
         [System.Xml.Serialization.XmlAttributeAttribute()]
-        public listValRating rating {
+        public string rating {
             get {
                 return this.ratingField;
             }
@@ -199,7 +200,7 @@ namespace AuroraTemplate {
         
         /// <remarks/>
         [System.Xml.Serialization.XmlAttributeAttribute()]
-        public listValColorSpace colorSpace {
+        public string colorSpace {
             get {
                 return this.colorSpaceField;
             }
@@ -221,7 +222,7 @@ namespace AuroraTemplate {
         
         /// <remarks/>
         [System.Xml.Serialization.XmlAttributeAttribute()]
-        public listValCompareHashValue compareHashValue {
+        public string compareHashValue {
             get {
                 return this.compareHashValueField;
             }
@@ -243,7 +244,7 @@ namespace AuroraTemplate {
         
         /// <remarks/>
         [System.Xml.Serialization.XmlAttributeAttribute()]
-        public listValCgmsa cgmsa {
+        public string cgmsa {
             get {
                 return this.cgmsaField;
             }
@@ -265,7 +266,7 @@ namespace AuroraTemplate {
         
         /// <remarks/>
         [System.Xml.Serialization.XmlAttributeAttribute()]
-        public listValAudioLang audioLang {
+        public string audioLang {
             get {
                 return this.audioLangField;
             }
@@ -353,7 +354,7 @@ namespace AuroraTemplate {
         
         /// <remarks/>
         [System.Xml.Serialization.XmlAttributeAttribute()]
-        public listValFreezeWithSilence freezeWithSilence {
+        public string freezeWithSilence {
             get {
                 return this.freezeWithSilenceField;
             }
@@ -375,7 +376,7 @@ namespace AuroraTemplate {
         
         /// <remarks/>
         [System.Xml.Serialization.XmlAttributeAttribute()]
-        public listValFreezeWithoutBlackFrames freezeWithoutBlackFrames {
+        public string freezeWithoutBlackFrames {
             get {
                 return this.freezeWithoutBlackFramesField;
             }
@@ -397,7 +398,7 @@ namespace AuroraTemplate {
         
         /// <remarks/>
         [System.Xml.Serialization.XmlAttributeAttribute()]
-        public listValEnableFreezeFrameTapeIngest EnableFreezeFrameTapeIngest {
+        public string EnableFreezeFrameTapeIngest {
             get {
                 return this.enableFreezeFrameTapeIngestField;
             }
@@ -419,7 +420,7 @@ namespace AuroraTemplate {
         
         /// <remarks/>
         [System.Xml.Serialization.XmlAttributeAttribute()]
-        public listValBlackFrameWithSilence blackFrameWithSilence {
+        public string blackFrameWithSilence {
             get {
                 return this.blackFrameWithSilenceField;
             }
@@ -441,7 +442,7 @@ namespace AuroraTemplate {
         
         /// <remarks/>
         [System.Xml.Serialization.XmlAttributeAttribute()]
-        public listValColorbarWithTestTone colorbarWithTestTone {
+        public string colorbarWithTestTone {
             get {
                 return this.colorbarWithTestToneField;
             }
@@ -463,7 +464,7 @@ namespace AuroraTemplate {
         
         /// <remarks/>
         [System.Xml.Serialization.XmlAttributeAttribute()]
-        public listValRefDecoder refDecoder {
+        public string refDecoder {
             get {
                 return this.refDecoderField;
             }
@@ -485,7 +486,7 @@ namespace AuroraTemplate {
         
         /// <remarks/>
         [System.Xml.Serialization.XmlAttributeAttribute()]
-        public listValValidColorGamut ValidColorGamut {
+        public string ValidColorGamut {
             get {
                 return this.validColorGamutField;
             }
@@ -507,7 +508,7 @@ namespace AuroraTemplate {
         
         /// <remarks/>
         [System.Xml.Serialization.XmlAttributeAttribute()]
-        public listValIgnoreVANCDataBlackMain IgnoreVANCDataBlackMain {
+        public string IgnoreVANCDataBlackMain {
             get {
                 return this.ignoreVANCDataBlackMainField;
             }
@@ -529,7 +530,7 @@ namespace AuroraTemplate {
         
         /// <remarks/>
         [System.Xml.Serialization.XmlAttributeAttribute()]
-        public listValIgnoreVANCDataBlackSlate IgnoreVANCDataBlackSlate {
+        public string IgnoreVANCDataBlackSlate {
             get {
                 return this.ignoreVANCDataBlackSlateField;
             }
@@ -551,7 +552,7 @@ namespace AuroraTemplate {
         
         /// <remarks/>
         [System.Xml.Serialization.XmlAttributeAttribute()]
-        public listValAudioDropoutOption audioDropoutOption {
+        public string audioDropoutOption {
             get {
                 return this.audioDropoutOptionField;
             }
@@ -573,7 +574,7 @@ namespace AuroraTemplate {
         
         /// <remarks/>
         [System.Xml.Serialization.XmlAttributeAttribute()]
-        public listValEnableDPPShim EnableDPPShim {
+        public string EnableDPPShim {
             get {
                 return this.enableDPPShimField;
             }
@@ -595,7 +596,7 @@ namespace AuroraTemplate {
         
         /// <remarks/>
         [System.Xml.Serialization.XmlAttributeAttribute()]
-        public listValDisableVideoAudioQuality disableVideoAudioQuality {
+        public string disableVideoAudioQuality {
             get {
                 return this.disableVideoAudioQualityField;
             }
@@ -617,7 +618,7 @@ namespace AuroraTemplate {
         
         /// <remarks/>
         [System.Xml.Serialization.XmlAttributeAttribute()]
-        public listValUseOnlyChnCheck useOnlyChnCheck {
+        public string useOnlyChnCheck {
             get {
                 return this.useOnlyChnCheckField;
             }
@@ -639,7 +640,7 @@ namespace AuroraTemplate {
         
         /// <remarks/>
         [System.Xml.Serialization.XmlAttributeAttribute()]
-        public listValUseOnlyStrCheck useOnlyStrCheck {
+        public string useOnlyStrCheck {
             get {
                 return this.useOnlyStrCheckField;
             }
@@ -661,7 +662,7 @@ namespace AuroraTemplate {
         
         /// <remarks/>
         [System.Xml.Serialization.XmlAttributeAttribute()]
-        public listValNetFlixSubtitleCheck netFlixSubtitleCheck {
+        public string netFlixSubtitleCheck {
             get {
                 return this.netFlixSubtitleCheckField;
             }
@@ -683,7 +684,7 @@ namespace AuroraTemplate {
         
         /// <remarks/>
         [System.Xml.Serialization.XmlAttributeAttribute()]
-        public listValIgnoreLumaChromaColorGamutLegality IgnoreLumaChromaColorGamutLegality {
+        public string IgnoreLumaChromaColorGamutLegality {
             get {
                 return this.ignoreLumaChromaColorGamutLegalityField;
             }
@@ -749,7 +750,7 @@ namespace AuroraTemplate {
         
         /// <remarks/>
         [System.Xml.Serialization.XmlAttributeAttribute()]
-        public listValFrameRateAndFormat frameRateAndFormat {
+        public string frameRateAndFormat {
             get {
                 return this.frameRateAndFormatField;
             }

@@ -208,6 +208,22 @@ namespace AuroraProfile.FileReadConditions {
         RECOMMENDED,
         
         REQUIRED,
+
+        // The modes the file-read editor sets (NoSpotCheck .. Last10seconds) and those a legacy
+        // template's spot check is imported with (FrameAccurate .. Both_HighQuality).
+        NoSpotCheck,
+        StartMidEnd,
+        StartOnly,
+        MidOnly,
+        EndOnly,
+        StartEndOnly,
+        Last10seconds,
+        FrameAccurate,
+        GlitchFree,
+        Both,
+        Sampled,
+        Quick,
+        Both_HighQuality,
     }
     [System.CodeDom.Compiler.GeneratedCodeAttribute("xsd", "4.0.30319.33440")]
     [System.SerializableAttribute()]

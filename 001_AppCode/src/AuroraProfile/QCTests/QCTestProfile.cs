@@ -1,3 +1,4 @@
+// Attributes whose values no code here names are typed string; their enums are not known.
 namespace AuroraProfile.QCTests {
     using System.Xml.Serialization;
     
@@ -15,25 +16,25 @@ namespace AuroraProfile.QCTests {
         
         private bool codecIdFieldSpecified;
         
-        private listValRating ratingField;
+        private string ratingField;
         
         private bool ratingFieldSpecified;
 
         private string containerTypeField;
 
-        private listValColorSpace colorSpaceField;
+        private string colorSpaceField;
 
         private bool colorSpaceFieldSpecified;
 
-        private listValCompareHashValue compareHashValueField;
+        private string compareHashValueField;
 
         private bool compareHashValueFieldSpecified;
 
-        private listValCgmsa cgmsaField;
+        private string cgmsaField;
 
         private bool cgmsaFieldSpecified;
 
-        private listValAudioLang audioLangField;
+        private string audioLangField;
 
         private bool audioLangFieldSpecified;
 
@@ -49,71 +50,71 @@ namespace AuroraProfile.QCTests {
 
         private string checkTypeField;
 
-        private listValFreezeWithSilence freezeWithSilenceField;
+        private string freezeWithSilenceField;
 
         private bool freezeWithSilenceFieldSpecified;
 
-        private listValFreezeWithoutBlackFrames freezeWithoutBlackFramesField;
+        private string freezeWithoutBlackFramesField;
 
         private bool freezeWithoutBlackFramesFieldSpecified;
 
-        private listValEnableFreezeFrameTapeIngest enableFreezeFrameTapeIngestField;
+        private string enableFreezeFrameTapeIngestField;
 
         private bool enableFreezeFrameTapeIngestFieldSpecified;
 
-        private listValBlackFrameWithSilence blackFrameWithSilenceField;
+        private string blackFrameWithSilenceField;
 
         private bool blackFrameWithSilenceFieldSpecified;
 
-        private listValColorbarWithTestTone colorbarWithTestToneField;
+        private string colorbarWithTestToneField;
 
         private bool colorbarWithTestToneFieldSpecified;
 
-        private listValRefDecoder refDecoderField;
+        private string refDecoderField;
 
         private bool refDecoderFieldSpecified;
 
-        private listValValidColorGamut validColorGamutField;
+        private string validColorGamutField;
 
         private bool validColorGamutFieldSpecified;
 
-        private listValIgnoreVANCDataBlackMain ignoreVANCDataBlackMainField;
+        private string ignoreVANCDataBlackMainField;
 
         private bool ignoreVANCDataBlackMainFieldSpecified;
 
-        private listValIgnoreVANCDataBlackSlate ignoreVANCDataBlackSlateField;
+        private string ignoreVANCDataBlackSlateField;
 
         private bool ignoreVANCDataBlackSlateFieldSpecified;
 
-        private listValAudioDropoutOption audioDropoutOptionField;
+        private string audioDropoutOptionField;
 
         private bool audioDropoutOptionFieldSpecified;
 
-        private listValEnableDPPShim enableDPPShimField;
+        private string enableDPPShimField;
 
         private bool enableDPPShimFieldSpecified;
 
-        private listValDisableVideoAudioQuality disableVideoAudioQualityField;
+        private string disableVideoAudioQualityField;
 
         private bool disableVideoAudioQualityFieldSpecified;
 
-        private listValUseOnlyChnCheck useOnlyChnCheckField;
+        private string useOnlyChnCheckField;
 
         private bool useOnlyChnCheckFieldSpecified;
 
-        private listValUseOnlyStrCheck useOnlyStrCheckField;
+        private string useOnlyStrCheckField;
 
         private bool useOnlyStrCheckFieldSpecified;
 
-        private listValNetFlixSubtitleCheck netFlixSubtitleCheckField;
+        private string netFlixSubtitleCheckField;
 
         private bool netFlixSubtitleCheckFieldSpecified;
 
-        private listValIgnoreLumaChromaColorGamutLegality ignoreLumaChromaColorGamutLegalityField;
+        private string ignoreLumaChromaColorGamutLegalityField;
 
         private bool ignoreLumaChromaColorGamutLegalityFieldSpecified;
 
-        private listValHDRFormat hDRFormatField;
+        private string hDRFormatField;
 
         private bool hDRFormatFieldSpecified;
 
@@ -125,7 +126,7 @@ namespace AuroraProfile.QCTests {
 
         private string containerBodyValuesField;
 
-        private listValFrameRateAndFormat frameRateAndFormatField;
+        private string frameRateAndFormatField;
 
         private bool frameRateAndFormatFieldSpecified;
 
@@ -133,7 +134,7 @@ namespace AuroraProfile.QCTests {
 
         private bool afdFieldSpecified;
         
-        private listValEnableas10frenchpadrestriction enableas10frenchpadrestrictionField;
+        private string enableas10frenchpadrestrictionField;
         
         private bool enableas10frenchpadrestrictionFieldSpecified;
 
@@ -172,7 +173,7 @@ namespace AuroraProfile.QCTests {
         
         /// <remarks/>
         [System.Xml.Serialization.XmlAttributeAttribute()]
-        public listValRating rating {
+        public string rating {
             get {
                 return this.ratingField;
             }
@@ -205,7 +206,7 @@ namespace AuroraProfile.QCTests {
 
         /// <remarks/>
         [System.Xml.Serialization.XmlAttributeAttribute()]
-        public listValColorSpace colorSpace {
+        public string colorSpace {
             get {
                 return this.colorSpaceField;
             }
@@ -227,7 +228,7 @@ namespace AuroraProfile.QCTests {
 
         /// <remarks/>
         [System.Xml.Serialization.XmlAttributeAttribute()]
-        public listValCompareHashValue compareHashValue {
+        public string compareHashValue {
             get {
                 return this.compareHashValueField;
             }
@@ -249,7 +250,7 @@ namespace AuroraProfile.QCTests {
 
         /// <remarks/>
         [System.Xml.Serialization.XmlAttributeAttribute()]
-        public listValCgmsa cgmsa {
+        public string cgmsa {
             get {
                 return this.cgmsaField;
             }
@@ -271,7 +272,7 @@ namespace AuroraProfile.QCTests {
 
         /// <remarks/>
         [System.Xml.Serialization.XmlAttributeAttribute()]
-        public listValAudioLang audioLang {
+        public string audioLang {
             get {
                 return this.audioLangField;
             }
@@ -359,7 +360,7 @@ namespace AuroraProfile.QCTests {
 
         /// <remarks/>
         [System.Xml.Serialization.XmlAttributeAttribute()]
-        public listValFreezeWithSilence freezeWithSilence {
+        public string freezeWithSilence {
             get {
                 return this.freezeWithSilenceField;
             }
@@ -381,7 +382,7 @@ namespace AuroraProfile.QCTests {
 
         /// <remarks/>
         [System.Xml.Serialization.XmlAttributeAttribute()]
-        public listValFreezeWithoutBlackFrames freezeWithoutBlackFrames {
+        public string freezeWithoutBlackFrames {
             get {
                 return this.freezeWithoutBlackFramesField;
             }
@@ -403,7 +404,7 @@ namespace AuroraProfile.QCTests {
 
         /// <remarks/>
         [System.Xml.Serialization.XmlAttributeAttribute()]
-        public listValEnableFreezeFrameTapeIngest EnableFreezeFrameTapeIngest {
+        public string EnableFreezeFrameTapeIngest {
             get {
                 return this.enableFreezeFrameTapeIngestField;
             }
@@ -425,7 +426,7 @@ namespace AuroraProfile.QCTests {
 
         /// <remarks/>
         [System.Xml.Serialization.XmlAttributeAttribute()]
-        public listValBlackFrameWithSilence blackFrameWithSilence {
+        public string blackFrameWithSilence {
             get {
                 return this.blackFrameWithSilenceField;
             }
@@ -447,7 +448,7 @@ namespace AuroraProfile.QCTests {
 
         /// <remarks/>
         [System.Xml.Serialization.XmlAttributeAttribute()]
-        public listValColorbarWithTestTone colorbarWithTestTone {
+        public string colorbarWithTestTone {
             get {
                 return this.colorbarWithTestToneField;
             }
@@ -469,7 +470,7 @@ namespace AuroraProfile.QCTests {
 
         /// <remarks/>
         [System.Xml.Serialization.XmlAttributeAttribute()]
-        public listValRefDecoder refDecoder {
+        public string refDecoder {
             get {
                 return this.refDecoderField;
             }
@@ -491,7 +492,7 @@ namespace AuroraProfile.QCTests {
 
         /// <remarks/>
         [System.Xml.Serialization.XmlAttributeAttribute()]
-        public listValValidColorGamut ValidColorGamut {
+        public string ValidColorGamut {
             get {
                 return this.validColorGamutField;
             }
@@ -513,7 +514,7 @@ namespace AuroraProfile.QCTests {
 
         /// <remarks/>
         [System.Xml.Serialization.XmlAttributeAttribute()]
-        public listValIgnoreVANCDataBlackMain IgnoreVANCDataBlackMain {
+        public string IgnoreVANCDataBlackMain {
             get {
                 return this.ignoreVANCDataBlackMainField;
             }
@@ -535,7 +536,7 @@ namespace AuroraProfile.QCTests {
 
         /// <remarks/>
         [System.Xml.Serialization.XmlAttributeAttribute()]
-        public listValIgnoreVANCDataBlackSlate IgnoreVANCDataBlackSlate {
+        public string IgnoreVANCDataBlackSlate {
             get {
                 return this.ignoreVANCDataBlackSlateField;
             }
@@ -557,7 +558,7 @@ namespace AuroraProfile.QCTests {
 
         /// <remarks/>
         [System.Xml.Serialization.XmlAttributeAttribute()]
-        public listValAudioDropoutOption audioDropoutOption {
+        public string audioDropoutOption {
             get {
                 return this.audioDropoutOptionField;
             }
@@ -579,7 +580,7 @@ namespace AuroraProfile.QCTests {
 
         /// <remarks/>
         [System.Xml.Serialization.XmlAttributeAttribute()]
-        public listValEnableDPPShim EnableDPPShim {
+        public string EnableDPPShim {
             get {
                 return this.enableDPPShimField;
             }
@@ -601,7 +602,7 @@ namespace AuroraProfile.QCTests {
 
         /// <remarks/>
         [System.Xml.Serialization.XmlAttributeAttribute()]
-        public listValDisableVideoAudioQuality disableVideoAudioQuality {
+        public string disableVideoAudioQuality {
             get {
                 return this.disableVideoAudioQualityField;
             }
@@ -623,7 +624,7 @@ namespace AuroraProfile.QCTests {
 
         /// <remarks/>
         [System.Xml.Serialization.XmlAttributeAttribute()]
-        public listValUseOnlyChnCheck useOnlyChnCheck {
+        public string useOnlyChnCheck {
             get {
                 return this.useOnlyChnCheckField;
             }
@@ -645,7 +646,7 @@ namespace AuroraProfile.QCTests {
 
         /// <remarks/>
         [System.Xml.Serialization.XmlAttributeAttribute()]
-        public listValUseOnlyStrCheck useOnlyStrCheck {
+        public string useOnlyStrCheck {
             get {
                 return this.useOnlyStrCheckField;
             }
@@ -667,7 +668,7 @@ namespace AuroraProfile.QCTests {
 
         /// <remarks/>
         [System.Xml.Serialization.XmlAttributeAttribute()]
-        public listValNetFlixSubtitleCheck netFlixSubtitleCheck {
+        public string netFlixSubtitleCheck {
             get {
                 return this.netFlixSubtitleCheckField;
             }
@@ -689,7 +690,7 @@ namespace AuroraProfile.QCTests {
 
         /// <remarks/>
         [System.Xml.Serialization.XmlAttributeAttribute()]
-        public listValIgnoreLumaChromaColorGamutLegality IgnoreLumaChromaColorGamutLegality {
+        public string IgnoreLumaChromaColorGamutLegality {
             get {
                 return this.ignoreLumaChromaColorGamutLegalityField;
             }
@@ -711,7 +712,7 @@ namespace AuroraProfile.QCTests {
 
         /// <remarks/>
         [System.Xml.Serialization.XmlAttributeAttribute()]
-        public listValHDRFormat HDRFormat {
+        public string HDRFormat {
             get {
                 return this.hDRFormatField;
             }
@@ -777,7 +778,7 @@ namespace AuroraProfile.QCTests {
 
         /// <remarks/>
         [System.Xml.Serialization.XmlAttributeAttribute()]
-        public listValFrameRateAndFormat frameRateAndFormat {
+        public string frameRateAndFormat {
             get {
                 return this.frameRateAndFormatField;
             }
@@ -821,7 +822,7 @@ namespace AuroraProfile.QCTests {
         
         /// <remarks/>
         [System.Xml.Serialization.XmlAttributeAttribute()]
-        public listValEnableas10frenchpadrestriction enableas10frenchpadrestriction {
+        public string enableas10frenchpadrestriction {
             get {
                 return this.enableas10frenchpadrestrictionField;
             }

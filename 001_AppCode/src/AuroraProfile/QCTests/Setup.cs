@@ -1,3 +1,4 @@
+// Attributes whose values no code here names are typed string; their enums are not known.
 namespace AuroraProfile.QCTests {
     using System.Xml.Serialization;
 
@@ -48,23 +49,23 @@ namespace AuroraProfile.QCTests {
         
         private bool reqOutBErrFieldSpecified;
         
-        private SetupActPicAreaOnly actPicAreaOnlyField;
+        private string actPicAreaOnlyField;
         
         private bool actPicAreaOnlyFieldSpecified;
         
         private string useOnlyChannelsField;
         
-        private SetupVideoProfile videoProfileField;
+        private string videoProfileField;
         
         private bool videoProfileFieldSpecified;
         
         private string videoPIDField;
         
-        private SetupVideoLevel videoLevelField;
+        private string videoLevelField;
         
         private bool videoLevelFieldSpecified;
         
-        private SetupVideoIsCBR videoIsCBRField;
+        private string videoIsCBRField;
         
         private bool videoIsCBRFieldSpecified;
         
@@ -104,11 +105,11 @@ namespace AuroraProfile.QCTests {
         
         private string patPIDField;
         
-        private SetupOperator operatorField;
+        private string operatorField;
         
         private bool operatorFieldSpecified;
         
-        private SetupOpenGOP openGOPField;
+        private string openGOPField;
         
         private bool openGOPFieldSpecified;
         
@@ -160,7 +161,7 @@ namespace AuroraProfile.QCTests {
         
         private bool minAudio_bpsFieldSpecified;
         
-        private SetupPPM_type pPM_typeField;
+        private string pPM_typeField;
         
         private bool pPM_typeFieldSpecified;
         
@@ -316,7 +317,7 @@ namespace AuroraProfile.QCTests {
         
         private bool lumaBlackFieldSpecified;
         
-        private SetupInterlacedMode interlacedModeField;
+        private string interlacedModeField;
         
         private bool interlacedModeFieldSpecified;
         
@@ -346,11 +347,11 @@ namespace AuroraProfile.QCTests {
         
         private string frameVertSizeField;
         
-        private SetupFrameType frameTypeField;
+        private string frameTypeField;
         
         private bool frameTypeFieldSpecified;
         
-        private SetupKDG kDGField;
+        private string kDGField;
         
         private bool kDGFieldSpecified;
         
@@ -400,7 +401,7 @@ namespace AuroraProfile.QCTests {
         
         private bool cpChroma1FieldSpecified;
         
-        private SetupCpLumaChroma1Chroma2 cpLumaChroma1Chroma2Field;
+        private string cpLumaChroma1Chroma2Field;
         
         private bool cpLumaChroma1Chroma2FieldSpecified;
         
@@ -652,19 +653,19 @@ namespace AuroraProfile.QCTests {
         
         private string audioBitDepthField;
         
-        private SetupPillarBoxFrequency pillarBoxFrequencyField;
+        private string pillarBoxFrequencyField;
         
         private bool pillarBoxFrequencyFieldSpecified;
         
-        private SetupPillarBoxFrequencyNegative pillarBoxFrequencyNegativeField;
+        private string pillarBoxFrequencyNegativeField;
         
         private bool pillarBoxFrequencyNegativeFieldSpecified;
         
-        private SetupLetterBoxFrequency letterBoxFrequencyField;
+        private string letterBoxFrequencyField;
         
         private bool letterBoxFrequencyFieldSpecified;
         
-        private SetupLetterBoxFrequencyNegative letterBoxFrequencyNegativeField;
+        private string letterBoxFrequencyNegativeField;
         
         private bool letterBoxFrequencyNegativeFieldSpecified;
         
@@ -684,7 +685,7 @@ namespace AuroraProfile.QCTests {
         
         private bool letterBoxFrequencyCountNegativeFieldSpecified;
         
-        private SetupHardingGuidelineStandard hardingGuidelineStandardField;
+        private string hardingGuidelineStandardField;
         
         private bool hardingGuidelineStandardFieldSpecified;
         
@@ -704,7 +705,7 @@ namespace AuroraProfile.QCTests {
         
         private bool maxConsecutiveFrames4007FieldSpecified;
 
-        private SetupFieldOrder fieldOrderField;
+        private string fieldOrderField;
 
         private bool fieldOrderFieldSpecified;
 
@@ -714,7 +715,7 @@ namespace AuroraProfile.QCTests {
 
         private string slateColorBarValField;
         
-        private SetupSlateColorBarType slateColorBarTypeField;
+        private string slateColorBarTypeField;
         
         private bool slateColorBarTypeFieldSpecified;
         
@@ -722,21 +723,21 @@ namespace AuroraProfile.QCTests {
         
         private bool slateColorBarScopeValFieldSpecified;
         
-        private SetupMono_stereo_channel mono_stereo_channelField;
+        private string mono_stereo_channelField;
         
         private bool mono_stereo_channelFieldSpecified;
         
-        private SetupAudioChannelIncludeTotalCount audioChannelIncludeTotalCountField;
+        private string audioChannelIncludeTotalCountField;
         
         private bool audioChannelIncludeTotalCountFieldSpecified;
         
-        private SetupSlateColorBarScopeType slateColorBarScopeTypeField;
+        private string slateColorBarScopeTypeField;
         
         private bool slateColorBarScopeTypeFieldSpecified;
         
         private string slateTestToneValField;
         
-        private SetupSlateTestToneType slateTestToneTypeField;
+        private string slateTestToneTypeField;
         
         private bool slateTestToneTypeFieldSpecified;
         
@@ -744,13 +745,13 @@ namespace AuroraProfile.QCTests {
         
         private bool slateTestToneScopeValFieldSpecified;
         
-        private SetupSlateTestToneScopeType slateTestToneScopeTypeField;
+        private string slateTestToneScopeTypeField;
         
         private bool slateTestToneScopeTypeFieldSpecified;
         
         private string slateBlackFrameValField;
         
-        private SetupSlateBlackFrameType slateBlackFrameTypeField;
+        private string slateBlackFrameTypeField;
         
         private bool slateBlackFrameTypeFieldSpecified;
         
@@ -758,13 +759,13 @@ namespace AuroraProfile.QCTests {
         
         private bool slateBlackFrameScopeValFieldSpecified;
         
-        private SetupSlateBlackFrameScopeType slateBlackFrameScopeTypeField;
+        private string slateBlackFrameScopeTypeField;
         
         private bool slateBlackFrameScopeTypeFieldSpecified;
         
         private string slateFreezeFrameValField;
         
-        private SetupSlateFreezeFrameType slateFreezeFrameTypeField;
+        private string slateFreezeFrameTypeField;
         
         private bool slateFreezeFrameTypeFieldSpecified;
         
@@ -772,13 +773,13 @@ namespace AuroraProfile.QCTests {
         
         private bool slateFreezeFrameScopeValFieldSpecified;
         
-        private SetupSlateFreezeFrameScopeType slateFreezeFrameScopeTypeField;
+        private string slateFreezeFrameScopeTypeField;
         
         private bool slateFreezeFrameScopeTypeFieldSpecified;
         
         private string slateAudioSilenceValField;
         
-        private SetupSlateAudioSilenceType slateAudioSilenceTypeField;
+        private string slateAudioSilenceTypeField;
         
         private bool slateAudioSilenceTypeFieldSpecified;
         
@@ -786,13 +787,13 @@ namespace AuroraProfile.QCTests {
         
         private bool slateAudioSilenceScopeValFieldSpecified;
         
-        private SetupSlateAudioSilenceScopeType slateAudioSilenceScopeTypeField;
+        private string slateAudioSilenceScopeTypeField;
         
         private bool slateAudioSilenceScopeTypeFieldSpecified;
         
         private string slateColorBarVal2Field;
         
-        private SetupSlateColorBarType2 slateColorBarType2Field;
+        private string slateColorBarType2Field;
         
         private bool slateColorBarType2FieldSpecified;
         
@@ -800,13 +801,13 @@ namespace AuroraProfile.QCTests {
         
         private bool slateColorBarScopeVal2FieldSpecified;
         
-        private SetupSlateColorBarScopeType2 slateColorBarScopeType2Field;
+        private string slateColorBarScopeType2Field;
         
         private bool slateColorBarScopeType2FieldSpecified;
         
         private string slateTestToneVal2Field;
         
-        private SetupSlateTestToneType2 slateTestToneType2Field;
+        private string slateTestToneType2Field;
         
         private bool slateTestToneType2FieldSpecified;
         
@@ -814,13 +815,13 @@ namespace AuroraProfile.QCTests {
         
         private bool slateTestToneScopeVal2FieldSpecified;
         
-        private SetupSlateTestToneScopeType2 slateTestToneScopeType2Field;
+        private string slateTestToneScopeType2Field;
         
         private bool slateTestToneScopeType2FieldSpecified;
         
         private string slateBlackFrameVal2Field;
         
-        private SetupSlateBlackFrameType2 slateBlackFrameType2Field;
+        private string slateBlackFrameType2Field;
         
         private bool slateBlackFrameType2FieldSpecified;
         
@@ -828,13 +829,13 @@ namespace AuroraProfile.QCTests {
         
         private bool slateBlackFrameScopeVal2FieldSpecified;
         
-        private SetupSlateBlackFrameScopeType2 slateBlackFrameScopeType2Field;
+        private string slateBlackFrameScopeType2Field;
         
         private bool slateBlackFrameScopeType2FieldSpecified;
         
         private string slateFreezeFrameVal2Field;
         
-        private SetupSlateFreezeFrameType2 slateFreezeFrameType2Field;
+        private string slateFreezeFrameType2Field;
         
         private bool slateFreezeFrameType2FieldSpecified;
         
@@ -842,13 +843,13 @@ namespace AuroraProfile.QCTests {
         
         private bool slateFreezeFrameScopeVal2FieldSpecified;
         
-        private SetupSlateFreezeFrameScopeType2 slateFreezeFrameScopeType2Field;
+        private string slateFreezeFrameScopeType2Field;
         
         private bool slateFreezeFrameScopeType2FieldSpecified;
         
         private string slateAudioSilenceVal2Field;
         
-        private SetupSlateAudioSilenceType2 slateAudioSilenceType2Field;
+        private string slateAudioSilenceType2Field;
         
         private bool slateAudioSilenceType2FieldSpecified;
         
@@ -856,7 +857,7 @@ namespace AuroraProfile.QCTests {
         
         private bool slateAudioSilenceScopeVal2FieldSpecified;
         
-        private SetupSlateAudioSilenceScopeType2 slateAudioSilenceScopeType2Field;
+        private string slateAudioSilenceScopeType2Field;
         
         private bool slateAudioSilenceScopeType2FieldSpecified;
         
@@ -932,7 +933,7 @@ namespace AuroraProfile.QCTests {
         
         private string audioSampleRateField;
         
-        private SetupAncillaryDataTypeToggle ancillaryDataTypeToggleField;
+        private string ancillaryDataTypeToggleField;
         
         private bool ancillaryDataTypeToggleFieldSpecified;
         
@@ -956,7 +957,7 @@ namespace AuroraProfile.QCTests {
         
         private bool maxBlockLevel4ConsecutiveFramesFieldSpecified;
         
-        private SetupDeadPixTestVideoContentType deadPixTestVideoContentTypeField;
+        private string deadPixTestVideoContentTypeField;
         
         private bool deadPixTestVideoContentTypeFieldSpecified;
         
@@ -996,7 +997,7 @@ namespace AuroraProfile.QCTests {
         
         private bool eBP_Distance_NonVideoDrift_PlusFieldSpecified;
         
-        private SetupIgnoreEBPAudioEvents ignoreEBPAudioEventsField;
+        private string ignoreEBPAudioEventsField;
         
         private bool ignoreEBPAudioEventsFieldSpecified;
         
@@ -1012,7 +1013,7 @@ namespace AuroraProfile.QCTests {
         
         private bool ddDurationFieldSpecified;
         
-        private SetupAudioSpecification audioSpecificationField;
+        private string audioSpecificationField;
         
         private bool audioSpecificationFieldSpecified;
         
@@ -1022,15 +1023,15 @@ namespace AuroraProfile.QCTests {
         
         private string serviceList_ForTestField;
         
-        private SetupServiceType_ForTest serviceType_ForTestField;
+        private string serviceType_ForTestField;
         
         private bool serviceType_ForTestFieldSpecified;
         
-        private SetupARD_ZDFProfile aRD_ZDFProfileField;
+        private string aRD_ZDFProfileField;
         
         private bool aRD_ZDFProfileFieldSpecified;
         
-        private SetupNumberofAES3AudioTracks numberofAES3AudioTracksField;
+        private string numberofAES3AudioTracksField;
         
         private bool numberofAES3AudioTracksFieldSpecified;
         
@@ -1042,7 +1043,7 @@ namespace AuroraProfile.QCTests {
         
         private bool maximumKAGSizeFieldSpecified;
         
-        private SetupEssenceWrappingMode essenceWrappingModeField;
+        private string essenceWrappingModeField;
         
         private bool essenceWrappingModeFieldSpecified;
         
@@ -1078,7 +1079,7 @@ namespace AuroraProfile.QCTests {
         
         private bool pvqWithDurAveragedOverFieldSpecified;
         
-        private SetupDumpPVQData dumpPVQDataField;
+        private string dumpPVQDataField;
         
         private bool dumpPVQDataFieldSpecified;
         
@@ -1102,13 +1103,13 @@ namespace AuroraProfile.QCTests {
         
         private bool beltaraMosDurationAveragedOverFieldSpecified;
         
-        private SetupFrameSamplingType frameSamplingTypeField;
+        private string frameSamplingTypeField;
         
         private bool frameSamplingTypeFieldSpecified;
         
         private string framesToBeSampledField;
         
-        private SetupDumpBeltaraMOSData dumpBeltaraMOSDataField;
+        private string dumpBeltaraMOSDataField;
         
         private bool dumpBeltaraMOSDataFieldSpecified;
         
@@ -1150,59 +1151,59 @@ namespace AuroraProfile.QCTests {
         
         private string hDRLimitContinuesForField;
         
-        private SetupUseGamutStandard useGamutStandardField;
+        private string useGamutStandardField;
         
         private bool useGamutStandardFieldSpecified;
         
-        private SetupTapeHighSensitivity tapeHighSensitivityField;
+        private string tapeHighSensitivityField;
         
         private bool tapeHighSensitivityFieldSpecified;
         
-        private SetupCEA608CC1 cEA608CC1Field;
+        private string cEA608CC1Field;
         
         private bool cEA608CC1FieldSpecified;
         
-        private SetupCEA608CC2 cEA608CC2Field;
+        private string cEA608CC2Field;
         
         private bool cEA608CC2FieldSpecified;
         
-        private SetupCEA608CC3 cEA608CC3Field;
+        private string cEA608CC3Field;
         
         private bool cEA608CC3FieldSpecified;
         
-        private SetupCEA608CC4 cEA608CC4Field;
+        private string cEA608CC4Field;
         
         private bool cEA608CC4FieldSpecified;
         
-        private SetupCEA708Service1 cEA708Service1Field;
+        private string cEA708Service1Field;
         
         private bool cEA708Service1FieldSpecified;
         
-        private SetupCEA708Service2 cEA708Service2Field;
+        private string cEA708Service2Field;
         
         private bool cEA708Service2FieldSpecified;
         
-        private SetupCEA708Service3 cEA708Service3Field;
+        private string cEA708Service3Field;
         
         private bool cEA708Service3FieldSpecified;
         
-        private SetupCEA708Service4 cEA708Service4Field;
+        private string cEA708Service4Field;
         
         private bool cEA708Service4FieldSpecified;
         
-        private SetupCEA708Service5 cEA708Service5Field;
+        private string cEA708Service5Field;
         
         private bool cEA708Service5FieldSpecified;
         
-        private SetupCEA708Service6 cEA708Service6Field;
+        private string cEA708Service6Field;
         
         private bool cEA708Service6FieldSpecified;
         
-        private SetupTekmosDeinterlace tekmosDeinterlaceField;
+        private string tekmosDeinterlaceField;
         
         private bool tekmosDeinterlaceFieldSpecified;
         
-        private SetupStreamLengthForceDemux streamLengthForceDemuxField;
+        private string streamLengthForceDemuxField;
         
         private bool streamLengthForceDemuxFieldSpecified;
         
@@ -1214,13 +1215,13 @@ namespace AuroraProfile.QCTests {
         
         private bool maxBodyPartitionDurationFieldSpecified;
         
-        private SetupCheckLastBodyPartitionforDuration checkLastBodyPartitionforDurationField;
+        private string checkLastBodyPartitionforDurationField;
         
         private bool checkLastBodyPartitionforDurationFieldSpecified;
         
         private string bodyPartitionCountField;
         
-        private SetupEBPMode eBPModeField;
+        private string eBPModeField;
         
         private bool eBPModeFieldSpecified;
         
@@ -1238,11 +1239,11 @@ namespace AuroraProfile.QCTests {
         
         private string aACAudioPCMTypeField;
         
-        private SetupServiceType serviceTypeField;
+        private string serviceTypeField;
         
         private bool serviceTypeFieldSpecified;
         
-        private SetupAudioByteOrderType audioByteOrderTypeField;
+        private string audioByteOrderTypeField;
         
         private bool audioByteOrderTypeFieldSpecified;
         
@@ -1258,11 +1259,11 @@ namespace AuroraProfile.QCTests {
         
         private string videoBitDepthField;
         
-        private SetupEntropyCodingMode entropyCodingModeField;
+        private string entropyCodingModeField;
         
         private bool entropyCodingModeFieldSpecified;
         
-        private SetupColorSpaceConversion1 colorSpaceConversion1Field;
+        private string colorSpaceConversion1Field;
         
         private bool colorSpaceConversion1FieldSpecified;
         
@@ -1496,7 +1497,7 @@ namespace AuroraProfile.QCTests {
         
         /// <remarks/>
         [System.Xml.Serialization.XmlAttributeAttribute()]
-        public SetupActPicAreaOnly actPicAreaOnly {
+        public string actPicAreaOnly {
             get {
                 return this.actPicAreaOnlyField;
             }
@@ -1529,7 +1530,7 @@ namespace AuroraProfile.QCTests {
         
         /// <remarks/>
         [System.Xml.Serialization.XmlAttributeAttribute()]
-        public SetupVideoProfile videoProfile {
+        public string videoProfile {
             get {
                 return this.videoProfileField;
             }
@@ -1562,7 +1563,7 @@ namespace AuroraProfile.QCTests {
         
         /// <remarks/>
         [System.Xml.Serialization.XmlAttributeAttribute()]
-        public SetupVideoLevel videoLevel {
+        public string videoLevel {
             get {
                 return this.videoLevelField;
             }
@@ -1584,7 +1585,7 @@ namespace AuroraProfile.QCTests {
         
         /// <remarks/>
         [System.Xml.Serialization.XmlAttributeAttribute()]
-        public SetupVideoIsCBR videoIsCBR {
+        public string videoIsCBR {
             get {
                 return this.videoIsCBRField;
             }
@@ -1804,7 +1805,7 @@ namespace AuroraProfile.QCTests {
         
         /// <remarks/>
         [System.Xml.Serialization.XmlAttributeAttribute()]
-        public SetupOperator @operator {
+        public string @operator {
             get {
                 return this.operatorField;
             }
@@ -1826,7 +1827,7 @@ namespace AuroraProfile.QCTests {
         
         /// <remarks/>
         [System.Xml.Serialization.XmlAttributeAttribute()]
-        public SetupOpenGOP openGOP {
+        public string openGOP {
             get {
                 return this.openGOPField;
             }
@@ -2112,7 +2113,7 @@ namespace AuroraProfile.QCTests {
         
         /// <remarks/>
         [System.Xml.Serialization.XmlAttributeAttribute()]
-        public SetupPPM_type PPM_type {
+        public string PPM_type {
             get {
                 return this.pPM_typeField;
             }
@@ -2970,7 +2971,7 @@ namespace AuroraProfile.QCTests {
         
         /// <remarks/>
         [System.Xml.Serialization.XmlAttributeAttribute()]
-        public SetupInterlacedMode interlacedMode {
+        public string interlacedMode {
             get {
                 return this.interlacedModeField;
             }
@@ -3135,7 +3136,7 @@ namespace AuroraProfile.QCTests {
         
         /// <remarks/>
         [System.Xml.Serialization.XmlAttributeAttribute()]
-        public SetupFrameType frameType {
+        public string frameType {
             get {
                 return this.frameTypeField;
             }
@@ -3157,7 +3158,7 @@ namespace AuroraProfile.QCTests {
         
         /// <remarks/>
         [System.Xml.Serialization.XmlAttributeAttribute()]
-        public SetupKDG KDG {
+        public string KDG {
             get {
                 return this.kDGField;
             }
@@ -3432,7 +3433,7 @@ namespace AuroraProfile.QCTests {
         
         /// <remarks/>
         [System.Xml.Serialization.XmlAttributeAttribute()]
-        public SetupCpLumaChroma1Chroma2 cpLumaChroma1Chroma2 {
+        public string cpLumaChroma1Chroma2 {
             get {
                 return this.cpLumaChroma1Chroma2Field;
             }
@@ -4818,7 +4819,7 @@ namespace AuroraProfile.QCTests {
         
         /// <remarks/>
         [System.Xml.Serialization.XmlAttributeAttribute()]
-        public SetupPillarBoxFrequency pillarBoxFrequency {
+        public string pillarBoxFrequency {
             get {
                 return this.pillarBoxFrequencyField;
             }
@@ -4840,7 +4841,7 @@ namespace AuroraProfile.QCTests {
         
         /// <remarks/>
         [System.Xml.Serialization.XmlAttributeAttribute()]
-        public SetupPillarBoxFrequencyNegative pillarBoxFrequencyNegative {
+        public string pillarBoxFrequencyNegative {
             get {
                 return this.pillarBoxFrequencyNegativeField;
             }
@@ -4862,7 +4863,7 @@ namespace AuroraProfile.QCTests {
         
         /// <remarks/>
         [System.Xml.Serialization.XmlAttributeAttribute()]
-        public SetupLetterBoxFrequency letterBoxFrequency {
+        public string letterBoxFrequency {
             get {
                 return this.letterBoxFrequencyField;
             }
@@ -4884,7 +4885,7 @@ namespace AuroraProfile.QCTests {
         
         /// <remarks/>
         [System.Xml.Serialization.XmlAttributeAttribute()]
-        public SetupLetterBoxFrequencyNegative letterBoxFrequencyNegative {
+        public string letterBoxFrequencyNegative {
             get {
                 return this.letterBoxFrequencyNegativeField;
             }
@@ -4994,7 +4995,7 @@ namespace AuroraProfile.QCTests {
         
         /// <remarks/>
         [System.Xml.Serialization.XmlAttributeAttribute()]
-        public SetupHardingGuidelineStandard hardingGuidelineStandard {
+        public string hardingGuidelineStandard {
             get {
                 return this.hardingGuidelineStandardField;
             }
@@ -5104,7 +5105,7 @@ namespace AuroraProfile.QCTests {
 
         /// <remarks/>
         [System.Xml.Serialization.XmlAttributeAttribute()]
-        public SetupFieldOrder FieldOrder
+        public string FieldOrder
         {
             get
             {
@@ -5171,7 +5172,7 @@ namespace AuroraProfile.QCTests {
         
         /// <remarks/>
         [System.Xml.Serialization.XmlAttributeAttribute()]
-        public SetupSlateColorBarType slateColorBarType {
+        public string slateColorBarType {
             get {
                 return this.slateColorBarTypeField;
             }
@@ -5215,7 +5216,7 @@ namespace AuroraProfile.QCTests {
         
         /// <remarks/>
         [System.Xml.Serialization.XmlAttributeAttribute()]
-        public SetupMono_stereo_channel mono_stereo_channel {
+        public string mono_stereo_channel {
             get {
                 return this.mono_stereo_channelField;
             }
@@ -5237,7 +5238,7 @@ namespace AuroraProfile.QCTests {
 
         /// <remarks/>
         [System.Xml.Serialization.XmlAttributeAttribute()]
-        public SetupAudioChannelIncludeTotalCount AudioChannelIncludeTotalCount
+        public string AudioChannelIncludeTotalCount
         {
             get {
                 return this.audioChannelIncludeTotalCountField;
@@ -5261,7 +5262,7 @@ namespace AuroraProfile.QCTests {
 
         /// <remarks/>
         [System.Xml.Serialization.XmlAttributeAttribute()]
-        public SetupSlateColorBarScopeType slateColorBarScopeType {
+        public string slateColorBarScopeType {
             get {
                 return this.slateColorBarScopeTypeField;
             }
@@ -5294,7 +5295,7 @@ namespace AuroraProfile.QCTests {
         
         /// <remarks/>
         [System.Xml.Serialization.XmlAttributeAttribute()]
-        public SetupSlateTestToneType slateTestToneType {
+        public string slateTestToneType {
             get {
                 return this.slateTestToneTypeField;
             }
@@ -5338,7 +5339,7 @@ namespace AuroraProfile.QCTests {
         
         /// <remarks/>
         [System.Xml.Serialization.XmlAttributeAttribute()]
-        public SetupSlateTestToneScopeType slateTestToneScopeType {
+        public string slateTestToneScopeType {
             get {
                 return this.slateTestToneScopeTypeField;
             }
@@ -5371,7 +5372,7 @@ namespace AuroraProfile.QCTests {
         
         /// <remarks/>
         [System.Xml.Serialization.XmlAttributeAttribute()]
-        public SetupSlateBlackFrameType slateBlackFrameType {
+        public string slateBlackFrameType {
             get {
                 return this.slateBlackFrameTypeField;
             }
@@ -5415,7 +5416,7 @@ namespace AuroraProfile.QCTests {
         
         /// <remarks/>
         [System.Xml.Serialization.XmlAttributeAttribute()]
-        public SetupSlateBlackFrameScopeType slateBlackFrameScopeType {
+        public string slateBlackFrameScopeType {
             get {
                 return this.slateBlackFrameScopeTypeField;
             }
@@ -5448,7 +5449,7 @@ namespace AuroraProfile.QCTests {
         
         /// <remarks/>
         [System.Xml.Serialization.XmlAttributeAttribute()]
-        public SetupSlateFreezeFrameType slateFreezeFrameType {
+        public string slateFreezeFrameType {
             get {
                 return this.slateFreezeFrameTypeField;
             }
@@ -5492,7 +5493,7 @@ namespace AuroraProfile.QCTests {
         
         /// <remarks/>
         [System.Xml.Serialization.XmlAttributeAttribute()]
-        public SetupSlateFreezeFrameScopeType slateFreezeFrameScopeType {
+        public string slateFreezeFrameScopeType {
             get {
                 return this.slateFreezeFrameScopeTypeField;
             }
@@ -5525,7 +5526,7 @@ namespace AuroraProfile.QCTests {
         
         /// <remarks/>
         [System.Xml.Serialization.XmlAttributeAttribute()]
-        public SetupSlateAudioSilenceType slateAudioSilenceType {
+        public string slateAudioSilenceType {
             get {
                 return this.slateAudioSilenceTypeField;
             }
@@ -5569,7 +5570,7 @@ namespace AuroraProfile.QCTests {
         
         /// <remarks/>
         [System.Xml.Serialization.XmlAttributeAttribute()]
-        public SetupSlateAudioSilenceScopeType slateAudioSilenceScopeType {
+        public string slateAudioSilenceScopeType {
             get {
                 return this.slateAudioSilenceScopeTypeField;
             }
@@ -5602,7 +5603,7 @@ namespace AuroraProfile.QCTests {
         
         /// <remarks/>
         [System.Xml.Serialization.XmlAttributeAttribute()]
-        public SetupSlateColorBarType2 slateColorBarType2 {
+        public string slateColorBarType2 {
             get {
                 return this.slateColorBarType2Field;
             }
@@ -5646,7 +5647,7 @@ namespace AuroraProfile.QCTests {
         
         /// <remarks/>
         [System.Xml.Serialization.XmlAttributeAttribute()]
-        public SetupSlateColorBarScopeType2 slateColorBarScopeType2 {
+        public string slateColorBarScopeType2 {
             get {
                 return this.slateColorBarScopeType2Field;
             }
@@ -5679,7 +5680,7 @@ namespace AuroraProfile.QCTests {
         
         /// <remarks/>
         [System.Xml.Serialization.XmlAttributeAttribute()]
-        public SetupSlateTestToneType2 slateTestToneType2 {
+        public string slateTestToneType2 {
             get {
                 return this.slateTestToneType2Field;
             }
@@ -5723,7 +5724,7 @@ namespace AuroraProfile.QCTests {
         
         /// <remarks/>
         [System.Xml.Serialization.XmlAttributeAttribute()]
-        public SetupSlateTestToneScopeType2 slateTestToneScopeType2 {
+        public string slateTestToneScopeType2 {
             get {
                 return this.slateTestToneScopeType2Field;
             }
@@ -5756,7 +5757,7 @@ namespace AuroraProfile.QCTests {
         
         /// <remarks/>
         [System.Xml.Serialization.XmlAttributeAttribute()]
-        public SetupSlateBlackFrameType2 slateBlackFrameType2 {
+        public string slateBlackFrameType2 {
             get {
                 return this.slateBlackFrameType2Field;
             }
@@ -5800,7 +5801,7 @@ namespace AuroraProfile.QCTests {
         
         /// <remarks/>
         [System.Xml.Serialization.XmlAttributeAttribute()]
-        public SetupSlateBlackFrameScopeType2 slateBlackFrameScopeType2 {
+        public string slateBlackFrameScopeType2 {
             get {
                 return this.slateBlackFrameScopeType2Field;
             }
@@ -5833,7 +5834,7 @@ namespace AuroraProfile.QCTests {
         
         /// <remarks/>
         [System.Xml.Serialization.XmlAttributeAttribute()]
-        public SetupSlateFreezeFrameType2 slateFreezeFrameType2 {
+        public string slateFreezeFrameType2 {
             get {
                 return this.slateFreezeFrameType2Field;
             }
@@ -5877,7 +5878,7 @@ namespace AuroraProfile.QCTests {
         
         /// <remarks/>
         [System.Xml.Serialization.XmlAttributeAttribute()]
-        public SetupSlateFreezeFrameScopeType2 slateFreezeFrameScopeType2 {
+        public string slateFreezeFrameScopeType2 {
             get {
                 return this.slateFreezeFrameScopeType2Field;
             }
@@ -5910,7 +5911,7 @@ namespace AuroraProfile.QCTests {
         
         /// <remarks/>
         [System.Xml.Serialization.XmlAttributeAttribute()]
-        public SetupSlateAudioSilenceType2 slateAudioSilenceType2 {
+        public string slateAudioSilenceType2 {
             get {
                 return this.slateAudioSilenceType2Field;
             }
@@ -5954,7 +5955,7 @@ namespace AuroraProfile.QCTests {
         
         /// <remarks/>
         [System.Xml.Serialization.XmlAttributeAttribute()]
-        public SetupSlateAudioSilenceScopeType2 slateAudioSilenceScopeType2 {
+        public string slateAudioSilenceScopeType2 {
             get {
                 return this.slateAudioSilenceScopeType2Field;
             }
@@ -6372,7 +6373,7 @@ namespace AuroraProfile.QCTests {
         
         /// <remarks/>
         [System.Xml.Serialization.XmlAttributeAttribute()]
-        public SetupAncillaryDataTypeToggle ancillaryDataTypeToggle {
+        public string ancillaryDataTypeToggle {
             get {
                 return this.ancillaryDataTypeToggleField;
             }
@@ -6504,7 +6505,7 @@ namespace AuroraProfile.QCTests {
         
         /// <remarks/>
         [System.Xml.Serialization.XmlAttributeAttribute()]
-        public SetupDeadPixTestVideoContentType deadPixTestVideoContentType {
+        public string deadPixTestVideoContentType {
             get {
                 return this.deadPixTestVideoContentTypeField;
             }
@@ -6724,7 +6725,7 @@ namespace AuroraProfile.QCTests {
         
         /// <remarks/>
         [System.Xml.Serialization.XmlAttributeAttribute()]
-        public SetupIgnoreEBPAudioEvents ignoreEBPAudioEvents {
+        public string ignoreEBPAudioEvents {
             get {
                 return this.ignoreEBPAudioEventsField;
             }
@@ -6812,7 +6813,7 @@ namespace AuroraProfile.QCTests {
         
         /// <remarks/>
         [System.Xml.Serialization.XmlAttributeAttribute()]
-        public SetupAudioSpecification audioSpecification {
+        public string audioSpecification {
             get {
                 return this.audioSpecificationField;
             }
@@ -6867,7 +6868,7 @@ namespace AuroraProfile.QCTests {
         
         /// <remarks/>
         [System.Xml.Serialization.XmlAttributeAttribute()]
-        public SetupServiceType_ForTest ServiceType_ForTest {
+        public string ServiceType_ForTest {
             get {
                 return this.serviceType_ForTestField;
             }
@@ -6889,7 +6890,7 @@ namespace AuroraProfile.QCTests {
         
         /// <remarks/>
         [System.Xml.Serialization.XmlAttributeAttribute()]
-        public SetupARD_ZDFProfile ARD_ZDFProfile {
+        public string ARD_ZDFProfile {
             get {
                 return this.aRD_ZDFProfileField;
             }
@@ -6911,7 +6912,7 @@ namespace AuroraProfile.QCTests {
         
         /// <remarks/>
         [System.Xml.Serialization.XmlAttributeAttribute()]
-        public SetupNumberofAES3AudioTracks NumberofAES3AudioTracks {
+        public string NumberofAES3AudioTracks {
             get {
                 return this.numberofAES3AudioTracksField;
             }
@@ -6977,7 +6978,7 @@ namespace AuroraProfile.QCTests {
         
         /// <remarks/>
         [System.Xml.Serialization.XmlAttributeAttribute()]
-        public SetupEssenceWrappingMode EssenceWrappingMode {
+        public string EssenceWrappingMode {
             get {
                 return this.essenceWrappingModeField;
             }
@@ -7175,7 +7176,7 @@ namespace AuroraProfile.QCTests {
         
         /// <remarks/>
         [System.Xml.Serialization.XmlAttributeAttribute()]
-        public SetupDumpPVQData DumpPVQData {
+        public string DumpPVQData {
             get {
                 return this.dumpPVQDataField;
             }
@@ -7307,7 +7308,7 @@ namespace AuroraProfile.QCTests {
         
         /// <remarks/>
         [System.Xml.Serialization.XmlAttributeAttribute()]
-        public SetupFrameSamplingType FrameSamplingType {
+        public string FrameSamplingType {
             get {
                 return this.frameSamplingTypeField;
             }
@@ -7340,7 +7341,7 @@ namespace AuroraProfile.QCTests {
         
         /// <remarks/>
         [System.Xml.Serialization.XmlAttributeAttribute()]
-        public SetupDumpBeltaraMOSData DumpBeltaraMOSData {
+        public string DumpBeltaraMOSData {
             get {
                 return this.dumpBeltaraMOSDataField;
             }
@@ -7571,7 +7572,7 @@ namespace AuroraProfile.QCTests {
         
         /// <remarks/>
         [System.Xml.Serialization.XmlAttributeAttribute()]
-        public SetupUseGamutStandard UseGamutStandard {
+        public string UseGamutStandard {
             get {
                 return this.useGamutStandardField;
             }
@@ -7593,7 +7594,7 @@ namespace AuroraProfile.QCTests {
         
         /// <remarks/>
         [System.Xml.Serialization.XmlAttributeAttribute()]
-        public SetupTapeHighSensitivity TapeHighSensitivity {
+        public string TapeHighSensitivity {
             get {
                 return this.tapeHighSensitivityField;
             }
@@ -7615,7 +7616,7 @@ namespace AuroraProfile.QCTests {
         
         /// <remarks/>
         [System.Xml.Serialization.XmlAttributeAttribute()]
-        public SetupCEA608CC1 CEA608CC1 {
+        public string CEA608CC1 {
             get {
                 return this.cEA608CC1Field;
             }
@@ -7637,7 +7638,7 @@ namespace AuroraProfile.QCTests {
         
         /// <remarks/>
         [System.Xml.Serialization.XmlAttributeAttribute()]
-        public SetupCEA608CC2 CEA608CC2 {
+        public string CEA608CC2 {
             get {
                 return this.cEA608CC2Field;
             }
@@ -7659,7 +7660,7 @@ namespace AuroraProfile.QCTests {
         
         /// <remarks/>
         [System.Xml.Serialization.XmlAttributeAttribute()]
-        public SetupCEA608CC3 CEA608CC3 {
+        public string CEA608CC3 {
             get {
                 return this.cEA608CC3Field;
             }
@@ -7681,7 +7682,7 @@ namespace AuroraProfile.QCTests {
         
         /// <remarks/>
         [System.Xml.Serialization.XmlAttributeAttribute()]
-        public SetupCEA608CC4 CEA608CC4 {
+        public string CEA608CC4 {
             get {
                 return this.cEA608CC4Field;
             }
@@ -7703,7 +7704,7 @@ namespace AuroraProfile.QCTests {
         
         /// <remarks/>
         [System.Xml.Serialization.XmlAttributeAttribute()]
-        public SetupCEA708Service1 CEA708Service1 {
+        public string CEA708Service1 {
             get {
                 return this.cEA708Service1Field;
             }
@@ -7725,7 +7726,7 @@ namespace AuroraProfile.QCTests {
         
         /// <remarks/>
         [System.Xml.Serialization.XmlAttributeAttribute()]
-        public SetupCEA708Service2 CEA708Service2 {
+        public string CEA708Service2 {
             get {
                 return this.cEA708Service2Field;
             }
@@ -7747,7 +7748,7 @@ namespace AuroraProfile.QCTests {
         
         /// <remarks/>
         [System.Xml.Serialization.XmlAttributeAttribute()]
-        public SetupCEA708Service3 CEA708Service3 {
+        public string CEA708Service3 {
             get {
                 return this.cEA708Service3Field;
             }
@@ -7769,7 +7770,7 @@ namespace AuroraProfile.QCTests {
         
         /// <remarks/>
         [System.Xml.Serialization.XmlAttributeAttribute()]
-        public SetupCEA708Service4 CEA708Service4 {
+        public string CEA708Service4 {
             get {
                 return this.cEA708Service4Field;
             }
@@ -7791,7 +7792,7 @@ namespace AuroraProfile.QCTests {
         
         /// <remarks/>
         [System.Xml.Serialization.XmlAttributeAttribute()]
-        public SetupCEA708Service5 CEA708Service5 {
+        public string CEA708Service5 {
             get {
                 return this.cEA708Service5Field;
             }
@@ -7813,7 +7814,7 @@ namespace AuroraProfile.QCTests {
         
         /// <remarks/>
         [System.Xml.Serialization.XmlAttributeAttribute()]
-        public SetupCEA708Service6 CEA708Service6 {
+        public string CEA708Service6 {
             get {
                 return this.cEA708Service6Field;
             }
@@ -7835,7 +7836,7 @@ namespace AuroraProfile.QCTests {
         
         /// <remarks/>
         [System.Xml.Serialization.XmlAttributeAttribute()]
-        public SetupTekmosDeinterlace TekmosDeinterlace {
+        public string TekmosDeinterlace {
             get {
                 return this.tekmosDeinterlaceField;
             }
@@ -7857,7 +7858,7 @@ namespace AuroraProfile.QCTests {
         
         /// <remarks/>
         [System.Xml.Serialization.XmlAttributeAttribute()]
-        public SetupStreamLengthForceDemux StreamLengthForceDemux {
+        public string StreamLengthForceDemux {
             get {
                 return this.streamLengthForceDemuxField;
             }
@@ -7923,7 +7924,7 @@ namespace AuroraProfile.QCTests {
         
         /// <remarks/>
         [System.Xml.Serialization.XmlAttributeAttribute()]
-        public SetupCheckLastBodyPartitionforDuration CheckLastBodyPartitionforDuration {
+        public string CheckLastBodyPartitionforDuration {
             get {
                 return this.checkLastBodyPartitionforDurationField;
             }
@@ -7956,7 +7957,7 @@ namespace AuroraProfile.QCTests {
         
         /// <remarks/>
         [System.Xml.Serialization.XmlAttributeAttribute()]
-        public SetupEBPMode EBPMode {
+        public string EBPMode {
             get {
                 return this.eBPModeField;
             }
@@ -8055,7 +8056,7 @@ namespace AuroraProfile.QCTests {
         
         /// <remarks/>
         [System.Xml.Serialization.XmlAttributeAttribute()]
-        public SetupServiceType ServiceType {
+        public string ServiceType {
             get {
                 return this.serviceTypeField;
             }
@@ -8077,7 +8078,7 @@ namespace AuroraProfile.QCTests {
         
         /// <remarks/>
         [System.Xml.Serialization.XmlAttributeAttribute()]
-        public SetupAudioByteOrderType AudioByteOrderType {
+        public string AudioByteOrderType {
             get {
                 return this.audioByteOrderTypeField;
             }
@@ -8165,7 +8166,7 @@ namespace AuroraProfile.QCTests {
         
         /// <remarks/>
         [System.Xml.Serialization.XmlAttributeAttribute()]
-        public SetupEntropyCodingMode entropyCodingMode {
+        public string entropyCodingMode {
             get {
                 return this.entropyCodingModeField;
             }
@@ -8187,7 +8188,7 @@ namespace AuroraProfile.QCTests {
         
         /// <remarks/>
         [System.Xml.Serialization.XmlAttributeAttribute()]
-        public SetupColorSpaceConversion1 ColorSpaceConversion1 {
+        public string ColorSpaceConversion1 {
             get {
                 return this.colorSpaceConversion1Field;
             }
