@@ -3,7 +3,8 @@
 // reads the parameters the Verifier wrote into the job folder, opens the media file (waiting first
 // for a growing file to stop growing when the job asks for that), and writes what the slave code
 // reads: the job's status entries (running, then completed, or aborted when the file cannot be
-// opened) and a Report.xml naming the file, its size and the template, with no findings.
+// opened), a Report.xml naming the file, its size and the template, with no findings, and the
+// report's Common folder (its stylesheets and images, shipped beside this exe).
 //
 //     VerificationEngine.exe <job folder> <status file>
 using System;
@@ -28,6 +29,12 @@ namespace VerificationEngine
             string templateName = TemplateName(Parameter(parameters, "TemplateXML"));
             DateTime start = DateTime.Now;
 
+            string common = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Common");
+            Directory.CreateDirectory(Path.Combine(jobFolder, "Common"));
+            foreach (string file in Directory.GetFiles(common))
+            {
+                File.Copy(file, Path.Combine(jobFolder, "Common", Path.GetFileName(file)), true);
+            }
             WriteReport(jobFolder, jobId, "Currently In Process", filePath, null, templateName, start, null);
             WriteStatus(statusFile, "Status=CurrentlyInProcess", "StartTime=" + start.ToString(TimeFormat), "Completed=0",
                 "Errors=0", "Warnings=0", "LastUpdate=" + start.ToString(TimeFormat));

@@ -52,6 +52,31 @@ namespace Aurora.Tests
             return slave;
         }
 
+        /// <summary>
+        /// Behind the gate: the queue's StartVU with the job's parameters, then the job is marked
+        /// as processing on that unit and its queue entry bound to it (a growing file keeps the
+        /// engine waiting).
+        /// </summary>
+        private void StartOnUnit(JobContract job, SlaveEntity slave, string template, bool growing)
+        {
+            IProcessorEntity free = slave.Procesors.First(p => !p.IsBusy);
+            var parameters = new Dictionary<string, string>
+            {
+                { "FilePath", Path.Combine(job.ContainerPath, job.ContainerName) }, { "ReportPath", Path.Combine(reports, job.JobId.ToString()) },
+                { "JobID", job.JobId.ToString() }, { "TemplateXML", "<Template name=\"" + template + "\"><Default/></Template>" },
+                { "ProcessorID", free.ProcessorId }, { "SlaveID", slave.Id.ToString() }, { "UserName", "admin" },
+                { "IsGenerateTemplateEnabled", "False" }, { "IsMultiCoreEnabled", "False" }, { "Priority", "Medium" },
+                { "QCTestsXML", "<QCTests />" }, { "DefaultConditionsXML", "<DefaultConditions />" }, { "GrowingFileEnabled", growing ? "1" : "0" },
+                { "GrowingFileStabilizationInterval", growing ? "60" : "10" }, { "SignatureVersion", "4" }, { "SessionTokens", "SESSION_TOKEN_NULL" }
+            };
+            Assert.True(slave.RemoteSlaveObject.StartVU(parameters));
+            string error = string.Empty;
+            Assert.True(JobLogic.Instance.UpdateJob(job.JobId, null, DateTime.Now, null, (long)JobStatus.CurrentlyInProcess, null, null, null, null, 1, slave.HostName, ref error), error);
+            QueueJobContract queued = JobQueueProcess.Instance.GetQueueJobContract(job.JobId);
+            queued.JobStatusId = (int)JobStatus.CurrentlyInProcess;
+            queued.RemoteSlaveObject = slave.RemoteSlaveObject;
+        }
+
         [Fact]
         public void TheQueueHandsAJobToAUnitAndTakesInItsCompletedReport()
         {
@@ -68,20 +93,7 @@ namespace Aurora.Tests
                 Assert.Equal(JobStatus.NextInQueue, JobLogic.Instance.GetJobStatus(job.JobId));
                 Assert.False(slave.RemoteSlaveObject.RunningJobList.ContainsKey(job.JobId.ToString()));
 
-                // Behind the gate: the queue's StartVU with the job's parameters, then the job is
-                // marked as processing on that unit.
-                IProcessorEntity free = slave.Procesors.First(p => !p.IsBusy);
-                var parameters = new Dictionary<string, string>
-                {
-                    { "FilePath", Path.Combine(job.ContainerPath, job.ContainerName) }, { "ReportPath", Path.Combine(reports, job.JobId.ToString()) },
-                    { "JobID", job.JobId.ToString() }, { "TemplateXML", "<Template name=\"" + template + "\"><Default/></Template>" },
-                    { "ProcessorID", free.ProcessorId }, { "SlaveID", slave.Id.ToString() }, { "UserName", "admin" },
-                    { "IsGenerateTemplateEnabled", "False" }, { "IsMultiCoreEnabled", "False" }, { "Priority", "Medium" },
-                    { "QCTestsXML", "<QCTests />" }, { "DefaultConditionsXML", "<DefaultConditions />" }, { "GrowingFileEnabled", "0" },
-                    { "GrowingFileStabilizationInterval", "10" }, { "SignatureVersion", "4" }, { "SessionTokens", "SESSION_TOKEN_NULL" }
-                };
-                Assert.True(slave.RemoteSlaveObject.StartVU(parameters));
-                Assert.True(JobLogic.Instance.UpdateJob(job.JobId, null, DateTime.Now, null, (long)JobStatus.CurrentlyInProcess, null, null, null, null, 1, slave.HostName, ref error), error);
+                StartOnUnit(job, slave, template, false);
 
                 string created = null;
                 EventHandler<JobEventArgs> listener = (s, e) => created = e.JobID;
@@ -113,6 +125,11 @@ namespace Aurora.Tests
                 Assert.Contains("unit.wav", report);
                 IXMEBEX.Aurora.Shared.Reports.BriefReport brief = ReportLogic.Instance.GetBriefReport(job.JobId.ToString());
                 Assert.Equal(JobStatus.CompleteNoErrorsOrWarnings.ToString(), brief.JobStatus);
+                // The report's HTML through the Common/AuroraReport.xsl the engine left in the job
+                // folder, and its PDF printed from it.
+                string html = string.Empty, downloads;
+                Assert.Contains("unit.wav", ReportLogic.Instance.GetCompleteReport(job.JobId.ToString(), ref html, out downloads));
+                Assert.StartsWith("%PDF", File.ReadAllText(Directory.GetFiles(folder, "*.pdf").Single()));
 
                 // ReportCreated put the job into the result analytics index (indexed in the background;
                 // while an earlier index run holds the gate, the logic's one-minute timer retries).
@@ -130,6 +147,40 @@ namespace Aurora.Tests
                 SlaveConnection.slaveDictionary.Remove(slave.Id);
                 // As JobService deletes a job: its reports leave the analytics index too.
                 CommonLogic.Instance.DeleteReportIndexUsingJobId(job.JobId.ToString());
+                JobLogic.Instance.DeleteCompletedJob(job.JobId, ref error, ((int)JobLogic.Instance.GetJobStatus(job.JobId)).ToString());
+                IXMEBEX.Aurora.MasterController.Business.ProfileWorker.TemplateLogic.Instance.DeleteTemplateAndTemplateBranches(templateId, ref error);
+            }
+        }
+
+        [Fact]
+        public void AJobAbortedMidwaySavesAnIncompleteReport()
+        {
+            string template = "Abort tpl " + Guid.NewGuid().ToString("N").Substring(0, 8);
+            int templateId = BusinessJobTests.SaveTemplate(template);
+            string error = string.Empty;
+            JobContract job = JobLogic.Instance.SaveJob("admin", "admin", BusinessJobTests.MediaFile("abort.wav"), template, "", false, false, false, DateTime.Now, 9);
+            SlaveEntity slave = Connect();
+            try
+            {
+                StartOnUnit(job, slave, template, true);
+                bool isExist = false;
+                string inProcess = null;
+                Assert.True(BusinessJobTests.Wait(() => { slave.RemoteSlaveObject.GetXMLReport(job.JobId.ToString(), ref isExist, ref inProcess); return isExist; }, 10));
+                Assert.Contains("Currently In Process", inProcess);
+
+                // As JobService aborts it: the unit saves the incomplete report, the master takes it in.
+                Assert.True(JobLogic.Instance.RemoveRunningJob(job.JobId, ref error), error);
+
+                Assert.Equal(JobStatus.AbortedUser, JobLogic.Instance.GetJobStatus(job.JobId));
+                var saved = new System.Xml.XmlDocument();
+                saved.Load(Path.Combine(reports, job.JobId.ToString(), "Report.xml"));
+                Assert.Equal("Aborted, User", saved.SelectSingleNode("/AuroraReport/JobInfo/@Status").Value);
+                Assert.False(slave.RemoteSlaveObject.RunningJobList.ContainsKey(job.JobId.ToString()));
+                Assert.Null(slave.RemoteSlaveObject.ReadJobStatusFromRegistry(job.JobId.ToString()));
+                Assert.Null(JobQueueProcess.Instance.GetQueueJobContract(job.JobId));
+            }
+            finally
+            {
                 JobLogic.Instance.DeleteCompletedJob(job.JobId, ref error, ((int)JobLogic.Instance.GetJobStatus(job.JobId)).ToString());
                 IXMEBEX.Aurora.MasterController.Business.ProfileWorker.TemplateLogic.Instance.DeleteTemplateAndTemplateBranches(templateId, ref error);
             }

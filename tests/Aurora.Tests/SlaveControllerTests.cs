@@ -43,9 +43,10 @@ namespace Aurora.Tests
             string built = Path.Combine(root, "021_IXMEBEXAuroraSlaveController", "bin", "Debug", "net48");
             string bin = Path.Combine(Folder, "bin");
             Directory.CreateDirectory(bin);
-            foreach (string file in Directory.GetFiles(built))
+            foreach (string file in Directory.GetFiles(built, "*", SearchOption.AllDirectories))
             {
-                File.Copy(file, Path.Combine(bin, Path.GetFileName(file)));
+                Directory.CreateDirectory(Path.GetDirectoryName(bin + file.Substring(built.Length)));
+                File.Copy(file, bin + file.Substring(built.Length));
             }
 
             var listener = new TcpListener(IPAddress.Loopback, 0);
@@ -323,48 +324,21 @@ namespace Aurora.Tests
         }
 
         [Fact]
-        public void AJobAbortedMidwaySavesAnIncompleteReport()
-        {
-            IVerifier slave = Connect(MasterMac);
-            StartJob(slave, "102", Media("growing.mxf", 1024), true);
-            bool isExist = false;
-            string report = null;
-            Stopwatch waited = Stopwatch.StartNew();
-            while (!isExist && waited.ElapsedMilliseconds < 10000)
-            {
-                Thread.Sleep(100);
-                slave.GetXMLReport("102", ref isExist, ref report);
-            }
-            Assert.True(isExist);
-            Assert.Contains("Currently In Process", report);
-            Assert.Equal(JobStatus.CurrentlyInProcess, WaitForStatus(slave, "102", s => true));
-
-            // JobQueueProcess.RemoveRunningJob (aborted by the user)
-            string by = Path.Combine(Path.Combine(unit.Folder, "reports"), "102");
-            slave.RemoveJob("102", false);
-            Assert.True(slave.SaveInCompleteReport("102", by, "Aborted, User"));
-            string remReportBasePath = Path.Combine(Path.Combine(slave.GetWorkingDirectory(), "Jobs"), "102");
-            XmlDocument saved = Xml(CopyReportFiles(slave, remReportBasePath)["Report.xml"]);
-            slave.RemoveJob("102", true);
-
-            Assert.Equal("Aborted, User", saved.SelectSingleNode("/AuroraReport/JobInfo/@Status").Value);
-            Assert.Equal(by, saved.SelectSingleNode("/AuroraReport/@Path").Value);
-            Assert.False(slave.RunningJobList.ContainsKey("102"));
-            Assert.Null(slave.ReadJobStatusFromRegistry("102"));
-            Assert.False(Directory.Exists(remReportBasePath));
-        }
-
-        [Fact]
         public void LicenceActivationThroughTheUnitIsRefused()
         {
-            IVerifier slave = Connect(MasterMac);
-            string message, key;
+            // SlaveConnection's entry for a unit set to activate online with its licence key:
+            // TryConnect hands the key to the unit, which refuses it.
+            IXMEBEX.Aurora.MasterController.Business.CommonWorker.CommonLogic.masterMacAddress = MasterMac;
+            var slave = new SlaveEntity { Id = 1, HostName = "127.0.0.1", PortNumber = unit.Port, ServiceName = "AuroraVerifier", ProtocolName = "tcp", IsActive = true };
+            slave.LicenseKey = "ABCD-EFGH-JKLM-NPQR-STUV-WXYZ-2345";
+            slave.OnlineActivation = true;
+            slave.TryConnect();
+            string key;
 
-            Assert.False(slave.Activate("ABCD-EFGH-JKLM-NPQR-STUV-WXYZ-2345", out message));
-            Assert.False(slave.ActivateFromFile("<activation/>", out message));
-            Assert.Equal(string.Empty, slave.GetActivationRequest("ABCD-EFGH-JKLM-NPQR-STUV-WXYZ-2345", out message));
-            Assert.Equal(LicenceActivationType.LIC_NOT_ACTIVATED, slave.GetLastActivationInfo(out key));
-            Assert.Equal(0, slave.GetLicenceAllowedVUCnt());
+            Assert.Equal(ConnectionStatus.Connected, slave.Status);
+            Assert.Equal(LicenceActivationType.LIC_NOT_ACTIVATED, slave.RemoteSlaveObject.GetLastActivationInfo(out key));
+            Assert.Equal(0, slave.RemoteSlaveObject.GetLicenceAllowedVUCnt());
+            Assert.Equal(0, slave.RemoteSlaveObject.MaxAllowedProcessor);
         }
 
         [Fact]
