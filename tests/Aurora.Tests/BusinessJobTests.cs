@@ -207,7 +207,15 @@ namespace Aurora.Tests
                 HotFolderProcessor.Instance.ProcessHotFolders();
                 System.Threading.Thread.Sleep(1000);
                 Assert.Single(Found(name));
-                JobLogic.Instance.DeleteJob(job.JobId, ref error);
+
+                // Deleted from the queue, the job ends aborted: the hot folder's move rule marks its
+                // item processed, its container bound for the error folder.
+                Assert.True(JobLogic.Instance.DeleteJob(job.JobId, ref error), error);
+                using (var connection = TestDatabase.Open())
+                {
+                    Assert.Equal("Processed", TestDatabase.Scalar(connection, "SELECT Status FROM tbl_HotFolderItem WHERE JobId = @p0", job.JobId));
+                    Assert.Equal(Path.Combine(Folder, "failed"), TestDatabase.Scalar(connection, "SELECT NewLocation FROM tbl_HotFolderItem WHERE JobId = @p0", job.JobId));
+                }
             }
             finally
             {

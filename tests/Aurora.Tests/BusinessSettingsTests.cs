@@ -33,17 +33,25 @@ namespace Aurora.Tests
             Assert.True(CommonLogic.Instance.SetQuarantineLocation(false, string.Empty));
             Assert.False(CommonLogic.Instance.GetQuarantineLocation(out location));
 
-            Assert.True(CommonLogic.Instance.SaveXMLOutputCompatibilityInfo(true, "/srv/reports", false, "2", "/srv/ixtavik",
-                true, false, "/srv/dolby", false, "/srv/pse", "{JobId}", true, "/srv/pdf", "{JobId}_{FileName}"));
-            Dictionary<string, string> output = CommonLogic.Instance.GetXMLOutputCompatibilityInfo();
-            Assert.Equal("True", output["AuroraReportEnabled"]);
-            Assert.Equal("/srv/reports", output["AuroraReportFolderPath"]);
-            Assert.Equal("False", output["IxtavikReportEnabled"]);
-            Assert.Equal("2", output["IxtavikReportType"]);
-            Assert.Equal("True", output["FimsEbuReportEnabled"]);
-            Assert.Equal("/srv/pdf", output["AuroraPDFReportFolderPath"]);
-            Assert.Equal("{JobId}_{FileName}", output["PDFFileNameFormat"]);
-            Assert.Equal("{JobId}_{FileName}", CommonLogic.Instance.GetPdfFileNameFormat());
+            try
+            {
+                Assert.True(CommonLogic.Instance.SaveXMLOutputCompatibilityInfo(true, "/srv/reports", false, "2", "/srv/ixtavik",
+                    true, false, "/srv/dolby", false, "/srv/pse", "{JobId}", true, "/srv/pdf", "{JobId}_{FileName}"));
+                Dictionary<string, string> output = CommonLogic.Instance.GetXMLOutputCompatibilityInfo();
+                Assert.Equal("True", output["AuroraReportEnabled"]);
+                Assert.Equal("/srv/reports", output["AuroraReportFolderPath"]);
+                Assert.Equal("False", output["IxtavikReportEnabled"]);
+                Assert.Equal("2", output["IxtavikReportType"]);
+                Assert.Equal("True", output["FimsEbuReportEnabled"]);
+                Assert.Equal("/srv/pdf", output["AuroraPDFReportFolderPath"]);
+                Assert.Equal("{JobId}_{FileName}", output["PDFFileNameFormat"]);
+                Assert.Equal("{JobId}_{FileName}", CommonLogic.Instance.GetPdfFileNameFormat());
+            }
+            finally
+            {
+                // Back to no report copies and the default PDF name, which the unit's jobs use.
+                CommonLogic.Instance.SaveXMLOutputCompatibilityInfo(false, "", false, "0", "", false, false, "", false, "", "", false, "", "");
+            }
         }
 
         [Fact]
@@ -84,6 +92,8 @@ namespace Aurora.Tests
             finally
             {
                 File.Delete(logo);
+                // Branding off again: the unit's jobs print the plain report.
+                CommonLogic.Instance.SaveCustomReportInfomration(false, "", "", "", "", "");
             }
         }
 

@@ -140,13 +140,15 @@ namespace IXMEBEX.Aurora.MasterController.Business.ResultComparisonWorker
         }
 
         /// <summary>
-        /// This runs forever on a thread-pool thread started by the constructor. Each pass purges
-        /// old failed jobs, feeds finished QC reports to the scheduler, then sleeps 7 seconds.
-        /// Exceptions in each stage are swallowed so the loop keeps running.
+        /// This runs on a thread-pool thread started by the constructor until the process shuts
+        /// down (under Mono the runtime waits at exit for its pool threads, and the swallowing
+        /// catches below would keep this loop from ever ending). Each pass purges old failed jobs,
+        /// feeds finished QC reports to the scheduler, then sleeps 7 seconds. Exceptions in each
+        /// stage are swallowed so the loop keeps running.
         /// </summary>
         private void JobListProcessor(object state)
         {
-            for (; ; )
+            while (!Environment.HasShutdownStarted)
             {
                 try
                 {
