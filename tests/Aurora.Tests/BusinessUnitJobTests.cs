@@ -8,6 +8,7 @@ using IXMEBEX.Aurora.MasterController.Business;
 using IXMEBEX.Aurora.MasterController.Business.CommonWorker;
 using IXMEBEX.Aurora.MasterController.Business.DataContracts;
 using IXMEBEX.Aurora.MasterController.Business.Entity;
+using IXMEBEX.Aurora.MasterController.Business.External;
 using IXMEBEX.Aurora.MasterController.Business.JobWorker;
 using IXMEBEX.Aurora.MasterController.Business.ReportWorker;
 using IXMEBEX.Aurora.MasterController.Business.ResultAnalyticsWorker;
@@ -182,6 +183,50 @@ namespace Aurora.Tests
             finally
             {
                 JobLogic.Instance.DeleteCompletedJob(job.JobId, ref error, ((int)JobLogic.Instance.GetJobStatus(job.JobId)).ToString());
+                IXMEBEX.Aurora.MasterController.Business.ProfileWorker.TemplateLogic.Instance.DeleteTemplateAndTemplateBranches(templateId, ref error);
+            }
+        }
+
+        [Fact]
+        public void AHotFolderJobDoneOnAUnitIsBoundForItsFoldersSuccessPath()
+        {
+            string template = "Hot unit tpl " + Guid.NewGuid().ToString("N").Substring(0, 8);
+            int templateId = BusinessJobTests.SaveTemplate(template);
+            string watched = Directory.CreateDirectory(Path.Combine(unit.Folder, "hot")).FullName;
+            string passed = Path.Combine(unit.Folder, "passed");
+            string error = string.Empty;
+            // The master's container folder: a hot-folder job's xJCF response goes to its
+            // xJCF/Complete, made when the master starts (xJCFProcessor.Start).
+            TestDatabase.SetAppSetting("DefaultContainerPath", Path.Combine(unit.Folder, "containers"));
+            Directory.CreateDirectory(xJCFProcessor.CompletedPath);
+            long hotFolderId = 0;
+            JobLogic.Instance.SaveHotFolder(ref hotFolderId, 1, watched, templateId, passed, Path.Combine(unit.Folder, "failed"), 1, false, 0, 9, false, false, true, "", "", false, ref error);
+            File.Copy(BusinessJobTests.MediaFile("hotunit.wav"), Path.Combine(watched, "hotunit.wav"));
+            SlaveEntity slave = Connect();
+            SlaveConnection.slaveDictionary[slave.Id] = slave;
+            long jobId = 0;
+            try
+            {
+                HotFolderProcessor.Instance.ProcessHotFolders();
+                Assert.True(BusinessJobTests.Wait(() => JobLogic.Instance.GetHotFolderJobs(watched, templateId).Count == 1, 20));
+                jobId = JobLogic.Instance.GetHotFolderJobs(watched, templateId).Keys.Single();
+                StartOnUnit(JobLogic.Instance.GetJobInfo(jobId), slave, template, false);
+
+                // SlaveConnection's passes take the report in; the hot folder's rule then sends the
+                // container of a job completed without errors to its success folder.
+                Assert.True(BusinessJobTests.Wait(() => { slave.TryConnect(); return JobLogic.Instance.GetJobStatus(jobId) == JobStatus.CompleteNoErrorsOrWarnings; }, 60));
+                using (var connection = TestDatabase.Open())
+                {
+                    Assert.Equal("Processed", TestDatabase.Scalar(connection, "SELECT Status FROM tbl_HotFolderItem WHERE JobId = @p0", jobId));
+                    Assert.StartsWith(passed, (string)TestDatabase.Scalar(connection, "SELECT NewLocation FROM tbl_HotFolderItem WHERE JobId = @p0", jobId));
+                }
+            }
+            finally
+            {
+                SlaveConnection.slaveDictionary.Remove(slave.Id);
+                HotFolderProcessor.Instance.DeleteHotFolder(watched);
+                JobLogic.Instance.DeleteHotFolder(hotFolderId, ref error);
+                JobLogic.Instance.DeleteCompletedJob(jobId, ref error, ((int)JobLogic.Instance.GetJobStatus(jobId)).ToString());
                 IXMEBEX.Aurora.MasterController.Business.ProfileWorker.TemplateLogic.Instance.DeleteTemplateAndTemplateBranches(templateId, ref error);
             }
         }

@@ -1786,8 +1786,8 @@ namespace IXMEBEX.Aurora.MasterController.Business.Entity
 
                         string reportPath = ConfigurationSettings.AppSettings["ReportPath"];
                         string reportSharePath = PathExtensions.CombinePath(reportPath, Convert.ToString(jc.JobId));
-                        string folderName = newReportFolderPath.TrimStart('\\');
-                        folderName = folderName.Substring(0, folderName.IndexOf('\\'));
+                        string folderName = newReportFolderPath.TrimStart('\\', '/');
+                        folderName = folderName.Substring(0, folderName.IndexOfAny(new[] { '\\', '/' }));
                         bodyFormat = bodyFormat + string.Format("<BR><a href=\"http://{0}/Aurora/ViewcompleteReport.aspx?jobId={1}\">Click here to access HTML Report.</a>",
                             System.Windows.Forms.SystemInformation.ComputerName,  jc.JobId);
 
