@@ -62,13 +62,13 @@ BEGIN
     FROM tbl_HotFolderItem ORDER BY Id;
 END //
 
--- 013 tray: containers left in place with a location still to move them to, oldest first.
+-- 013 tray: containers the master has processed, with the location to move them to, oldest first.
 CREATE OR REPLACE PROCEDURE GetToBeMovedConatiner()
 BEGIN
     SELECT Id, HotFolderPath AS "HotFolder Path", Container, TemplateName AS "Template",
         JobId AS "Job Id", JobStatus AS "Job Status", NewLocation AS "New Location", Status
     FROM tbl_HotFolderItem
-    WHERE Status = 'InPlace' AND NewLocation IS NOT NULL AND NewLocation <> ''
+    WHERE Status = 'Processed' AND NewLocation IS NOT NULL AND NewLocation <> ''
     ORDER BY Id;
 END //
 

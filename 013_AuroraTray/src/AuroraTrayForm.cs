@@ -151,10 +151,12 @@ namespace AuroraTray
                 HotFolderItem item = HotFolderProcessBL.Instance.GetToBeMovedConatiner();
                 if (item != null)
                 {
-                    string newPath = System.IO.Path.Combine(item.NewLocation, System.IO.Path.GetFileName(item.Container));
-                    if (MD5HashUtility.DOMD5Hash(item.Container, newPath))
+                    // The master keeps the container's folder and file name apart.
+                    string container = System.IO.Path.Combine(item.HotFolderPath, item.Container);
+                    string newPath = System.IO.Path.Combine(item.NewLocation, item.Container);
+                    if (MD5HashUtility.DOMD5Hash(container, newPath))
                     {
-                        System.IO.File.Delete(item.Container);
+                        System.IO.File.Delete(container);
                         HotFolderProcessBL.Instance.UpdateHotFolderItem(item.Id, "Moved", string.Empty);
                         BindHotFolders();
                     }

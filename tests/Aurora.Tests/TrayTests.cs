@@ -123,7 +123,7 @@ namespace Aurora.Tests
             System.IO.File.WriteAllBytes(container, Enumerable.Range(0, 250000).Select(i => (byte)i).ToArray());
             using (var connection = TestDatabase.Open())
             {
-                TestDatabase.Scalar(connection, "INSERT INTO tbl_HotFolderItem (HotFolderPath, Container, JobId, NewLocation, Status) VALUES (@p0, @p1, 14, @p2, 'InPlace')", folder, container, target);
+                TestDatabase.Scalar(connection, "INSERT INTO tbl_HotFolderItem (HotFolderPath, Container, JobId, NewLocation, Status) VALUES (@p0, 'clip.mxf', 14, @p1, 'Processed')", folder, target);
             }
             using (var form = new AuroraTrayForm())
             {
