@@ -19,22 +19,6 @@ public class UserControl_MainHeader : System.Web.UI.UserControl
     protected static string CustomizeSystemInformation = string.Empty;
     protected static bool IsObratiaCloud = false;
 
-    protected DefaultProfile Profile
-    {
-        get
-        {
-            return (DefaultProfile)this.Context.Profile;
-        }
-    }
-
-    protected ASP.global_asax ApplicationInstance
-    {
-        get
-        {
-            return ((ASP.global_asax)(this.Context.ApplicationInstance));
-        }
-    }
-
     protected void Page_Load(object sender, EventArgs e)
     {
         HeaderImg.ImageUrl = "../images/Aurora-Header-(Dark-Background).png";

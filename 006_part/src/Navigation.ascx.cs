@@ -40,22 +40,6 @@ public class UserControl_Navigation : System.Web.UI.UserControl
     protected static bool EnableTemplateLegacyImport;
     protected static bool IsUserTypeAdmin;
 
-    protected DefaultProfile Profile
-    {
-        get
-        {
-            return (DefaultProfile)this.Context.Profile;
-        }
-    }
-
-    protected ASP.global_asax ApplicationInstance
-    {
-        get
-        {
-            return ((ASP.global_asax)(this.Context.ApplicationInstance));
-        }
-    }
-
     public event EventHandler TimerTick;
 
     public string VerificationUnits

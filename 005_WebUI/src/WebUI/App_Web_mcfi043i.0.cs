@@ -27,18 +27,6 @@ namespace WebUI {
         protected global::System.Web.UI.WebControls.TreeView trvFolderExplorer;
         
         protected global::System.Web.UI.HtmlControls.HtmlForm form1;
-        
-        protected global::System.Web.Profile.DefaultProfile Profile {
-            get {
-                return ((global::System.Web.Profile.DefaultProfile)(this.Context.Profile));
-            }
-        }
-        
-        protected global::ASP.global_asax ApplicationInstance {
-            get {
-                return ((global::ASP.global_asax)(this.Context.ApplicationInstance));
-            }
-        }
     }
 }
 
@@ -57,18 +45,6 @@ namespace WebUI {
     
     
     public partial class GetErrImage {
-        
-        protected global::System.Web.Profile.DefaultProfile Profile {
-            get {
-                return ((global::System.Web.Profile.DefaultProfile)(this.Context.Profile));
-            }
-        }
-        
-        protected global::ASP.global_asax ApplicationInstance {
-            get {
-                return ((global::ASP.global_asax)(this.Context.ApplicationInstance));
-            }
-        }
     }
 }
 
@@ -103,18 +79,6 @@ namespace WebUI {
         protected global::System.Web.UI.WebControls.Panel pnlLogin;
         
         protected global::System.Web.UI.UpdatePanel UpdatePanel1;
-        
-        protected global::System.Web.Profile.DefaultProfile Profile {
-            get {
-                return ((global::System.Web.Profile.DefaultProfile)(this.Context.Profile));
-            }
-        }
-        
-        protected global::ASP.global_asax ApplicationInstance {
-            get {
-                return ((global::ASP.global_asax)(this.Context.ApplicationInstance));
-            }
-        }
     }
 }
 
@@ -134,25 +98,13 @@ namespace WebUI {
     
     public partial class templateCC {
         
-        protected global::WebUI.UserControl_Navigation Navigation1;
+        protected global::UserControl_Navigation Navigation1;
         
         protected global::System.Web.UI.WebControls.GridView gvTemplateInfo;
         
         protected global::System.Web.UI.WebControls.Button btnCheck;
         
         protected global::System.Web.UI.UpdatePanel upMain;
-        
-        protected global::System.Web.Profile.DefaultProfile Profile {
-            get {
-                return ((global::System.Web.Profile.DefaultProfile)(this.Context.Profile));
-            }
-        }
-        
-        protected global::ASP.global_asax ApplicationInstance {
-            get {
-                return ((global::ASP.global_asax)(this.Context.ApplicationInstance));
-            }
-        }
     }
 }
 
@@ -172,24 +124,12 @@ namespace WebUI {
     
     public partial class TemplateEditorFolderBrowse {
         
-        protected global::WebUI.UserControl_ServerFileSelector fileSelector;
+        protected global::UserControl_ServerFileSelector fileSelector;
         
-        protected global::WebUI.UserControl_FileSelector cfileSelector;
+        protected global::UserControl_FileSelector cfileSelector;
         
         protected global::System.Web.UI.WebControls.Button Button1;
         
         protected global::System.Web.UI.HtmlControls.HtmlForm form1;
-        
-        protected global::System.Web.Profile.DefaultProfile Profile {
-            get {
-                return ((global::System.Web.Profile.DefaultProfile)(this.Context.Profile));
-            }
-        }
-        
-        protected global::ASP.global_asax ApplicationInstance {
-            get {
-                return ((global::ASP.global_asax)(this.Context.ApplicationInstance));
-            }
-        }
     }
 }
