@@ -2,13 +2,13 @@
 # Starts the web site: nginx on 127.0.0.1 (port AURORA_WEB_PORT, default 8080) hands every request
 # over a Unix socket to fastcgi-mono-server4, which serves this folder (markup, web.config,
 # Global.asax; the code in bin/, built by WebUI.csproj). nginx runs as the current user; its
-# config, pid, logs and temp folders and the FastCGI socket are under WebUI/.run (ignored by git).
-# Installs nothing; running it again on a running site is safe. `bash WebUI/start.sh stop` stops
-# both servers.
+# config, pid, logs and temp folders and the FastCGI socket are under WebUI/.run/<port> (ignored by
+# git). Installs nothing; running it again on a running site is safe.
+# `bash WebUI/start.sh stop` stops both servers of that port.
 set -euo pipefail
 cd "$(dirname "$0")"
 port="${AURORA_WEB_PORT:-8080}"
-run="$PWD/.run"
+run="$PWD/.run/$port"
 sock="$run/fastcgi.sock"
 
 stop()
@@ -33,10 +33,11 @@ if [ -f "$run/nginx.pid" ] && kill -0 "$(cat "$run/nginx.pid")" 2>/dev/null; the
     exit 0
 fi
 stop
-mkdir -p "$run/logs" "$run/tmp" "$run/eventlog"
+mkdir -p "$run/logs" "$run/tmp"
 
-# The settings every run needs (README), unless the caller set them.
-export MONO_EVENTLOG_TYPE="${MONO_EVENTLOG_TYPE:-local:$run/eventlog}"
+# The settings every run needs (README), unless the caller set them. The event log is kept outside
+# the site's folder: ASP.NET starts the site again when a folder appears in it.
+export MONO_EVENTLOG_TYPE="${MONO_EVENTLOG_TYPE:-local:$(dirname "$PWD")/eventlog}"
 export AWS_EC2_METADATA_SERVICE_ENDPOINT="${AWS_EC2_METADATA_SERVICE_ENDPOINT:-http://127.0.0.1:9/}"
 export MONO_IOMAP="${MONO_IOMAP:-all}"
 
@@ -69,6 +70,11 @@ http
     {
         listen 127.0.0.1:$port;
         root $PWD;
+        # The build output, the servers' own files and this script are not part of the site.
+        location ~ ^/(bin|obj|\.run)/|\.sh\$
+        {
+            return 404;
+        }
         location /
         {
             fastcgi_index Default.aspx;

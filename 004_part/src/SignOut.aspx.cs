@@ -6,10 +6,6 @@ using System.Web.UI.HtmlControls;
 using System.Web.UI.WebControls;
 using System.Web.UI.WebControls.WebParts;
 using IXMEBEX.Aurora.Web.Business.Presenter;
-using IXMEBEX.Aurora.Web.Shared.Exceptions;
-using IXMEBEX.Aurora.Web.Business.Model;
-using IXMEBEX.Aurora.Web.Shared;
-using IXMEBEX.Aurora.Web.Data.Model;
 
 public partial class SignOut : System.Web.UI.Page
 {

@@ -4,14 +4,11 @@ using System.Web;
 using System.Web.UI;
 using System.Web.UI.WebControls;
 using System.Web.UI.HtmlControls;
-using IXMEBEX.Aurora.Web.Presentation;
-using IXMEBEX.Aurora.Web.Security;
 using IXMEBEX.Aurora.Web.Business;
 using IXMEBEX.Aurora.Web.Business.Presenter;
 using System.Data;
 using System.Web.Services;
 using System.IO;
-using IXMEBEX.Aurora.Web.Business.Service;
 using IXMEBEX.Aurora.Web.Business.Logic;
 using IXMEBEX.Aurora.Web.Data;
 using IXMEBEX.Aurora.Web.Data.Properties;
@@ -685,7 +682,7 @@ public partial class AuroraDashboard : System.Web.UI.Page
             if (long.TryParse(filePathOrJobID, out jobID))
             {
                 //Convert jobID to container path and name
-                JobProxy.JobContract job = objAuroraVerifier.GetJobInfo(jobID);
+                IXMEBEX.Aurora.Web.Data.JobProxy.JobContract job = objAuroraVerifier.GetJobInfo(jobID);
                 containerPath = Path.Combine(job.ContainerPath, job.ContainerName);
             }
 

@@ -1,0 +1,200 @@
+using System;
+using System.Diagnostics;
+using System.IO;
+using System.Linq;
+using System.Net;
+using System.Net.Sockets;
+using System.Threading;
+using System.Xml;
+using Xunit;
+
+namespace Aurora.Tests
+{
+    /// <summary>
+    /// The web site started the way the README starts it (WebUI/start.sh: nginx and
+    /// fastcgi-mono-server4 on 127.0.0.1), on a free port, from a copy of WebUI/ so that a test
+    /// may change its web.config as the master does.
+    /// </summary>
+    public sealed class WebSiteFixture : IDisposable
+    {
+        public readonly string Folder = Path.Combine(Path.GetTempPath(), "aurora-web-" + Guid.NewGuid().ToString("N"));
+        public readonly int Port;
+
+        public WebSiteFixture()
+        {
+            string root = Path.GetDirectoryName(typeof(WebSiteFixture).Assembly.Location);
+            while (!File.Exists(Path.Combine(root, "Aurora.sln")))
+            {
+                root = Path.GetDirectoryName(root);
+            }
+            string site = Path.Combine(root, "WebUI");
+            foreach (string file in Directory.GetFiles(site, "*", SearchOption.AllDirectories))
+            {
+                string relative = file.Substring(site.Length + 1);
+                if (relative.StartsWith(".run") || relative.StartsWith("obj"))
+                {
+                    continue;
+                }
+                Directory.CreateDirectory(Path.GetDirectoryName(Path.Combine(Folder, relative)));
+                File.Copy(file, Path.Combine(Folder, relative));
+            }
+
+            var listener = new TcpListener(IPAddress.Loopback, 0);
+            listener.Start();
+            Port = ((IPEndPoint)listener.LocalEndpoint).Port;
+            listener.Stop();
+
+            Assert.Equal(0, Run(string.Empty));
+        }
+
+        /// <summary>
+        /// Runs the site's start script (or its stop) for this port; returns its exit code.
+        /// </summary>
+        private int Run(string argument)
+        {
+            var start = new ProcessStartInfo("bash", "\"" + Path.Combine(Folder, "start.sh") + "\" " + argument) { UseShellExecute = false };
+            start.EnvironmentVariables["AURORA_WEB_PORT"] = Port.ToString();
+            using (Process process = Process.Start(start))
+            {
+                process.WaitForExit();
+                return process.ExitCode;
+            }
+        }
+
+        /// <summary>
+        /// Sends a GET as a browser does, without following a redirect.
+        /// </summary>
+        public HttpWebResponse Get(string path)
+        {
+            var request = (HttpWebRequest)WebRequest.Create("http://127.0.0.1:" + Port + path);
+            request.AllowAutoRedirect = false;
+            try
+            {
+                return (HttpWebResponse)request.GetResponse();
+            }
+            catch (WebException ex) when (ex.Response != null)
+            {
+                return (HttpWebResponse)ex.Response;
+            }
+        }
+
+        public static string Body(HttpWebResponse response)
+        {
+            using (response)
+            using (var reader = new StreamReader(response.GetResponseStream()))
+            {
+                return reader.ReadToEnd();
+            }
+        }
+
+        /// <summary>
+        /// Sets the SSL appSettings of the site's web.config in one save, as the master does; the
+        /// site starts again with them.
+        /// </summary>
+        public void SetSsl(string enabled, string port)
+        {
+            string config = Path.Combine(Folder, "web.config");
+            var doc = new XmlDocument();
+            doc.Load(config);
+            doc.SelectSingleNode("/configuration/appSettings/add[@key='SSLEnabled']/@value").Value = enabled;
+            doc.SelectSingleNode("/configuration/appSettings/add[@key='SSLPort']/@value").Value = port;
+            doc.Save(config);
+        }
+
+        public void Dispose()
+        {
+            Run("stop");
+            Directory.Delete(Folder, true);
+        }
+    }
+
+    /// <summary>
+    /// Pages of the site that answer without the master, through nginx, fastcgi-mono-server4 and
+    /// ASP.NET as a browser reaches them, and the rules of 002's Global that every request passes.
+    /// </summary>
+    public class WebSiteTests : IClassFixture<WebSiteFixture>
+    {
+        private readonly WebSiteFixture site;
+
+        public WebSiteTests(WebSiteFixture site)
+        {
+            this.site = site;
+        }
+
+        [Fact]
+        public void ErrorPageShowsItsMessage()
+        {
+            HttpWebResponse response = site.Get("/Error.aspx");
+            Assert.Equal(HttpStatusCode.OK, response.StatusCode);
+            Assert.Contains("An error has occurred.", WebSiteFixture.Body(response));
+        }
+
+        [Fact]
+        public void DefaultPageLeadsToLogin()
+        {
+            HttpWebResponse response = site.Get("/");
+            Assert.Equal(HttpStatusCode.OK, response.StatusCode);
+            Assert.Contains("href=\"Login.aspx\"", WebSiteFixture.Body(response));
+        }
+
+        [Fact]
+        public void FailedRequestIsLoggedAndSentToErrorPage()
+        {
+            HttpWebResponse response = site.Get("/NoSuchPage.aspx");
+            Assert.Equal(HttpStatusCode.Found, response.StatusCode);
+            Assert.EndsWith("/Error.aspx?aspxerrorpath=/NoSuchPage.aspx", response.Headers["Location"]);
+            response.Close();
+
+            var log = new EventLog("Aurora", ".");
+            Assert.Contains(log.Entries.Cast<EventLogEntry>(), e => e.Source == "Web.UI"
+                && e.Message.StartsWith("Messge from Application: System.Web.HttpException") && e.Message.Contains("/NoSuchPage.aspx"));
+        }
+
+        /// <summary>
+        /// SSLEnabled "true" in any case sends each request to https on SSLPort (443 when SSLPort
+        /// is not a number); any other value ("1") leaves http as it is.
+        /// </summary>
+        [Fact]
+        public void SslSettingsSendRequestsToHttps()
+        {
+            try
+            {
+                site.SetSsl("true", "44301");
+                Assert.Equal("https://127.0.0.1:44301/Error.aspx", AwaitRedirect(location => location != null));
+
+                site.SetSsl("TRUE", "abc");
+                Assert.Equal("https://127.0.0.1:443/Error.aspx", AwaitRedirect(location => location != null && location.Contains(":443/")));
+
+                site.SetSsl("1", "44301");
+                Assert.Null(AwaitRedirect(location => location == null));
+            }
+            finally
+            {
+                site.SetSsl("false", string.Empty);
+                AwaitRedirect(location => location == null);
+            }
+        }
+
+        /// <summary>
+        /// Asks for Error.aspx until the site, started again with its new web.config, answers as
+        /// expected (up to 30 s); returns the redirect's target, null for a page.
+        /// </summary>
+        private string AwaitRedirect(Func<string, bool> expected)
+        {
+            Stopwatch waited = Stopwatch.StartNew();
+            while (true)
+            {
+                using (HttpWebResponse response = site.Get("/Error.aspx"))
+                {
+                    string location = response.StatusCode == HttpStatusCode.Found ? response.Headers["Location"] : null;
+                    bool answered = response.StatusCode == HttpStatusCode.Found || response.StatusCode == HttpStatusCode.OK;
+                    if ((answered && expected(location)) || waited.ElapsedMilliseconds > 30000)
+                    {
+                        return location;
+                    }
+                }
+                Thread.Sleep(200);
+            }
+        }
+    }
+}
