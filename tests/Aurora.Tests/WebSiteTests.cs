@@ -13,11 +13,12 @@ namespace Aurora.Tests
     /// <summary>
     /// The web site started the way the README starts it (WebUI/start.sh: nginx and
     /// fastcgi-mono-server4 on 127.0.0.1), on a free port, from a copy of WebUI/ so that a test
-    /// may change its web.config as the master does.
+    /// may change its web.config as the master does. Its event log is a folder of its own.
     /// </summary>
     public sealed class WebSiteFixture : IDisposable
     {
         public readonly string Folder = Path.Combine(Path.GetTempPath(), "aurora-web-" + Guid.NewGuid().ToString("N"));
+        public readonly string EventLogFolder;
         public readonly int Port;
 
         public WebSiteFixture()
@@ -43,6 +44,7 @@ namespace Aurora.Tests
             listener.Start();
             Port = ((IPEndPoint)listener.LocalEndpoint).Port;
             listener.Stop();
+            EventLogFolder = Folder + "-eventlog";
 
             Assert.Equal(0, Run(string.Empty));
         }
@@ -54,6 +56,7 @@ namespace Aurora.Tests
         {
             var start = new ProcessStartInfo("bash", "\"" + Path.Combine(Folder, "start.sh") + "\" " + argument) { UseShellExecute = false };
             start.EnvironmentVariables["AURORA_WEB_PORT"] = Port.ToString();
+            start.EnvironmentVariables["MONO_EVENTLOG_TYPE"] = "local:" + EventLogFolder;
             using (Process process = Process.Start(start))
             {
                 process.WaitForExit();
@@ -105,6 +108,10 @@ namespace Aurora.Tests
         {
             Run("stop");
             Directory.Delete(Folder, true);
+            if (Directory.Exists(EventLogFolder))
+            {
+                Directory.Delete(EventLogFolder, true);
+            }
         }
     }
 
@@ -145,9 +152,23 @@ namespace Aurora.Tests
             Assert.EndsWith("/Error.aspx?aspxerrorpath=/NoSuchPage.aspx", response.Headers["Location"]);
             response.Close();
 
-            var log = new EventLog("Aurora", ".");
-            Assert.Contains(log.Entries.Cast<EventLogEntry>(), e => e.Source == "Web.UI"
-                && e.Message.StartsWith("Messge from Application: System.Web.HttpException") && e.Message.Contains("/NoSuchPage.aspx"));
+            // Mono keeps each entry of the log "Aurora" as a text file of that log's folder.
+            Assert.Contains(Directory.GetFiles(Path.Combine(site.EventLogFolder, "Aurora"), "*.log").Select(File.ReadAllText), entry => entry.Contains("Source: Web.UI\n")
+                && entry.Contains("Messge from Application: System.Web.HttpException") && entry.Contains("/NoSuchPage.aspx"));
+        }
+    }
+
+    /// <summary>
+    /// The SSL rules of 002's Global, on a site of their own: each change of web.config starts
+    /// the site again.
+    /// </summary>
+    public class WebSiteSslTests : IClassFixture<WebSiteFixture>
+    {
+        private readonly WebSiteFixture site;
+
+        public WebSiteSslTests(WebSiteFixture site)
+        {
+            this.site = site;
         }
 
         /// <summary>
@@ -157,41 +178,32 @@ namespace Aurora.Tests
         [Fact]
         public void SslSettingsSendRequestsToHttps()
         {
-            try
-            {
-                site.SetSsl("true", "44301");
-                Assert.Equal("https://127.0.0.1:44301/Error.aspx", AwaitRedirect(location => location != null));
+            site.SetSsl("true", "44301");
+            Assert.Equal("https://127.0.0.1:44301/Error.aspx", AwaitAnswer(location => location != null));
 
-                site.SetSsl("TRUE", "abc");
-                Assert.Equal("https://127.0.0.1:443/Error.aspx", AwaitRedirect(location => location != null && location.Contains(":443/")));
+            site.SetSsl("TRUE", "abc");
+            Assert.Equal("https://127.0.0.1:443/Error.aspx", AwaitAnswer(location => location != null && location.Contains(":443/")));
 
-                site.SetSsl("1", "44301");
-                Assert.Null(AwaitRedirect(location => location == null));
-            }
-            finally
-            {
-                site.SetSsl("false", string.Empty);
-                AwaitRedirect(location => location == null);
-            }
+            site.SetSsl("1", "44301");
+            Assert.Null(AwaitAnswer(location => location == null));
         }
 
         /// <summary>
         /// Asks for Error.aspx until the site, started again with its new web.config, answers as
-        /// expected (up to 30 s); returns the redirect's target, null for a page.
+        /// expected (up to 30 s): with a redirect, whose target it returns, or with the page
+        /// (null). Answers of a site still starting again are passed over.
         /// </summary>
-        private string AwaitRedirect(Func<string, bool> expected)
+        private string AwaitAnswer(Func<string, bool> expected)
         {
             Stopwatch waited = Stopwatch.StartNew();
             while (true)
             {
-                using (HttpWebResponse response = site.Get("/Error.aspx"))
+                HttpWebResponse response = site.Get("/Error.aspx");
+                string location = response.StatusCode == HttpStatusCode.Found ? response.Headers["Location"] : null;
+                bool answered = WebSiteFixture.Body(response).Contains("An error has occurred.") || location != null;
+                if ((answered && expected(location)) || waited.ElapsedMilliseconds > 30000)
                 {
-                    string location = response.StatusCode == HttpStatusCode.Found ? response.Headers["Location"] : null;
-                    bool answered = response.StatusCode == HttpStatusCode.Found || response.StatusCode == HttpStatusCode.OK;
-                    if ((answered && expected(location)) || waited.ElapsedMilliseconds > 30000)
-                    {
-                        return location;
-                    }
+                    return location;
                 }
                 Thread.Sleep(200);
             }
