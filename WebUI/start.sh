@@ -86,7 +86,8 @@ http
     }
 }
 CONF
-nginx -p "$run" -c "$run/nginx.conf" -e "$run/logs/error.log"
+# Debian installs nginx in /usr/sbin, which a user's PATH may lack.
+PATH="$PATH:/usr/sbin" nginx -p "$run" -c "$run/nginx.conf" -e "$run/logs/error.log" || { stop; exit 1; }
 
 for i in $(seq 60); do
     [ -S "$sock" ] && break
