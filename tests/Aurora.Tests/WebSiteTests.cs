@@ -117,7 +117,7 @@ namespace Aurora.Tests
 
     /// <summary>
     /// Pages of the site that answer without the master, through nginx, fastcgi-mono-server4 and
-    /// ASP.NET as a browser reaches them, and the rules of 002's Global that every request passes.
+    /// ASP.NET as a browser reaches them, and 002's Global logging a failed request.
     /// </summary>
     public class WebSiteTests : IClassFixture<WebSiteFixture>
     {
