@@ -487,6 +487,20 @@ namespace IXMEBEX.Aurora.MasterController.Business.JobWorker
             return JobProcess.Instance.DeleteDXWConfiguration(dxwConfigId, ref errorMessage);
         }
 
+        /// <summary>
+        /// Stores the edited configuration (the contract's Id names it).
+        /// </summary>
+        public bool UpdateDXWConfiguration(DXWConfigurationContract dXWConfigurationContract)
+        {
+            return AddOrEditDXWConfiguration(dXWConfigurationContract);
+        }
+
+        public bool UpdateDXWFileEntry(DXWFileContract dxwFileContract)
+        {
+            string errorMessage = string.Empty;
+            return JobProcess.Instance.UpdateDXWFileEntry(dxwFileContract.Id, dxwFileContract.DxwFilePath, dxwFileContract.HashCode, dxwFileContract.DxwConfigId, ref errorMessage);
+        }
+
         public bool AddDXWFileEntry(DXWFileContract dxwFileContract)
         {
             long newDxwFileId = -1;

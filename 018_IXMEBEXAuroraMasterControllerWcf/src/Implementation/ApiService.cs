@@ -10,7 +10,6 @@ using IXMEBEX.Aurora.MasterController.Business.CommonWorker;
 using IXMEBEX.Aurora.MasterController.Business.DataContracts;
 using IXMEBEX.Aurora.MasterController.Business.DataContracts.API;
 using IXMEBEX.Aurora.MasterController.Business.DataContracts.APIInternal;
-using IXMEBEX.Aurora.MasterController.Business.FlowControlWorker;
 using IXMEBEX.Aurora.MasterController.Business.JobWorker;
 using IXMEBEX.Aurora.MasterController.Business.UserWorker;
 using IXMEBEX.Aurora.MasterController.Wcf.LicenseStatus;
@@ -529,7 +528,7 @@ namespace IXMEBEX.Aurora.MasterController.Wcf.Implementation
             {
                 //first check the job status, if its running or completed - or whether its error, completed with warnings etc.
                 JobService js = new JobService();
-                CommonUtility.JobStatus status = js.GetJobStatus(JobId);
+                CommonUtility.JobStatus status = (CommonUtility.JobStatus)js.GetJobStatus(JobId);
 
                 if (status.Equals(CommonUtility.JobStatus.Running))
                 {

@@ -4,7 +4,6 @@ namespace IXMEBEX.Aurora.MasterController.Wcf.Implementation
     using IXMEBEX.Aurora.MasterController.Business.CommonWorker;
     using IXMEBEX.Aurora.MasterController.Business.DataContracts;
     using IXMEBEX.Aurora.MasterController.Business.DataContracts.APIZalrotor;
-    using IXMEBEX.Aurora.MasterController.Business.DataContracts.Reports;
     using IXMEBEX.Aurora.MasterController.Business.DataContracts.Template;
     using IXMEBEX.Aurora.MasterController.Business.Entity;
     using IXMEBEX.Aurora.MasterController.Business.JobWorker;
@@ -739,7 +738,7 @@ namespace IXMEBEX.Aurora.MasterController.Wcf.Implementation
             if (job.JobExists(JobId, out jobContract))
             {
                 JobService jobService = new JobService();
-                CommonUtility.JobStatus jobStatus = jobService.GetJobStatus(JobId);
+                CommonUtility.JobStatus jobStatus = (CommonUtility.JobStatus)jobService.GetJobStatus(JobId);
 
                 if (jobStatus.Equals(CommonUtility.JobStatus.Executing))
                 {
@@ -918,7 +917,7 @@ namespace IXMEBEX.Aurora.MasterController.Wcf.Implementation
 
             licStatus.autoFixCorrection = Convert.ToInt32(comSer.GetAutoFixCorrectionCount());
             licStatus.pvq = Convert.ToInt32(comSer.GetPVQLicenseCount());
-            licStatus.tekmos = Convert.ToInt32(comSer.GetBeltaraMosLicenseCount());
+            licStatus.tekmos = Convert.ToInt32(comSer.GetTekMosLicenseCount());
 
             licStatus.dolby = comSer.GetDolbyEnabledStatus();
 

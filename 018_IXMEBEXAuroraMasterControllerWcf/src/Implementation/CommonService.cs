@@ -5,7 +5,6 @@ using IXMEBEX.Aurora.MasterController.Business.ReportWorker;
 using IXMEBEX.Aurora.MasterController.Wcf.ServiceContracts;
 using IXMEBEX.Aurora.Shared;
 using IXMEBEX.Aurora.Shared.Errors;
-using IXMEBEX.Aurora.Shared.MediaInfoParser;
 using IXMEBEX.Aurora.Shared.Reports;
 using IXMEBEX.Aurora.Shared.ResultComparison;
 using System;
@@ -732,7 +731,7 @@ namespace IXMEBEX.Aurora.MasterController.Wcf.Implementation
             if (jobInfo.ReportFolder != null)
             {
                 //#221523 Use the same path that is used to determine the AuroraReport folder.
-                string reportPathToUse = jobInfo.JobStatusId != (int)JobStatus.CompleteNoErrorsOrWarnings ? jobInfo.ReportFolder : ConfigurationManager.AppSettings["ReportPath"].ToString();
+                string reportPathToUse = jobInfo.JobStatusId != (int)IXMEBEX.Aurora.Shared.CommonUtility.JobStatus.CompleteNoErrorsOrWarnings ? jobInfo.ReportFolder : ConfigurationManager.AppSettings["ReportPath"].ToString();
 
                 if (reportPathToUse != null && reportPathToUse.IsHttp())
                 {

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Security.Principal;
 using System.ServiceModel;
-using IXMEBEX.Aurora.MasterController.Wcf.DataContracts;
 using IXMEBEX.Aurora.MasterController.Business.DataContracts;
 using System.ServiceModel.Description;
 using System.ServiceModel.Channels;

@@ -42,6 +42,15 @@ namespace IXMEBEX.Aurora.MasterController.Data.CommonProvider
         }
 
         /// <summary>
+        /// The data (or, with index, its index) of a type stored for a media file; null when none is stored.
+        /// </summary>
+        public byte[] GetMediaData(string dataType, string mediaName, long mediaSize, bool index)
+        {
+            return SqlHelper.ExecuteScalar("SELECT " + (index ? "IndexData" : "Data") + " FROM tbl_MediaData WHERE DataType = @type AND MediaName = @name AND MediaSize = @size",
+                SqlHelper.P("@type", dataType), SqlHelper.P("@name", mediaName), SqlHelper.P("@size", mediaSize)) as byte[];
+        }
+
+        /// <summary>
         /// The value of a named master setting (tbl_Settings); null when it is not stored.
         /// </summary>
         public string GetSettingValue(string name)

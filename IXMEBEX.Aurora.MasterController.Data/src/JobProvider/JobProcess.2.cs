@@ -297,6 +297,15 @@ namespace IXMEBEX.Aurora.MasterController.Data.JobProvider
         }
 
         /// <summary>
+        /// Stores a DXW file entry's path, hash and configuration.
+        /// </summary>
+        public bool UpdateDXWFileEntry(long dxwFileId, string dxwFilePath, string hashCode, long dxwConfigId, ref string errorMessage)
+        {
+            return SqlHelper.TryExecute("UPDATE tbl_DXWFile SET FilePath = @path, HashCode = @hash, DXWConfigId = @configId WHERE Id = @id", ref errorMessage,
+                SqlHelper.P("@path", dxwFilePath), SqlHelper.P("@hash", hashCode), SqlHelper.P("@configId", dxwConfigId), SqlHelper.P("@id", dxwFileId));
+        }
+
+        /// <summary>
         /// Removes the record of a DXW file.
         /// </summary>
         public bool DeleteDXWFileEntry(long dxwFileId, ref string errorMessage)

@@ -15,6 +15,12 @@ namespace IXMEBEX.Aurora.MasterController.Business.DataContracts.APIInternal
         CantBeEmpty = 1,
         [EnumMember]
         OnlyOneCanBeSet = 2,
+        [EnumMember]
+        XMLError = 3,
+        [EnumMember]
+        SemanticError_OnlyOneCanBeSet = 4,
+        [EnumMember]
+        SemanticError_NeedAtLeastOne = 5,
 
     }
 }

@@ -83,6 +83,28 @@ namespace IXMEBEX.Aurora.MasterController.Business.DataContracts.APIIxtavik
         prioritymedium,
         
         prioritylow,
+        
+        ABORT,
+        
+        CANCEL,
+        
+        CANCEL_ALL,
+        
+        DELETE,
+        
+        NUDGE,
+        
+        PAUSE,
+        
+        REQUEUE,
+        
+        RESUME,
+        
+        STOP,
+        
+        STOP_ALL,
+        
+        SUSPEND,
     }
     
     [XmlType(Namespace="http://www.beltara.com/ixtavik/2007/03/22/reports")]
@@ -99,6 +121,10 @@ namespace IXMEBEX.Aurora.MasterController.Business.DataContracts.APIIxtavik
         stopping,
         
         stopped,
+        
+        MOVING,
+        
+        UNKNOWN,
     }
     
    
@@ -108,6 +134,8 @@ namespace IXMEBEX.Aurora.MasterController.Business.DataContracts.APIIxtavik
     public enum mediaSetActionType {
         
         delete,
+        
+        DELETE,
     }
     
     
