@@ -53,7 +53,7 @@ namespace IXMEBEX.Aurora.MasterController.Data
         internal static DataSet ExecuteDataSet(string conStr, CommandType type, string sql, params MySqlParameter[] parameters)
         {
             DataSet ds = new DataSet();
-            using (MySqlConnection connection = new MySqlConnection(conStr))
+            using (MySqlConnection connection = new MySqlConnection(conStr ?? ConnectionString))
             using (MySqlCommand command = CreateCommand(connection, type, sql, parameters))
             using (MySqlDataAdapter adapter = new MySqlDataAdapter(command))
             {
@@ -76,7 +76,7 @@ namespace IXMEBEX.Aurora.MasterController.Data
         /// </summary>
         internal static int ExecuteNonQuery(string conStr, CommandType type, string sql, params MySqlParameter[] parameters)
         {
-            using (MySqlConnection connection = new MySqlConnection(conStr))
+            using (MySqlConnection connection = new MySqlConnection(conStr ?? ConnectionString))
             using (MySqlCommand command = CreateCommand(connection, type, sql, parameters))
             {
                 connection.Open();

@@ -2,6 +2,9 @@ using System.Collections.Generic;
 using System.Linq;
 using IXMEBEX.Aurora.MasterController.Business.DataContracts.Template;
 using IXMEBEX.Aurora.MasterController.Business.ProfileWorker;
+using IXMEBEX.Aurora.MasterController.Wcf.Implementation;
+using ValidationError = IXMEBEX.Aurora.MasterController.Business.DataContracts.APIInternal.ValidationError;
+using ErrorType = IXMEBEX.Aurora.MasterController.Business.DataContracts.APIInternal.ErrorType;
 using Xunit;
 
 namespace Aurora.Tests
@@ -92,6 +95,18 @@ namespace Aurora.Tests
             string error = string.Empty;
             Assert.True(TemplateLogic.Instance.DeleteTemplateAndTemplateBranches(id, ref error), error);
             Assert.Null(ProfileLogic.Instance.GetProfileById(qcTests));
+        }
+
+        [Fact]
+        public void ProfileXmlWithErrorsIsRefusedWithEachError()
+        {
+            // As ProfileService.ValidateProfileXml validates a QC tests branch: a test id that is no
+            // number breaks the schema, a Setup with nothing set but its id is empty.
+            var errors = new List<ValidationError>();
+            string xml = "<Template name=\"p\"><Test type=\"video\"><Setup id=\"x1\"><Level value=\"3\" /></Setup><Setup id=\"7\" /></Test></Template>";
+            Assert.False(XmlValidation.ValidateProfileXml(xml, "QCTests", ref errors));
+            Assert.Contains(errors, e => e.type == ErrorType.XMLError && e.testId == "x1" && e.attributeName == "id");
+            Assert.Contains(errors, e => e.type == ErrorType.SemanticError_NeedAtLeastOne && e.testId == "7" && e.elementName == "Setup");
         }
     }
 }

@@ -70,11 +70,12 @@ namespace IXMEBEX.Aurora.MasterController.Business.CommonWorker
         }
 
         /// <summary>
-        /// The folder completed reports are copied to; empty when that copy is off.
+        /// The folder completed reports are copied to; the master's report folder when that copy
+        /// is off (the service shares it as the report folder on every start).
         /// </summary>
         public string GetAuroraReportFolderPath()
         {
-            return GetFlag("AuroraReportEnabled") ? GetSetting("AuroraReportFolderPath", string.Empty) : string.Empty;
+            return GetFlag("AuroraReportEnabled") ? GetSetting("AuroraReportFolderPath", string.Empty) : GetDefaultReportPath();
         }
 
         /// <summary>

@@ -1,0 +1,311 @@
+using System;
+using System.Collections.Generic;
+using System.Diagnostics;
+using System.IO;
+using System.Linq;
+using System.Net;
+using System.Net.Sockets;
+using System.ServiceModel;
+using System.ServiceModel.Channels;
+using System.Threading;
+using System.Xml;
+using IXMEBEX.Aurora.MasterController.Business.DataContracts;
+using IXMEBEX.Aurora.MasterController.Business.DataContracts.APIIxtavik;
+using IXMEBEX.Aurora.MasterController.Business.FaultContracts.APIIxtavik;
+using IXMEBEX.Aurora.MasterController.Wcf;
+using IXMEBEX.Aurora.MasterController.Wcf.ServiceContracts;
+using IXMEBEX.Aurora.Shared;
+using Xunit;
+using ProfileTemplateLogic = IXMEBEX.Aurora.MasterController.Business.ProfileWorker.TemplateLogic;
+
+namespace Aurora.Tests
+{
+    /// <summary>
+    /// The master controller (008's exe under mono-service, as the README starts it) in a folder of
+    /// its own: its exe.config gets the test database, folders of its own and free ports for the
+    /// 13 services and the units' call-backs.
+    /// </summary>
+    public sealed class MasterFixture : IDisposable
+    {
+        public readonly string Folder = Path.Combine(Path.GetTempPath(), "aurora-master-" + Guid.NewGuid().ToString("N"));
+        public readonly Dictionary<string, string> Addresses = new Dictionary<string, string>();
+        private readonly Process service;
+
+        public MasterFixture()
+        {
+            TestDatabase.Use();
+            string root = Path.GetDirectoryName(typeof(MasterFixture).Assembly.Location);
+            while (!File.Exists(Path.Combine(root, "Aurora.sln")))
+            {
+                root = Path.GetDirectoryName(root);
+            }
+            string bin = Path.Combine(Folder, "bin");
+            Directory.CreateDirectory(bin);
+            foreach (string file in Directory.GetFiles(Path.Combine(root, "008_IXMEBEXAuroraMasterControllerSer", "bin", "Debug", "net48")))
+            {
+                File.Copy(file, Path.Combine(bin, Path.GetFileName(file)));
+            }
+
+            string config = Path.Combine(bin, "IXMEBEX.Aurora.MasterController.Services.exe.config");
+            var doc = new XmlDocument();
+            doc.Load(config);
+            var settings = new Dictionary<string, string>
+            {
+                { "ConnectionString", TestDatabase.ConnectionString },
+                { "DefaultContainerPath", Path.Combine(Folder, "Containers") },
+                { "HotFolderPath", Path.Combine(Folder, "HotFolders") },
+                { "ReportPath", Path.Combine(Folder, "Reports") },
+                { "LocalAuroraPath", Folder },
+                { "CeriTalkDefaultMediaLocation", Path.Combine(Folder, "Media") },
+                { "SlaveListenerPort", FreePort().ToString() }
+            };
+            foreach (KeyValuePair<string, string> setting in settings)
+            {
+                doc.SelectSingleNode("//appSettings/add[@key='" + setting.Key + "']/@value").Value = setting.Value;
+            }
+            foreach (XmlElement address in doc.SelectNodes("//service/host/baseAddresses/add"))
+            {
+                var uri = new UriBuilder(address.GetAttribute("baseAddress")) { Port = FreePort() };
+                address.SetAttribute("baseAddress", uri.Uri.ToString());
+                Addresses[((XmlElement)address.SelectSingleNode("ancestor::service")).GetAttribute("name").Split('.').Last()] = uri.Uri.ToString();
+            }
+            doc.Save(config);
+
+            var start = new ProcessStartInfo("mono-service", "--no-daemon -l:\"" + Path.Combine(Folder, "master.lock") + "\" -d:\"" + Folder + "\" \"" + Path.Combine(bin, "IXMEBEX.Aurora.MasterController.Services.exe") + "\"")
+            {
+                UseShellExecute = false
+            };
+            start.EnvironmentVariables["MONO_IOMAP"] = "all";
+            start.EnvironmentVariables["AWS_EC2_METADATA_SERVICE_ENDPOINT"] = "http://127.0.0.1:9/";
+            service = Process.Start(start);
+
+            Stopwatch waited = Stopwatch.StartNew();
+            while (!Addresses.Values.All(a => Listening(new Uri(a).Port)))
+            {
+                Assert.True(waited.ElapsedMilliseconds < 60000 && !service.HasExited, "the master did not open its 13 services");
+                Thread.Sleep(200);
+            }
+        }
+
+        private static int FreePort()
+        {
+            var listener = new TcpListener(IPAddress.Loopback, 0);
+            listener.Start();
+            int port = ((IPEndPoint)listener.LocalEndpoint).Port;
+            listener.Stop();
+            return port;
+        }
+
+        private static bool Listening(int port)
+        {
+            try
+            {
+                using (var client = new TcpClient())
+                {
+                    client.Connect(IPAddress.Loopback, port);
+                    return true;
+                }
+            }
+            catch (SocketException)
+            {
+                return false;
+            }
+        }
+
+        /// <summary>
+        /// A WCF client of a service (named as its implementation class) over the basicHttpBinding
+        /// the exe.config declares.
+        /// </summary>
+        public T Client<T>(string serviceName)
+        {
+            var binding = new BasicHttpBinding { MaxReceivedMessageSize = int.MaxValue };
+            return new ChannelFactory<T>(binding, new EndpointAddress(Addresses[serviceName])).CreateChannel();
+        }
+
+        public void Dispose()
+        {
+            Process.Start("kill", "-TERM " + service.Id).WaitForExit();
+            if (!service.WaitForExit(5000))
+            {
+                service.Kill();
+            }
+            Directory.Delete(Folder, true);
+        }
+    }
+
+    /// <summary>
+    /// Each of the master's 13 WCF services answers through a client of its contract, end to end
+    /// against the database (and a unit where the call reaches one).
+    /// </summary>
+    public class WcfServiceTests : IClassFixture<MasterFixture>, IClassFixture<VerifierFixture>
+    {
+        private readonly MasterFixture master;
+        private readonly VerifierFixture unit;
+
+        public WcfServiceTests(MasterFixture master, VerifierFixture unit)
+        {
+            this.master = master;
+            this.unit = unit;
+        }
+
+        private static string NewName(string prefix)
+        {
+            return prefix + " " + Guid.NewGuid().ToString("N").Substring(0, 8);
+        }
+
+        /// <summary>
+        /// A queued job of a new template on a new media file; its id.
+        /// </summary>
+        private long AddJob(string reportFolder)
+        {
+            int templateId = BusinessJobTests.SaveTemplate(NewName("Wcf tpl"));
+            string media = BusinessJobTests.MediaFile(NewName("wcf").Replace(' ', '_') + ".wav");
+            var job = new JobContract
+            {
+                UserId = 1, ProfileTemplateId = templateId, ContainerPath = Path.GetDirectoryName(media), ContainerName = Path.GetFileName(media),
+                ReportFolder = reportFolder, JobStreams = new List<StreamContract>()
+            };
+            long id = 0;
+            string error = string.Empty;
+            Assert.True(master.Client<IJobServiceContract>("JobService").SaveJob(job, ref id, ref error), error);
+            return id;
+        }
+
+        [Fact]
+        public void UserServiceLogsTheAdministratorIn()
+        {
+            // As the web site's log-in page asks: the active users of that name and password.
+            IUserServiceContract users = master.Client<IUserServiceContract>("UserService");
+            string error = string.Empty;
+            Assert.Equal("admin", Assert.Single(users.GetUserByType("admin", string.Empty, "admin", true, ref error)).UserName);
+            Assert.Empty(users.GetUserByType("admin", string.Empty, "wrong", true, ref error) ?? new List<UserContract>());
+        }
+
+        [Fact]
+        public void JobServiceAddsAJobAndListsItQueued()
+        {
+            long id = AddJob(null);
+            IJobServiceContract jobs = master.Client<IJobServiceContract>("JobService");
+            Assert.Contains(jobs.GetActiveJobs(), j => j.JobId == id);
+            Assert.Equal(IXMEBEX.Aurora.Shared.CommonUtility.JobStatus.NextInQueue, jobs.GetJobStatus(id));
+            string error = string.Empty;
+            Assert.True(jobs.DeleteJob(id, ref error), error);
+        }
+
+        [Fact]
+        public void ReportServiceReadsAJobsReport()
+        {
+            string reports = Path.Combine(master.Folder, "JobReports");
+            long id = AddJob(reports);
+            Directory.CreateDirectory(Path.Combine(reports, id.ToString()));
+            File.WriteAllText(Path.Combine(reports, id.ToString(), "Report.xml"), "<Report job=\"" + id + "\" />");
+            string message = string.Empty;
+            Assert.Equal("<Report job=\"" + id + "\" />", master.Client<IReportServiceContract>("ReportService").GetReportXml(id.ToString(), ref message));
+        }
+
+        [Fact]
+        public void ProfileServiceListsProfiles()
+        {
+            string name = NewName("Wcf profiles");
+            BusinessJobTests.SaveTemplate(name);
+            IProfileServiceContract profiles = master.Client<IProfileServiceContract>("ProfileService");
+            Assert.Contains(profiles.GetProfiles(), p => p.Name == name + " 1" && p.ProfileTypeId == 1);
+            Assert.Equal(name, profiles.GetTemplateByName(name).Name);
+        }
+
+        [Fact]
+        public void MultiLanguageUIServiceReadsTheUIStringsOfAModule()
+        {
+            string module = NewName("Module");
+            using (var connection = TestDatabase.Open())
+            {
+                TestDatabase.Scalar(connection, "INSERT INTO tbl_MultiLanguageUI (ModuleName, Name, Value) VALUES (@p0, 'lblTitle', 'Titel')", module);
+            }
+            List<MultiLanguageUIContract> items = master.Client<IMultiLanguageUIServiceContract>("MultiLanguageUIService").GetDataItems(module);
+            Assert.Equal("Titel", Assert.Single(items, i => i.Name == "lblTitle").Value);
+        }
+
+        [Fact]
+        public void CustomResourceServiceAddsACustomResource()
+        {
+            ICustomResourceServiceContract resources = master.Client<ICustomResourceServiceContract>("CustomResourceService");
+            string name = NewName("logo");
+            string message = string.Empty;
+            resources.AddCustomResourceType("Logo", name, "/tmp/" + name + ".png", true, ref message);
+            Assert.Contains(resources.GetAllCustomReoucesByType("Logo"), r => r.Name == name);
+        }
+
+        [Fact]
+        public void CommonServiceReadsTheUnitsLicence()
+        {
+            var vu = new LicenseVerificationUnit { HostIP = "127.0.0.1", PortNumber = unit.Port, ServiceName = "AuroraVerifier" };
+            string message;
+            Assert.True(master.Client<ICommonServiceContract>("CommonService").GetVerificationUnitLicenceInfo(ref vu, out message), message);
+            // The licensing stand-in never activates a unit.
+            Assert.Equal("Not licensed", vu.LicenseStatus);
+        }
+
+        [Fact]
+        public void VUServiceAnswersWhetherUnitsUseAFloatingLicence()
+        {
+            Assert.False(master.Client<IVUServiceContract>("VUService").IsFloatingLicenseInUse());
+        }
+
+        [Fact]
+        public void ApiServicesGiveAJobsStatus()
+        {
+            long id = AddJob(null);
+            IApiServiceContract api2009 = master.Client<IApiServiceContract>("ApiService");
+            Assert.Equal(id.ToString(), api2009.GetStatus(id).JobId);
+            IApiServiceZalrotorContract api2015 = master.Client<IApiServiceZalrotorContract>("ApiServiceZalrotor");
+            Assert.Equal(id.ToString(), api2015.GetStatus(id).JobId);
+        }
+
+        [Fact]
+        public void CeritalkAnswersTheSystemStatus()
+        {
+            GetSystemStatusResponse status = master.Client<ICeriTalkContract>("Ceritalk").GetSystemStatus(new GetSystemStatusRequest(new GetSystemStatus())).GetSystemStatusResponse;
+            Assert.NotNull(status.totalJobsPending);
+        }
+
+        [Fact]
+        public void CeritalkQualifiedCreatesAJobOfAMediaSet()
+        {
+            string template = NewName("Ceri wcf");
+            BusinessJobTests.SaveTemplate(template);
+            string set = NewName("set").Replace(' ', '-');
+            string jobName = NewName("job").Replace(' ', '-');
+            string media = BusinessJobTests.MediaFile(NewName("ceriwcf").Replace(' ', '_') + ".wav");
+            ICeriTalkQualifiedContract ceritalk = master.Client<ICeriTalkQualifiedContract>("CeritalkQualified");
+            ceritalk.CreateMediaSet(new CreateMediaSetRequest__Qualified(new CreateMediaSet_Qualified { mediaSetName = set, url = media }));
+            ceritalk.CreateJob(new CreateJobRequest_Qualified(new CreateJob_Qualified { jobName = jobName, mediaSetName = set, profileName = template }));
+            Assert.Equal(jobStatusType.waiting, ceritalk.GetJobStatus(new GetJobStatusRequest_Qualified(new GetJobStatus_Qualified { jobName = jobName })).GetJobStatusResponse.status);
+        }
+
+        [Fact]
+        public void CeritalkRefusesAnUnknownJobWithItsFault()
+        {
+            // Mono's client reads every fault of an operation as its first fault contract, so the
+            // request goes as a message (its body as that client writes it) and the fault is read.
+            IChannelFactory<IRequestChannel> factory = new BasicHttpBinding().BuildChannelFactory<IRequestChannel>();
+            factory.Open();
+            IRequestChannel channel = factory.CreateChannel(new EndpointAddress(master.Addresses["Ceritalk"]));
+            channel.Open();
+            Message reply = channel.Request(Message.CreateMessage(MessageVersion.Soap11, "http://www.tek.com/ixtavik/2007/03/22/reports/wsdl/ICeriTalkContract/GetJobStatus",
+                XmlReader.Create(new StringReader("<GetJobStatus><jobName>no-such-job</jobName></GetJobStatus>"))));
+            MessageFault fault = MessageFault.CreateFault(reply, int.MaxValue);
+            Assert.Equal("JobDoesntExistFault", fault.GetReaderAtDetailContents().LocalName);
+            Assert.Equal("Aurora job related to job name no-such-job could not be found.", fault.Reason.ToString());
+        }
+
+        [Fact]
+        public void NewTemplateDataListsTheQcTestCategoriesAndRefusesBadTemplateXml()
+        {
+            INewTemplateDataContract templates = master.Client<INewTemplateDataContract>("NewTemplateData");
+            Assert.NotEmpty(templates.GetItemCategories().Tables[0].Rows);
+            List<IXMEBEX.Aurora.MasterController.Business.DataContracts.APIInternal.ValidationError> errors;
+            Assert.False(templates.ImportTemplate("<Template name=\"bad\"><Test type=\"video\"><Setup id=\"abc\" /></Test></Template>", 1, out errors));
+            Assert.Contains(errors, e => e.type == IXMEBEX.Aurora.MasterController.Business.DataContracts.APIInternal.ErrorType.XMLError && e.testId == "abc" && e.attributeName == "id");
+        }
+    }
+}
