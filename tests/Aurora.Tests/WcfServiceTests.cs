@@ -11,11 +11,14 @@ using System.Threading;
 using System.Xml;
 using IXMEBEX.Aurora.MasterController.Business.DataContracts;
 using IXMEBEX.Aurora.MasterController.Business.DataContracts.APIIxtavik;
+using IXMEBEX.Aurora.MasterController.Business.DataContracts.Template;
 using IXMEBEX.Aurora.MasterController.Business.FaultContracts.APIIxtavik;
 using IXMEBEX.Aurora.MasterController.Wcf;
 using IXMEBEX.Aurora.MasterController.Wcf.ServiceContracts;
 using IXMEBEX.Aurora.Shared;
 using Xunit;
+using IXMEBEX.Aurora.MasterController.Business.JobWorker;
+using IXMEBEX.Aurora.MasterController.Business.ProfileWorker;
 using ProfileTemplateLogic = IXMEBEX.Aurora.MasterController.Business.ProfileWorker.TemplateLogic;
 
 namespace Aurora.Tests
@@ -137,10 +140,12 @@ namespace Aurora.Tests
     /// Each of the master's 13 WCF services answers through a client of its contract, end to end
     /// against the database (and a unit where the call reaches one).
     /// </summary>
-    public class WcfServiceTests : IClassFixture<MasterFixture>, IClassFixture<VerifierFixture>
+    public class WcfServiceTests : IClassFixture<MasterFixture>, IClassFixture<VerifierFixture>, IDisposable
     {
         private readonly MasterFixture master;
         private readonly VerifierFixture unit;
+        private readonly List<string> templates = new List<string>();
+        private readonly List<long> jobs = new List<long>();
 
         public WcfServiceTests(MasterFixture master, VerifierFixture unit)
         {
@@ -154,11 +159,43 @@ namespace Aurora.Tests
         }
 
         /// <summary>
+        /// A new template of four profiles (see BusinessJobTests.SaveTemplate), removed after the test.
+        /// </summary>
+        private string NewTemplate(string prefix)
+        {
+            string name = NewName(prefix);
+            BusinessJobTests.SaveTemplate(name);
+            templates.Add(name);
+            return name;
+        }
+
+        /// <summary>
+        /// Removes the test's jobs, templates and their profiles (later runs meet the same database).
+        /// </summary>
+        public void Dispose()
+        {
+            string error = string.Empty;
+            jobs.ForEach(id => JobLogic.Instance.DeleteJob(id, ref error));
+            foreach (string name in templates)
+            {
+                ProfileTemplateContract template = ProfileTemplateLogic.Instance.GetTemplateByName(name);
+                if (template != null)
+                {
+                    ProfileTemplateLogic.Instance.DeleteTemplate(template.Id, ref error);
+                }
+                foreach (ProfileContract profile in ProfileLogic.Instance.GetProfiles().Where(p => p.Name.StartsWith(name + " ")))
+                {
+                    ProfileLogic.Instance.DeleteProfile(profile.Id, ref error);
+                }
+            }
+        }
+
+        /// <summary>
         /// A queued job of a new template on a new media file; its id.
         /// </summary>
         private long AddJob(string reportFolder)
         {
-            int templateId = BusinessJobTests.SaveTemplate(NewName("Wcf tpl"));
+            int templateId = ProfileTemplateLogic.Instance.GetTemplateByName(NewTemplate("Wcf tpl")).Id;
             string media = BusinessJobTests.MediaFile(NewName("wcf").Replace(' ', '_') + ".wav");
             var job = new JobContract
             {
@@ -168,6 +205,7 @@ namespace Aurora.Tests
             long id = 0;
             string error = string.Empty;
             Assert.True(master.Client<IJobServiceContract>("JobService").SaveJob(job, ref id, ref error), error);
+            jobs.Add(id);
             return id;
         }
 
@@ -206,11 +244,32 @@ namespace Aurora.Tests
         [Fact]
         public void ProfileServiceListsProfiles()
         {
-            string name = NewName("Wcf profiles");
-            BusinessJobTests.SaveTemplate(name);
+            string name = NewTemplate("Wcf profiles");
             IProfileServiceContract profiles = master.Client<IProfileServiceContract>("ProfileService");
             Assert.Contains(profiles.GetProfiles(), p => p.Name == name + " 1" && p.ProfileTypeId == 1);
             Assert.Equal(name, profiles.GetTemplateByName(name).Name);
+        }
+
+        [Fact]
+        public void ProfileServiceExportsATemplateAsZipAndImportsItOnlyUnderAFreeName()
+        {
+            string name = NewTemplate("Wcf zip");
+            IProfileServiceContract profiles = master.Client<IProfileServiceContract>("ProfileService");
+            ProfileTemplateContract template = profiles.GetTemplateByName(name);
+            byte[] zip = profiles.GetTemplateZipBytes(name);
+            string error = string.Empty;
+            Assert.False(profiles.ImportTemplateWithValidation(zip, "t.zip", ref error));
+            Assert.Equal("A template named " + name + " exists already", error);
+
+            Assert.True(profiles.DeleteTemplate(template.Id, ref error), error);
+            Assert.True(profiles.ImportTemplateWithValidation(zip, "t.zip", ref error), error);
+            ProfileTemplateContract imported = profiles.GetTemplateByName(name);
+            Assert.NotEqual(template.Id, imported.Id);
+            // The template's hidden branches went with it; the import brings them back by name.
+            ProfileContract qcTests = profiles.GetProfileById(imported.ProfileQcTestsId);
+            Assert.Equal(name + " 1", qcTests.Name);
+            Assert.Equal("<QCTests />", qcTests.Xml);
+            Assert.Equal(name + " 5", profiles.GetProfileById(imported.ProfileFileReadId).Name);
         }
 
         [Fact]
@@ -223,6 +282,10 @@ namespace Aurora.Tests
             }
             List<MultiLanguageUIContract> items = master.Client<IMultiLanguageUIServiceContract>("MultiLanguageUIService").GetDataItems(module);
             Assert.Equal("Titel", Assert.Single(items, i => i.Name == "lblTitle").Value);
+            using (var connection = TestDatabase.Open())
+            {
+                TestDatabase.Scalar(connection, "DELETE FROM tbl_MultiLanguageUI WHERE ModuleName = @p0", module);
+            }
         }
 
         [Fact]
@@ -232,7 +295,8 @@ namespace Aurora.Tests
             string name = NewName("logo");
             string message = string.Empty;
             resources.AddCustomResourceType("Logo", name, "/tmp/" + name + ".png", true, ref message);
-            Assert.Contains(resources.GetAllCustomReoucesByType("Logo"), r => r.Name == name);
+            CustomResourceContract added = Assert.Single(resources.GetAllCustomReoucesByType("Logo"), r => r.Name == name);
+            resources.DeleteCustomResourceType(added.Id, ref message);
         }
 
         [Fact]
@@ -243,6 +307,23 @@ namespace Aurora.Tests
             Assert.True(master.Client<ICommonServiceContract>("CommonService").GetVerificationUnitLicenceInfo(ref vu, out message), message);
             // The licensing stand-in never activates a unit.
             Assert.Equal("Not licensed", vu.LicenseStatus);
+        }
+
+        [Fact]
+        public void CommonServiceLetsAUserAddAJobInMultiTenantModeOnlyWhileNoOtherUsersJobIsActive()
+        {
+            ICommonServiceContract common = master.Client<ICommonServiceContract>("CommonService");
+            AddJob(null);
+            try
+            {
+                Assert.True(common.CheckMutiTenantUserJobAdd(999));
+                common.SetMultiTenantUsing(true);
+                Assert.False(common.CheckMutiTenantUserJobAdd(999));
+            }
+            finally
+            {
+                common.SetMultiTenantUsing(false);
+            }
         }
 
         [Fact]
@@ -262,6 +343,18 @@ namespace Aurora.Tests
         }
 
         [Fact]
+        public void ApiServiceKeepsTheServiceMapOfAMediaFile()
+        {
+            IApiServiceContract api = master.Client<IApiServiceContract>("ApiService");
+            string media = BusinessJobTests.MediaFile(NewName("map").Replace(' ', '_') + ".wav");
+            Assert.True(api.SetServiceMapData(media, "<ServiceMap pair=\"1-2\" />"));
+            Assert.Equal("<ServiceMap pair=\"1-2\" />", api.GetServiceMapData(media));
+            // A file that is not there keeps no map.
+            Assert.False(api.SetServiceMapData(media + ".missing", "<ServiceMap />"));
+            Assert.Equal(string.Empty, api.GetServiceMapData(media + ".missing"));
+        }
+
+        [Fact]
         public void CeritalkAnswersTheSystemStatus()
         {
             GetSystemStatusResponse status = master.Client<ICeriTalkContract>("Ceritalk").GetSystemStatus(new GetSystemStatusRequest(new GetSystemStatus())).GetSystemStatusResponse;
@@ -271,15 +364,17 @@ namespace Aurora.Tests
         [Fact]
         public void CeritalkQualifiedCreatesAJobOfAMediaSet()
         {
-            string template = NewName("Ceri wcf");
-            BusinessJobTests.SaveTemplate(template);
+            string template = NewTemplate("Ceri wcf");
             string set = NewName("set").Replace(' ', '-');
             string jobName = NewName("job").Replace(' ', '-');
             string media = BusinessJobTests.MediaFile(NewName("ceriwcf").Replace(' ', '_') + ".wav");
             ICeriTalkQualifiedContract ceritalk = master.Client<ICeriTalkQualifiedContract>("CeritalkQualified");
             ceritalk.CreateMediaSet(new CreateMediaSetRequest__Qualified(new CreateMediaSet_Qualified { mediaSetName = set, url = media }));
             ceritalk.CreateJob(new CreateJobRequest_Qualified(new CreateJob_Qualified { jobName = jobName, mediaSetName = set, profileName = template }));
+            jobs.Add(CeriTalkLogic.Instance.GetAuroraJobIdByIxtavikJobName(jobName));
             Assert.Equal(jobStatusType.waiting, ceritalk.GetJobStatus(new GetJobStatusRequest_Qualified(new GetJobStatus_Qualified { jobName = jobName })).GetJobStatusResponse.status);
+            string message;
+            CeriTalkLogic.Instance.deleteMediaSetByName(set, out message);
         }
 
         [Fact]
