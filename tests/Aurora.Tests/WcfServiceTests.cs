@@ -355,6 +355,15 @@ namespace Aurora.Tests
         }
 
         [Fact]
+        public void ApiServiceRefusesBadTemplateXmlWithItsErrors()
+        {
+            List<IXMEBEX.Aurora.MasterController.Business.DataContracts.API.ValidationError> errors;
+            Assert.False(master.Client<IApiServiceContract>("ApiService").ImportTemplate(
+                "<Template name=\"bad\"><Test type=\"video\"><Setup id=\"abc\" /></Test></Template>", "admin", "admin", out errors));
+            Assert.Contains(errors, e => e.type == IXMEBEX.Aurora.MasterController.Business.DataContracts.API.ErrorType.WrongRange && e.testId == "abc" && e.attributeName == "id");
+        }
+
+        [Fact]
         public void CeritalkAnswersTheSystemStatus()
         {
             GetSystemStatusResponse status = master.Client<ICeriTalkContract>("Ceritalk").GetSystemStatus(new GetSystemStatusRequest(new GetSystemStatus())).GetSystemStatusResponse;

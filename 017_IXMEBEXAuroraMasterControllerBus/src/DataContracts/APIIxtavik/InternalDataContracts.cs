@@ -275,10 +275,13 @@ namespace IXMEBEX.Aurora.MasterController.Business.DataContracts.APIInternal
 			switch(et)
 			{
 				case IXMEBEX.Aurora.MasterController.Business.DataContracts.APIInternal.ErrorType.CantBeEmpty:
+				case IXMEBEX.Aurora.MasterController.Business.DataContracts.APIInternal.ErrorType.SemanticError_NeedAtLeastOne:
 					return IXMEBEX.Aurora.MasterController.Business.DataContracts.API.ErrorType.CantBeEmpty;
 				case IXMEBEX.Aurora.MasterController.Business.DataContracts.APIInternal.ErrorType.OnlyOneCanBeSet:
+				case IXMEBEX.Aurora.MasterController.Business.DataContracts.APIInternal.ErrorType.SemanticError_OnlyOneCanBeSet:
 					return IXMEBEX.Aurora.MasterController.Business.DataContracts.API.ErrorType.OnlyOneCanBeSet;
 				case IXMEBEX.Aurora.MasterController.Business.DataContracts.APIInternal.ErrorType.WrongRange:
+				case IXMEBEX.Aurora.MasterController.Business.DataContracts.APIInternal.ErrorType.XMLError:
 					return IXMEBEX.Aurora.MasterController.Business.DataContracts.API.ErrorType.WrongRange;
 				default:
 					throw new InvalidCastException("Cannot convert to Business.DataContracts.API.ErrorType");
@@ -289,10 +292,13 @@ namespace IXMEBEX.Aurora.MasterController.Business.DataContracts.APIInternal
 			switch(et)
 			{
 				case IXMEBEX.Aurora.MasterController.Business.DataContracts.APIInternal.ErrorType.CantBeEmpty:
+				case IXMEBEX.Aurora.MasterController.Business.DataContracts.APIInternal.ErrorType.SemanticError_NeedAtLeastOne:
 					return IXMEBEX.Aurora.MasterController.Business.DataContracts.APIZalrotor.ErrorType.CantBeEmpty;
 				case IXMEBEX.Aurora.MasterController.Business.DataContracts.APIInternal.ErrorType.OnlyOneCanBeSet:
+				case IXMEBEX.Aurora.MasterController.Business.DataContracts.APIInternal.ErrorType.SemanticError_OnlyOneCanBeSet:
 					return IXMEBEX.Aurora.MasterController.Business.DataContracts.APIZalrotor.ErrorType.OnlyOneCanBeSet;
 				case IXMEBEX.Aurora.MasterController.Business.DataContracts.APIInternal.ErrorType.WrongRange:
+				case IXMEBEX.Aurora.MasterController.Business.DataContracts.APIInternal.ErrorType.XMLError:
 					return IXMEBEX.Aurora.MasterController.Business.DataContracts.APIZalrotor.ErrorType.WrongRange;
 				default:
 					throw new InvalidCastException("Cannot convert to Business.DataContracts.APIZalrotor.ErrorType");
