@@ -403,6 +403,18 @@ namespace Aurora.Tests
         }
 
         [Fact]
+        public void NewTemplateDataSavesExportsAndDeletesALegacyTemplate()
+        {
+            INewTemplateDataContract templates = master.Client<INewTemplateDataContract>("NewTemplateData");
+            string name = NewName("Legacy");
+            string xml = "<Template name=\"" + name + "\"><Test type=\"video\"><Setup id=\"3009\" /></Test></Template>";
+            Assert.True(templates.SaveXmlTemplateGetNewTID(name, 1, DateTime.Now, string.Empty, string.Empty, xml, 1) > 0);
+            Assert.Equal(xml, templates.ExportTemplateByName(name));
+            templates.DeleteTemplateByName(name);
+            Assert.Equal(string.Empty, templates.ExportTemplateByName(name));
+        }
+
+        [Fact]
         public void NewTemplateDataListsTheQcTestCategoriesAndRefusesBadTemplateXml()
         {
             INewTemplateDataContract templates = master.Client<INewTemplateDataContract>("NewTemplateData");
