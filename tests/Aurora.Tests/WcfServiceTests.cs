@@ -181,7 +181,7 @@ namespace Aurora.Tests
                 ProfileTemplateContract template = ProfileTemplateLogic.Instance.GetTemplateByName(name);
                 if (template != null)
                 {
-                    ProfileTemplateLogic.Instance.DeleteTemplate(template.Id, ref error);
+                    ProfileTemplateLogic.Instance.DeleteTemplateAndTemplateBranches(template.Id, ref error);
                 }
                 foreach (ProfileContract profile in ProfileLogic.Instance.GetProfiles().Where(p => p.Name.StartsWith(name + " ")))
                 {
@@ -352,6 +352,28 @@ namespace Aurora.Tests
             // A file that is not there keeps no map.
             Assert.False(api.SetServiceMapData(media + ".missing", "<ServiceMap />"));
             Assert.Equal(string.Empty, api.GetServiceMapData(media + ".missing"));
+        }
+
+        [Fact]
+        public void ApiV2015AddsAJobWithATemplateMadeOfItsBranchXml()
+        {
+            string name = NewName("Api tpl");
+            templates.Add(name);
+            string media = BusinessJobTests.MediaFile(NewName("api").Replace(' ', '_') + ".wav");
+            List<IXMEBEX.Aurora.MasterController.Business.DataContracts.APIZalrotor.ValidationError> errors;
+            var job = master.Client<IApiServiceZalrotorContract>("ApiServiceZalrotor").AddJobWithTemplateXML("admin", "admin", media, null, 9, false,
+                "<Template><Test type=\"video\"><Setup id=\"3009\"><TestPreRoll>Yes</TestPreRoll></Setup></Test></Template>",
+                "<Template><Default /></Template>", "<Template><Default /></Template>", "<Template><Default /></Template>", null, name, out errors);
+            jobs.Add(long.Parse(job.JobId));
+            Assert.Empty(errors);
+            // The QC tests branch is kept for this template alone, its test settings not given
+            // taken from the template's defaults.
+            ProfileContract qcTests = ProfileLogic.Instance.GetProfileById(ProfileTemplateLogic.Instance.GetTemplateByName(name).ProfileQcTestsId);
+            Assert.False(qcTests.Visibility);
+            var setup = new XmlDocument();
+            setup.LoadXml(qcTests.Xml);
+            Assert.Equal("Yes", setup.SelectSingleNode("//Setup/TestPreRoll").InnerText);
+            Assert.Equal("UseDefault", setup.SelectSingleNode("//Setup/TestBlackLevel").InnerText);
         }
 
         [Fact]

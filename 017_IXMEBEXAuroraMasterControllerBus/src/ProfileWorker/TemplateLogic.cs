@@ -200,8 +200,9 @@ namespace IXMEBEX.Aurora.MasterController.Business.ProfileWorker
         }
 
         /// <summary>
-        /// A QC tests branch ready for import: its namespaces, and each test's Setup elements
-        /// enabled unless they say otherwise.
+        /// A QC tests branch ready for import: its namespaces, and each test's Setup given the
+        /// test settings it leaves out as "UseDefault" (the template's defaults), as the template
+        /// editor writes them.
         /// </summary>
         public string AddTestDefaults(string qcTestsXml)
         {
@@ -209,9 +210,13 @@ namespace IXMEBEX.Aurora.MasterController.Business.ProfileWorker
             doc.LoadXml(AddNamespaces(qcTestsXml));
             foreach (XmlElement setup in doc.SelectNodes("//Test/Setup"))
             {
-                if (!setup.HasAttribute("enabled"))
+                foreach (string name in new string[] { "TestPreRoll", "TestPostRoll", "TestSpotCheck", "TestInfoUntilOccurences", "TestWarningUntilOccurences",
+                    "TestErrorUntilOccurences", "TestAbortUntilOccurences", "TestStopTestAfterOccurences", "TestBlackLevel", "TestWhiteLevel" })
                 {
-                    setup.SetAttribute("enabled", "true");
+                    if (setup[name] == null)
+                    {
+                        setup.AppendChild(doc.CreateElement(name)).InnerText = "UseDefault";
+                    }
                 }
             }
             return doc.OuterXml;
