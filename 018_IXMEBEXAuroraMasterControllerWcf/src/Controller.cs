@@ -160,6 +160,9 @@ namespace IXMEBEX.Aurora.MasterController.Wcf
             multilanguageuiService.Open();
             profileService.Open();
             vuService.Open();
+            // Mono's ServiceHost.Open leaves an ambient transaction on this thread, which the
+            // database work below would join and never commit.
+            System.Transactions.Transaction.Current = null;
             DoBackGroundProcess();
             ResultComparisonWorker resultComparisonWorker = ResultComparisonWorker.Instance;
             resultComparisonWorker.RestartUnCompletedJobs();
