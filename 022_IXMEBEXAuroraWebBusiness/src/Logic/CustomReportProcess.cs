@@ -3,9 +3,10 @@ using IXMEBEX.Aurora.Web.Data.ProfileProxy;
 using IXMEBEX.Aurora.Web.Data.ServiceAccess;
 using System;
 using System.Collections.Generic;
-using IXMEBEX.Shared.Common;
 using IXMEBEX.Aurora.Data.Contracts.Common.Constants;
-using IXMEBEX.Shared;
+using IXMEBEX.Aurora.MasterController.Business.DataContracts.Template;
+using IXMEBEX.Aurora.MasterController.Business.DataContracts.APIInternal;
+using IXMEBEX.Aurora.MasterController.Business.DataContracts;
 
 namespace IXMEBEX.Aurora.Web.Business.Logic
 {

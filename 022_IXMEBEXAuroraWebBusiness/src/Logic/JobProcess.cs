@@ -10,6 +10,8 @@ using IXMEBEX.Aurora.Web.Business.Presenter;
 using IXMEBEX.Aurora.Shared.Reports;
 using IXMEBEX.Aurora.Web.Data.ServiceAccess;
 using System.Linq;
+using IXMEBEX.Aurora.MasterController.Business.DataContracts;
+using IXMEBEX.Aurora.MasterController.Business.DataContracts.Settings;
 
 namespace IXMEBEX.Aurora.Web.Business.Logic
 {
@@ -1085,7 +1087,7 @@ namespace IXMEBEX.Aurora.Web.Business.Logic
             // Stamped with local time; the in-queue timers subtract this from DateTime.Now.
             newJob.JobAdded = System.DateTime.Now;
             newJob.xJCF = false;
-            newJob.JobStreams = jobStreams;
+            newJob.JobStreams = jobStreams.ToList();
             newJob.UserId = userId;
             // Every saved job starts in the queue, not on hold, with priority 9.
             newJob.JobStatusId = (short)JobStatus.NextInQueue;

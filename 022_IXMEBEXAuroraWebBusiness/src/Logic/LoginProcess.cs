@@ -1,5 +1,7 @@
 using IXMEBEX.Aurora.Web.Data.ServiceAccess;
 using IXMEBEX.Aurora.Web.Data.UserProxy;
+using IXMEBEX.Aurora.MasterController.Business.DataContracts;
+using IXMEBEX.Aurora.MasterController.Business.LDAPConnection;
 
 namespace IXMEBEX.Aurora.Web.Business.Logic
 {

@@ -1,6 +1,7 @@
 using System.Collections.Generic;
 using IXMEBEX.Aurora.Web.Data.ServiceAccess;
 using IXMEBEX.Aurora.Web.Data.MultiLanguageUIProxy;
+using IXMEBEX.Aurora.MasterController.Business.DataContracts;
 
 namespace IXMEBEX.Aurora.Web.Business.Logic
 {

@@ -6,6 +6,7 @@ using System.Data;
 using IXMEBEX.Aurora.Shared;
 using IXMEBEX.Aurora.Web.Data.UserNewTemplateData;
 using IXMEBEX.Aurora.Web.Business.Template;
+using IXMEBEX.Aurora.MasterController.Business.DataContracts.APIInternal;
 
 namespace IXMEBEX.Aurora.Web.Business.Logic
 {

@@ -3,14 +3,11 @@ using System.Collections.Generic;
 using System.Xml;
 using System.Xml.Schema;
 using System.Xml.Serialization;
-using IXMEBEX.Aurora.Web.Data.Common;
-using IXMEBEX.Aurora.Web.Data.DTO;
 using IXMEBEX.Aurora.Web.Data.ProfileProxy;
 using IXMEBEX.Aurora.Web.Data.ServiceAccess;
-using IXMEBEX.Shared;
-using IXMEBEX.Aurora.Data.Contracts.Channel.SlaveController;
-using IXMEBEX.Shared.Common;
 using IXMEBEX.Aurora.Data.Contracts.Common.Constants;
+using IXMEBEX.Aurora.MasterController.Business.DataContracts.Template;
+using IXMEBEX.Aurora.MasterController.Business.DataContracts.APIInternal;
 
 namespace IXMEBEX.Aurora.Web.Business.Logic
 {
@@ -105,7 +102,7 @@ namespace IXMEBEX.Aurora.Web.Business.Logic
         public List<ProfileContract> GetProfilesCorrectionActions()
         {
             // Correction actions are stored under the AutoFixCorrection type.
-            return ProfileService.Instance.GetProfilesByType(Convert.ToInt32(ProfileType.AutoFixCorrection));
+            return ProfileService.Instance.GetProfilesByType(Convert.ToInt32(ProfileType.CorrectionActions));
         }
 
         //version 4.0.6.5
@@ -159,7 +156,7 @@ namespace IXMEBEX.Aurora.Web.Business.Logic
             string strXml = null;
             // The lookup uses both type and name, so a profile with this name but another type is
             // not returned.
-            ProfileContract profileContractObj = ProfileService.Instance.GetProfileByTypeAndName(Convert.ToInt32(ProfileType.AutoFixCorrection), profileName);
+            ProfileContract profileContractObj = ProfileService.Instance.GetProfileByTypeAndName(Convert.ToInt32(ProfileType.CorrectionActions), profileName);
             // Unlike GetProfileXml, this method returns null rather than string.Empty when the
             // profile or its XML is missing. Callers must check for null.
             if (profileContractObj != null && profileContractObj.Xml != null)
@@ -217,7 +214,7 @@ namespace IXMEBEX.Aurora.Web.Business.Logic
         {
             // The shorter overload reaches this method with visibility true. That includes the
             // output profiles created by TemplateProcess.SaveOutputProfile.
-            ProfileContract profileContract = new ProfileContract();
+            ProfileContract profileContract = new ProfileContract(null);
             profileContract.Id = profileId;
             profileContract.IsActive = isActive;
             profileContract.Name = profileName;

@@ -99,7 +99,7 @@ namespace IXMEBEX.Aurora.Web.Business.Logic
         }
 
 
-        public System.Collections.Generic.List<Data.ReportProxy.TrendChartContract> GetTrendChartReport(DateTime startDate, DateTime endDate)
+        public System.Collections.Generic.List<MasterController.Business.DataContracts.TrendChartContract> GetTrendChartReport(DateTime startDate, DateTime endDate)
         {
             return ReportService.Instance.GetTrendChartReport(startDate, endDate);
         }

@@ -3,13 +3,10 @@ using System.Collections.Generic;
 using System.Xml;
 using System.Xml.Schema;
 using System.Xml.Serialization;
-using IXMEBEX.Aurora.Web.Data.Common;
-using IXMEBEX.Aurora.Web.Data.DTO;
 using IXMEBEX.Aurora.Web.Data.ProfileProxy;
 using IXMEBEX.Aurora.Web.Data.ServiceAccess;
-using IXMEBEX.Shared;
-using IXMEBEX.Aurora.Data.Contracts.Channel.SlaveController;
-using IXMEBEX.Shared.Common;
+using IXMEBEX.Aurora.MasterController.Business.DataContracts.Template;
+using IXMEBEX.Aurora.MasterController.Business.DataContracts.APIInternal;
 
 namespace IXMEBEX.Aurora.Web.Business.Logic
 {
@@ -163,12 +160,12 @@ namespace IXMEBEX.Aurora.Web.Business.Logic
         public bool SaveTemplate(int templateId, string templateName, bool isActive, string templateXml, int profileAudioReportId, int profileDefaultId, int profileQcTestsId, int profileFileReadId, ref int newTemplateId, ref string errorMessage)
         {
             // newTemplateId is filled in only by the service. This method does not set it.
-            ProfileTemplateContract templateContract = new ProfileTemplateContract();
+            ProfileTemplateContract templateContract = new ProfileTemplateContract(null);
             templateContract.Id = templateId;
             templateContract.IsActive = isActive;
             templateContract.Name = templateName;
             templateContract.Xml = templateXml;
-            templateContract.PofileDefaultId = profileDefaultId;
+            templateContract.ProfileDefaultId = profileDefaultId;
             templateContract.ProfileAudioReportId = profileAudioReportId;
             templateContract.ProfileFileReadId = profileFileReadId;
             templateContract.ProfileQcTestsId = profileQcTestsId;
@@ -395,9 +392,9 @@ namespace IXMEBEX.Aurora.Web.Business.Logic
             ProfileTemplateContract templateContractObj = TemplateService.Instance.GetTemplateById(templateId);
             // This getter and the three below it return string.Empty when the template, the linked
             // profile or that profile's XML is null.
-            if (templateContractObj != null && templateContractObj.PofileDefault != null && templateContractObj.PofileDefault.Xml != null)
+            if (templateContractObj != null && templateContractObj.ProfileDefault != null && templateContractObj.ProfileDefault.Xml != null)
             {
-                return templateContractObj.PofileDefault.Xml;
+                return templateContractObj.ProfileDefault.Xml;
             }
             return string.Empty;
         }

@@ -2,6 +2,8 @@ using IXMEBEX.Aurora.Web.Data.ServiceAccess;
 using IXMEBEX.Aurora.Web.Data.UserProxy;
 using System;
 using System.Collections.Generic;
+using IXMEBEX.Aurora.MasterController.Business.DataContracts;
+using IXMEBEX.Aurora.MasterController.Business.LDAPConnection;
 
 namespace IXMEBEX.Aurora.Web.Business.Logic
 {

@@ -7,8 +7,11 @@ using IXMEBEX.Aurora.Web.Business.Logic;
 
 using System.Data;
 using IXMEBEX.Aurora.Web.Data.JobProxy;
-using IXMEBEX.Aurora.Web.Data.TenantProxy;
 using IXMEBEX.Aurora.Web.Data.ProfileProxy;
+using IXMEBEX.Aurora.MasterController.Business.DataContracts;
+using IXMEBEX.Aurora.MasterController.Business.DataContracts.Settings;
+using IXMEBEX.Aurora.MasterController.Business.DataContracts.Template;
+using IXMEBEX.Aurora.MasterController.Business.DataContracts.APIInternal;
 
 
 namespace IXMEBEX.Aurora.Web.Business.Presenter
@@ -17,16 +20,16 @@ namespace IXMEBEX.Aurora.Web.Business.Presenter
     {
         private const string UnknownCodecSourceMissing = "UNKNOWN - Source Missing";
 
-        public List<Template> FillTemplateList(DropDownList ddlTemplate)
+        public List<Aurora.Shared.Template> FillTemplateList(DropDownList ddlTemplate)
         {
             ddlTemplate.Items.Clear();
-            List<Template> templateList = new List<Template>();
+            List<Aurora.Shared.Template> templateList = new List<Aurora.Shared.Template>();
             // The "Select" placeholder always comes first, with ID "0", ahead of smart templates
             // and then workflow templates.
-            templateList.Add(new Template { Id = "0", Name = "Select", IsSmart = false });
+            templateList.Add(new Aurora.Shared.Template { Id = "0", Name = "Select", IsSmart = false });
             NewTemplateProcess newTemplate = new NewTemplateProcess();
-            List<Template> templates = newTemplate.GetAllSmartTemplates();
-            foreach (Template template in templates)
+            List<Aurora.Shared.Template> templates = newTemplate.GetAllSmartTemplates();
+            foreach (Aurora.Shared.Template template in templates)
             {
                 // Smart template IDs are prefixed with '-' so they can be told apart from workflow
                 // template IDs in the same drop-down value field. A smart ID of "5" is shown as
@@ -39,7 +42,7 @@ namespace IXMEBEX.Aurora.Web.Business.Presenter
             foreach (ProfileTemplateContract templateContract in wfList)
             {
                 // Workflow templates are added as non-smart, and their IDs keep no prefix.
-                templateList.Add(new Template { Id = templateContract.Id.ToString(), Name = templateContract.Name, IsSmart = false });
+                templateList.Add(new Aurora.Shared.Template { Id = templateContract.Id.ToString(), Name = templateContract.Name, IsSmart = false });
             }
 
             ddlTemplate.DataSource = templateList;
@@ -81,7 +84,7 @@ namespace IXMEBEX.Aurora.Web.Business.Presenter
                 if (streamCollection != null && streamCollection.Length > 0)
                 {
                     isTruncatedStream = streamCollection[0].IsTruncated;
-                    is4KVideoInStream = streamCollection[0].is4KVideoInStream;
+                    is4KVideoInStream = streamCollection[0].Is4KVideoInStream;
                     BindGrid(gvStreams, streamCollection);
                 }
             }
@@ -103,7 +106,7 @@ namespace IXMEBEX.Aurora.Web.Business.Presenter
                 if (streamCollection != null && streamCollection.Length > 0 )
                 {
                     isTruncatedStream = streamCollection[0].IsTruncated;
-                    is4KVideo = streamCollection[0].is4KVideoInStream;
+                    is4KVideo = streamCollection[0].Is4KVideoInStream;
                     BindGrid(gvStreams, streamCollection);
                 }
             }
@@ -194,7 +197,7 @@ namespace IXMEBEX.Aurora.Web.Business.Presenter
                             truncStream.StreamPID = ((System.Web.UI.WebControls.Label)gRow.FindControl("lblStreamPID")).Text;
                             truncStream.IsSelected = ((System.Web.UI.WebControls.CheckBox)gRow.FindControl("chkStream")).Checked;
                             truncStream.IsTruncated = IsTruncatedFile;
-                            truncStream.is4KVideoInStream = Is4KVideoInStream;
+                            truncStream.Is4KVideoInStream = Is4KVideoInStream;
                             truncStream.StreamType = ((System.Web.UI.WebControls.Label) gRow.FindControl("lblStreamType")).Text;
                         }
                         catch
@@ -208,7 +211,7 @@ namespace IXMEBEX.Aurora.Web.Business.Presenter
                             truncStream.Runtime = gRow.Cells[4].Text;
                             truncStream.IsSelected = true;
                             truncStream.IsTruncated = IsTruncatedFile;
-                            truncStream.is4KVideoInStream = Is4KVideoInStream;
+                            truncStream.Is4KVideoInStream = Is4KVideoInStream;
                             truncStream.StreamType = gRow.Cells[5].Text;
                         }
                         // The array size matches grdStreams.Rows.Count, so each row fills exactly

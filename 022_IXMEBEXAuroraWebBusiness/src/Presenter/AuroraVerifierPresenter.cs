@@ -12,11 +12,28 @@ using IXMEBEX.Aurora.Web.Business.Logic;
 using IXMEBEX.Aurora.Shared;
 using IXMEBEX.Aurora.Shared.CommonUtility;
 using IXMEBEX.Aurora.Shared.ResultComparison;
+using IXMEBEX.Aurora.MasterController.Business.DataContracts;
+using IXMEBEX.Aurora.MasterController.Business.DataContracts.Settings;
+using IXMEBEX.Aurora.MasterController.Business.DataContracts.APIInternal;
 
 namespace IXMEBEX.Aurora.Web.Business.Presenter
 {
     public class AuroraVerifierPresenter
     {
+        /// <summary>
+        /// The dashboard's job lists, each by the job status id the master's dashboard query
+        /// takes for it.
+        /// </summary>
+        public enum JobInfoMode
+        {
+            RunningJobsInProcess = JobStatus.CurrentlyInProcess,
+            RunningJobsInQueue = JobStatus.NextInQueue,
+            RunningJobsInCompletedState = JobStatus.CompleteNoErrorsOrWarnings,
+            RunningJobsInCompletedStateAbortedByUser = JobStatus.AbortedUser,
+            RunningJobsInCompletedStateAbortedByApp = JobStatus.AbortedApplication,
+            RunningJobsInCompletedStateAbortedByTemplate = JobStatus.AbortedTemplate
+        }
+
        public static readonly List<Pair> InQItems = new List<Pair>();
        private static DataTable myTable = null;
        private static long jobId1 = 0;
@@ -925,7 +942,7 @@ namespace IXMEBEX.Aurora.Web.Business.Presenter
             SearchResultContract searchData = JobProcess.Instance.SearchJobsWithPagination(fileNameFilter, templateNameFilter, pageNo, userName, userType, isMultiTenant);
 
             // Page number and count are only filled in when at least one job came back.
-            if (searchData.JobSearchResults != null && searchData.JobSearchResults.Length > 0)
+            if (searchData.JobSearchResults != null && searchData.JobSearchResults.Count > 0)
             {
                 resultsInfo.currentPageNo = searchData.PageNo;
                 // Rounds the page count up. With 45 rows and 20 per page, 45 / 20 = 2 and the

@@ -4,8 +4,9 @@ using System.Web.UI.WebControls;
 using IXMEBEX.Aurora.Web.Data;
 using IXMEBEX.Aurora.Shared;
 using System.IO;
-using IXMEBEX.Aurora.Web.Business.Data;
 using System.Web;
+using IXMEBEX.Aurora.MasterController.Business.DataContracts;
+using IXMEBEX.Aurora.MasterController.Business.DataContracts.Settings;
 
 namespace IXMEBEX.Aurora.Web.Business.Presenter
 {
@@ -82,7 +83,7 @@ namespace IXMEBEX.Aurora.Web.Business.Presenter
                      + "<td class=\"dxwTblLocationPath\">{4}</td>"
                      + "<td class=\"dxwTblFilenameFormat\">{5}</td>"
                      + "<td class=\"dxwTblActions\">{6}</td>"
-                     + "", Encode(dxwconfiguration.DxwFolderPath),
+                     + "", Encode(dxwconfiguration.FolderPath),
                            Encode(dxwconfiguration.RegExForVideoFiles),
                            Encode(dxwconfiguration.RegExForAudioFiles),
                            Encode(fileLocation),
@@ -142,7 +143,7 @@ namespace IXMEBEX.Aurora.Web.Business.Presenter
             }
 
             configurationContract.Id = jobid;
-            configurationContract.DxwFolderPath = DxwFolderPath;
+            configurationContract.FolderPath = DxwFolderPath;
             configurationContract.RegExForAudioFiles = RegExForAudioFiles;
             configurationContract.RegExForVideoFiles = RegExForVideoFiles;
             configurationContract.LocationPreference = LocationPreference;

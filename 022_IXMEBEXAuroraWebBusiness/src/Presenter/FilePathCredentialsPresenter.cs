@@ -8,6 +8,8 @@ using IXMEBEX.Aurora.Web.Data;
 using IXMEBEX.Aurora.Web.Data.ServiceAccess;
 using System.Globalization;
 using IXMEBEX.Aurora.Shared;
+using IXMEBEX.Aurora.MasterController.Business.DataContracts;
+using IXMEBEX.Aurora.MasterController.Business.DataContracts.Settings;
 
 namespace IXMEBEX.Aurora.Web.Business.Presenter
 {

@@ -4,10 +4,12 @@ using System.Collections.Generic;
 using IXMEBEX.Aurora.Shared.CommonUtility;
 using IXMEBEX.Aurora.Web.Data.JobProxy;
 using System.Linq;
-using Prop = IXMEBEX.Aurora.Web.Data.ProfileProxy;
+using Prop = IXMEBEX.Aurora.MasterController.Business.DataContracts.Template;
 using System.Drawing;
 using IXMEBEX.Aurora.Web.Business.Logic;
 using IXMEBEX.Aurora.Shared;
+using IXMEBEX.Aurora.MasterController.Business.DataContracts;
+using IXMEBEX.Aurora.MasterController.Business.DataContracts.Settings;
 
 namespace IXMEBEX.Aurora.Web.Business.Presenter
 {
@@ -35,8 +37,8 @@ namespace IXMEBEX.Aurora.Web.Business.Presenter
             {
                 var temp = TemplateProcess.Instance.GetTemplateById(templateId);
 
-                if (temp != null && temp.PofileDefault != null)
-                    defaultprofileXml = temp.PofileDefault.Xml;
+                if (temp != null && temp.ProfileDefault != null)
+                    defaultprofileXml = temp.ProfileDefault.Xml;
             }
             catch
             {
@@ -167,9 +169,9 @@ namespace IXMEBEX.Aurora.Web.Business.Presenter
             }
         }
 
-        private List<Template> getTemplatesAndSmartTemplatesList()
+        private List<Aurora.Shared.Template> getTemplatesAndSmartTemplatesList()
         {
-            List<Template> returnList = new List<Template>();
+            List<Aurora.Shared.Template> returnList = new List<Aurora.Shared.Template>();
             var processObj = new NewTemplateProcess();
 
             var getTemplatesTemp = processObj.GetAllSmartTemplates();
@@ -177,7 +179,7 @@ namespace IXMEBEX.Aurora.Web.Business.Presenter
 
             List<Prop.ProfileTemplateContract> list = TemplateProcess.Instance.GetTemplates();
             foreach (Prop.ProfileTemplateContract contract in list)
-            { returnList.Add(new Template() { Id = contract.Id.ToString(), Name = contract.Name, IsSmart = false});}
+            { returnList.Add(new Aurora.Shared.Template() { Id = contract.Id.ToString(), Name = contract.Name, IsSmart = false});}
             return returnList;
         }
 

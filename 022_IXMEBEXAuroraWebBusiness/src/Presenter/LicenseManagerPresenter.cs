@@ -6,6 +6,8 @@ using IXMEBEX.Aurora.Web.Business.Logic;
 using IXMEBEX.Aurora.Web.Data.CommonProxy;
 using IXMEBEX.Aurora.Web.Data.ServiceAccess;
 using System.Web.UI.WebControls;
+using IXMEBEX.Aurora.MasterController.Business.DataContracts;
+using IXMEBEX.Aurora.MasterController.Business.DataContracts.APIInternal;
 
 
 namespace IXMEBEX.Aurora.Web.Business.Presenter

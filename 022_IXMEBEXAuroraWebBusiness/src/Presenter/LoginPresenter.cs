@@ -9,6 +9,8 @@ using IXMEBEX.Aurora.Shared;
 using IXMEBEX.Aurora.Shared.Errors;
 using IXMEBEX.Aurora.Web.Data.Properties;
 using Amazon.Util;
+using IXMEBEX.Aurora.MasterController.Business.DataContracts;
+using IXMEBEX.Aurora.MasterController.Business.LDAPConnection;
 
 namespace IXMEBEX.Aurora.Web.Business.Presenter
 {

@@ -1,7 +1,7 @@
 using System.Web.UI.WebControls;
 using System.Collections.Generic;
 using IXMEBEX.Aurora.Web.Business.Logic;
-using M = IXMEBEX.Aurora.Web.Data.MultiLanguageUIProxy;
+using M = IXMEBEX.Aurora.MasterController.Business.DataContracts;
 
 namespace IXMEBEX.Aurora.Web.Business.Presenter
 {
@@ -11,7 +11,7 @@ namespace IXMEBEX.Aurora.Web.Business.Presenter
 
         public Dictionary<string, string> GetDataItems(string moduleName)
         {
-            M.MultiLanguageUIContract[] uiItems = MultiLanguageUIProcess.Instance.GetDataItems(moduleName);
+            List<M.MultiLanguageUIContract> uiItems = MultiLanguageUIProcess.Instance.GetDataItems(moduleName);
             foreach (M.MultiLanguageUIContract i in uiItems)
             {
                 retDict.Add(i.Name, i.Value);

@@ -6,6 +6,7 @@ using IXMEBEX.Aurora.Shared;
 using IXMEBEX.Aurora.Web.Data.UserNewTemplateData;
 using IXMEBEX.Aurora.Web.Data.ServiceAccess;
 using IXMEBEX.Aurora.Web.Data.ServiceAccess.NewTemplateManager;
+using IXMEBEX.Aurora.MasterController.Business.DataContracts.APIInternal;
 
 namespace IXMEBEX.Aurora.Web.Business.Presenter
 {
@@ -261,12 +262,12 @@ namespace IXMEBEX.Aurora.Web.Business.Presenter
             return NewTemplateService.Client.UpdateCurrentTemplate(templateId, xml);
         }
 
-        public List<Template> GetAllTemplates()
+        public List<Aurora.Shared.Template> GetAllTemplates()
         {
             return NewTemplateService.Client.GetAllTemplates().ToList();
         }
 
-        public List<Template> GetInactiveTemplates()
+        public List<Aurora.Shared.Template> GetInactiveTemplates()
         {
             return NewTemplateService.Client.GetInactiveTemplates().ToList();
         }
@@ -276,7 +277,7 @@ namespace IXMEBEX.Aurora.Web.Business.Presenter
             return NewTemplateService.Client.GetXMLForCurrenttemplate(id);
         }
 
-        public List<Template> DeleteSelectedTemplate(int id)
+        public List<Aurora.Shared.Template> DeleteSelectedTemplate(int id)
         {
             return NewTemplateService.Client.DeleteSelectedTemplate(id).ToList();
         }
@@ -296,15 +297,15 @@ namespace IXMEBEX.Aurora.Web.Business.Presenter
 
         }
 
-        public List<Template> GetAllSmartTemplates()
+        public List<Aurora.Shared.Template> GetAllSmartTemplates()
         {
             return NewTemplateService.Client.GetAllSmartTemplates().ToList();
         }
-        public List<Template> GetSmartTemplatesThatUseTheTemplateId(int id)
+        public List<Aurora.Shared.Template> GetSmartTemplatesThatUseTheTemplateId(int id)
         {
             return NewTemplateService.Client.GetSmartTemplatesThatUseTheTemplateId(id).ToList();
         }
-        public List<Template> GetSmartTemplatesThatUseTheTemplateName(string name)
+        public List<Aurora.Shared.Template> GetSmartTemplatesThatUseTheTemplateName(string name)
         {
             return NewTemplateService.Client.GetSmartTemplatesThatUseTheTemplateName(name).ToList();
         }

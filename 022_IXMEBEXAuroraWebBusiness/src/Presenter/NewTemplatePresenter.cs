@@ -10,6 +10,8 @@ using IXMEBEX.Aurora.Web.Data.ServiceAccess;
 using System.Xml;
 using IXMEBEX.Aurora.Web.Data.ServiceAccess.NewTemplateManager;
 using IXMEBEX.Aurora.Web.Data.JobProxy;
+using IXMEBEX.Aurora.MasterController.Business.DataContracts;
+using IXMEBEX.Aurora.MasterController.Business.DataContracts.Settings;
 
 
 namespace IXMEBEX.Aurora.Web.Business.Presenter
@@ -349,7 +351,7 @@ namespace IXMEBEX.Aurora.Web.Business.Presenter
 
                                 for (int z = 0; z < argument.OptionsList.Count; z++)
                                 {
-                                    Options options = argument.OptionsList[z];
+                                    Option options = argument.OptionsList[z];
                                 }
                                 // The same Values node is appended again on each pass; in
                                 // XmlDocument that moves the node rather than copying it, so each

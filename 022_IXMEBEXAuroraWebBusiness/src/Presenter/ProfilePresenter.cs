@@ -1,6 +1,8 @@
 using System.Collections.Generic;
 using IXMEBEX.Aurora.Web.Business.Logic;
 using IXMEBEX.Aurora.Web.Data.ProfileProxy;
+using IXMEBEX.Aurora.MasterController.Business.DataContracts.Template;
+using IXMEBEX.Aurora.MasterController.Business.DataContracts.APIInternal;
 
 namespace IXMEBEX.Aurora.Web.Business.Presenter
 {

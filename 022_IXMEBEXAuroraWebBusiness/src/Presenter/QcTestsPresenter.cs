@@ -1,7 +1,5 @@
-using IXMEBEX.Aurora.Web.Business.Enums;
 using IXMEBEX.Aurora.Web.Business.Helper;
 using IXMEBEX.Aurora.Web.Business.Template;
-using IXMEBEX.Aurora.Web.Business.Utility;
 using System.Collections.Generic;
 using System.Linq;
 using System.Web.UI.WebControls;

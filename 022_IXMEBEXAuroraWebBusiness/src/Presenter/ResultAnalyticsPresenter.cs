@@ -1,6 +1,8 @@
 using IXMEBEX.Aurora.Web.Business.Logic;
 using IXMEBEX.Aurora.Web.Data.CommonProxy;
 using System.Collections.Generic;
+using IXMEBEX.Aurora.MasterController.Business.DataContracts;
+using IXMEBEX.Aurora.MasterController.Business.DataContracts.APIInternal;
 
 namespace IXMEBEX.Aurora.Web.Business.Presenter
 {

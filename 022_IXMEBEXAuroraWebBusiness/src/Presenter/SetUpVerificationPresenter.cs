@@ -3,6 +3,8 @@ using System.Collections.Generic;
 using System.Web.UI.WebControls;
 using IXMEBEX.Aurora.Web.Business.Logic;
 using IXMEBEX.Aurora.Web.Data.CommonProxy;
+using IXMEBEX.Aurora.MasterController.Business.DataContracts;
+using IXMEBEX.Aurora.MasterController.Business.DataContracts.APIInternal;
 
 
 namespace IXMEBEX.Aurora.Web.Business.Presenter

@@ -4,6 +4,8 @@ using System.Collections.Generic;
 using System.Linq;
 using IXMEBEX.Aurora.Web.Business.Logic;
 using IXMEBEX.Aurora.Web.Data.JobProxy;
+using IXMEBEX.Aurora.MasterController.Business.DataContracts;
+using IXMEBEX.Aurora.MasterController.Business.DataContracts.Settings;
 
 #endregion
 

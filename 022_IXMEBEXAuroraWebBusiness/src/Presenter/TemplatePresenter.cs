@@ -9,6 +9,8 @@ namespace IXMEBEX.Aurora.Web.Business.Presenter
     using IXMEBEX.Aurora.Web.Data.ProfileProxy;
     using System.IO;
     using System.Xml.Xsl;
+    using IXMEBEX.Aurora.MasterController.Business.DataContracts.Template;
+    using IXMEBEX.Aurora.MasterController.Business.DataContracts.APIInternal;
 
     /// <summary>
     /// 

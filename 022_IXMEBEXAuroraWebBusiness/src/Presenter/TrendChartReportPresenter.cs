@@ -5,6 +5,7 @@ namespace IXMEBEX.Aurora.Web.Business.Presenter
         using System.Linq;
         using IXMEBEX.Aurora.Web.Business.Logic;
         using IXMEBEX.Aurora.Web.Data.ReportProxy;
+        using IXMEBEX.Aurora.MasterController.Business.DataContracts;
 
         /// <summary>
         /// 

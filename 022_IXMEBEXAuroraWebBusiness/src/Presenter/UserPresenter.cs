@@ -5,6 +5,8 @@ namespace IXMEBEX.Aurora.Web.Business.Presenter
     using IXMEBEX.Aurora.Web.Data.UserProxy;
     using System.Linq;
     using System.Collections.Generic;
+    using IXMEBEX.Aurora.MasterController.Business.DataContracts;
+    using IXMEBEX.Aurora.MasterController.Business.LDAPConnection;
 
     /// <summary>
     /// The CZAR UserPresenter

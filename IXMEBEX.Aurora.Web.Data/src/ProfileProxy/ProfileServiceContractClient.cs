@@ -1,0 +1,20 @@
+using System.ServiceModel;
+using IXMEBEX.Aurora.MasterController.Wcf.ServiceContracts;
+
+namespace IXMEBEX.Aurora.Web.Data.ProfileProxy
+{
+    /// <summary>
+    /// Client of the master's profile and template service, over the endpoint named "ProfileService" in the site's config.
+    /// </summary>
+    internal class ProfileServiceContractClient : ClientBase<IProfileServiceContract>
+    {
+        public ProfileServiceContractClient() : base("ProfileService")
+        {
+        }
+
+        public new IProfileServiceContract Channel
+        {
+            get { return base.Channel; }
+        }
+    }
+}
