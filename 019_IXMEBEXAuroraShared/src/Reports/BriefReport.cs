@@ -9,7 +9,7 @@ namespace IXMEBEX.Aurora.Shared.Reports
     [Serializable]
     public class BriefReport
     {
-        private string completed;
+        private string completed = "0";
         private string startTime;
         private string timeToComplete;
         private string errors;
