@@ -165,6 +165,38 @@ namespace Aurora.Tests
         }
 
         [Fact]
+        public void AbortedJobsAreListedByWhoAbortedThem()
+        {
+            long byUser = BusinessJobTests.CompletedJob("dash-stopped.mxf", DateTime.Now, DateTime.Now, "");
+            long byApp = BusinessJobTests.CompletedJob("dash-failed.mxf", DateTime.Now, DateTime.Now, "");
+            JobQueueProcess.Instance.RemoveAll(j => j.JobId == byUser || j.JobId == byApp);
+            string error = string.Empty;
+            try
+            {
+                using (var connection = TestDatabase.Open())
+                {
+                    TestDatabase.Scalar(connection, "UPDATE tbl_JobInfo SET lJobStatusId = @p0 WHERE lJobId = @p1", (int)JobStatus.AbortedUser, byUser);
+                    TestDatabase.Scalar(connection, "UPDATE tbl_JobInfo SET lJobStatusId = @p0 WHERE lJobId = @p1", (int)JobStatus.AbortedApplication, byApp);
+                }
+                var dashboard = new AuroraVerifierPresenter();
+                bool modified;
+
+                DataTable stopped = dashboard.GetDashboardJobsInCompletedState((int)AuroraVerifierPresenter.JobInfoMode.RunningJobsInCompletedStateAbortedByUser, "admin", "Admin", false, out modified).Table;
+                Assert.Equal("btn-danger", stopped.Select("JobId = " + byUser).Single()["ColorCSS"]);
+                Assert.Empty(stopped.Select("JobId = " + byApp));
+
+                DataTable failed = dashboard.GetDashboardJobsInCompletedState((int)AuroraVerifierPresenter.JobInfoMode.RunningJobsInCompletedStateAbortedByApp, "admin", "Admin", false, out modified).Table;
+                Assert.Single(failed.Select("JobId = " + byApp));
+                Assert.Empty(failed.Select("JobId = " + byUser));
+            }
+            finally
+            {
+                JobLogic.Instance.DeleteCompletedJob(byUser, ref error, ((int)JobStatus.AbortedUser).ToString());
+                JobLogic.Instance.DeleteCompletedJob(byApp, ref error, ((int)JobStatus.AbortedApplication).ToString());
+            }
+        }
+
+        [Fact]
         public void AJobIsAddedWithTheStreamsOfItsFile()
         {
             string template = "Web add " + Guid.NewGuid().ToString("N").Substring(0, 8);

@@ -1,14 +1,20 @@
 using System.ServiceModel;
 using IXMEBEX.Aurora.MasterController.Wcf.ServiceContracts;
+using IXMEBEX.Aurora.Web.Data.ServiceAccess;
 
 namespace IXMEBEX.Aurora.Web.Data.JobProxy
 {
     /// <summary>
-    /// Client of the master's job service, over the endpoint named "JobService" in the site's config.
+    /// Client of the master's job service,
+    /// over the endpoint named "JobService" in the site's config.
     /// </summary>
     internal class JobServiceContractClient : ClientBase<IJobServiceContract>
     {
-        public JobServiceContractClient() : base("JobService")
+        public JobServiceContractClient() : this(new ConfiguredEndpoint("JobService"))
+        {
+        }
+
+        private JobServiceContractClient(ConfiguredEndpoint endpoint) : base(endpoint.Binding, endpoint.Address)
         {
         }
 

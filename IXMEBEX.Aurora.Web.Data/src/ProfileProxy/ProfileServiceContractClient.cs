@@ -1,14 +1,20 @@
 using System.ServiceModel;
 using IXMEBEX.Aurora.MasterController.Wcf.ServiceContracts;
+using IXMEBEX.Aurora.Web.Data.ServiceAccess;
 
 namespace IXMEBEX.Aurora.Web.Data.ProfileProxy
 {
     /// <summary>
-    /// Client of the master's profile and template service, over the endpoint named "ProfileService" in the site's config.
+    /// Client of the master's profile and template service,
+    /// over the endpoint named "ProfileService" in the site's config.
     /// </summary>
     internal class ProfileServiceContractClient : ClientBase<IProfileServiceContract>
     {
-        public ProfileServiceContractClient() : base("ProfileService")
+        public ProfileServiceContractClient() : this(new ConfiguredEndpoint("ProfileService"))
+        {
+        }
+
+        private ProfileServiceContractClient(ConfiguredEndpoint endpoint) : base(endpoint.Binding, endpoint.Address)
         {
         }
 

@@ -118,12 +118,12 @@ namespace IXMEBEX.Aurora.Web.Data.ServiceAccess
 
         public JobContract[] GetActiveJobs()
         {
-            return Channel.GetActiveJobs().ToArray();
+            return Channel.GetActiveJobs()?.ToArray();
         }
 
         public CifsFilePathCredentialContract[] GetCifsFilePathCredentials()
         {
-            return Channel.GetCifsFilePathCredentials().ToArray();
+            return Channel.GetCifsFilePathCredentials()?.ToArray();
         }
 
         public CifsFilePathCredentialContract GetCifsFilePathCredentialsById(int filePathCredentialId)
@@ -133,7 +133,7 @@ namespace IXMEBEX.Aurora.Web.Data.ServiceAccess
 
         public StreamContract[] GetContainerStreams(string filePath, string imfDatabaseXmlFilePath)
         {
-            return Channel.GetContainerStreams(filePath, imfDatabaseXmlFilePath).ToArray();
+            return Channel.GetContainerStreams(filePath, imfDatabaseXmlFilePath)?.ToArray();
         }
 
         public DXWConfigurationContract GetDXWConfigurationForId(int dxwConfigId)
@@ -143,12 +143,12 @@ namespace IXMEBEX.Aurora.Web.Data.ServiceAccess
 
         public DXWConfigurationContract[] GetDXWConfigurations()
         {
-            return Channel.GetDXWConfigurations().ToArray();
+            return Channel.GetDXWConfigurations()?.ToArray();
         }
 
         public FilePathCredentialContract[] GetFilePathCredentials()
         {
-            return Channel.GetFilePathCredentials().ToArray();
+            return Channel.GetFilePathCredentials()?.ToArray();
         }
 
         public FilePathCredentialContract GetFilePathCredentialsById(int filePathCredentialId)
@@ -163,7 +163,7 @@ namespace IXMEBEX.Aurora.Web.Data.ServiceAccess
 
         public HotFolderContract[] GetHotFolders()
         {
-            return Channel.GetHotFolders().ToArray();
+            return Channel.GetHotFolders()?.ToArray();
         }
 
         public List<int> GetIDsByPath(string path)
@@ -188,12 +188,12 @@ namespace IXMEBEX.Aurora.Web.Data.ServiceAccess
 
         public JobContract[] GetJobsByJobStatusId(int jobStatusId)
         {
-            return Channel.GetJobsByJobStatusId(jobStatusId).ToArray();
+            return Channel.GetJobsByJobStatusId(jobStatusId)?.ToArray();
         }
 
         public JobContract[] GetJobsForDashBoard(string jobStatus, string subQuerySortOrder, string sortOrder, int limit, string userName, string userType, bool isMultiTenant)
         {
-            return Channel.GetJobsForDashBoard(jobStatus, subQuerySortOrder, sortOrder, limit, userName, userType, isMultiTenant).ToArray();
+            return Channel.GetJobsForDashBoard(jobStatus, subQuerySortOrder, sortOrder, limit, userName, userType, isMultiTenant)?.ToArray();
         }
 
         public long GetLastJobAbortedByApp()
@@ -218,12 +218,12 @@ namespace IXMEBEX.Aurora.Web.Data.ServiceAccess
 
         public JobContract[] GetOlderJobs(int jobStatusId, int pageNum, int pageSize)
         {
-            return Channel.GetOlderJobs(jobStatusId, pageNum, pageSize).ToArray();
+            return Channel.GetOlderJobs(jobStatusId, pageNum, pageSize)?.ToArray();
         }
 
         public S3FilePathCredentialContract[] GetS3FilePathCredentials()
         {
-            return Channel.GetS3FilePathCredentials().ToArray();
+            return Channel.GetS3FilePathCredentials()?.ToArray();
         }
 
         public S3FilePathCredentialContract GetS3FilePathCredentialsById(int filePathCredentialId)
@@ -243,7 +243,7 @@ namespace IXMEBEX.Aurora.Web.Data.ServiceAccess
 
         public JobContract[] SearchJobs(string SearchExpression)
         {
-            return Channel.SearchJobs(SearchExpression).ToArray();
+            return Channel.SearchJobs(SearchExpression)?.ToArray();
         }
 
         public SearchResultContract SearchJobsWithPagination(SearchFilterContract searchFilter,string userName, string userType, bool isMultiTenant)
@@ -288,7 +288,7 @@ namespace IXMEBEX.Aurora.Web.Data.ServiceAccess
 
         public JobContract[] GetAllCompletedJobs(long currentPage, long pageSize, long jobStatusId, ref long totalRecords)
         {
-            return Channel.GetAllCompletedJobs(currentPage, pageSize, jobStatusId, ref totalRecords).ToArray();
+            return Channel.GetAllCompletedJobs(currentPage, pageSize, jobStatusId, ref totalRecords)?.ToArray();
         }
 
         public List<BrowseFileContract> GetFileList(string path, ref string error)

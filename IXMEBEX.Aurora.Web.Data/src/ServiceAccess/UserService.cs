@@ -73,7 +73,7 @@ namespace IXMEBEX.Aurora.Web.Data.ServiceAccess
 
         public UserContract[] GetAllUsers(ref string errorMessage)
         {
-            return Channel.GetAllUsers(ref errorMessage).ToArray();
+            return Channel.GetAllUsers(ref errorMessage)?.ToArray();
         }
 
         public LDAPSearchSettings GetLDAPSearchSettings()
@@ -88,7 +88,7 @@ namespace IXMEBEX.Aurora.Web.Data.ServiceAccess
 
         public UserContract[] GetNotificationTypes(ref string errorMessage)
         {
-            return Channel.GetNotificationTypes(ref errorMessage).ToArray();
+            return Channel.GetNotificationTypes(ref errorMessage)?.ToArray();
         }
 
         public String GetPassword(String username)
@@ -103,12 +103,12 @@ namespace IXMEBEX.Aurora.Web.Data.ServiceAccess
 
         public UserContract[] GetUserByType(string UserName, string Email, string Password, bool IsActive, ref string errorMessage)
         {
-            return Channel.GetUserByType(UserName, Email, Password, IsActive, ref errorMessage).ToArray();
+            return Channel.GetUserByType(UserName, Email, Password, IsActive, ref errorMessage)?.ToArray();
         }
 
         public UserContract[] GetUserType(ref string errorMessage)
         {
-            return Channel.GetUserType(ref errorMessage).ToArray();
+            return Channel.GetUserType(ref errorMessage)?.ToArray();
         }
 
         public LDAPImportResponce LDAPImport(string adminDN, string password)
