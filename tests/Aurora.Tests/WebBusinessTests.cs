@@ -99,6 +99,20 @@ namespace Aurora.Tests
             return new TextBox { Text = text };
         }
 
+        /// <summary>
+        /// The add-job page's stream grid: the check column, then stream, codec, PID, runtime and
+        /// type, the cells AddJobPresenter.SaveJob reads.
+        /// </summary>
+        private static GridView StreamGrid()
+        {
+            var streams = new GridView { AutoGenerateColumns = false };
+            foreach (string column in new[] { "StreamSelected", "Stream", "Codec", "StreamPID", "Runtime", "StreamType" })
+            {
+                streams.Columns.Add(new BoundField { DataField = column });
+            }
+            return streams;
+        }
+
         [Fact]
         public void TheAdministratorLogsInAndOut()
         {
@@ -204,11 +218,7 @@ namespace Aurora.Tests
             string file = BusinessJobTests.MediaFile("web-added-" + Guid.NewGuid().ToString("N") + ".wav");
             string error = string.Empty;
             var page = new AddJobPresenter();
-            var streams = new GridView { AutoGenerateColumns = false };
-            foreach (string column in new[] { "StreamSelected", "Stream", "Codec", "StreamPID", "Runtime", "StreamType" })
-            {
-                streams.Columns.Add(new BoundField { DataField = column });
-            }
+            GridView streams = StreamGrid();
             string truncated = null, video4K = null;
             try
             {
@@ -225,6 +235,32 @@ namespace Aurora.Tests
             }
             finally
             {
+                ProfileTemplateLogic.Instance.DeleteTemplateAndTemplateBranches(templateId, ref error);
+            }
+        }
+
+        [Fact]
+        public void InMultiTenantModeAJobIsRefusedWhileAnotherUsersJobIsActive()
+        {
+            string template = "Web tenant " + Guid.NewGuid().ToString("N").Substring(0, 8);
+            int templateId = BusinessJobTests.SaveTemplate(template);
+            JobContract active = JobLogic.Instance.SaveJob("admin", "admin", BusinessJobTests.MediaFile("tenant-active.wav"), template, "", false, false, false, DateTime.Now, 9);
+            string file = BusinessJobTests.MediaFile("tenant-refused-" + Guid.NewGuid().ToString("N") + ".wav");
+            var page = new AddJobPresenter();
+            GridView streams = StreamGrid();
+            string truncated = null, video4K = null, error = string.Empty;
+            CommonProcess.Instance.SetMultiTenantUsing(true);
+            try
+            {
+                page.FillContainerStrems(file, streams, true, ref truncated, ref video4K);
+                Exception refused = Assert.ThrowsAny<Exception>(() => page.SaveJob("2", templateId.ToString(), Path.GetDirectoryName(file), Path.GetFileName(file), "", streams, new Label()));
+                Assert.Equal("Job cannot be added in the multi-tenant mode while exists any other job in progress.", refused.Message);
+                Assert.Empty(page.GetIDsByPath(file));
+            }
+            finally
+            {
+                CommonProcess.Instance.SetMultiTenantUsing(false);
+                JobLogic.Instance.DeleteJob(active.JobId, ref error);
                 ProfileTemplateLogic.Instance.DeleteTemplateAndTemplateBranches(templateId, ref error);
             }
         }
