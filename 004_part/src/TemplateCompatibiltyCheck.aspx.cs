@@ -88,7 +88,7 @@ public partial class TemplateCompatibiltyCheck : System.Web.UI.Page
             var results = new List<ValidationError>();
             // The list of validation errors is filled but not read; only the true or false result
             // is shown.
-            newTemplate.Valid = templatePresenter.ValidateTemplateXml(template.Xml, out results);
+            newTemplate.Valid = templatePresenter.ValidateTemplateXml(template.Xml, ref results);
             newTemplate.FixString = newTemplate.Valid ? "<span class=\" btn-sm btn-success\"> Open in Template Editor </span>" : "<span class=\"btn btn-sm btn-danger\" title=\"Click to Fix\" >Fix? </span>";
 
             var profiles = new List<ProfileGVFormat>();
@@ -159,7 +159,7 @@ public partial class TemplateCompatibiltyCheck : System.Web.UI.Page
         newProfile.Type = type.ToString();
 
         var results = new List<ValidationError>();
-        newProfile.Valid = profilePresenter.ValidateProfileXml(profile.Xml,out results, type);
+        newProfile.Valid = profilePresenter.ValidateProfileXml(profile.Xml,ref results, type);
         
         newProfile.FixString = newProfile.Valid ? "<span class=\" btn-sm btn-success\"> Open in Template Editor </span>" : "<span class=\"btn btn-sm btn-danger\" title=\"Click to Fix\" >Fix? </span>";
 
