@@ -21,7 +21,15 @@ namespace Aurora.Tests
         public readonly string EventLogFolder;
         public readonly int Port;
 
-        public WebSiteFixture()
+        public WebSiteFixture() : this(null)
+        {
+        }
+
+        /// <summary>
+        /// The site whose web.config client endpoints (and reports folder) are those of the given
+        /// master, as the master's setup writes them; without a master, the web.config as it is.
+        /// </summary>
+        internal WebSiteFixture(MasterFixture master)
         {
             string root = Path.GetDirectoryName(typeof(WebSiteFixture).Assembly.Location);
             while (!File.Exists(Path.Combine(root, "Aurora.sln")))
@@ -45,6 +53,18 @@ namespace Aurora.Tests
             Port = ((IPEndPoint)listener.LocalEndpoint).Port;
             listener.Stop();
             EventLogFolder = Folder + "-eventlog";
+            if (master != null)
+            {
+                string config = Path.Combine(Folder, "web.config");
+                var doc = new XmlDocument();
+                doc.Load(config);
+                foreach (XmlElement endpoint in doc.SelectNodes("/configuration/system.serviceModel/client/endpoint"))
+                {
+                    endpoint.SetAttribute("address", master.Addresses[endpoint.GetAttribute("name")]);
+                }
+                doc.SelectSingleNode("/configuration/appSettings/add[@key='ReportFolderPath']/@value").Value = Path.Combine(master.Folder, "Reports");
+                doc.Save(config);
+            }
 
             Assert.Equal(0, Run(string.Empty));
         }
@@ -65,14 +85,40 @@ namespace Aurora.Tests
         }
 
         /// <summary>
-        /// Sends a GET as a browser does, without following a redirect.
+        /// Sends a GET as a browser does, without following a redirect; with cookies, the
+        /// browser's cookies (the session and the forms ticket) go with it and come back in them.
         /// </summary>
-        public HttpWebResponse Get(string path)
+        public HttpWebResponse Get(string path, CookieContainer cookies = null)
+        {
+            return Send("GET", path, cookies, null, null);
+        }
+
+        /// <summary>
+        /// Sends a POST of the body in the given content type (a form, or JSON for a page method)
+        /// as a browser does, without following a redirect.
+        /// </summary>
+        public HttpWebResponse Post(string path, CookieContainer cookies, string contentType, string body)
+        {
+            return Send("POST", path, cookies, contentType, body);
+        }
+
+        private HttpWebResponse Send(string method, string path, CookieContainer cookies, string contentType, string body)
         {
             var request = (HttpWebRequest)WebRequest.Create("http://127.0.0.1:" + Port + path);
             request.AllowAutoRedirect = false;
+            request.Method = method;
+            request.CookieContainer = cookies;
             try
             {
+                if (body != null)
+                {
+                    request.ContentType = contentType;
+                    byte[] bytes = System.Text.Encoding.UTF8.GetBytes(body);
+                    using (Stream stream = request.GetRequestStream())
+                    {
+                        stream.Write(bytes, 0, bytes.Length);
+                    }
+                }
                 return (HttpWebResponse)request.GetResponse();
             }
             catch (WebException ex) when (ex.Response != null)
@@ -112,6 +158,37 @@ namespace Aurora.Tests
             {
                 Directory.Delete(EventLogFolder, true);
             }
+        }
+    }
+
+    /// <summary>
+    /// The master (MasterFixture, started as the README starts it) and the web site whose
+    /// web.config client endpoints point at the master's 13 services, both started for the tests
+    /// of pages that reach the master.
+    /// </summary>
+    public sealed class MasterSiteFixture : IDisposable
+    {
+        public readonly MasterFixture Master;
+        public readonly WebSiteFixture Site;
+
+        public MasterSiteFixture()
+        {
+            Master = new MasterFixture();
+            try
+            {
+                Site = new WebSiteFixture(Master);
+            }
+            catch
+            {
+                Master.Dispose();
+                throw;
+            }
+        }
+
+        public void Dispose()
+        {
+            Site.Dispose();
+            Master.Dispose();
         }
     }
 
