@@ -11,6 +11,7 @@ using System.Collections.Generic;
 using System.Web.Configuration;
 using App_Code;
 using IXMEBEX.Aurora.Web.Business.Presenter;
+using IXMEBEX.Aurora.MasterController.Business.DataContracts;
 using IXMEBEX.Aurora.Web.Data.ServiceAccess;
 using IXMEBEX.Aurora.Shared.Errors;
 using IXMEBEX.Aurora.Web.Business.Logic;
@@ -1004,7 +1005,7 @@ public partial class AuroraVerifier : System.Web.UI.Page, System.Web.SessionStat
             IXMEBEX.Aurora.Web.Business.Presenter.AuroraVerifierPresenter objPresenter = new IXMEBEX.Aurora.Web.Business.Presenter.AuroraVerifierPresenter();
             if (Int64.TryParse(filePathOrJobID, out jobID))
             {
-                IXMEBEX.Aurora.Web.Data.JobProxy.JobContract jobContrat = objPresenter.GetJobInfo(jobID);
+                JobContract jobContrat = objPresenter.GetJobInfo(jobID);
                 filePath = Path.Combine(jobContrat.ContainerPath, jobContrat.ContainerName);
             }
             info = objPresenter.GetMediaFileInfo(filePath);

@@ -6,6 +6,7 @@ using System.Web.UI.WebControls;
 using System.Web.UI.HtmlControls;
 using IXMEBEX.Aurora.Web.Business;
 using IXMEBEX.Aurora.Web.Business.Presenter;
+using IXMEBEX.Aurora.MasterController.Business.DataContracts;
 using System.Data;
 using System.Web.Services;
 using System.IO;
@@ -682,7 +683,7 @@ public partial class AuroraDashboard : System.Web.UI.Page
             if (long.TryParse(filePathOrJobID, out jobID))
             {
                 //Convert jobID to container path and name
-                IXMEBEX.Aurora.Web.Data.JobProxy.JobContract job = objAuroraVerifier.GetJobInfo(jobID);
+                JobContract job = objAuroraVerifier.GetJobInfo(jobID);
                 containerPath = Path.Combine(job.ContainerPath, job.ContainerName);
             }
 

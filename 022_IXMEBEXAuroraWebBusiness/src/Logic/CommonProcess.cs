@@ -326,6 +326,15 @@ namespace IXMEBEX.Aurora.Web.Business.Logic
             CommonService.Instance.GetMXFMode(ref MXFModeValue);
         }
 
+        /// <summary>
+        /// Whether the header shows its unlicensed-copy message: on the cloud edition of the
+        /// product (the master has no operation for it; the edition is this machine's).
+        /// </summary>
+        public bool IsDisplayIllegalSoftwareMessage()
+        {
+            return ProductInfo.Instance.IsProductTypeAuroraTelestreamCloud();
+        }
+
         public string GetMasterAssemblyVersion()
         {
             return CommonService.Instance.GetMasterAssemblyVersion();

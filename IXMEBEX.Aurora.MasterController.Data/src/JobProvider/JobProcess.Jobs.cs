@@ -157,7 +157,7 @@ namespace IXMEBEX.Aurora.MasterController.Data.JobProvider
         public long GetLastJobInState(params int[] jobStatusIds)
         {
             string names;
-            MySqlParameter[] parameters = SqlHelper.InList("@status", jobStatusIds, out names);
+            MySqlParameter[] parameters = SqlHelper.InList("status", jobStatusIds, out names);
             object id = SqlHelper.ExecuteScalar("SELECT lJobId FROM tbl_JobInfo WHERE lJobStatusId IN (" + names + ") ORDER BY dProcessEnd DESC, lJobId DESC LIMIT 1", parameters);
             return id == null ? 0 : Convert.ToInt64(id);
         }
