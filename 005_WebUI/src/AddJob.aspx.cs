@@ -8,11 +8,11 @@ using System.Web.UI.WebControls;
 using IXMEBEX.Aurora.Shared;
 using IXMEBEX.Aurora.Web.Business.Presenter;
 using IXMEBEX.Aurora.Web.Data.ServiceAccess;
+using IXMEBEX.Aurora.MasterController.Business.DataContracts;
 using IXMEBEX.Aurora.Web.Business.Logic;
 using System.Net;
 using IXMEBEX.Aurora.Web.Data;
 using IXMEBEX.Aurora.Web.Business;
-using IXMEBEX.Aurora.Shared.Container.S3;
 using System.Text.RegularExpressions;
 using System.Web.Services;
 using System.Data.OleDb;
@@ -63,11 +63,11 @@ public class AddJob : System.Web.UI.Page, System.Web.SessionState.IRequiresSessi
             return (System.Web.Profile.DefaultProfile)this.Context.Profile;
         }
     }
-    protected ASP.global_asax ApplicationInstance
+    protected Global ApplicationInstance
     {
         get
         {
-            return (ASP.global_asax)this.Context.ApplicationInstance;
+            return (Global)this.Context.ApplicationInstance;
         }
     }
     private const int ValidIMFFileButAssetMapXMLNotValid = 5;
@@ -175,7 +175,7 @@ public class AddJob : System.Web.UI.Page, System.Web.SessionState.IRequiresSessi
                 {
                     if (Request["reProcess"] != null)
                     {
-                        IXMEBEX.Aurora.Web.Data.JobProxy.JobContract jobInfo = objAuroraVer.GetJobInfo(Convert.ToInt64(Request["jobId"]));
+                        JobContract jobInfo = objAuroraVer.GetJobInfo(Convert.ToInt64(Request["jobId"]));
 
                         if (ddlSelect.Items.FindByValue(jobInfo.ProfileTemplateId.ToString()) != null)
                         {

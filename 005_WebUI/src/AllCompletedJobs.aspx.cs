@@ -6,7 +6,6 @@ using System.Web.UI.HtmlControls;
 using System.Data.SqlClient;
 using IXMEBEX.Aurora.Shared;
 using IXMEBEX.Aurora.Web.Business;
-using IXMEBEX.Aurora.Web.Business.Email;
 using IXMEBEX.Aurora.Web.Business.Presenter;
 using IXMEBEX.Aurora.Web.Data;
 using IXMEBEX.Aurora.Web.Data.ServiceAccess;
@@ -87,7 +86,7 @@ public partial class AllCompletedJobs : System.Web.UI.Page
                     case 6:
                     case 7:
                     case 8:
-                        lblStatusText.Text = ((CommonUtility.JobStatus)statusId).ToString();
+                        lblStatusText.Text = ((IXMEBEX.Aurora.Shared.CommonUtility.JobStatus)statusId).ToString();
                         break;
                 }
             }

@@ -7,8 +7,8 @@ using System.Web.UI.HtmlControls;
 using System.Data.SqlClient;
 using IXMEBEX.Aurora.Shared;
 using IXMEBEX.Aurora.Web.Business;
-using IXMEBEX.Aurora.Web.Business.Email;
 using IXMEBEX.Aurora.Web.Business.Presenter;
+using IXMEBEX.Aurora.MasterController.Business.DataContracts;
 using IXMEBEX.Aurora.Web.Data;
 using IXMEBEX.Aurora.Web.Data.ServiceAccess;
 using System.Web.Services;
@@ -47,7 +47,7 @@ public partial class CompareResults : System.Web.UI.Page
     /// </summary>
     protected void Page_Load(object sender, EventArgs e)
     {
-        ResultComparisonEnabled = ServiceAccess.CommonService.Instance.GetResultComparisonEnabled();
+        ResultComparisonEnabled = CommonService.Instance.GetResultComparisonEnabled();
         Navigation1.TimerEnable = false;
         if (!IsPostBack) //Initiate page load
         {
@@ -71,7 +71,7 @@ public partial class CompareResults : System.Web.UI.Page
                 try
                 {
                     lastDwn = int.Parse(Request["DownstreamJobId"]);
-                    JobProxy.JobContract jobCont = objAddJobPresenter.GetJobInfo(lastDwn);
+                    JobContract jobCont = objAddJobPresenter.GetJobInfo(lastDwn);
                     dwnIds = new Dictionary<int, string>();
                     dwnIds.Add(lastDwn, Path.Combine(jobCont.ContainerPath, jobCont.ContainerName));
                 }
@@ -107,7 +107,7 @@ public partial class CompareResults : System.Web.UI.Page
             {
                 // Ids not in the list, or mapped to an empty value, are looked up again. A null
                 // contract blanks both fields.
-                JobProxy.JobContract jobCont = objAddJobPresenter.GetJobInfo(lastRef);
+                JobContract jobCont = objAddJobPresenter.GetJobInfo(lastRef);
                 if (jobCont != null)
                 {
                     RefFileName.Value = jobCont.ContainerName;
@@ -144,7 +144,7 @@ public partial class CompareResults : System.Web.UI.Page
             }
             else
             {
-                JobProxy.JobContract jobCont = objAddJobPresenter.GetJobInfo(lastDwn);
+                JobContract jobCont = objAddJobPresenter.GetJobInfo(lastDwn);
                 if (jobCont != null)
                 {
                     DwnFileName.Value = jobCont.ContainerName;
@@ -265,7 +265,7 @@ public partial class CompareResults : System.Web.UI.Page
             if (!idss.Keys.Contains(selIdx))
             {
                 AddJobPresenter objAddJobPresenter = new AddJobPresenter();
-                JobProxy.JobContract jobCont = objAddJobPresenter.GetJobInfo(selIdx);
+                JobContract jobCont = objAddJobPresenter.GetJobInfo(selIdx);
 
                 string path = "Path Not Found";
                 if (jobCont != null)

@@ -1,8 +1,10 @@
 using AuroraProfile.DefaultConditions;
+using Template = AuroraProfile.DefaultConditions.Template;
 using IXMEBEX.Aurora.Shared;
 using IXMEBEX.Aurora.Web.Business.Logic;
 using IXMEBEX.Aurora.Web.Business.Presenter;
 using IXMEBEX.Aurora.Web.Data.JobProxy;
+using IXMEBEX.Aurora.MasterController.Business.DataContracts;
 using System;
 using System.Linq;
 using System.Web.UI;

@@ -11,7 +11,6 @@ using System.Data;
 using System.Web.UI.HtmlControls;
 using System.Collections;
 using IXMEBEX.Aurora.Web.Data.ServiceAccess;
-using IXMEBEX.Aurora.Shared.Session;
 
 public partial class OlderJobs : System.Web.UI.Page
 {    

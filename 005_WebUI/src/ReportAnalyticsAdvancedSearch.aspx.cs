@@ -13,7 +13,6 @@ using IXMEBEX.Aurora.Web.Data.ReportProxy;
 using IXMEBEX.Aurora.Web.Data.CommonProxy;
 using IXMEBEX.Aurora.Web.Business.Presenter;
 
-using IXMEBEX.Aurora.Web.Data.Providers;
 using IXMEBEX.Aurora.Web.Business.Logic;
 
 
@@ -41,11 +40,11 @@ public partial class ReportAnalyticsAdvancedSearch : System.Web.UI.Page
     /// <summary>
     /// Strongly typed access to the current global application object.
     /// </summary>
-    protected ASP.global_asax ApplicationInstance
+    protected Global ApplicationInstance
     {
         get
         {
-            return (ASP.global_asax)Context.ApplicationInstance;
+            return (Global)Context.ApplicationInstance;
         }
     }
 

@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using IXMEBEX.Aurora.Web.Data.ReportProxy;
+using IXMEBEX.Aurora.MasterController.Business.DataContracts;
 using IXMEBEX.Aurora.Web.Business.Presenter;
 using IXMEBEX.Aurora.Web.Business.Logic;
 

@@ -5,6 +5,7 @@ using System.Web.UI.HtmlControls;
 using System.Web.UI.WebControls;
 using IXMEBEX.Aurora.Web.Business.Presenter;
 using IXMEBEX.Aurora.Web.Data.JobProxy;
+using IXMEBEX.Aurora.MasterController.Business.DataContracts;
 
 public class UserControl_JobReport : System.Web.UI.UserControl
 {
@@ -27,11 +28,11 @@ public class UserControl_JobReport : System.Web.UI.UserControl
         }
     }
 
-    protected ASP.global_asax ApplicationInstance
+    protected Global ApplicationInstance
     {
         get
         {
-            return ((ASP.global_asax)(this.Context.ApplicationInstance));
+            return ((Global)(this.Context.ApplicationInstance));
         }
     }
 

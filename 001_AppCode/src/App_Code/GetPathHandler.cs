@@ -11,6 +11,8 @@ using IF=System.Web.UI.Page;
 using System.Text;
 using IXMEBEX.Aurora.Web.Business.Presenter;
 using IXMEBEX.Aurora.Web.Data.JobProxy;
+using IXMEBEX.Aurora.MasterController.Business.DataContracts;
+using IXMEBEX.Aurora.MasterController.Business.DataContracts.Settings;
 
 
 namespace App_Code
