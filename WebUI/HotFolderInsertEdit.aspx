@@ -60,10 +60,10 @@
         </p>
         <p>
             Sort
-            <asp:DropDownList ID="ddlSort" runat="server" />
+            <asp:DropDownList ID="ddlSort" runat="server" DataTextField="Name" DataValueField="Id" />
             <asp:RequiredFieldValidator ID="reqSortServer" runat="server" ControlToValidate="ddlSort" ErrorMessage="Please select the sort order." />
             Priority
-            <asp:DropDownList ID="ddlPriority" runat="server" />
+            <asp:DropDownList ID="ddlPriority" runat="server" DataTextField="Name" DataValueField="Id" />
             <asp:RequiredFieldValidator ID="reqPriorityServer" runat="server" ControlToValidate="ddlPriority" ErrorMessage="Please select the priority." />
         </p>
     </form>
