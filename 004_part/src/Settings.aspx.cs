@@ -12,12 +12,9 @@ using System.Web.UI.WebControls.WebParts;
 using System.Web.UI.HtmlControls;
 using System.Drawing;
 using IXMEBEX.Aurora.Shared;
-using IXMEBEX.Aurora.Shared.Job;
 using IXMEBEX.Aurora.Shared.Errors;
 using IXMEBEX.Aurora.Shared.Reports;
 using IXMEBEX.Aurora.Shared.CommonUtility;
-using IXMEBEX.Aurora.Shared.Server;
-using IXMEBEX.Aurora.Web.Data.Contract.MasterData;
 using IXMEBEX.Aurora.Web.Data.JobProxy;
 using IXMEBEX.Aurora.Web.Data;
 using IXMEBEX.Aurora.Web.Data.CommonProxy;
@@ -26,13 +23,15 @@ using IXMEBEX.Aurora.Web.Business.Presenter;
 using IXMEBEX.Aurora.Web.Business.Logic;
 using System.IO;
 using System.Text;
-using IXMEBEX.Aurora.Shared.Media;
 using System.ServiceProcess;
 using ASMlib;
 using System.IO.Ports;
 using System.Text.RegularExpressions;
 using IXMEBEX.Aurora.Shared.Product;
 using IXMEBEX.Aurora.Web.Data.UserProxy;
+using IXMEBEX.Aurora.MasterController.Business.DataContracts;
+using IXMEBEX.Aurora.MasterController.Business.DataContracts.Settings;
+using IXMEBEX.Aurora.MasterController.Business.LDAPConnection;
 
 
 
@@ -702,44 +701,44 @@ public partial class Settings : System.Web.UI.Page
 
         if (!IsPostBack) //Initialize the Settings Page on Page Load.
         {
-            string strEnableVU = CommonService.Instance.GetFeature(Product.Features.VU_CONFIGURATION);
+            string strEnableVU = CommonService.Instance.GetFeature(Features.VU_CONFIGURATION);
             EnableVUConfiguration = StringExtensions.HasTrueString(strEnableVU);
 
-            string strEnableLicense = CommonService.Instance.GetFeature(Product.Features.LICENSE_CONFIGURATION);
+            string strEnableLicense = CommonService.Instance.GetFeature(Features.LICENSE_CONFIGURATION);
             EnableLicenseConfiguration = StringExtensions.HasTrueString(strEnableLicense);
 
-            string strEnableHF = CommonService.Instance.GetFeature(Product.Features.FTP_CONFIGURATION);
+            string strEnableHF = CommonService.Instance.GetFeature(Features.FTP_CONFIGURATION);
             EnableFTPConfiguration = StringExtensions.HasTrueString(strEnableHF);
 
-            string strEnableGrowingFile = CommonService.Instance.GetFeature(Product.Features.GROWING_FILE_CONFIGURATION);
+            string strEnableGrowingFile = CommonService.Instance.GetFeature(Features.GROWING_FILE_CONFIGURATION);
             EnableGrowingFileConfiguration = StringExtensions.HasTrueString(strEnableGrowingFile);
 
-            string strEnableMulticoreSupport = CommonService.Instance.GetFeature(Product.Features.MULTICORE_SUPPORT_CONFIGURATION);
+            string strEnableMulticoreSupport = CommonService.Instance.GetFeature(Features.MULTICORE_SUPPORT_CONFIGURATION);
             EnableMultiCoreSupportConfiguration = StringExtensions.HasTrueString(strEnableMulticoreSupport);
 
-            string strEnableCustomResultsXsl = CommonService.Instance.GetFeature(Product.Features.CUSTOM_RESULTS_XSL_CONFIGURATION);
+            string strEnableCustomResultsXsl = CommonService.Instance.GetFeature(Features.CUSTOM_RESULTS_XSL_CONFIGURATION);
             EnableCustomResultsXslConfiguration = StringExtensions.HasTrueString(strEnableCustomResultsXsl);
 
-            string strEnableLoudnessCorrectionLog = CommonService.Instance.GetFeature(Product.Features.AUDIO_LOUDNESS_CORRECTION_LOG_CONFIGURATION);
+            string strEnableLoudnessCorrectionLog = CommonService.Instance.GetFeature(Features.AUDIO_LOUDNESS_CORRECTION_LOG_CONFIGURATION);
             EnableLoudnessCorrectionLogConfiguration = StringExtensions.HasTrueString(strEnableLoudnessCorrectionLog);
 
-            string strEnableAbortedByTemplate = CommonService.Instance.GetFeature(Product.Features.ABORTED_BY_TEMPLATE_CONFIGURATION);
+            string strEnableAbortedByTemplate = CommonService.Instance.GetFeature(Features.ABORTED_BY_TEMPLATE_CONFIGURATION);
             EnableAbortedByTemplateConfiguration = StringExtensions.HasTrueString(strEnableAbortedByTemplate);
 
-            string strEnableEBUConfiguration = CommonService.Instance.GetFeature(Product.Features.MANAGE_EBU_CONFIGURATION);
+            string strEnableEBUConfiguration = CommonService.Instance.GetFeature(Features.MANAGE_EBU_CONFIGURATION);
             EnableManageEBUConfiguration = StringExtensions.HasTrueString(strEnableEBUConfiguration);
 
-            string strEnableDecryptionSettingsConfiguration = CommonService.Instance.GetFeature(Product.Features.DECRYPTION_SETTINGS_CONFIGURATION);
+            string strEnableDecryptionSettingsConfiguration = CommonService.Instance.GetFeature(Features.DECRYPTION_SETTINGS_CONFIGURATION);
             EnableDecryptionSettingsConfiguration = StringExtensions.HasTrueString(strEnableDecryptionSettingsConfiguration);
 
-            string strEnableLDAPSettingsConfiguration = CommonService.Instance.GetFeature(Product.Features.LDAP_SETTINGS_CONFIGURATION);
+            string strEnableLDAPSettingsConfiguration = CommonService.Instance.GetFeature(Features.LDAP_SETTINGS_CONFIGURATION);
             EnableLDAPSettingsConfiguration = StringExtensions.HasTrueString(strEnableLDAPSettingsConfiguration);
 
 
-            string strMultiTenantCheck = CommonService.Instance.GetFeature(Product.Features.MANAGE_MULTI_TENANT_MODE_CONFIGURATION);
+            string strMultiTenantCheck = CommonService.Instance.GetFeature(Features.MANAGE_MULTI_TENANT_MODE_CONFIGURATION);
             EnableManageMultiTenantModeConfiguration = StringExtensions.HasTrueString(strMultiTenantCheck);
             
-            string strEnableDXWConfiguration = CommonService.Instance.GetFeature(Product.Features.DXW_CONFIGURATION);
+            string strEnableDXWConfiguration = CommonService.Instance.GetFeature(Features.DXW_CONFIGURATION);
             EnableDXWConfiguration = StringExtensions.HasTrueString(strEnableDXWConfiguration);
 
 
@@ -759,7 +758,7 @@ public partial class Settings : System.Web.UI.Page
             pdfDescriptionLabel.Text = string.Format(pdfFileDescriptionFormat, IXMEBEX.Aurora.Web.Data.Properties.Resource.Product);
             pdfFormatInput.Value = objSP.GetPdfFileNameFormat();
 
-            string ql = objSP.GetQuarantineLocation();
+            objSP.GetQuarantineLocation();
             RestoreQuarantineLocation();
 
             //Load Values of Grids.
@@ -3885,7 +3884,7 @@ public partial class Settings : System.Web.UI.Page
         return val;
     }
 
-    private bool FillLDAPSearchResultTable(UserContract[] users, string status, string[] columns, bool startDark)
+    private bool FillLDAPSearchResultTable(List<UserContract> users, string status, string[] columns, bool startDark)
     {
         bool startingDark = startDark;
         TableRow row;
@@ -3965,7 +3964,7 @@ public partial class Settings : System.Web.UI.Page
         UserPresenter up = new UserPresenter();
         LDAPImportResponce rsp;
         rsp = up.LDAPImport(ldapLoginDN.Text, ldapPassword.Text);
-        if (rsp.Status == LDAPImportStatus.Success)
+        if (rsp.Status == LDAPImportStatus.Successful)
         {
             ldapImportStatus.Text = "Import successful";
             ldapImportStatus.ForeColor = Color.Green;
@@ -4149,7 +4148,7 @@ public partial class Settings : System.Web.UI.Page
 
         for (int i = 0; i < dxwConfigurations.Count(); i++)
         {
-            dxwConfigurations[i].DxwFolderPath = PrepareLongNameForWrapping(dxwConfigurations[i].DxwFolderPath);
+            dxwConfigurations[i].FolderPath = PrepareLongNameForWrapping(dxwConfigurations[i].FolderPath);
             dxwConfigurations[i].RegExForAudioFiles = PrepareLongNameForWrapping(dxwConfigurations[i].RegExForAudioFiles);
             dxwConfigurations[i].RegExForVideoFiles = PrepareLongNameForWrapping(dxwConfigurations[i].RegExForVideoFiles);
         }
@@ -4161,7 +4160,7 @@ public partial class Settings : System.Web.UI.Page
     {
         DXWConfigPresenter o = new DXWConfigPresenter();
         DXWConfigurationContract dxwConfigurations = o.GetDXWConfigurationForId(id);
-        dxwConfigurations.DxwFolderPath = PrepareLongNameForWrapping(dxwConfigurations.DxwFolderPath);
+        dxwConfigurations.FolderPath = PrepareLongNameForWrapping(dxwConfigurations.FolderPath);
         dxwConfigurations.RegExForAudioFiles = dxwConfigurations.RegExForAudioFiles;        
         dxwConfigurations.RegExForVideoFiles = dxwConfigurations.RegExForVideoFiles;
         dxwConfigurations.UserDefinedFolderPath = PrepareLongNameForWrapping(dxwConfigurations.UserDefinedFolderPath);

@@ -11,7 +11,6 @@ using System.Web.UI.HtmlControls;
 using System.Web.Configuration;
 
 using IXMEBEX.Aurora.Web.Business.Presenter;
-using IXMEBEX.Aurora.Shared.Utility;
 using IXMEBEX.Aurora.Shared.Errors;
 using IXMEBEX.Aurora.Web.Data.Properties;
 using System.Diagnostics;
@@ -33,7 +32,7 @@ public partial class SetupVerificationUnits : System.Web.UI.Page
         {
             SetMessage(false, "");
             lblMsg.Text = string.Empty; 
-            objSetP.BindGrid(grdVerificationUnit,out Message);
+            objSetP.BindGrid(grdVerificationUnit,ref Message);
         } 
     }
     protected void grdVerificationUnit_RowCancelingEdit(object sender, GridViewCancelEditEventArgs e)
@@ -42,7 +41,7 @@ public partial class SetupVerificationUnits : System.Web.UI.Page
         {
             grdVerificationUnit.ShowFooter = true;
             grdVerificationUnit.EditIndex = -1;
-            objSetP.BindGrid(grdVerificationUnit,out Message);
+            objSetP.BindGrid(grdVerificationUnit,ref Message);
             lblMsg.Text = string.Empty; 
         }
         catch (Exception ex)
@@ -108,7 +107,7 @@ public partial class SetupVerificationUnits : System.Web.UI.Page
             {
                 IschkActive = false;
             }
-            objSetP.UpdateRowInGrid(VerifyId, txtPrtcl, txtHost, txtPortNo, txtSrvName, IschkActive, out Message);
+            objSetP.UpdateRowInGrid(VerifyId, txtPrtcl, txtHost, txtPortNo, txtSrvName, IschkActive, ref Message);
             if (Message != "")
             {
                 SetMessage(true, Message);
@@ -116,7 +115,7 @@ public partial class SetupVerificationUnits : System.Web.UI.Page
             // Leaves edit mode and rebinds even when the update reported a message, so the edited
             // values are reloaded from the source.
             grdVerificationUnit.EditIndex = -1;
-            objSetP.BindGrid(grdVerificationUnit,out Message);
+            objSetP.BindGrid(grdVerificationUnit,ref Message);
         }
         catch (Exception ex)
         {
@@ -136,7 +135,7 @@ public partial class SetupVerificationUnits : System.Web.UI.Page
             grdVerificationUnit.ShowFooter = false;
             // Rebind before looking up the row so that the edit template's controls exist at
             // NewEditIndex.
-            objSetP.BindGrid(grdVerificationUnit,out Message);
+            objSetP.BindGrid(grdVerificationUnit,ref Message);
             CheckBox chkActive = (CheckBox)grdVerificationUnit.Rows[e.NewEditIndex].FindControl("Ischeck");
             chkActive.Enabled = true;
             lblMsg.Text = string.Empty;
@@ -162,13 +161,13 @@ public partial class SetupVerificationUnits : System.Web.UI.Page
             Label SrvName = grdVerificationUnit.FooterRow.FindControl("lblServiceName") as Label;         
             // New units are always added as active.
             bool IsActive = true;     
-            int intRowAffected = objSetP.AddRowInGrid(Ptrlcl, Host, PNo, SrvName, IsActive, out Message);
+            int intRowAffected = objSetP.AddRowInGrid(Ptrlcl, Host, PNo, SrvName, IsActive, ref Message);
             if (intRowAffected > 0)
             {
                 SetMessage(true, "Data Added Successfully");
                 // The grid is rebound only after a row is added; on failure the typed input stays
                 // in the footer.
-                objSetP.BindGrid(grdVerificationUnit,out Message);
+                objSetP.BindGrid(grdVerificationUnit,ref Message);
             }
             else
             {
@@ -188,7 +187,7 @@ public partial class SetupVerificationUnits : System.Web.UI.Page
         {
             grdVerificationUnit.ShowFooter = true;
             grdVerificationUnit.PageIndex = e.NewPageIndex;
-            objSetP.BindGrid(grdVerificationUnit,out Message);
+            objSetP.BindGrid(grdVerificationUnit,ref Message);
         }
         catch (Exception ex)
         {
@@ -203,12 +202,12 @@ public partial class SetupVerificationUnits : System.Web.UI.Page
         {
             grdVerificationUnit.ShowFooter = true;
             int VerifyId = System.Convert.ToInt32(grdVerificationUnit.DataKeys[System.Convert.ToInt32(e.RowIndex)].Value);
-            objSetP.DeleteRowInGrid(VerifyId, out Message);
+            objSetP.DeleteRowInGrid(VerifyId, ref Message);
             if (Message != "")
             {
                 SetMessage(true, Message);
             }            
-            objSetP.BindGrid(grdVerificationUnit, out Message);
+            objSetP.BindGrid(grdVerificationUnit, ref Message);
         }
         catch (Exception ex)
         {
@@ -233,10 +232,10 @@ public partial class SetupVerificationUnits : System.Web.UI.Page
             TextBox PNo = ((ImageButton)sender).NamingContainer.FindControl("txtEmptyPortNumber") as TextBox;
             Label SrvName = ((ImageButton)sender).NamingContainer.FindControl("lblEmptyServiceName") as Label;
             bool IsActive = true;     
-            int intRowAffected = objSetP.AddRowInGrid(Ptrlcl, Host, PNo, SrvName, IsActive, out Message);
+            int intRowAffected = objSetP.AddRowInGrid(Ptrlcl, Host, PNo, SrvName, IsActive, ref Message);
             // Rebinds whatever the result so that the grid leaves its empty-data view once a row
             // exists.
-            objSetP.BindGrid(grdVerificationUnit,out Message);
+            objSetP.BindGrid(grdVerificationUnit,ref Message);
             if (intRowAffected > 0)
             {
                 SetMessage(true, "Data Added Successfully");                

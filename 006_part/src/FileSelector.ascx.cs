@@ -18,11 +18,11 @@ public class UserControl_FileSelector : System.Web.UI.UserControl
         }
     }
 
-    protected ASP.global_asax ApplicationInstance
+    protected Global ApplicationInstance
     {
         get
         {
-            return ((ASP.global_asax)(this.Context.ApplicationInstance));
+            return ((Global)(this.Context.ApplicationInstance));
         }
     }
 
