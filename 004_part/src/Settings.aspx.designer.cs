@@ -49,6 +49,6 @@ public partial class Settings
     protected System.Web.UI.HtmlControls.HtmlInputRadioButton shjobs;
     protected System.Web.UI.HtmlControls.HtmlInputRadioButton shref;
     protected System.Web.UI.HtmlControls.HtmlInputText tcrinacc;
-    protected System.Web.UI.HtmlControls.HtmlGenericControl timecodeSave;
+    protected System.Web.UI.HtmlControls.HtmlButton timecodeSave;
     protected System.Web.UI.HtmlControls.HtmlGenericControl timeCodeSaveHint;
 }
