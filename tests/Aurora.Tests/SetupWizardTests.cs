@@ -14,6 +14,9 @@ using Xunit;
 
 namespace Aurora.Tests
 {
+    // The wizard's Settings, not the web site's settings page (a class of the global namespace).
+    using Settings = IXMEBEX.Aurora.SetupWizard.Settings;
+
     /// <summary>
     /// The setup wizard (009) as Program.Main and its pages run it, on the display tests/run.sh
     /// gives the runner, installing the database aurora_setup (the other tests' dbo is untouched)
