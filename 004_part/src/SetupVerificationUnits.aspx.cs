@@ -11,7 +11,6 @@ using System.Web.UI.HtmlControls;
 using System.Web.Configuration;
 
 using IXMEBEX.Aurora.Web.Business.Presenter;
-using IXMEBEX.Aurora.Shared.Utility;
 using IXMEBEX.Aurora.Shared.Errors;
 using IXMEBEX.Aurora.Web.Data.Properties;
 using System.Diagnostics;
