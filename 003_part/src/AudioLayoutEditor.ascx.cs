@@ -5,6 +5,8 @@ using System.Web;
 using System.Web.UI;
 using System.Web.UI.WebControls;
 using IXMEBEX.Aurora.Web.Data.ProfileProxy;
+using IXMEBEX.Aurora.MasterController.Business.DataContracts.Template;
+using IXMEBEX.Aurora.MasterController.Business.DataContracts.APIInternal;
 using ASMlib;
 using IXMEBEX.Aurora.Web.Data.Properties;
 using System.Data;
@@ -389,7 +391,7 @@ public partial class AudioLayoutEditor : UserControl
     private void RefillProfilesDropDown(List<ProfileContract> profiles)
     {
         // add a empty element to the drop down to enable the default select item.
-        profiles.Insert(0, new ProfileContract { Id = 0, Name = "Select" });
+        profiles.Insert(0, new ProfileContract(null) { Id = 0, Name = "Select" });
 
         // bind the data to the dropdown list
         this.ddlAudioLayout.DataSource = profiles;
@@ -571,7 +573,7 @@ public partial class AudioLayoutEditor : UserControl
                 else //New profile
                 {
                     string message = string.Empty; //out param not in use
-                    profilePresenter.SaveProfile(0, name, true, (int)ProfileType.AUDIO_LAYOUT, xml, ref newProfileID, ref message);
+                    profilePresenter.SaveProfile(0, name, true, (int)ProfileType.AudioLayoutReporting, xml, ref newProfileID, ref message);
                 }
                 response.Heading = "Profile \"" + name + "\" has been saved";
                 response.OperationStatus = true;
@@ -894,7 +896,7 @@ public partial class AudioLayoutEditor : UserControl
             if (theprofile != null)
             {
                 List<ValidationError> validationErrors = new List<ValidationError>();
-                theReturn = presenter.ValidateProfileXml(theprofile.Xml, ref validationErrors, ProfileType.AUDIO_LAYOUT);
+                theReturn = presenter.ValidateProfileXml(theprofile.Xml, ref validationErrors, ProfileType.AudioLayoutReporting);
                 if (!theReturn)
                 {
                     if (theprofile.Name != null && !theprofile.Name.EndsWith("_Invisible_AudioLayout"))
@@ -1044,7 +1046,7 @@ public partial class AudioLayoutEditor : UserControl
                 {
                     isUpdating = bool.FalseString;
                     string message = string.Empty; //out param not in use
-                    profilePresenter.SaveProfile(0, name, true, (int)ProfileType.AUDIO_LAYOUT, xml, visibility, ref newAudioLayoutId, ref message);
+                    profilePresenter.SaveProfile(0, name, true, (int)ProfileType.AudioLayoutReporting, xml, visibility, ref newAudioLayoutId, ref message);
                 }
                 response.Heading = "Profile \"" + name + "\" has been saved";
                 response.OperationStatus = true;

@@ -4,14 +4,16 @@ using System.Linq;
 using System.Web;
 using System.Web.UI;
 using System.Web.UI.WebControls;
-using QuartzTypeLib;
 using AuroraProfile;
 using AuroraProfile.DefaultConditions;
+using Template = AuroraProfile.DefaultConditions.Template;
 using System.Text.RegularExpressions;
 using System.Globalization;
 using IXMEBEX.Aurora.Web.Business.Logic;
 using IXMEBEX.Aurora.Web.Business.Presenter;
 using IXMEBEX.Aurora.Web.Data.ProfileProxy;
+using IXMEBEX.Aurora.MasterController.Business.DataContracts.Template;
+using IXMEBEX.Aurora.MasterController.Business.DataContracts.APIInternal;
 using System.ServiceModel;
 using IXMEBEX.Aurora.Shared.Errors;
 using System.Diagnostics;
@@ -39,9 +41,9 @@ public class DefaultConditionsEditor : UserControl
     {
         get { return (System.Web.Profile.DefaultProfile)Context.Profile; }
     }
-    protected ASP.global_asax ApplicationInstance
+    protected Global ApplicationInstance
     {
-        get { return (ASP.global_asax)Context.ApplicationInstance; }
+        get { return (Global)Context.ApplicationInstance; }
     }
 
     protected void Page_Load(object sender, EventArgs e)
@@ -85,7 +87,7 @@ public class DefaultConditionsEditor : UserControl
 
         // Id 0 is the placeholder at the top of the list; page load only preselects ids above
         // zero, so the placeholder is never chosen from the query string.
-        profilesList.Insert(0, new ProfileContract { Id = 0, Name = "Select" });
+        profilesList.Insert(0, new ProfileContract(null) { Id = 0, Name = "Select" });
 
         ddlDefault.DataSource = profilesList;
         ddlDefault.DataTextField = "Name";

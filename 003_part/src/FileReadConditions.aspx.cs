@@ -18,12 +18,12 @@ using App_Code;
 using IXMEBEX.Aurora.Web.Business;
 using IXMEBEX.Aurora.Web.Business.Presenter;
 using IXMEBEX.Aurora.Web.Data.ProfileProxy;
+using IXMEBEX.Aurora.MasterController.Business.DataContracts.Template;
 using IXMEBEX.Aurora.Shared;
 using IXMEBEX.Aurora.Shared.Errors;
-using ValidationResult = IXMEBEX.Aurora.Web.Data.ProfileProxy.ValidationError;
+using ValidationResult = IXMEBEX.Aurora.MasterController.Business.DataContracts.APIInternal.ValidationError;
 using IXMEBEX.Aurora.Web.Business.Logic;
 using IXMEBEX.Aurora.Web.Data.Properties;
-using IXMEBEX.Aurora.Web.ASPUtils;
 
 public class FileReadConditionsEditor : System.Web.UI.UserControl
 {
@@ -67,7 +67,7 @@ public class FileReadConditionsEditor : System.Web.UI.UserControl
     private void FillProfilesDropDown()
     {
         List<ProfileContract> profileList = profilePresenter.GetProfilesFileReadConditionsByVisibility(true);
-        profileList.Insert(0, new ProfileContract() { Id = 0, Name = "Select" });
+        profileList.Insert(0, new ProfileContract(null) { Id = 0, Name = "Select" });
 
         ddlFileRead.DataSource = profileList;
         ddlFileRead.DataTextField = "Name";
@@ -188,7 +188,7 @@ public class FileReadConditionsEditor : System.Web.UI.UserControl
             if (profile != null)
             {
                 List<ValidationResult> validationResults = new List<ValidationResult>();
-                status = presenter.ValidateProfileXml(profile.Xml, ref validationResults, ProfileType.FILE_READ_CONDITIONS);
+                status = presenter.ValidateProfileXml(profile.Xml, ref validationResults, ProfileType.FileReadConditions);
                 if (!status)
                 {
                     if (profile.Name != null && !profile.Name.EndsWith("_Invisible_FileRead"))
@@ -315,7 +315,7 @@ public class FileReadConditionsEditor : System.Web.UI.UserControl
             }.xmlSerialize();
 
             List<ValidationResult> validationResults = new List<ValidationResult>();
-            if (presenter.ValidateProfileXml(xmlTemplate, ref validationResults, ProfileType.FILE_READ_CONDITIONS))
+            if (presenter.ValidateProfileXml(xmlTemplate, ref validationResults, ProfileType.FileReadConditions))
             {
                 response.Heading = "File Read Conditions is valid";
                 response.OperationStatus = true;
@@ -355,7 +355,7 @@ public class FileReadConditionsEditor : System.Web.UI.UserControl
 
             string xml = template.xmlSerialize();
             List<ValidationResult> validationResults = new List<ValidationResult>();
-            bool status = presenter.ValidateProfileXml(xml, ref validationResults, ProfileType.FILE_READ_CONDITIONS);
+            bool status = presenter.ValidateProfileXml(xml, ref validationResults, ProfileType.FileReadConditions);
 
             if (!status)
             {
@@ -377,7 +377,7 @@ public class FileReadConditionsEditor : System.Web.UI.UserControl
             {
                 editing = System.Boolean.FalseString;
                 string associatedProfile = string.Empty;
-                presenter.SaveProfile(0, name, true, (int)ProfileType.FILE_READ_CONDITIONS, xml, visibility, ref nameId, ref associatedProfile);
+                presenter.SaveProfile(0, name, true, (int)ProfileType.FileReadConditions, xml, visibility, ref nameId, ref associatedProfile);
             }
 
             response.Heading = "Profile \"" + name + "\" has been saved";

@@ -27,6 +27,8 @@ using IXMEBEX.Aurora.Web.Business.Logic;
 using IXMEBEX.Aurora.Web.Business.Presenter;
 using IXMEBEX.Aurora.Web.Business.Template;
 using IXMEBEX.Aurora.Web.Data.ProfileProxy;
+using IXMEBEX.Aurora.MasterController.Business.DataContracts.Template;
+using IXMEBEX.Aurora.MasterController.Business.DataContracts.APIInternal;
 using global::AuroraProfile.AudioLayout;
 using global::AuroraProfile.DefaultConditions;
 using global::AuroraProfile.FileReadConditions;
@@ -204,7 +206,7 @@ public partial class TemplateEditorSingle : Page, System.Web.SessionState.IRequi
   private void FillTemplatesDropDown()
   {
     System.Collections.Generic.List<ProfileTemplateContract> templates = templatePresenter.GetTemplates();
-    templates.Insert(0, new ProfileTemplateContract { Id = 0, Name = "Select" });
+    templates.Insert(0, new ProfileTemplateContract(null) { Id = 0, Name = "Select" });
 
     ddlTemplate.DataSource = templates;
     ddlTemplate.DataTextField = "Name";
@@ -221,7 +223,7 @@ public partial class TemplateEditorSingle : Page, System.Web.SessionState.IRequi
   private void FillAutoFixDropDown()
   {
     System.Collections.Generic.List<ProfileContract> profiles = profilePresenter.GetProfilesCorrectionActions();
-    profiles.Insert(0, new ProfileContract { Id = 0, Name = "Select" });
+    profiles.Insert(0, new ProfileContract(null) { Id = 0, Name = "Select" });
 
     ddlTemplate.DataSource = profiles;
     ddlTemplate.DataTextField = "Name";
@@ -1002,7 +1004,7 @@ public partial class TemplateEditorSingle : Page, System.Web.SessionState.IRequi
       {
         try
         {
-          validateDelegate(testCode, ref liTestValidation, ref errorCount, ref errorMessage);
+          validateDelegate(testCode, ref liTestValidation, out errorCount, out errorMessage);
         }
         catch (System.MissingFieldException exx)
         {
@@ -1043,7 +1045,7 @@ public partial class TemplateEditorSingle : Page, System.Web.SessionState.IRequi
       {
         try
         {
-          validateDelegate(testCode, ref liTestValidation, ref errorCount, ref errorMessage);
+          validateDelegate(testCode, ref liTestValidation, out errorCount, out errorMessage);
         }
         catch (System.Exception e)
         {
@@ -1764,7 +1766,7 @@ public partial class TemplateEditorSingle : Page, System.Web.SessionState.IRequi
       else
       {
         string error = string.Empty;
-        ppresenter.SaveProfile(0, name, true, (int)IXMEBEX.Aurora.Web.Business.Logic.ProfileType.AutoFix, profileXml, ref profileId, ref error);
+        ppresenter.SaveProfile(0, name, true, (int)IXMEBEX.Aurora.Web.Business.Logic.ProfileType.CorrectionActions, profileXml, ref profileId, ref error);
       }
 
       response.Heading = "AutoFix Option \"" + name + "\" has been saved";
@@ -2230,17 +2232,17 @@ public partial class TemplateEditorSingle : Page, System.Web.SessionState.IRequi
       if (defaultCond.Id > 0)
       {
         templateDefaultId = defaultCond.Id;
-        if (isPostBackRender && template.PofileDefault != null && !template.PofileDefault.Visibility)
-          transferedDefaultCondProfileId = template.PofileDefault.Id;
+        if (isPostBackRender && template.ProfileDefault != null && !template.ProfileDefault.Visibility)
+          transferedDefaultCondProfileId = template.ProfileDefault.Id;
       }
       else
       {
         var updateId = 0;
         var defaultConBranchName = templateName + @"_Invisible_DefaultCond";
-        if (isPostBackRender && template != null && !template.PofileDefault.Visibility)
+        if (isPostBackRender && template != null && !template.ProfileDefault.Visibility)
         {
-          updateId = template.PofileDefaultId;
-          defaultConBranchName = template.PofileDefault.Name;
+          updateId = template.ProfileDefaultId;
+          defaultConBranchName = template.ProfileDefault.Name;
         }
 
         defaultCond.Id = updateId;
@@ -2379,7 +2381,7 @@ public partial class TemplateEditorSingle : Page, System.Web.SessionState.IRequi
       else
       {
         var pErr = string.Empty;
-        ppresenter.SaveProfile(0, templateName, true, (int)IXMEBEX.Aurora.Web.Business.Logic.ProfileType.QcTests, profileXml, false, ref profileId, ref pErr);
+        ppresenter.SaveProfile(0, templateName, true, (int)IXMEBEX.Aurora.Web.Business.Logic.ProfileType.QCTests, profileXml, false, ref profileId, ref pErr);
       }
 
       response.Heading = "Profile \"" + templateName + "\" has been saved";
@@ -2509,7 +2511,7 @@ public partial class TemplateEditorSingle : Page, System.Web.SessionState.IRequi
     templateLoadResponse.templateName = template.Name;
 
     FileReadConditionsEditor.LoadFileReadBranchDetails(template.ProfileFileReadId, ppresenter, ref templateLoadResponse);
-    DefaultConditionsEditor.LoadDefaultCondBranchDetails(template.PofileDefaultId, ppresenter, ref templateLoadResponse);
+    DefaultConditionsEditor.LoadDefaultCondBranchDetails(template.ProfileDefaultId, ppresenter, ref templateLoadResponse);
     AudioLayoutEditor.LoadAudioLayoutBranchDetails(template.ProfileAudioReportId, ppresenter, ref templateLoadResponse);
 
     var branchValidations = new List<string>();
@@ -2519,7 +2521,7 @@ public partial class TemplateEditorSingle : Page, System.Web.SessionState.IRequi
       branchValidations.Add("<u>" + fileReadValidation + " </u><br>");
 
     string defaultCondValidation;
-    if (!DefaultConditionsEditor.ValidateDefaultCondBranchDetails(template.PofileDefaultId, ppresenter, out defaultCondValidation))
+    if (!DefaultConditionsEditor.ValidateDefaultCondBranchDetails(template.ProfileDefaultId, ppresenter, out defaultCondValidation))
       branchValidations.Add("<u>" + defaultCondValidation + " </u><br>");
 
     string auduoLayoutValidation;
@@ -2537,7 +2539,7 @@ public partial class TemplateEditorSingle : Page, System.Web.SessionState.IRequi
     }
 
     string profileXml = qcTestsProfile.Xml;
-    if ((int)IXMEBEX.Aurora.Web.Business.Logic.ProfileType.QcTests == qcTestsProfile.ProfileTypeId)
+    if ((int)IXMEBEX.Aurora.Web.Business.Logic.ProfileType.QCTests == qcTestsProfile.ProfileTypeId)
     {
       string newProfileXML = string.Empty;
       var sortedTest = ppresenter.OrganizeOldTests(qcTestsProfile.ProfileTypeId, profileXml, ref newProfileXML);
@@ -2550,7 +2552,7 @@ public partial class TemplateEditorSingle : Page, System.Web.SessionState.IRequi
     {
       // this is the out profile, no more validation
       var err = new System.Collections.Generic.List<ValidationError>();
-      if (!ppresenter.ValidateProfileXml(profileXml, ref err, IXMEBEX.Aurora.Web.Business.Logic.ProfileType.QcTests))
+      if (!ppresenter.ValidateProfileXml(profileXml, ref err, IXMEBEX.Aurora.Web.Business.Logic.ProfileType.QCTests))
       {
         if (fixTemplate)
         {
@@ -2580,13 +2582,13 @@ public partial class TemplateEditorSingle : Page, System.Web.SessionState.IRequi
     else if (fixTemplate)
     {
       var err = new System.Collections.Generic.List<ValidationError>();
-      if (!ppresenter.ValidateProfileXml(profileXml, ref err, IXMEBEX.Aurora.Web.Business.Logic.ProfileType.QcTests))
+      if (!ppresenter.ValidateProfileXml(profileXml, ref err, IXMEBEX.Aurora.Web.Business.Logic.ProfileType.QCTests))
       {
         profileXml = CorrectTemplateXML(profileXml, err);
       }
     }
     var validationEr = new System.Collections.Generic.List<ValidationError>();
-    if (!ppresenter.ValidateProfileXml(profileXml, ref validationEr, IXMEBEX.Aurora.Web.Business.Logic.ProfileType.QcTests))
+    if (!ppresenter.ValidateProfileXml(profileXml, ref validationEr, IXMEBEX.Aurora.Web.Business.Logic.ProfileType.QCTests))
     {
       if (fixTemplate)
       {
@@ -3406,7 +3408,7 @@ public partial class TemplateEditorSingle : Page, System.Web.SessionState.IRequi
 
     var profilePresenter = new ProfilePresenter();
 
-    var qcTestsOutputProfileName = profilePresenter.GetOutputProfileName(templateName, ProfileType.QcTests);
+    var qcTestsOutputProfileName = profilePresenter.GetOutputProfileName(templateName, ProfileType.QCTests);
     var qcTestsProfile = GetProfileFromMemory(qcTestsOutputProfileName);
 
     var profileXml = qcTestsProfile.xmlSerialize();
@@ -3433,7 +3435,7 @@ public partial class TemplateEditorSingle : Page, System.Web.SessionState.IRequi
     var defaultsProfileXml = string.Empty;
     
     var profileOutput = new AuroraProfile.DefaultConditions.Template();
-    profileOutput.name = profilePresenter.GetOutputProfileName(templateName, ProfileType.Default);
+    profileOutput.name = profilePresenter.GetOutputProfileName(templateName, ProfileType.DefaultConditions);
     var profileoutputDefaults = new AuroraProfile.DefaultConditions.Default();
     profileoutputDefaults.TemplateThresholdType = global::AuroraProfile.DefaultConditions.TemplateThresholdType.ErrorUntil;
     profileoutputDefaults.TemplateErrorUntilOccurences = -1 ;
@@ -3459,7 +3461,7 @@ public partial class TemplateEditorSingle : Page, System.Web.SessionState.IRequi
     var fileReadProfileXml = string.Empty;
 
     var fileReadProfileDefaults = new AuroraProfile.FileReadConditions.Template();
-    fileReadProfileDefaults.name = profilePresenter.GetOutputProfileName(templateName, ProfileType.FileRead);
+    fileReadProfileDefaults.name = profilePresenter.GetOutputProfileName(templateName, ProfileType.FileReadConditions);
     var fileReadProfile = new global::AuroraProfile.FileReadConditions.Default();
 
     TimeRoll tpreroll = new TimeRoll("00:00:00:0000");
@@ -3511,7 +3513,7 @@ public partial class TemplateEditorSingle : Page, System.Web.SessionState.IRequi
     var audioReportProfileXml = string.Empty;
 
     var audioReportProfileDefaults = new AuroraProfile.AudioLayout.Template();
-    audioReportProfileDefaults.name =  profilePresenter.GetOutputProfileName(templateName, ProfileType.AudioReport);
+    audioReportProfileDefaults.name =  profilePresenter.GetOutputProfileName(templateName, ProfileType.AudioLayoutReporting);
     var audioLayoutDefaults = new global::AuroraProfile.AudioLayout.Default();
 
     ASMlib.AudioServiceMap tasm = new ASMlib.AudioServiceMap(false);
@@ -3532,10 +3534,10 @@ public partial class TemplateEditorSingle : Page, System.Web.SessionState.IRequi
   private static string GetInactiveTemplate(string templateName)
   {
     var profilePresenter = new ProfilePresenter();
-    var qcTests = profilePresenter.GetOutputProfileName(templateName, ProfileType.QcTests);
-    var audioReport = profilePresenter.GetOutputProfileName(templateName, ProfileType.AudioReport);
-    var fileRead = profilePresenter.GetOutputProfileName(templateName, ProfileType.FileRead);
-    var defaults = profilePresenter.GetOutputProfileName(templateName, ProfileType.Default);
+    var qcTests = profilePresenter.GetOutputProfileName(templateName, ProfileType.QCTests);
+    var audioReport = profilePresenter.GetOutputProfileName(templateName, ProfileType.AudioLayoutReporting);
+    var fileRead = profilePresenter.GetOutputProfileName(templateName, ProfileType.FileReadConditions);
+    var defaults = profilePresenter.GetOutputProfileName(templateName, ProfileType.DefaultConditions);
     
     var template = new AuroraProfile.Template.Template();
     template.name = templateName;
@@ -3588,7 +3590,7 @@ public partial class TemplateEditorSingle : Page, System.Web.SessionState.IRequi
 
       var tempProfile = qcTestsProfile.xmlSerialize();
       var err = new System.Collections.Generic.List<ValidationError>();
-      if (ppresenter.ValidateProfileXml(tempProfile, ref err, IXMEBEX.Aurora.Web.Business.Logic.ProfileType.QcTests))
+      if (ppresenter.ValidateProfileXml(tempProfile, ref err, IXMEBEX.Aurora.Web.Business.Logic.ProfileType.QCTests))
       {
         response.Heading = "QC Tests is valid";
         response.OperationStatus = true;

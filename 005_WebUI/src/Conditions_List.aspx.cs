@@ -8,7 +8,6 @@ using IXMEBEX.Aurora.Web.Business.Logic;
 using IXMEBEX.Aurora.Web.Business.Presenter;
 using IXMEBEX.Aurora.Web.Data;
 using System.Security.Cryptography;
-using IXMEBEX.Aurora.Web.Business.Validator;
 using System.Text.RegularExpressions;
 using System.Linq;
 

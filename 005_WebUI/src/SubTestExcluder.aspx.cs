@@ -6,8 +6,6 @@ using System.Web.UI.HtmlControls;
 using System.Web.UI.WebControls;
 using System.Web.UI.WebControls.WebParts;
 using IXMEBEX.Aurora.Shared;
-using IXMEBEX.Aurora.Web.Data.Providers;
-using IXMEBEX.Aurora.Web.Data.TemplateProxy;
 
 public partial class SubTestExcluder : System.Web.UI.Page
 {
@@ -29,11 +27,11 @@ public partial class SubTestExcluder : System.Web.UI.Page
     /// <summary>
     /// Strongly typed access to the current global application object.
     /// </summary>
-    protected ASP.global_asax ApplicationInstance
+    protected Global ApplicationInstance
     {
         get
         {
-            return (ASP.global_asax)Context.ApplicationInstance;
+            return (Global)Context.ApplicationInstance;
         }
     }
 
@@ -53,7 +51,7 @@ public partial class SubTestExcluder : System.Web.UI.Page
 
         if (Session["TemplateSubtestInfo"] != null)
         {
-            List<TestSubTestInfo> templateSubtestInfo = (List<TestSubTestInfo>)Session["TemplateSubtestInfo"];
+            List<QcTestSubTestInfo> templateSubtestInfo = (List<QcTestSubTestInfo>)Session["TemplateSubtestInfo"];
             var foundSubTest = templateSubtestInfo.Find(p => p.TestCode == testCode);
             if (foundSubTest != null)
             {

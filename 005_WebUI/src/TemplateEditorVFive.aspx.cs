@@ -4,6 +4,7 @@ using System.Data;
 using IXMEBEX.Aurora.Web.Business.Presenter;
 using IXMEBEX.Aurora.Web.Business.Logic;
 using IXMEBEX.Aurora.Web.Data.ProfileProxy;
+using IXMEBEX.Aurora.MasterController.Business.DataContracts.Template;
 using AuroraProfile.Template;
 using System.Collections.Generic;
 using System.Linq;
@@ -49,11 +50,11 @@ public partial class TemplateEditorVFive : System.Web.UI.Page, System.Web.Sessio
         }
     }
 
-    protected ASP.global_asax ApplicationInstance
+    protected Global ApplicationInstance
     {
         get
         {
-            return (ASP.global_asax)this.Context.ApplicationInstance;
+            return (Global)this.Context.ApplicationInstance;
         }
     }
 
@@ -99,10 +100,10 @@ public partial class TemplateEditorVFive : System.Web.UI.Page, System.Web.Sessio
                             case ProfileType.DefaultConditions:
                                 Response.Redirect("ProfileEditorDefault.aspx?ProfileId=" + ProfileId.ToString());
                                 break;
-                            case ProfileType.FileReadCondition:
+                            case ProfileType.FileReadConditions:
                                 Response.Redirect("ProfileEditorFileRead.aspx?ProfileId=" + ProfileId.ToString());
                                 break;
-                            case ProfileType.QCTest:
+                            case ProfileType.QCTests:
                                 Response.Redirect("ProfileEditorQC.aspx?ProfileId=" + ProfileId.ToString());
                                 break;
                         }
@@ -132,7 +133,7 @@ public partial class TemplateEditorVFive : System.Web.UI.Page, System.Web.Sessio
     private void FillTemplatesDropDown()
     {
         List<ProfileTemplateContract> templates = this.templatePresenter.GetTemplates();
-        templates.Insert(0, new ProfileTemplateContract() { Id = 0, Name = "Select" });
+        templates.Insert(0, new ProfileTemplateContract(null) { Id = 0, Name = "Select" });
         ddlTemplate.DataSource = templates;
         ddlTemplate.DataTextField = "Name";
         ddlTemplate.DataValueField = "Id";
@@ -154,28 +155,28 @@ public partial class TemplateEditorVFive : System.Web.UI.Page, System.Web.Sessio
         ProfilePresenter p = new ProfilePresenter();
         List<ProfileContract> profiles = p.GetProfiles();
         List<ProfileContract> defaultProfiles = profiles.Where(items => items.ProfileTypeId == (int)ProfileType.DefaultConditions).OrderBy(items => items.Name).ToList();
-        defaultProfiles.Insert(0, new ProfileContract() { Id = 0, Name = "Select" });
+        defaultProfiles.Insert(0, new ProfileContract(null) { Id = 0, Name = "Select" });
         ddlProfileDefaultConditions.DataSource = defaultProfiles;
         ddlProfileDefaultConditions.DataTextField = "Name";
         ddlProfileDefaultConditions.DataValueField = "Id";
         ddlProfileDefaultConditions.DataBind();
 
-        List<ProfileContract> fileReadProfiles = profiles.Where(items => items.ProfileTypeId == (int)ProfileType.FileReadCondition).OrderBy(items => items.Name).ToList();
-        fileReadProfiles.Insert(0, new ProfileContract() { Id = 0, Name = "Select" });
+        List<ProfileContract> fileReadProfiles = profiles.Where(items => items.ProfileTypeId == (int)ProfileType.FileReadConditions).OrderBy(items => items.Name).ToList();
+        fileReadProfiles.Insert(0, new ProfileContract(null) { Id = 0, Name = "Select" });
         ddlProfileFileReadConditions.DataSource = fileReadProfiles;
         ddlProfileFileReadConditions.DataTextField = "Name";
         ddlProfileFileReadConditions.DataValueField = "Id";
         ddlProfileFileReadConditions.DataBind();
 
         List<ProfileContract> audioLayoutAndReportingProfiles = profiles.Where(items => items.ProfileTypeId == (int)ProfileType.AudioLayoutReporting).OrderBy(items => items.Name).ToList();
-        audioLayoutAndReportingProfiles.Insert(0, new ProfileContract() { Id = 0, Name = "Select" });
+        audioLayoutAndReportingProfiles.Insert(0, new ProfileContract(null) { Id = 0, Name = "Select" });
         ddlProfileAudioLayoutReporting.DataSource = audioLayoutAndReportingProfiles;
         ddlProfileAudioLayoutReporting.DataTextField = "Name";
         ddlProfileAudioLayoutReporting.DataValueField = "Id";
         ddlProfileAudioLayoutReporting.DataBind();
 
-        List<ProfileContract> qcTestsProfiles = profiles.Where(items => items.ProfileTypeId == (int)ProfileType.QCTest).OrderBy(items => items.Name).ToList();
-        qcTestsProfiles.Insert(0, new ProfileContract() { Id = 0, Name = "Select" });
+        List<ProfileContract> qcTestsProfiles = profiles.Where(items => items.ProfileTypeId == (int)ProfileType.QCTests).OrderBy(items => items.Name).ToList();
+        qcTestsProfiles.Insert(0, new ProfileContract(null) { Id = 0, Name = "Select" });
         ddlProfileQcTests.DataSource = qcTestsProfiles;
         ddlProfileQcTests.DataTextField = "Name";
         ddlProfileQcTests.DataValueField = "Id";

@@ -16,6 +16,8 @@ using System.IO;
 using IXMEBEX.Aurora.Web.Data.ProfileProxy;
 using IXMEBEX.Aurora.Web.Business.Presenter;
 using IXMEBEX.Aurora.Web.Data.JobProxy;
+using IXMEBEX.Aurora.MasterController.Business.DataContracts;
+using IXMEBEX.Aurora.MasterController.Business.DataContracts.Template;
 using IXMEBEX.Aurora.Web.Data.Properties;
 
 
@@ -23,6 +25,7 @@ using IXMEBEX.Aurora.Web.Business.Logic;
 
 using IXMEBEX.Aurora.Shared;
 using IXMEBEX.Aurora.Shared.Errors;
+using IXMEBEX.Aurora.Shared.CommonUtility;
 
 public partial class TemplateViewV1 : System.Web.UI.Page
 {
@@ -69,11 +72,11 @@ public partial class TemplateViewV1 : System.Web.UI.Page
     /// <summary>
     /// Strongly typed access to the current global application object.
     /// </summary>
-    protected ASP.global_asax ApplicationInstance
+    protected Global ApplicationInstance
     {
         get
         {
-            return (ASP.global_asax)Context.ApplicationInstance;
+            return (Global)Context.ApplicationInstance;
         }
     }
 
@@ -646,7 +649,7 @@ public partial class TemplateViewV1 : System.Web.UI.Page
                             profileTemplateName = template.Name;
                             TemplateIdLink = templateId.ToString();
                             fileReadProfileID = template.ProfileFileReadId.ToString();
-                            defaultCondProfileID = template.PofileDefaultId.ToString();
+                            defaultCondProfileID = template.ProfileDefaultId.ToString();
                             audioReportProfileID = template.ProfileAudioReportId.ToString();
                             qcTestsProfileID = template.ProfileQcTestsId.ToString();
 
@@ -658,9 +661,9 @@ public partial class TemplateViewV1 : System.Web.UI.Page
                                     fileReadProfileName = null;
                                 }
                             }
-                            if (template.PofileDefault != null)
+                            if (template.ProfileDefault != null)
                             {
-                                defaultCondProfileName = template.PofileDefault.Name;
+                                defaultCondProfileName = template.ProfileDefault.Name;
                                 if (defaultCondProfileName.EndsWith(DefaultCondPostFix))
                                 {
                                     defaultCondProfileName = null;

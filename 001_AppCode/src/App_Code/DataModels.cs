@@ -200,6 +200,43 @@ namespace App_Code
         public int templateType { get; set; }
         public string templateName { get; set; }
     }
+
+    /// <summary>
+    /// The tests of the template after a test was added or removed, and the test that did it.
+    /// </summary>
+    public struct ModifyTestReponse
+    {
+        public string InvokerTestCode { get; set; }
+        public List<TestParameters> liCurrentlyAddedTest { get; set; }
+    }
+
+    /// <summary>
+    /// A test of the category list and whether the template holds it.
+    /// </summary>
+    public struct TemplateTest
+    {
+        public IXMEBEX.Aurora.Web.Business.Template.Item TestEntity { get; set; }
+        public bool TestAdded { get; set; }
+    }
+
+    /// <summary>
+    /// The service type and service list a test's services option names.
+    /// </summary>
+    public struct ServicesForTest
+    {
+        public string serviceType { get; set; }
+        public string serviceList { get; set; }
+    }
+
+    /// <summary>
+    /// The AutoFix (correction actions) profiles and the one an option names.
+    /// </summary>
+    public struct AutoFixOption
+    {
+        public int Id { get; set; }
+        public AuroraProfile.AutoFixCorrection.Profile Profile { get; set; }
+        public List<IXMEBEX.Aurora.MasterController.Business.DataContracts.Template.ProfileContract> Profiles { get; set; }
+    }
 }
 
 // Object to represent pre-roll post-roll and spot check times 

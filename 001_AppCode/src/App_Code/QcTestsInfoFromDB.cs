@@ -7,6 +7,7 @@ using IXMEBEX.Aurora.Web.Business;
 using IXMEBEX.Aurora.Web.Data;
 using IXMEBEX.Aurora.Web.Business.Presenter;
 using IXMEBEX.Aurora.Web.Data.ProfileProxy;
+using IXMEBEX.Aurora.MasterController.Business.DataContracts.Template;
 using IXMEBEX.Aurora.Web.Business.Template;
 using IXMEBEX.Aurora.Shared;
 

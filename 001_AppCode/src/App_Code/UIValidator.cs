@@ -7,6 +7,11 @@ namespace App_Code
 {
     using AuroraProfile.FileReadConditions;
 
+    /// <summary>
+    /// A test's own check of its UI values: the number of errors and their messages.
+    /// </summary>
+    public delegate void Validation(string testCode, ref List<TestItemUIElements> liTestValidation, out int errorCount, out string errorMessage);
+
     public class UIValidator
     {
         private static string BREAK_TAG = "<br/><br/>";

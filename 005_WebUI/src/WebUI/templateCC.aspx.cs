@@ -16,6 +16,7 @@ using IXMEBEX.Aurora.Web.Business;
 using IXMEBEX.Aurora.Web.Business.Logic;
 using System.Collections.Generic;
 using IXMEBEX.Aurora.Web.Data.CommonProxy;
+using IXMEBEX.Aurora.MasterController.Business.DataContracts.APIInternal;
 
 using System.Threading;
 
