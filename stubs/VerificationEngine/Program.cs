@@ -118,6 +118,8 @@ namespace VerificationEngine
         {
             XmlDocument report = new XmlDocument();
             XmlElement root = report.CreateElement("AuroraReport");
+            // The folder the report's links start from; the master rewrites it for the web site.
+            root.SetAttribute("Path", jobFolder);
             report.AppendChild(root);
             XmlElement jobInfo = report.CreateElement("JobInfo");
             jobInfo.SetAttribute("JobId", jobId);
