@@ -8,25 +8,15 @@
             }
         }
     </script>
-    <asp:UpdatePanel ID="UpdatePanel1" runat="server">
-        <ContentTemplate>
-            <asp:Panel ID="pnlLogin" runat="server" DefaultButton="btnLogin">
-                <h2>Log in</h2>
-                <asp:ValidationSummary ID="Validationsummary1" runat="server" />
-                <p>
-                    User name
-                    <asp:TextBox ID="txtUserName" runat="server" />
-                </p>
-                <p>
-                    Password
-                    <asp:TextBox ID="txtPwd" runat="server" TextMode="Password" />
-                </p>
-                <asp:Button ID="btnLogin" runat="server" Text="Log in" OnClick="btnLogin_Click" />
-                <asp:Label ID="lblMsg" runat="server" Visible="false" />
-            </asp:Panel>
-            <asp:UpdateProgress ID="progress1" runat="server" AssociatedUpdatePanelID="UpdatePanel1">
-                <ProgressTemplate>Logging in...</ProgressTemplate>
-            </asp:UpdateProgress>
-        </ContentTemplate>
-    </asp:UpdatePanel>
+    <h2>Log in</h2>
+    <p>
+        User name
+        <asp:TextBox ID="txtUserName" runat="server" />
+    </p>
+    <p>
+        Password
+        <asp:TextBox ID="txtPwd" runat="server" TextMode="Password" />
+    </p>
+    <asp:Button ID="btnLogin" runat="server" Text="Log in" OnClick="btnLogin_Click" />
+    <asp:Label ID="lblMsg" runat="server" Visible="false" />
 </asp:Content>

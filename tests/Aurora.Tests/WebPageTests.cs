@@ -6,7 +6,9 @@ using System.Net;
 using System.Text.RegularExpressions;
 using System.Web;
 using IXMEBEX.Aurora.MasterController.Business.DataContracts;
+using IXMEBEX.Aurora.MasterController.Business.DataContracts.Template;
 using IXMEBEX.Aurora.MasterController.Business.JobWorker;
+using IXMEBEX.Aurora.MasterController.Business.ProfileWorker;
 using IXMEBEX.Aurora.MasterController.Wcf.ServiceContracts;
 using Xunit;
 using ProfileTemplateLogic = IXMEBEX.Aurora.MasterController.Business.ProfileWorker.TemplateLogic;
@@ -23,6 +25,7 @@ namespace Aurora.Tests
         private readonly MasterSiteFixture fixture;
         private readonly WebSiteFixture site;
         private readonly List<long> jobs = new List<long>();
+        private readonly List<string> templates = new List<string>();
 
         public WebPageTests(MasterSiteFixture fixture)
         {
@@ -30,10 +33,22 @@ namespace Aurora.Tests
             site = fixture.Site;
         }
 
+        /// <summary>
+        /// Removes the test's jobs, templates and their profiles (a later template upgrade meets
+        /// the same database).
+        /// </summary>
         public void Dispose()
         {
             string error = string.Empty;
             jobs.ForEach(id => JobLogic.Instance.DeleteJob(id, ref error));
+            foreach (string name in templates)
+            {
+                ProfileTemplateLogic.Instance.DeleteTemplateAndTemplateBranches(ProfileTemplateLogic.Instance.GetTemplateByName(name).Id, ref error);
+                foreach (ProfileContract profile in ProfileLogic.Instance.GetProfiles().Where(p => p.Name.StartsWith(name + " ")))
+                {
+                    ProfileLogic.Instance.DeleteProfile(profile.Id, ref error);
+                }
+            }
         }
 
         /// <summary>
@@ -76,6 +91,7 @@ namespace Aurora.Tests
         {
             string template = "Web dashboard " + Guid.NewGuid().ToString("N").Substring(0, 8);
             int templateId = BusinessJobTests.SaveTemplate(template);
+            templates.Add(template);
             var job = new JobContract
             {
                 UserId = 1, ProfileTemplateId = templateId, ContainerPath = Path.GetDirectoryName(media), ContainerName = Path.GetFileName(media),
