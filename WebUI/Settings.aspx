@@ -309,7 +309,7 @@
                     <asp:TemplateField HeaderText="File">
                         <FooterTemplate>
                             <uc:ServerFileSelector ID="customResutlsXSLFilePath" runat="server" />
-                            <uc:ServerFileSelector ID="c_customResutlsXSLFilePath" runat="server" />
+                            <uc:FileSelector ID="c_customResutlsXSLFilePath" runat="server" />
                         </FooterTemplate>
                     </asp:TemplateField>
                     <asp:TemplateField>

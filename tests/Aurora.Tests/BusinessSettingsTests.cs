@@ -174,7 +174,7 @@ namespace Aurora.Tests
         /// An SMTP server of the test's own on 127.0.0.1 that accepts one message and keeps what
         /// the client sent.
         /// </summary>
-        private sealed class TestSmtpServer : System.IDisposable
+        internal sealed class TestSmtpServer : System.IDisposable
         {
             private readonly System.Net.Sockets.TcpListener listener = new System.Net.Sockets.TcpListener(System.Net.IPAddress.Loopback, 0);
             private readonly System.Text.StringBuilder transcript = new System.Text.StringBuilder();

@@ -593,7 +593,7 @@ namespace IXMEBEX.Aurora.MasterController.Business.CommonWorker
         public Dictionary<string, string> GetScheduledJobDeletionInfo()
         {
             return GetSettings("EnableScheduledJobDeletion", "NoOfDaysOlderJobs", "ScheduledDeletionTime", "DeleteJobReport",
-                "BackupDeletedJobsReport", "BackupReportLocation", "ScheduledJobDeletionStatus");
+                "BackupDeletedJobsReport", "BackupReportLocation");
         }
 
         /// <summary>

@@ -20,11 +20,11 @@ namespace IXMEBEX.Aurora.Web.Business.Presenter
             try
             {
                 Dictionary<int, SlaveContract> allSlaves = CommonProcess.Instance.GetSlavesForGrid(ref Message);
-                // An empty result binds a null source, so the grid shows its empty state instead
-                // of rows from an earlier bind.
+                // An empty result binds an empty source, so the grid shows its empty state instead
+                // of rows from an earlier bind (Mono's GridView shows it for no null source).
                 if (allSlaves.Count < 1)
                 {
-                    grdview.DataSource = null;
+                    grdview.DataSource = new SlaveContract[0];
                     grdview.DataBind();
                 }
                 else
