@@ -124,7 +124,10 @@ namespace Aurora.Tests
                 new Indexer(index.Reports, index.IndexFolder).DeleteReportIndexUsingJobId("1002-1");
 
                 Assert.Empty(Find("Error_Name:Dropout"));
-                Assert.Equal(new[] { "1001" }, Find("JobInfo_Status:Completed"));
+                // The master's analytics in this process may index a job of its own here meanwhile.
+                List<string> completed = Find("JobInfo_Status:Completed");
+                Assert.Contains("1001", completed);
+                Assert.DoesNotContain("1002-1", completed);
             }
             finally
             {
