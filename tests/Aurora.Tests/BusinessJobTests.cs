@@ -36,7 +36,7 @@ namespace Aurora.Tests
         {
             string error = string.Empty;
             var ids = new List<int>();
-            foreach (var profile in new[] { Tuple.Create(1, "<QCTests />"), Tuple.Create(3, "<DefaultConditions />"), Tuple.Create(4, "<AudioLayout />"), Tuple.Create(5, "<FileRead />") })
+            foreach (var profile in new[] { Tuple.Create(1, "<QCTests />"), Tuple.Create(3, "<Template><Default /></Template>"), Tuple.Create(4, "<AudioLayout />"), Tuple.Create(5, "<FileRead />") })
             {
                 int id = 0;
                 var contract = new ProfileContract(null) { Name = name + " " + profile.Item1, ProfileTypeId = profile.Item1, IsActive = true, Xml = profile.Item2 };

@@ -26,6 +26,7 @@ namespace Aurora.Tests
             // 017's result analytics may have fixed 016's index folder first (at the location
             // stored for the master); constructing one sets the process's folder to this one.
             new IXMEBEX.Aurora.LuceneLibrary.GetLucene(IndexFolder);
+            ForgetLucene("_directoryTemp");
             ForgetQuery();
             Index();
         }
@@ -72,9 +73,21 @@ namespace Aurora.Tests
             typeof(Query).GetField("_Instance", System.Reflection.BindingFlags.Static | System.Reflection.BindingFlags.NonPublic).SetValue(null, null);
         }
 
+        private static void ForgetLucene(string field)
+        {
+            typeof(IXMEBEX.Aurora.LuceneLibrary.GetLucene).GetField(field, System.Reflection.BindingFlags.Static | System.Reflection.BindingFlags.NonPublic).SetValue(null, null);
+        }
+
         public void Dispose()
         {
             IXMEBEX.Aurora.LuceneLibrary.GetLucene._luceneDir = previousIndexFolder;
+            // 016 keeps the directory it opened first; the next use opens the given-back folder, or,
+            // had none been set, the folder of the next GetInstance caller.
+            ForgetLucene("_directoryTemp");
+            if (string.IsNullOrEmpty(previousIndexFolder))
+            {
+                ForgetLucene("_instance");
+            }
             ForgetQuery();
             Directory.Delete(Folder, true);
         }
