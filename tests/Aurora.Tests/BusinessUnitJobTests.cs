@@ -40,6 +40,12 @@ namespace Aurora.Tests
             TestDatabase.SetAppSetting("CreateReportShortcut", "False");
             TestDatabase.SetAppSetting("CopyReportToContainerFolder", "False");
             CommonLogic.Instance.SetResultAnalyticsIndexLocation(Path.Combine(unit.Folder, "index"));
+            // 016 keeps the first index it opens for the process (an earlier class's folder, since
+            // deleted): the master's next index run opens the location just set.
+            foreach (string field in new[] { "_directoryTemp", "_instance" })
+            {
+                typeof(IXMEBEX.Aurora.LuceneLibrary.GetLucene).GetField(field, System.Reflection.BindingFlags.Static | System.Reflection.BindingFlags.NonPublic).SetValue(null, null);
+            }
             CommonLogic.masterMacAddress = "MASTER-T";
             CommonLogic.masterIpAddress = "127.0.0.1";
             CommonLogic.masterFullyQualifiedHostName = "master.test";
