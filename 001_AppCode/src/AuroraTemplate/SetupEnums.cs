@@ -34,32 +34,4 @@ namespace AuroraTemplate
         [System.Xml.Serialization.XmlEnumAttribute("false")]
         False,
     }
-
-    /// <summary>
-    /// Values of listVal/@afd.
-    /// </summary>
-    public enum listValAfd
-    {
-        Any,
-        [System.Xml.Serialization.XmlEnumAttribute("2")]
-        Item2,
-        [System.Xml.Serialization.XmlEnumAttribute("3")]
-        Item3,
-        [System.Xml.Serialization.XmlEnumAttribute("4")]
-        Item4,
-        [System.Xml.Serialization.XmlEnumAttribute("8")]
-        Item8,
-        [System.Xml.Serialization.XmlEnumAttribute("9")]
-        Item9,
-        [System.Xml.Serialization.XmlEnumAttribute("10")]
-        Item10,
-        [System.Xml.Serialization.XmlEnumAttribute("11")]
-        Item11,
-        [System.Xml.Serialization.XmlEnumAttribute("13")]
-        Item13,
-        [System.Xml.Serialization.XmlEnumAttribute("14")]
-        Item14,
-        [System.Xml.Serialization.XmlEnumAttribute("15")]
-        Item15,
-    }
 }

@@ -1,6 +1,7 @@
 // Attributes whose values no code here names are typed string; their enums are not known.
 namespace AuroraTemplate {
     using System.Xml.Serialization;
+    using listValAfd = AuroraProfile.QCTests.listValAfd;
     
     
     /// <remarks/>
