@@ -29,9 +29,22 @@ INSERT IGNORE INTO tbl_Settings (Name, Value) VALUES
     ('CustomCSSName', ''),
     ('AnalyticsCompareFingerprintsEnabled', 'False');
 
--- The default results XSL (its compressed content is stored by 017 CustomResourceLogic).
-INSERT IGNORE INTO tbl_CustomResourceFiles (ID, Name, ResourceType, IsActive) VALUES
-    (1, 'Default', 'Results.xsl', 1);
+-- The default results XSL, which the site's template view and print preview (005 TemplateViewV1,
+-- 022 TemplatePresenter) cut at its text() rule and its "Template Specific Templates" mark and
+-- apply to each branch of a template: one table row a default condition or a QC test's setup.
+INSERT IGNORE INTO tbl_CustomResourceFiles (ID, Name, ResourceType, IsActive, Content) VALUES
+    (1, 'Default', 'Results.xsl', 1, '<?xml version="1.0" encoding="utf-8"?>
+<xsl:stylesheet version="1.0" xmlns:xsl="http://www.w3.org/1999/XSL/Transform">
+    <xsl:output method="html"/>
+    <xsl:template match="text()"/>
+    <!-- Template Specific Templates -->
+    <xsl:template match="Default/*">
+        <tr><td><xsl:value-of select="name()"/></td><td><xsl:value-of select="."/><xsl:for-each select="@*"><xsl:text> </xsl:text><xsl:value-of select="name()"/>=<xsl:value-of select="."/></xsl:for-each></td></tr>
+    </xsl:template>
+    <xsl:template match="Setup">
+        <tr><td>Test <xsl:value-of select="@id"/></td><td><xsl:for-each select="@*[name() != &quot;id&quot;]"><xsl:value-of select="name()"/>=<xsl:value-of select="."/><xsl:text> </xsl:text></xsl:for-each></td></tr>
+    </xsl:template>
+</xsl:stylesheet>');
 
 INSERT IGNORE INTO tbl_Languages (id, tLanguageCode, tLanguageName) VALUES
     (1, 'en', 'English');
@@ -44,18 +57,20 @@ INSERT IGNORE INTO tbl_ItemUnit (lItemUnitId, tItemUnit, tText) VALUES
     (1, 'SEC', 'Seconds'), (2, 'MSC', 'Milliseconds'), (3, 'MIN', 'Minutes'), (4, 'HRS', 'Hours');
 
 -- QC-test catalogue of the template editors: categories, items, their tests (DataFunction is the
--- setup id a QC-tests profile writes, e.g. <Setup id="3009">), operators and arguments.
+-- setup id a QC-tests profile writes, e.g. <Setup id="3009">), operators and arguments. The
+-- editors know a test by its item's HelpFileName, followed by '.' and the name of the item's
+-- inactive test when it has one (022 QcTestsProcess.GetItems: 6003 and 005 make 6003.005).
 INSERT IGNORE INTO tbl_ItemCategory (Id, Name, IsActive, DisplayOrder) VALUES
     (1, 'Video', 1, 1), (2, 'Audio', 1, 2);
 
 INSERT IGNORE INTO tbl_Item (Id, Name, CategoryId, HelpFileName, IsPrePostRoll, IsActive,
     DisplayOrder, DefaultPreRoll, DefaultPostRoll, EBUTestCodes) VALUES
-    (1, 'Video Bit Rate', 1, '', 0, 1, 1, '', '', ''),
-    (2, 'Luminance', 1, '', 0, 1, 2, '', '', ''),
-    (3, 'Audio Bit Rate', 2, '', 0, 1, 1, '', '', ''),
-    (4, 'Audio Silence', 2, '', 0, 1, 2, '', '', ''),
-    (5, 'Audio Mute', 2, '', 0, 1, 3, '', '', ''),
-    (6, 'Loudness', 2, '', 0, 1, 4, '', '', '');
+    (1, 'Video Bit Rate', 1, '3009', 0, 1, 1, '', '', ''),
+    (2, 'Luminance', 1, '4026', 0, 1, 2, '', '', ''),
+    (3, 'Audio Bit Rate', 2, '5006', 0, 1, 1, '', '', ''),
+    (4, 'Audio Silence', 2, '6002', 0, 1, 2, '', '', ''),
+    (5, 'Audio Mute', 2, '6017', 0, 1, 3, '', '', ''),
+    (6, 'Loudness', 2, '6003', 0, 1, 4, '', '', '');
 
 INSERT IGNORE INTO tbl_ItemTest (Id, ItemId, Name, DataFunction, HelpText, ArgumentFieldSeparator,
     "Separator", DefaultPreRoll, DefaultPostRoll, HideName, HideRelationalOperator, IsActive,
@@ -65,7 +80,8 @@ INSERT IGNORE INTO tbl_ItemTest (Id, ItemId, Name, DataFunction, HelpText, Argum
     (3, 3, 'Audio bit rate', '5006', '', ',', ';', '', '', 0, 0, 1, 1, 0, 1),
     (4, 4, 'Audio silence', '6002', '', ',', ';', '', '', 0, 1, 1, 1, 0, 1),
     (5, 5, 'Audio mute', '6017', '', ',', ';', '', '', 0, 1, 1, 1, 0, 1),
-    (6, 6, 'Loudness', '6003.005', '', ',', ';', '', '', 0, 1, 1, 1, 0, 1);
+    (6, 6, 'Loudness', '6003.005', '', ',', ';', '', '', 0, 1, 1, 1, 0, 1),
+    (7, 6, '005', '6003.005', '', ',', ';', '', '', 0, 1, 0, 1, 0, 2);
 
 INSERT IGNORE INTO tbl_RelationalOperator (Id, Name, code) VALUES
     (1, 'Equal to', 'eq'), (2, 'Not equal to', 'ne'), (3, 'Greater than', 'gt'),
@@ -90,8 +106,8 @@ INSERT IGNORE INTO tbl_ItemTestArgument (Id, ItemTestId, OptionListId, UITypeId,
 
 INSERT IGNORE INTO tbl_ItemTestCondition (Id, ItemTestId, RelationalOperatorId, CondNameHidden, Name,
     DefaultValue, CondLabel, "Separator", ValidExpression, ErrorMessage, XmlName, XmlNameOptions) VALUES
-    (1, 1, 1, 0, 'Bit rate', '0', 'Bit rate (bps)', '', '^[0-9]+$', 'Enter a whole number', 'bps', ''),
-    (2, 3, 1, 0, 'Bit rate', '0', 'Bit rate (bps)', '', '^[0-9]+$', 'Enter a whole number', 'aud_bps', '');
+    (1, 1, 1, 0, 'Negative tolerance', '0', 'Negative tolerance (bps)', '', '^[0-9]+$', 'Enter a whole number', 'tolerance_negative_bps', ''),
+    (2, 3, 1, 0, 'Negative tolerance', '0', 'Negative tolerance (bps)', '', '^[0-9]+$', 'Enter a whole number', 'tolerance_aud_negative_bps', '');
 
 -- Messages of the CeriTalk (Ixtavik) API by code, with the placeholders its callers fill in
 -- (018 Ceritalk/CeritalkQualified/CeriTalkUtil).

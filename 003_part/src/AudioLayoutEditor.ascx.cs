@@ -111,7 +111,7 @@ public partial class AudioLayoutEditor : UserControl
                     if (!String.IsNullOrEmpty(value))
                     {
                         this.ddlAudioLayout.ClearSelection();
-                        this.ddlAudioLayout.SelectedValue = value;
+                        this.ddlAudioLayout.SelectedValue = audioLayoutId.ToString();
                     }
                 }
             }

@@ -597,7 +597,7 @@ namespace IXMEBEX.Aurora.MasterController.Business.CommonWorker
         }
 
         /// <summary>
-        /// The compressed (zipped, Base64) default results XSL.
+        /// The stored content of the default results XSL.
         /// </summary>
         public string GetDefaultResultsXSL()
         {
