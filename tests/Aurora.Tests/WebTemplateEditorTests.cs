@@ -243,6 +243,18 @@ namespace Aurora.Tests
             }
         }
 
+        /// <summary>
+        /// A template may not take the name of one of its profiles, in any case.
+        /// </summary>
+        [Fact]
+        public void V5EditorRefusesATemplateNamedAfterOneOfItsProfiles()
+        {
+            CookieContainer cookies = LogIn();
+            string refused = PageMethod("/TemplateEditorVFive.aspx/SaveTemplate", cookies, "{\"id\":0,\"name\":\"default qc tests\",\"profileAudioReportId\":3,\"profileDefaultId\":2,\"profileQcTestsId\":1,\"profileFileReadId\":4}");
+            Assert.Contains("\"OperationStatus\":false", refused);
+            Assert.Contains("\"Heading\":\"Error14\"", refused);
+        }
+
         [Fact]
         public void TemplateIsViewedAndPrintPreviewed()
         {
@@ -261,6 +273,7 @@ namespace Aurora.Tests
                 Assert.Contains("Print Page", preview);
                 Assert.Contains("<tr><td>TemplateBlackLevel</td><td>16</td></tr>", preview);
                 Assert.Contains("<tr><td>Test 3009</td>", preview);
+                Assert.Equal("<xml>Not a valid template</xml>", WebSiteFixture.Body(site.Get("/templatePrintPreview.aspx?id=-1", cookies)));
             }
             finally
             {
