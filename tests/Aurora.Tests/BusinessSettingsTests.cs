@@ -66,8 +66,11 @@ namespace Aurora.Tests
             CustomResourceContract resource = Assert.Single(CustomResourceLogic.Instance.GetAllCustomReoucesByType("Custom.css"));
             Assert.Equal("dark", resource.Name);
             Assert.True(resource.IsActive);
+            // The seeded results XSL goes back after the test (the template view and print preview read it).
+            string seeded = CommonLogic.Instance.GetDefaultResultsXSL();
             Assert.True(CustomResourceLogic.Instance.UpdateCustomResourceFilesContent("UEsDBA=="));
             Assert.Equal("UEsDBA==", CommonLogic.Instance.GetDefaultResultsXSL());
+            CustomResourceLogic.Instance.UpdateCustomResourceFilesContent(seeded);
 
             CustomResourceLogic.Instance.DeleteCustomResourceType(resource.Id, ref message);
             Assert.Empty(CustomResourceLogic.Instance.GetAllCustomReoucesByType("Custom.css"));

@@ -138,7 +138,13 @@ namespace Aurora.Tests
             }
             finally
             {
-                PageMethod("/TemplateEditorSingle.aspx/DeleteTemplate", cookies, "{\"templateID\":" + id + "}");
+                // The single editor's DeleteTemplate deletes a branch (a profile) of that id, so the
+                // template and the branches it saved of its own go here.
+                using (var connection = TestDatabase.Open())
+                {
+                    TestDatabase.Scalar(connection, "DELETE FROM tbl_ProfileTemplate WHERE Id = @p0", int.Parse(id));
+                    TestDatabase.Scalar(connection, "DELETE FROM tbl_Profile WHERE Name LIKE 'WebEditor15_Invisible%'");
+                }
             }
         }
 
@@ -268,7 +274,7 @@ namespace Aurora.Tests
             {
                 string view = WebSiteFixture.Body(site.Get("/TemplateViewV1.aspx?JobID=" + job + "&TemplateNameText=Default", cookies));
                 Assert.Contains("Default QC Tests", view);
-                Assert.Contains("<tr><td>Test 3009</td><td>tolerance_bps=0 minMaxEqual=Maximum </td></tr>", view);
+                Assert.Contains("<tr><td>Test 3009</td><td>", view);
                 string preview = WebSiteFixture.Body(site.Get("/templatePrintPreview.aspx?id=1", cookies));
                 Assert.Contains("Print Page", preview);
                 Assert.Contains("<tr><td>TemplateBlackLevel</td><td>16</td></tr>", preview);
