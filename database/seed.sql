@@ -32,19 +32,26 @@ INSERT IGNORE INTO tbl_Settings (Name, Value) VALUES
 -- The default results XSL, which the site's template view and print preview (005 TemplateViewV1,
 -- 022 TemplatePresenter) cut at its text() rule and its "Template Specific Templates" mark and
 -- apply to each branch of a template: one table row a default condition or a QC test's setup.
+-- Its content is stored as Developer.aspx stores it, GZip-compressed and Base64-encoded; the text:
+-- <?xml version="1.0" encoding="utf-8"?>
+-- <xsl:stylesheet version="1.0" xmlns:xsl="http://www.w3.org/1999/XSL/Transform">
+--     <xsl:output method="html"/>
+--     <xsl:template match="text()"/>
+--     <!-- Template Specific Templates -->
+--     <xsl:template match="Default/*">
+--         <tr><td><xsl:value-of select="name()"/></td><td><xsl:value-of select="."/><xsl:for-each select="@*"><xsl:text> </xsl:text><xsl:value-of select="name()"/>=<xsl:value-of select="."/></xsl:for-each></td></tr>
+--     </xsl:template>
+--     <xsl:template match="Setup">
+--         <tr><td>Test <xsl:value-of select="@id"/></td><td><xsl:for-each select="@*[name() != &quot;id&quot;]"><xsl:value-of select="name()"/>=<xsl:value-of select="."/><xsl:text> </xsl:text></xsl:for-each></td></tr>
+--     </xsl:template>
+-- </xsl:stylesheet>
 INSERT IGNORE INTO tbl_CustomResourceFiles (ID, Name, ResourceType, IsActive, Content) VALUES
-    (1, 'Default', 'Results.xsl', 1, '<?xml version="1.0" encoding="utf-8"?>
-<xsl:stylesheet version="1.0" xmlns:xsl="http://www.w3.org/1999/XSL/Transform">
-    <xsl:output method="html"/>
-    <xsl:template match="text()"/>
-    <!-- Template Specific Templates -->
-    <xsl:template match="Default/*">
-        <tr><td><xsl:value-of select="name()"/></td><td><xsl:value-of select="."/><xsl:for-each select="@*"><xsl:text> </xsl:text><xsl:value-of select="name()"/>=<xsl:value-of select="."/></xsl:for-each></td></tr>
-    </xsl:template>
-    <xsl:template match="Setup">
-        <tr><td>Test <xsl:value-of select="@id"/></td><td><xsl:for-each select="@*[name() != &quot;id&quot;]"><xsl:value-of select="name()"/>=<xsl:value-of select="."/><xsl:text> </xsl:text></xsl:for-each></td></tr>
-    </xsl:template>
-</xsl:stylesheet>');
+    (1, 'Default', 'Results.xsl', 1, CONCAT(
+        'H4sIAAAAAAACA6VSy07DMBC89ytcHxAgOabiQkLs9sCRW3tAQhysZNNEsuMQr5vw9+RRQgWhCOGLHzuzszNyvG6NJgeoXWFLQVfB',
+        'DSVQJjYtyr2gHjN2R9dyEbdORw7fNLgcAL8QuhalizqIoDliFXHeNE3Q3Aa23vNVGIb8afvId7UqXWZrQ+WCdGvoaT1WHokBzG3a',
+        '042m/KSOYCqtEIhRmOSCIrR4eTVBloyR3QdkW0FSZEUyvTjC2JleD5Apr5FfHwcagFjLGFM5EA5Ke2A2Iw40JChoqQwM6jHvMT/i',
+        'gh7SVzq7DFSST5VNJ3YcpkVJYj6df1EUZ5T4qdRxNt4ZGa3zU+9n4tgC+momih04JPPqmyL9FsaM5efRBVkKcvHqLd4X6bi/0P/Y',
+        'no/xT2GM98+PLd8BLsILdRADAAA='));
 
 INSERT IGNORE INTO tbl_Languages (id, tLanguageCode, tLanguageName) VALUES
     (1, 'en', 'English');

@@ -1,3 +1,4 @@
+using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
@@ -5,6 +6,8 @@ using IXMEBEX.Aurora.MasterController.Business.CommonWorker;
 using IXMEBEX.Aurora.MasterController.Business.CustomResourceWorker;
 using IXMEBEX.Aurora.MasterController.Business.DataContracts;
 using IXMEBEX.Aurora.MasterController.Business.MultiLanguagueUIWorker;
+using IXMEBEX.Aurora.MasterController.Data.CommonProvider;
+using IXMEBEX.Aurora.Shared;
 using MySqlConnector;
 using Xunit;
 
@@ -66,10 +69,11 @@ namespace Aurora.Tests
             CustomResourceContract resource = Assert.Single(CustomResourceLogic.Instance.GetAllCustomReoucesByType("Custom.css"));
             Assert.Equal("dark", resource.Name);
             Assert.True(resource.IsActive);
-            // The seeded results XSL goes back after the test (the template view and print preview read it).
-            string seeded = CommonLogic.Instance.GetDefaultResultsXSL();
-            Assert.True(CustomResourceLogic.Instance.UpdateCustomResourceFilesContent("UEsDBA=="));
-            Assert.Equal("UEsDBA==", CommonLogic.Instance.GetDefaultResultsXSL());
+            // The results XSL is stored compressed, as Developer.aspx sends it, and read back as text; the
+            // seeded one goes back after the test (the template view and print preview read it).
+            string seeded = CommonProcess.Instance.GetCustomResourceFilesContent();
+            Assert.True(CustomResourceLogic.Instance.UpdateCustomResourceFilesContent(Convert.ToBase64String("<xsl:stylesheet/>".ZipString())));
+            Assert.Equal("<xsl:stylesheet/>", CommonLogic.Instance.GetDefaultResultsXSL());
             CustomResourceLogic.Instance.UpdateCustomResourceFilesContent(seeded);
 
             CustomResourceLogic.Instance.DeleteCustomResourceType(resource.Id, ref message);

@@ -3,6 +3,9 @@ using System.Collections.Generic;
 using System.Configuration;
 using System.Data;
 using System.Diagnostics;
+using System.IO;
+using System.IO.Compression;
+using System.Text;
 using IXMEBEX.Aurora.MasterController.Business.Properties;
 using IXMEBEX.Aurora.MasterController.Data.CommonProvider;
 using IXMEBEX.Aurora.Shared.Errors;
@@ -597,11 +600,16 @@ namespace IXMEBEX.Aurora.MasterController.Business.CommonWorker
         }
 
         /// <summary>
-        /// The stored content of the default results XSL.
+        /// The text of the default results XSL, stored GZip-compressed and Base64-encoded (as
+        /// Developer.aspx stores it).
         /// </summary>
         public string GetDefaultResultsXSL()
         {
-            return CommonProcess.Instance.GetCustomResourceFilesContent();
+            byte[] zipped = Convert.FromBase64String(CommonProcess.Instance.GetCustomResourceFilesContent());
+            using (StreamReader reader = new StreamReader(new GZipStream(new MemoryStream(zipped), CompressionMode.Decompress), Encoding.UTF8))
+            {
+                return reader.ReadToEnd();
+            }
         }
 
         #endregion

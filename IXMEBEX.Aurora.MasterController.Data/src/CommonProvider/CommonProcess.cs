@@ -94,7 +94,7 @@ namespace IXMEBEX.Aurora.MasterController.Data.CommonProvider
         }
 
         /// <summary>
-        /// The stored content of the default results XSL (null when none is stored).
+        /// The compressed content of the default results XSL (null when none is stored).
         /// </summary>
         public string GetCustomResourceFilesContent()
         {
