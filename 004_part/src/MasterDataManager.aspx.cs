@@ -9,6 +9,7 @@ using System.Web.UI.HtmlControls;
 using IXMEBEX.Aurora.Web.Business.Logic;
 using IXMEBEX.Aurora.Web.Business.Presenter;
 using IXMEBEX.Aurora.Web.Data.ProfileProxy;
+using IXMEBEX.Aurora.MasterController.Business.DataContracts.Template;
 using IXMEBEX.Aurora.Shared;
 using App_Code;
 using System.Web.Script.Serialization;

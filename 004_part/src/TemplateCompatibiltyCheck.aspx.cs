@@ -2,6 +2,8 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using IXMEBEX.Aurora.Web.Data.ProfileProxy;
+using IXMEBEX.Aurora.MasterController.Business.DataContracts.Template;
+using IXMEBEX.Aurora.MasterController.Business.DataContracts.APIInternal;
 using IXMEBEX.Aurora.Web.Business.Presenter;
 using IXMEBEX.Aurora.Web.Business.Logic;
 using System.Web.UI.WebControls;
@@ -94,21 +96,21 @@ public partial class TemplateCompatibiltyCheck : System.Web.UI.Page
             var profiles = new List<ProfileGVFormat>();
 
             // Each profile slot may be null; only slots that are set become child rows.
-            if (template.PofileDefault != null)
+            if (template.ProfileDefault != null)
             {
-                profiles.Add(GetProfile(template.PofileDefault, ProfileType.Default, newTemplate.Id));
+                profiles.Add(GetProfile(template.ProfileDefault, ProfileType.DefaultConditions, newTemplate.Id));
             }
             if (template.ProfileAudioReport != null)
             {
-                profiles.Add(GetProfile(template.ProfileAudioReport, ProfileType.AudioReport, newTemplate.Id));
+                profiles.Add(GetProfile(template.ProfileAudioReport, ProfileType.AudioLayoutReporting, newTemplate.Id));
             }
             if (template.ProfileFileRead != null)
             {
-                profiles.Add(GetProfile(template.ProfileFileRead, ProfileType.FileRead, newTemplate.Id));
+                profiles.Add(GetProfile(template.ProfileFileRead, ProfileType.FileReadConditions, newTemplate.Id));
             }
             if (template.ProfileQcTests != null)
             {
-                profiles.Add(GetProfile(template.ProfileQcTests, ProfileType.Analysis, newTemplate.Id));
+                profiles.Add(GetProfile(template.ProfileQcTests, ProfileType.QCTests, newTemplate.Id));
             }
 
             // Ordering on Valid puts false before true, so invalid profiles come first, then by
@@ -136,19 +138,19 @@ public partial class TemplateCompatibiltyCheck : System.Web.UI.Page
         if (profile.Name != null)
         {
             var name = profile.Name;
-            if (type == ProfileType.FileRead && name.EndsWith("_Invisible_FileRead"))
+            if (type == ProfileType.FileReadConditions && name.EndsWith("_Invisible_FileRead"))
             {
                 newProfile.Name = string.Empty;
             }
-            else if (type == ProfileType.Default && name.EndsWith("_Invisible_DefaultCond"))
+            else if (type == ProfileType.DefaultConditions && name.EndsWith("_Invisible_DefaultCond"))
             {
                 newProfile.Name = string.Empty;
             }
-            else if (type == ProfileType.AudioReport && name.EndsWith("_Invisible_AudioLayout"))
+            else if (type == ProfileType.AudioLayoutReporting && name.EndsWith("_Invisible_AudioLayout"))
             {
                 newProfile.Name = string.Empty;
             }
-            else if (type == ProfileType.Analysis && name.EndsWith("_Invisible_QC"))
+            else if (type == ProfileType.QCTests && name.EndsWith("_Invisible_QC"))
             {
                 newProfile.Name = string.Empty;
             }

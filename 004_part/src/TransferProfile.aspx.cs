@@ -73,22 +73,22 @@ public partial class TransferProfile : System.Web.UI.Page
         {
             if (Request.QueryString["type"].ToString().ToLower().Equals("default"))
             {
-                profileType = ProfileType.conditions;
+                profileType = ProfileType.DefaultConditions;
             }
 
             if (Request.QueryString["type"].ToString().ToLower().Equals("fileread"))
             {
-                profileType = ProfileType.filereadconditions;
+                profileType = ProfileType.FileReadConditions;
             }
 
             if (Request.QueryString["type"].ToString().ToLower().Equals("audio"))
             {
-                profileType = ProfileType.audiolayoutandreporting;
+                profileType = ProfileType.AudioLayoutReporting;
             }
 
             if (Request.QueryString["type"].ToString().ToLower().Equals("qctests"))
             {
-                profileType = ProfileType.qctests;
+                profileType = ProfileType.QCTests;
             }
 
             if (Request.QueryString["type"].ToString().ToLower().Equals("template"))
@@ -134,22 +134,22 @@ public partial class TransferProfile : System.Web.UI.Page
             bool isTemplate = false;
             switch (profileType)
             {
-                case ProfileType.conditions:
+                case ProfileType.DefaultConditions:
                     AuroraProfile.DefaultConditions.Template defaultConditionTemplate = data.XmlDeserialize<AuroraProfile.DefaultConditions.Template>();
                     profileName = defaultConditionTemplate.name;
                     break;
 
-                case ProfileType.filereadconditions:
+                case ProfileType.FileReadConditions:
                     AuroraProfile.FileReadConditions.Template fileReadConditionTemplate = data.XmlDeserialize<AuroraProfile.FileReadConditions.Template>();
                     profileName = fileReadConditionTemplate.name;
                     break;
 
-                case ProfileType.audiolayoutandreporting:
+                case ProfileType.AudioLayoutReporting:
                     AuroraProfile.AudioLayout.Template audioLayoutTemplate = data.XmlDeserialize<AuroraProfile.AudioLayout.Template>();
                     profileName = audioLayoutTemplate.name;
                     break;
 
-                case ProfileType.qctests:
+                case ProfileType.QCTests:
                     AuroraProfile.QCTests.Template qctestTemplate = data.XmlDeserialize<AuroraProfile.QCTests.Template>();
                     profileName = qctestTemplate.name;
                     break;
@@ -196,25 +196,25 @@ public partial class TransferProfile : System.Web.UI.Page
             string profileData = string.Empty;
             switch (profileType)
             {
-                case ProfileType.conditions:
+                case ProfileType.DefaultConditions:
                     AuroraProfile.DefaultConditions.Template defaultConditionTemplate = fileContent.XmlDeserialize<AuroraProfile.DefaultConditions.Template>();
                     profileName = defaultConditionTemplate.name;
                     profileData = defaultConditionTemplate.xmlSerialize();
                     break;
 
-                case ProfileType.filereadconditions:
+                case ProfileType.FileReadConditions:
                     AuroraProfile.FileReadConditions.Template fileReadConditionTemplate = fileContent.XmlDeserialize<AuroraProfile.FileReadConditions.Template>();
                     profileName = fileReadConditionTemplate.name;
                     profileData = fileReadConditionTemplate.xmlSerialize();
                     break;
 
-                case ProfileType.audiolayoutandreporting:
+                case ProfileType.AudioLayoutReporting:
                     AuroraProfile.AudioLayout.Template audioLayoutTemplate = fileContent.XmlDeserialize<AuroraProfile.AudioLayout.Template>();
                     profileName = audioLayoutTemplate.name;
                     profileData = audioLayoutTemplate.xmlSerialize();
                     break;
 
-                case ProfileType.qctests:
+                case ProfileType.QCTests:
                     string processOldTestData = string.Empty;
                     bool hasOldTest = profilePresenter.OrganizeOldTests((int)profileType, fileContent, ref processOldTestData);
                     if (hasOldTest)
@@ -458,7 +458,7 @@ public partial class TransferProfile : System.Web.UI.Page
 
                         if (IsEbuformat(fileData, out profileName))
                         {
-                            if (profileType == ProfileType.qctests)
+                            if (profileType == ProfileType.QCTests)
                             {
                                 if (string.IsNullOrEmpty(profileName))
                                 {

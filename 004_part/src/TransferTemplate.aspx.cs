@@ -96,7 +96,7 @@ public partial class TransferTemplate : System.Web.UI.Page
                     string xmlTemplateString = new System.IO.StreamReader(fileUpload.PostedFile.InputStream).ReadToEnd();
                     IXMEBEX.Aurora.Web.Business.Logic.NewTemplateProcess objProcess = new IXMEBEX.Aurora.Web.Business.Logic.NewTemplateProcess();
 
-                    List<IXMEBEX.Aurora.Web.Data.UserNewTemplateData.ValidationError> errors;
+                    List<IXMEBEX.Aurora.MasterController.Business.DataContracts.APIInternal.ValidationError> errors;
                     int userId = int.Parse(Session["UserId"].ToString());
 
                     res = objProcess.ImportTemplate(xmlTemplateString, out errors, userId);

@@ -6,7 +6,6 @@ using System.Web.UI;
 using System.Web.UI.WebControls;
 using IXMEBEX.Aurora.Web.Business.Presenter;
 using IXMEBEX.Aurora.Web.Data;
-using IXMEBEX.Aurora.Web.Business.Validator;
 using System.Collections.Specialized;
 using System.Linq;
 using AuroraProfile;
@@ -117,7 +116,7 @@ public partial class ImportTemplateDialog : System.Web.UI.Page
             }
             if (Request.QueryString["type"].ToString().ToLower().Equals("audio"))
             {
-                profileType = ProfileType.AudioLayout;
+                profileType = ProfileType.AudioLayoutReporting;
             }
             if (Request.QueryString["type"].ToString().ToLower().Equals("qctests"))
             {
@@ -196,7 +195,7 @@ public partial class ImportTemplateDialog : System.Web.UI.Page
                         AuroraProfile.FileReadConditions.Template template1 = fileData.XmlDeserialize<AuroraProfile.FileReadConditions.Template>();
                         name = template1.name;
                         break;
-                    case ProfileType.AudioLayout:
+                    case ProfileType.AudioLayoutReporting:
                         AuroraProfile.AudioLayout.Template template2 = fileData.XmlDeserialize<AuroraProfile.AudioLayout.Template>();
                         name = template2.name;
                         break;
@@ -295,7 +294,7 @@ public partial class ImportTemplateDialog : System.Web.UI.Page
                     currentConditionNode = template1.name;
                     currentConditionData = template1.xmlSerialize();
                     break;
-                case ProfileType.AudioLayout:
+                case ProfileType.AudioLayoutReporting:
                     AuroraProfile.AudioLayout.Template template2 = fileContent.XmlDeserialize<AuroraProfile.AudioLayout.Template>();
                     currentConditionNode = template2.name;
                     currentConditionData = template2.xmlSerialize();
@@ -530,7 +529,8 @@ public partial class ImportTemplateDialog : System.Web.UI.Page
         errorTextBox.Visible = false;
 
         List<string> invalidTemplateFiles = new List<string>();
-        IList<HttpPostedFile> posteFiles = fileUpload.PostedFiles;
+        // Mono's FileUpload has no PostedFiles: the request's files (this form posts only fileUpload's) stand in.
+        IList<HttpPostedFile> posteFiles = Enumerable.Range(0, Request.Files.Count).Select(i => Request.Files[i]).Where(f => f.FileName.Length > 0).ToList();
         if (posteFiles != null && posteFiles.Count > 0)
         {
             StringBuilder sb = new StringBuilder();
@@ -555,7 +555,7 @@ public partial class ImportTemplateDialog : System.Web.UI.Page
                         if (IsSmartTemplate(xmlFile) && isXMLTestCountValid(xmlFile))
                         {
                             bool transalationAvailable = false;
-                            List<IXMEBEX.Aurora.Web.Data.UserNewTemplateData.ValidationError> validationErrors;
+                            List<IXMEBEX.Aurora.MasterController.Business.DataContracts.APIInternal.ValidationError> validationErrors;
                             transalationAvailable = templateProcessor.ImportTemplate(xmlFile, out validationErrors, loggedInUserID);
                             transalationAvailable &= validationErrors.Count == 0;
 

@@ -14,10 +14,10 @@ using System.Xml.Serialization;
 using App_Code;
 using IXMEBEX.Aurora.Shared;
 using IXMEBEX.Aurora.Web.Business.Logic;
-using IXMEBEX.Aurora.Web.Business.Model;
 using IXMEBEX.Aurora.Web.Data.CommonProxy;
-using IXMEBEX.Aurora.Web.Data.NewTemplateProxy;
 using IXMEBEX.Aurora.Web.Data.ProfileProxy;
+using IXMEBEX.Aurora.MasterController.Business.DataContracts.Template;
+using IXMEBEX.Aurora.MasterController.Business.DataContracts.APIInternal;
 using IXMEBEX.Aurora.Web.Business.Presenter;
 
 #endregion
@@ -424,7 +424,7 @@ public partial class SmartTemplates : Page
     {
         var presenter = new TemplatePresenter();
         var templatelist = new List<ProfileTemplateContract>();
-        templatelist.Add(new ProfileTemplateContract
+        templatelist.Add(new ProfileTemplateContract(null)
          {
              Id = 0,
              Name = "Select"
@@ -433,12 +433,12 @@ public partial class SmartTemplates : Page
         // Only the Otherwise list offers DO NOTHING and MOVE ahead of the real templates.
         if (ddlTemplate.ID.Contains("ddlOtherwiseTemplate_"))
         {
-            templatelist.Add(new ProfileTemplateContract
+            templatelist.Add(new ProfileTemplateContract(null)
             {
                 Id = -2,
                 Name = "DO NOTHING"
             });
-            templatelist.Add(new ProfileTemplateContract
+            templatelist.Add(new ProfileTemplateContract(null)
             {
                 Id = -1,
                 Name = "MOVE"

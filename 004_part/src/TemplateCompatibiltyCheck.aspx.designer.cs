@@ -1,0 +1,7 @@
+/// <summary>
+/// The controls of TemplateCompatibiltyCheck.aspx that the code-behind names.
+/// </summary>
+public partial class TemplateCompatibiltyCheck
+{
+    protected System.Web.UI.WebControls.GridView gvTemplates;
+}

@@ -1,0 +1,14 @@
+<%@ Page Language="C#" AutoEventWireup="true" Inherits="TransferTemplate" %>
+<!DOCTYPE html>
+<html>
+<head runat="server">
+    <title>Aurora - Transfer Template</title>
+</head>
+<body>
+    <form id="form1" runat="server">
+        <asp:FileUpload ID="fileUpload" runat="server" />
+        <asp:Button ID="btnImport" runat="server" Text="Import" OnClick="btnImport_Click" />
+        <asp:Label ID="lblConfirmation" runat="server" />
+    </form>
+</body>
+</html>
