@@ -171,6 +171,9 @@ public partial class TransferProfile : System.Web.UI.Page
                     Response.AppendHeader("Content-Disposition", "attachment; filename=\"" + profileName.Replace(".", "_") + ".zip\"");
                     Response.ContentType = "application/zip";
                     Response.BinaryWrite(zipBytes);
+                    // Mono's Response.End lets the page go on rendering: what is flushed is the whole file.
+                    Response.Flush();
+                    Response.SuppressContent = true;
                     Response.End();
                 }
             }
@@ -179,6 +182,9 @@ public partial class TransferProfile : System.Web.UI.Page
                 Response.ContentType = "text/xml";
                 Response.AppendHeader("Content-Disposition", "attachment; filename=\"" + profileName.Replace(".", "_") + ".xml\"");
                 Response.Write(data);
+                // Mono's Response.End lets the page go on rendering: what is flushed is the whole file.
+                Response.Flush();
+                Response.SuppressContent = true;
                 Response.End();
             }
         }

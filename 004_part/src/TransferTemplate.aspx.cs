@@ -77,6 +77,9 @@ public partial class TransferTemplate : System.Web.UI.Page
             Response.ContentType = "text/xml";
             Response.AppendHeader("Content-Disposition", "attachment; filename=\"" + template.name.Replace(".", "_") + ".xml\"");
             Response.Write(data);
+            // Mono's Response.End lets the page go on rendering: what is flushed is the whole file.
+            Response.Flush();
+            Response.SuppressContent = true;
             Response.End();
         }
         catch { }

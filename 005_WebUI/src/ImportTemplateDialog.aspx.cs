@@ -180,6 +180,9 @@ public partial class ImportTemplateDialog : System.Web.UI.Page
                     Response.AppendHeader("Content-Disposition", "attachment; filename=\"" + name.Replace(".", "_") + ".xml\"");
                     Response.Write(content);
 
+                    // Mono's Response.End lets the page go on rendering: what is flushed is the whole file.
+                    Response.Flush();
+                    Response.SuppressContent = true;
                     Response.End();
                 }
             }
@@ -222,6 +225,9 @@ public partial class ImportTemplateDialog : System.Web.UI.Page
                         Response.AppendHeader("Content-Disposition", "attachment; filename=\"" + name.Replace(".", "_") + ".zip\"");
                         Response.ContentType = "application/zip";
                         Response.BinaryWrite(fileByteData);
+                        // Mono's Response.End lets the page go on rendering: what is flushed is the whole file.
+                        Response.Flush();
+                        Response.SuppressContent = true;
                         Response.End();
                     }
                 }
@@ -232,6 +238,9 @@ public partial class ImportTemplateDialog : System.Web.UI.Page
 
                     Response.Write(fileData);
 
+                    // Mono's Response.End lets the page go on rendering: what is flushed is the whole file.
+                    Response.Flush();
+                    Response.SuppressContent = true;
                     Response.End();
                 }
             }

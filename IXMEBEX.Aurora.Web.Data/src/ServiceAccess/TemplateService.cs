@@ -47,11 +47,11 @@ namespace IXMEBEX.Aurora.Web.Data.ServiceAccess
         }
 
         /// <summary>
-        /// Validates a template's XML; the master validates it through its common service.
+        /// Validates a template's XML (its branches) by the master's template branch schema.
         /// </summary>
         public bool ValidateTemplateXml(string xml, ref List<ValidationError> errors)
         {
-            return CommonService.Instance.ValidateXml(xml, ref errors);
+            return Channel.ValidateProfileXml(xml, "Template", ref errors);
         }
 
         public bool CheckTemplateNameExists(string templateName)
