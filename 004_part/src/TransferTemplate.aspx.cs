@@ -111,7 +111,7 @@ public partial class TransferTemplate : System.Web.UI.Page
                         doc.LoadXml(xmlTemplateString);
                         string templateName = doc.ChildNodes[1].Attributes["name"].Value;
 
-                        var importedtemplates = objProcess.GetAllTemplates();
+                        var importedtemplates = objProcess.GetAllSmartTemplates();
                         var newTemplates = importedtemplates.Find(p => p.Name == templateName);
                         string templateID = newTemplates.Id;
 
