@@ -310,6 +310,75 @@ namespace Aurora.Tests
         }
 
         [Fact]
+        public void TemplatePagesNeedAnAdministratorSession()
+        {
+            foreach (string page in new[] { "/SmartTemplates.aspx", "/MasterDataManager.aspx", "/TemplateCompatibiltyCheck.aspx" })
+            {
+                HttpWebResponse response = site.Get(page, new CookieContainer());
+                Assert.Equal(HttpStatusCode.Found, response.StatusCode);
+                Assert.Contains("Login.aspx", response.Headers["Location"]);
+                response.Close();
+            }
+            // The transfer dialogs throw on a request without a session; Global sends it to the
+            // error page.
+            HttpWebResponse dialog = site.Get("/TransferProfile.aspx?mode=import&type=default", new CookieContainer());
+            Assert.Contains("Error.aspx", dialog.Headers["Location"] ?? string.Empty);
+            dialog.Close();
+        }
+
+        [Fact]
+        public void ManagerAnswersUnknownTypesAndMissingTemplates()
+        {
+            CookieContainer cookies = LogIn();
+            Assert.Contains("\"Heading\":\"Template type unknown\"", PageMethod("/MasterDataManager.aspx/CheckTemplateNameExists", cookies, "{\"templateName\":\"Default\",\"templateType\":\"x\"}"));
+            Assert.Contains("\"Heading\":\"Template name already exists\"", PageMethod("/MasterDataManager.aspx/CheckTemplateNameExists", cookies, "{\"templateName\":\"Default\",\"templateType\":\"1\"}"));
+            Assert.Contains("\"Heading\":\"Failed to rename the template.\"", PageMethod("/MasterDataManager.aspx/RenameTemplate", cookies, "{\"templateId\":\"one\",\"templateType\":\"0\",\"templateName\":\"x\"}"));
+            Assert.Contains("\"ReturnVariables\":[\"NotAvailable\"]", PageMethod("/MasterDataManager.aspx/CheckTemplatesExists", cookies, "{\"templateTable\":[{\"templateId\":99999,\"templateType\":1,\"templateName\":\"gone\"}]}"));
+        }
+
+        [Fact]
+        public void ImportsRefuseFilesOfTheWrongKind()
+        {
+            CookieContainer cookies = LogIn();
+            Assert.Contains("File has incorrect format.", Upload("/TransferProfile.aspx?mode=import&type=default", cookies, "branch.txt", Encoding.UTF8.GetBytes("<Template/>")));
+            Assert.Contains("EBU templates can be imported only from QC Tests page.", Upload("/TransferProfile.aspx?mode=import&type=default", cookies, "ebu.xml", Encoding.UTF8.GetBytes("<qat:qaTemplate xmlns:qat=\"urn:ebu\" qaTemplateName=\"ebu\"/>")));
+            // A smart template needs two conditions in each And or Or.
+            string single = "<SmartTemplate name=\"single\"><UseTemplate name=\"Default\"><And><Condition parameter=\"File Size\" operator=\"GT\" value=\"0\"/></And></UseTemplate></SmartTemplate>";
+            Assert.Contains("single.xml : The File single.xml is not a valid xml file.", Upload("/ImportTemplateDialog.aspx?mode=import", cookies, "single.xml", Encoding.UTF8.GetBytes(single)));
+            Assert.Contains("Template is not valid", Upload("/TransferTemplate.aspx?mode=import", cookies, "single.xml", Encoding.UTF8.GetBytes("<?xml version=\"1.0\"?><SmartTemplate/>")));
+        }
+
+        [Fact]
+        public void CaptionPageSaysWhyItShowsNoTable()
+        {
+            CookieContainer cookies = LogIn();
+            Assert.Contains("Unable to open file: due to no parameters found", WebSiteFixture.Body(site.Get("/ParseCaptionCSV.aspx?jobid=1", cookies)));
+            long job = BusinessJobTests.CompletedJob("nocaptions.mxf", DateTime.Now, DateTime.Now, string.Empty);
+            try
+            {
+                Assert.Matches("Unable to open file: .*CaptionFile_\\.\\.%2fx\\.csv|Unable to open file: .*CaptionFile_\\.\\./x\\.csv", WebSiteFixture.Body(site.Get("/ParseCaptionCSV.aspx?jobid=" + job + "&id=../x", cookies)));
+                Assert.Contains("Unable to open file: ", WebSiteFixture.Body(site.Get("/ParseCaptionCSV.aspx?jobid=" + job + "&id=8", cookies)));
+            }
+            finally
+            {
+                string error = string.Empty;
+                JobLogic.Instance.DeleteCompletedJob(job, ref error, JobLogic.Instance.GetJobInfo(job).JobStatusId.ToString());
+            }
+        }
+
+        [Fact]
+        public void SmartTemplateIsSavedOnlyWithANameAndEveryChoiceMade()
+        {
+            CookieContainer cookies = LogIn();
+            string page = WebSiteFixture.Body(site.Get("/SmartTemplates.aspx", cookies));
+            Assert.Contains("Please enter a name for the Smart Test Plan, use 'Save As'", HttpUtility.HtmlDecode(WebSiteFixture.Body(PostBack("/SmartTemplates.aspx", cookies, page, null, "btnSave=Save"))));
+            page = WebSiteFixture.Body(PostBack("/SmartTemplates.aspx", cookies, page, null, "btnSaveAs=Save As"));
+            string answer = WebSiteFixture.Body(PostBack("/SmartTemplates.aspx", cookies, page, null, "txtSmartTemplateName=" + NewName("Unfinished"), "btnSave=Save"));
+            Assert.Contains("Please correct the highlighted errors", answer);
+            Assert.Contains("One or more dropdowns are not selected with valid values", answer);
+        }
+
+        [Fact]
         public void ManagerCopiesRenamesAndDeletesATemplate()
         {
             CookieContainer cookies = LogIn();
