@@ -183,8 +183,8 @@ namespace Aurora.Tests
             post(null, new[] { "btnSaveAs=Save As" });
             HttpWebResponse saved = PostBack("/SmartTemplates.aspx", cookies, page, null, "txtSmartTemplateName=" + name, "btnSave=Save");
             string location = saved.Headers["Location"];
-            string answer = WebSiteFixture.Body(saved);
-            Assert.True(location != null && location.Contains("isNew=True"), Regex.Match(answer, "confMsg.{0,400}", RegexOptions.Singleline).Value + Regex.Match(answer, "</table>.{0,1500}", RegexOptions.Singleline).Value);
+            saved.Close();
+            Assert.Contains("isNew=True", location);
             string row = Row(cookies, name);
             try
             {
@@ -382,12 +382,12 @@ namespace Aurora.Tests
         public void ManagerCopiesRenamesAndDeletesATemplate()
         {
             CookieContainer cookies = LogIn();
-            Assert.Equal(HttpStatusCode.OK, site.Get("/MasterDataManager.aspx", cookies).StatusCode);
+            Assert.Contains("Aurora - Template Manager", WebSiteFixture.Body(site.Get("/MasterDataManager.aspx", cookies)));
             string copy = NewName("Copy"), renamed = NewName("Renamed");
             // The copy is named after the name sent, as "<name> Copy".
             string copied = PageMethod("/MasterDataManager.aspx/CopyTemplates", cookies, "{\"templateTable\":[{\"templateId\":1,\"templateType\":0,\"templateName\":\"" + copy + "\"}]}");
             copy += " Copy";
-            Assert.True(copied.Contains("\"" + copy + "\""), copied);
+            Assert.Contains("\"" + copy + "\"", copied);
             string row = Row(cookies, copy);
             Assert.NotNull(row);
             Assert.Contains("\"True\"]", PageMethod("/MasterDataManager.aspx/CheckTemplateNameExists", cookies, "{\"templateName\":\"" + copy + "\",\"templateType\":\"0\"}"));
