@@ -77,6 +77,9 @@ public partial class TransferTemplate : System.Web.UI.Page
             Response.ContentType = "text/xml";
             Response.AppendHeader("Content-Disposition", "attachment; filename=\"" + template.name.Replace(".", "_") + ".xml\"");
             Response.Write(data);
+            // Mono's Response.End lets the page go on rendering: what is flushed is the whole file.
+            Response.Flush();
+            Response.SuppressContent = true;
             Response.End();
         }
         catch { }
@@ -96,7 +99,7 @@ public partial class TransferTemplate : System.Web.UI.Page
                     string xmlTemplateString = new System.IO.StreamReader(fileUpload.PostedFile.InputStream).ReadToEnd();
                     IXMEBEX.Aurora.Web.Business.Logic.NewTemplateProcess objProcess = new IXMEBEX.Aurora.Web.Business.Logic.NewTemplateProcess();
 
-                    List<IXMEBEX.Aurora.Web.Data.UserNewTemplateData.ValidationError> errors;
+                    List<IXMEBEX.Aurora.MasterController.Business.DataContracts.APIInternal.ValidationError> errors;
                     int userId = int.Parse(Session["UserId"].ToString());
 
                     res = objProcess.ImportTemplate(xmlTemplateString, out errors, userId);
@@ -108,7 +111,7 @@ public partial class TransferTemplate : System.Web.UI.Page
                         doc.LoadXml(xmlTemplateString);
                         string templateName = doc.ChildNodes[1].Attributes["name"].Value;
 
-                        var importedtemplates = objProcess.GetAllTemplates();
+                        var importedtemplates = objProcess.GetAllSmartTemplates();
                         var newTemplates = importedtemplates.Find(p => p.Name == templateName);
                         string templateID = newTemplates.Id;
 
