@@ -68,7 +68,7 @@
                         </ItemTemplate>
                         <FooterTemplate><asp:LinkButton ID="btnVerificationAdd" runat="server" Text="Add" OnClick="btnVerificationAdd_Click" /></FooterTemplate>
                     </asp:TemplateField>
-                    <asp:TemplateField />
+                    <asp:TemplateField><ItemTemplate></ItemTemplate></asp:TemplateField>
                 </Columns>
                 <EmptyDataTemplate>
                     <asp:Label ID="lblEmptyProtocolName" runat="server" Text="tcp" />

@@ -36,7 +36,7 @@
                 <ItemTemplate><asp:Button ID="lnkDelete" runat="server" Text="Delete" CommandName="Delete" /></ItemTemplate>
                 <FooterTemplate><asp:ImageButton ID="btnAdd" runat="server" ImageUrl="images/add.png" AlternateText="Add" OnClick="btnAdd_Click" /></FooterTemplate>
             </asp:TemplateField>
-            <asp:TemplateField />
+            <asp:TemplateField><ItemTemplate></ItemTemplate></asp:TemplateField>
         </Columns>
         <EmptyDataTemplate>
             <asp:Label ID="lblEmptyProtocolName" runat="server" Text="tcp" />

@@ -100,11 +100,13 @@ namespace Aurora.Tests
         }
 
         /// <summary>
-        /// The form name of the page's control whose name ends with the given id.
+        /// The form name of the page's control whose name ends with the given id (a match starts
+        /// only where a name starts: tried from inside every run of word characters of the view
+        /// state, the search took half a minute a page).
         /// </summary>
         private static string Name(string page, string id)
         {
-            Match match = Regex.Match(page, "[\\w$]*\\$" + Regex.Escape(id) + "(?![\\w$])");
+            Match match = Regex.Match(page, "(?<![\\w$])[\\w$]*\\$" + Regex.Escape(id) + "(?![\\w$])");
             return match.Success ? match.Value : id;
         }
 
