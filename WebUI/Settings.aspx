@@ -22,6 +22,15 @@
         function DisplayLdapUserName() {
             CopyLdapAttribute('<%= ddlLdapMapName.ClientID %>', '<%= txtLdapMapName.ClientID %>');
         }
+        function ForceStereoPairClick(box) {
+            PageMethods.ChangeForceStereoPair(box.checked);
+        }
+        function ServiceItemClick(tracks, item) {
+            PageMethods.SelectItem(tracks, item);
+        }
+        function ServiceSelectionClick(tracks, item, idx, box) {
+            PageMethods.ChangeServiceSelection(tracks, item, idx, box.checked);
+        }
     </script>
     <uc:Navigation ID="Navigation1" runat="server" />
     <asp:RadioButtonList ID="rblLocationSelection" runat="server" />

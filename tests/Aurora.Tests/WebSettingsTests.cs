@@ -1,6 +1,10 @@
+using System;
 using System.Collections.Generic;
+using System.Diagnostics;
+using System.IO;
 using System.Linq;
 using System.Net;
+using System.Net.Sockets;
 using System.Text.RegularExpressions;
 using System.Web;
 using MySqlConnector;
@@ -10,15 +14,28 @@ namespace Aurora.Tests
 {
     /// <summary>
     /// The settings and administration pages (Settings, SetupVerificationUnits, SaveLicenseRequest,
-    /// MultiLanguageUIDTO) through the site started against the master, as a browser reaches them.
+    /// MultiLanguageUIDTO) through the site started against the master, as a browser reaches them;
+    /// a unit of their own for the licence grid.
     /// </summary>
-    public class WebSettingsTests : IClassFixture<MasterSiteFixture>
+    public class WebSettingsTests : IClassFixture<MasterSiteFixture>, IClassFixture<VerifierFixture>
     {
-        private readonly WebSiteFixture site;
+        private const string Units = "/SetupVerificationUnits.aspx";
 
-        public WebSettingsTests(MasterSiteFixture fixture)
+        /// <summary>
+        /// The settings the output block saves, all at once.
+        /// </summary>
+        private static readonly string[] OutputSettings = new string[] { "AuroraReportEnabled", "AuroraReportFolderPath",
+            "IxtavikReportEnabled", "IxtavikReportType", "IxtavikReportFolderPath", "FimsEbuReportEnabled",
+            "AudioLoudnessCorrectionCSVLogEnabled", "DolbyLoudnessFolderPath", "PseCertificatePdfEnabled", "PseCertificateFolderPath",
+            "PseCertificatePdfFileNameFormat", "AuroraPdfReportEnabled", "AuroraPDFReportFolderPath", "PDFFileNameFormat" };
+
+        private readonly WebSiteFixture site;
+        private readonly VerifierFixture unit;
+
+        public WebSettingsTests(MasterSiteFixture fixture, VerifierFixture unit)
         {
             site = fixture.Site;
+            this.unit = unit;
         }
 
         /// <summary>
@@ -119,6 +136,64 @@ namespace Aurora.Tests
                 command.Parameters.AddWithValue("@name", name);
                 return command.ExecuteScalar();
             }
+        }
+
+        /// <summary>
+        /// Puts a setting back as it was before a test (null: it was not stored).
+        /// </summary>
+        private static void Restore(string name, object value)
+        {
+            Query(value == null ? "DELETE FROM tbl_Settings WHERE Name = @name"
+                : "UPDATE tbl_Settings SET Value = '" + ((string)value).Replace("'", "''") + "' WHERE Name = @name", name);
+        }
+
+        private static int FreePort()
+        {
+            var listener = new TcpListener(IPAddress.Loopback, 0);
+            listener.Start();
+            int port = ((IPEndPoint)listener.LocalEndpoint).Port;
+            listener.Stop();
+            return port;
+        }
+
+        /// <summary>
+        /// Adds a unit on 127.0.0.1 through SetupVerificationUnits as a browser does: the grid's
+        /// footer, or its empty-data row when there is no unit yet; the page that answers.
+        /// </summary>
+        private string AddUnit(CookieContainer cookies, string port)
+        {
+            string page = WebSiteFixture.Body(site.Get(Units, cookies));
+            bool empty = page.Contains("txtEmptyHostName");
+            string button = Name(page, empty ? "btnAddInner" : "btnAdd");
+            return WebSiteFixture.Body(PostBack(Units, cookies, page, new Dictionary<string, string>
+            {
+                { empty ? "txtEmptyHostName" : "txtServer", "127.0.0.1" }, { empty ? "txtEmptyPortNumber" : "txtPortNumber", port },
+                { button + ".x", "1" }, { button + ".y", "1" }
+            }, null));
+        }
+
+        /// <summary>
+        /// The naming container (ctlNN) of the unit grid's row of the port.
+        /// </summary>
+        private static string UnitRow(string page, int port)
+        {
+            Match row = Regex.Match(page, "grdVerificationUnit_(ctl\\d+)_lblProtocol\">tcp</span></td><td>127.0.0.1</td><td>" + port + "</td>");
+            Assert.True(row.Success, "no row of port " + port);
+            return row.Groups[1].Value;
+        }
+
+        /// <summary>
+        /// Removes the unit of the port through its Delete button.
+        /// </summary>
+        private string RemoveUnit(CookieContainer cookies, int port)
+        {
+            string page = WebSiteFixture.Body(site.Get(Units, cookies));
+            return WebSiteFixture.Body(PostBack(Units, cookies, page, new Dictionary<string, string> { { UnitRow(page, port) + "$lnkDelete", "Delete" } }, null));
+        }
+
+        private static long UnitCount(int port)
+        {
+            return (long)Query("SELECT COUNT(*) FROM tbl_Slave WHERE PortNumber = " + port + " AND HostName = @name", "127.0.0.1");
         }
 
         private string SettingsPage(CookieContainer cookies)
@@ -252,6 +327,221 @@ namespace Aurora.Tests
                 Query("DELETE FROM tbl_MultiLanguageUI WHERE ModuleName = 'WebSettingsTests' AND Name = @name", "lblTitle");
                 Query("UPDATE tbl_Settings SET Value = '" + language + "' WHERE Name = @name", "UILanguageOption");
             }
+        }
+
+        /// <summary>
+        /// A unit added through SetupVerificationUnits gets the grid's message; edited, its port
+        /// and active flag change; deleted, it is gone from the database.
+        /// </summary>
+        [Fact]
+        public void VerificationUnitIsAddedEditedAndRemoved()
+        {
+            CookieContainer admin = Administrator();
+            int port = FreePort();
+            try
+            {
+                string page = AddUnit(admin, port.ToString());
+                Assert.Contains("<font color=Green>Data Added Successfully</font>", page);
+                Assert.Equal(1L, UnitCount(port));
+
+                string row = UnitRow(page, port);
+                page = WebSiteFixture.Body(PostBack(Units, admin, page, new Dictionary<string, string> { { "__EVENTARGUMENT", "Edit$" + (int.Parse(row.Substring(3)) - 2) } }, "grdVerificationUnit"));
+                page = WebSiteFixture.Body(PostBack(Units, admin, page, new Dictionary<string, string>
+                {
+                    { row + "$txtPortNumber", (port + 1).ToString() }, { row + "$Ischeck", null }
+                }, "grdVerificationUnit$" + row + "$ctl00"));
+                Assert.Equal(1L, UnitCount(port + 1));
+                Assert.False(Convert.ToBoolean(Query("SELECT Active FROM tbl_Slave WHERE PortNumber = " + (port + 1) + " AND HostName = @name", "127.0.0.1")));
+
+                page = WebSiteFixture.Body(PostBack(Units, admin, page, new Dictionary<string, string> { { UnitRow(page, port + 1) + "$lnkDelete", "Delete" } }, null));
+                Assert.Equal(0L, UnitCount(port + 1));
+                Assert.DoesNotContain("<td>" + (port + 1) + "</td>", page);
+            }
+            finally
+            {
+                Query("DELETE FROM tbl_Slave WHERE PortNumber IN (" + port + ", " + (port + 1) + ") AND HostName = @name", "127.0.0.1");
+            }
+        }
+
+        /// <summary>
+        /// The master refuses a second unit of the same address, with its message in the grid; a
+        /// port that is no number ends in the page's message; neither adds a row.
+        /// </summary>
+        [Fact]
+        public void UnitOfTheSameAddressOrWithoutPortIsNotAdded()
+        {
+            CookieContainer admin = Administrator();
+            int port = FreePort();
+            AddUnit(admin, port.ToString());
+            try
+            {
+                Assert.Contains("<font color=Green>Slave already exist</font>", AddUnit(admin, port.ToString()));
+                Assert.Contains("Input string was not in a correct format.", AddUnit(admin, "no port"));
+                Assert.Equal(1L, UnitCount(port));
+            }
+            finally
+            {
+                RemoveUnit(admin, port);
+            }
+        }
+
+        /// <summary>
+        /// The output block: the XML report folder, the report forms and the PDF name format saved
+        /// come back on the next visit; the folder is made.
+        /// </summary>
+        [Fact]
+        public void OutputsAreSavedAndReadBack()
+        {
+            Dictionary<string, object> saved = OutputSettings.ToDictionary(n => n, n => Query("SELECT Value FROM tbl_Settings WHERE Name = @name", n));
+            string folder = Path.Combine(Path.GetTempPath(), "aurora-outputs-" + Guid.NewGuid().ToString("N"));
+            CookieContainer admin = Administrator();
+            try
+            {
+                PostBack("/Settings.aspx", admin, SettingsPage(admin), new Dictionary<string, string>
+                {
+                    { "chkAuroraReport", "on" }, { "sfsAuroraReportPathSelector$textBox", folder }, { "chkFIMSEBUReport", "on" },
+                    { "ddlIxtavikReportType", "1" }, { "pdfFormatInput", "%JOB_ID%.pdf" }
+                }, "LinkButton1").Close();
+
+                string page = SettingsPage(admin);
+                Assert.Contains("checked", Regex.Match(page, "<input [^>]*chkAuroraReport\"[^>]*>").Value);
+                Assert.Equal(folder, Attribute(Regex.Match(page, "<input [^>]*sfsAuroraReportPathSelector\\$textBox[^>]*>").Value, "value"));
+                Assert.Contains("checked", Regex.Match(page, "<input [^>]*chkFIMSEBUReport\"[^>]*>").Value);
+                Assert.Matches("ddlIxtavikReportType\"[^>]*>\\s*<option value=\"0\">[^<]*</option>\\s*<option selected=\"selected\" value=\"1\"", page);
+                Assert.Equal("%JOB_ID%.pdf", Attribute(Regex.Match(page, "<input [^>]*pdfFormatInput\"[^>]*>").Value, "value"));
+                Assert.True(Directory.Exists(folder));
+            }
+            finally
+            {
+                foreach (KeyValuePair<string, object> setting in saved)
+                {
+                    Restore(setting.Key, setting.Value);
+                }
+                if (Directory.Exists(folder))
+                {
+                    Directory.Delete(folder, true);
+                }
+            }
+        }
+
+        /// <summary>
+        /// The output block refuses a report folder that cannot be made and an FTP folder, each with
+        /// the page's message, and saves nothing.
+        /// </summary>
+        [Fact]
+        public void OutputFolderMustBeALocalFolderThatCanBeMade()
+        {
+            object saved = Query("SELECT Value FROM tbl_Settings WHERE Name = @name", "AuroraReportFolderPath");
+            string file = Path.GetTempFileName();
+            CookieContainer admin = Administrator();
+            try
+            {
+                string page = SettingsPage(admin);
+                page = WebSiteFixture.Body(PostBack("/Settings.aspx", admin, page, new Dictionary<string, string>
+                {
+                    { "chkAuroraReport", "on" }, { "sfsAuroraReportPathSelector$textBox", Path.Combine(file, "reports") }
+                }, "LinkButton1"));
+                Assert.True(Shows(page, "auroraReportPathValidator"));
+                Assert.Contains("Aurora Report Folder Path is empty. please provide valid folder path.", page);
+
+                page = WebSiteFixture.Body(PostBack("/Settings.aspx", admin, page, new Dictionary<string, string>
+                {
+                    { "chkAuroraReport", "on" }, { "sfsAuroraReportPathSelector$textBox", "ftp://127.0.0.1/reports" }
+                }, "LinkButton1"));
+                Assert.Contains("Ftp path is not supported. Please enter a valid path.", page);
+                Assert.Equal(saved, Query("SELECT Value FROM tbl_Settings WHERE Name = @name", "AuroraReportFolderPath"));
+            }
+            finally
+            {
+                File.Delete(file);
+            }
+        }
+
+        /// <summary>
+        /// The licence grid lists the unit the master is connected to with the licence it reports;
+        /// an offline activation request for a key is refused by the licence (no key passes it), so
+        /// SaveLicenseRequest has no request file to give and shows its page.
+        /// </summary>
+        [Fact]
+        public void LicenceGridAndRefusedOfflineActivationRequest()
+        {
+            CookieContainer admin = Administrator();
+            AddUnit(admin, unit.Port.ToString());
+            try
+            {
+                // The master lists a unit in the licence grid once its unit check has connected to it.
+                string page;
+                Match row;
+                Stopwatch waited = Stopwatch.StartNew();
+                do
+                {
+                    page = SettingsPage(admin);
+                    row = Regex.Match(page, "<td>127.0.0.1</td><td>" + unit.Port + "</td><td>([^<]*)</td>.*?grdViewLicenses_(ctl\\d+)_txtLicense", RegexOptions.Singleline);
+                }
+                while (!row.Success && waited.ElapsedMilliseconds < 60000);
+                Assert.Equal("Not licensed", row.Groups[1].Value);
+
+                string grid = "grdViewLicenses$" + row.Groups[2].Value;
+                HttpWebResponse response = PostBack("/Settings.aspx", admin, page, new Dictionary<string, string>
+                {
+                    { grid + "$txtLicense", "AAAAA-BBBBB-CCCCC-DDDDD" }, { grid + "$btnOfflineRequest", "Offline request" }
+                }, null);
+                Assert.Equal(HttpStatusCode.OK, response.StatusCode);
+                Assert.Contains("Licence Key is not valid.", WebSiteFixture.Body(response));
+
+                response = site.Get("/SaveLicenseRequest.aspx", admin);
+                Assert.Null(response.Headers["Content-Disposition"]);
+                Assert.Contains("Aurora - Licence request", WebSiteFixture.Body(response));
+            }
+            finally
+            {
+                RemoveUnit(admin, unit.Port);
+            }
+        }
+
+        /// <summary>
+        /// An audio service map set through the page's method for a track count's layout (its
+        /// radio button's script) is stored and checked on the next visit.
+        /// </summary>
+        [Fact]
+        public void AudioServiceMapIsSetAndReadBack()
+        {
+            object map = Query("SELECT Value FROM tbl_Settings WHERE Name = @name", "GlobalAudioServiceMap");
+            object stereo = Query("SELECT Value FROM tbl_Settings WHERE Name = @name", "GlobalAudioServiceMapForceStereoPair");
+            CookieContainer admin = Administrator();
+            try
+            {
+                string page = SettingsPage(admin);
+                Assert.Contains("checked", Regex.Match(page, "<input [^>]*asmrb_2_1\"[^>]*>").Value);
+                Assert.Contains("onclick=\"ServiceItemClick(2, 2)\"", page);
+
+                Assert.Equal("{\"d\":true}", PageMethod("Settings.aspx", "SelectItem", "{\"tracks\":2,\"item\":2}", admin));
+                Assert.Contains("T2=M,M;", (string)Query("SELECT Value FROM tbl_Settings WHERE Name = @name", "GlobalAudioServiceMap"));
+                page = SettingsPage(admin);
+                Assert.Contains("checked", Regex.Match(page, "<input [^>]*asmrb_2_2\"[^>]*>").Value);
+                Assert.DoesNotContain("checked", Regex.Match(page, "<input [^>]*asmrb_2_1\"[^>]*>").Value);
+            }
+            finally
+            {
+                Restore("GlobalAudioServiceMap", map);
+                Restore("GlobalAudioServiceMapForceStereoPair", stereo);
+            }
+        }
+
+        /// <summary>
+        /// The map's methods refuse a track count the table lacks, a layout of another track count
+        /// and a service of a layout that is not selected, and store nothing.
+        /// </summary>
+        [Fact]
+        public void AudioServiceMapRefusesWhatTheTableLacks()
+        {
+            object map = Query("SELECT Value FROM tbl_Settings WHERE Name = @name", "GlobalAudioServiceMap");
+            CookieContainer admin = Administrator();
+            SettingsPage(admin);
+            Assert.Equal("{\"d\":false}", PageMethod("Settings.aspx", "SelectItem", "{\"tracks\":3,\"item\":1}", admin));
+            Assert.Equal("{\"d\":false}", PageMethod("Settings.aspx", "SelectItem", "{\"tracks\":2,\"item\":3}", admin));
+            Assert.Equal("{\"d\":false}", PageMethod("Settings.aspx", "ChangeServiceSelection", "{\"tracks\":2,\"item\":2,\"idx\":0,\"val\":false}", admin));
+            Assert.Equal(map, Query("SELECT Value FROM tbl_Settings WHERE Name = @name", "GlobalAudioServiceMap"));
         }
     }
 }
