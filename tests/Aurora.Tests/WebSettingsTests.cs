@@ -458,6 +458,51 @@ namespace Aurora.Tests
         }
 
         /// <summary>
+        /// The scheduled job deletion block: a backup folder that does not exist gets the page's
+        /// message; days, time, report deletion and an existing backup folder saved come back.
+        /// </summary>
+        [Fact]
+        public void ScheduledJobDeletionIsSavedAndReadBack()
+        {
+            string[] names = { "EnableScheduledJobDeletion", "NoOfDaysOlderJobs", "ScheduledDeletionTime", "DeleteJobReport", "BackupDeletedJobsReport", "BackupReportLocation" };
+            Dictionary<string, object> saved = names.ToDictionary(n => n, n => Query("SELECT Value FROM tbl_Settings WHERE Name = @name", n));
+            string folder = Path.Combine(Path.GetTempPath(), "aurora-backup-" + Guid.NewGuid().ToString("N"));
+            CookieContainer admin = Administrator();
+            try
+            {
+                var values = new Dictionary<string, string>
+                {
+                    { "EnableJobDeletionCheck", "on" }, { "noOfDaysOlder", "999" }, { "deletionTime", "23:59" }, { "DeleteJobReportCheck", "on" },
+                    { "BackupDeletedJobsCheck", "on" }, { "ScheduledDeleteServerFileSelector$textBox", folder }
+                };
+                string page = WebSiteFixture.Body(PostBack("/Settings.aspx", admin, SettingsPage(admin), values, "ScheduleJobDelSaveButton"));
+                Assert.True(Shows(page, "schJobsBackupPathValidator"));
+                Assert.Contains("Backup file location does not exist. Please provide an existing folder location", page);
+                Assert.Equal(saved["EnableScheduledJobDeletion"], Query("SELECT Value FROM tbl_Settings WHERE Name = @name", "EnableScheduledJobDeletion"));
+
+                Directory.CreateDirectory(folder);
+                PostBack("/Settings.aspx", admin, page, values, "ScheduleJobDelSaveButton").Close();
+                page = SettingsPage(admin);
+                Assert.Contains("checked", Regex.Match(page, "<input [^>]*EnableJobDeletionCheck\"[^>]*>").Value);
+                Assert.Equal("999", Attribute(Regex.Match(page, "<input [^>]*noOfDaysOlder\"[^>]*>").Value, "value"));
+                Assert.Equal("23:59", Attribute(Regex.Match(page, "<input [^>]*deletionTime\"[^>]*>").Value, "value"));
+                Assert.Contains("checked", Regex.Match(page, "<input [^>]*BackupDeletedJobsCheck\"[^>]*>").Value);
+                Assert.Equal(folder, Attribute(Regex.Match(page, "<input [^>]*ScheduledDeleteServerFileSelector\\$textBox[^>]*>").Value, "value"));
+            }
+            finally
+            {
+                foreach (KeyValuePair<string, object> setting in saved)
+                {
+                    Restore(setting.Key, setting.Value);
+                }
+                if (Directory.Exists(folder))
+                {
+                    Directory.Delete(folder, true);
+                }
+            }
+        }
+
+        /// <summary>
         /// The licence grid lists the unit the master is connected to with the licence it reports;
         /// an offline activation request for a key is refused by the licence (no key passes it), so
         /// SaveLicenseRequest has no request file to give and shows its page.
