@@ -503,6 +503,40 @@ namespace Aurora.Tests
         }
 
         /// <summary>
+        /// The sequence file block: a wait that is no number is not saved, with the page's message;
+        /// the wait, frame rate and skipped frames saved come back.
+        /// </summary>
+        [Fact]
+        public void SequenceFileSettingsAreSavedAndReadBack()
+        {
+            string[] names = { "SequenceFileReadWaitDuration", "SequenceFileFrameRate", "SequenceFileSkipFrames" };
+            Dictionary<string, object> saved = names.ToDictionary(n => n, n => Query("SELECT Value FROM tbl_Settings WHERE Name = @name", n));
+            CookieContainer admin = Administrator();
+            try
+            {
+                var values = new Dictionary<string, string> { { "txtSequenceFileReadWaitDuration", "soon" }, { "ddlFrameRateSequenceWait", "25" }, { "txtSequenceFileSkipFrames", "2" } };
+                string page = WebSiteFixture.Body(PostBack("/Settings.aspx", admin, SettingsPage(admin), values, "btnSequenceFileReadWaitDuration"));
+                Assert.Contains("Saving the setting failed", page);
+
+                values["txtSequenceFileReadWaitDuration"] = "5";
+                page = WebSiteFixture.Body(PostBack("/Settings.aspx", admin, page, values, "btnSequenceFileReadWaitDuration"));
+                Assert.Contains("Setting has been saved successfully", page);
+
+                page = SettingsPage(admin);
+                Assert.Equal("5", Attribute(Regex.Match(page, "<input [^>]*txtSequenceFileReadWaitDuration\"[^>]*>").Value, "value"));
+                Assert.Contains("<option selected=\"selected\" value=\"25\">", page);
+                Assert.Equal("2", Attribute(Regex.Match(page, "<input [^>]*txtSequenceFileSkipFrames\"[^>]*>").Value, "value"));
+            }
+            finally
+            {
+                foreach (KeyValuePair<string, object> setting in saved)
+                {
+                    Restore(setting.Key, setting.Value);
+                }
+            }
+        }
+
+        /// <summary>
         /// The licence grid lists the unit the master is connected to with the licence it reports;
         /// an offline activation request for a key is refused by the licence (no key passes it), so
         /// SaveLicenseRequest has no request file to give and shows its page.
