@@ -537,6 +537,57 @@ namespace Aurora.Tests
         }
 
         /// <summary>
+        /// The QC event location block: the positions chosen for the report's events come back.
+        /// </summary>
+        [Fact]
+        public void QcEventLocationsAreSavedAndReadBack()
+        {
+            string[] names = { "QCELIFrameCount", "QCELIGOP", "QCELIMSRuntime", "QCELIFrameTimecodeRelToStartTimeCode", "QCELIFrameTimecodeRelFromStartTimeCode" };
+            Dictionary<string, object> saved = names.ToDictionary(n => n, n => Query("SELECT Value FROM tbl_Settings WHERE Name = @name", n));
+            CookieContainer admin = Administrator();
+            try
+            {
+                PostBack("/Settings.aspx", admin, SettingsPage(admin), new Dictionary<string, string>
+                {
+                    { "chkboxQCEventsFrameCount", "on" }, { "chkboxQCEventsMSRuntime", null }, { "chkboxQCEventsFrameTimecodeRelativeToStart", "on" },
+                    { "chkboxQCEventsFrameTimecodeRelativeFromStart", null }
+                }, "btnQCEventLocationInfo").Close();
+
+                string page = SettingsPage(admin);
+                Assert.Contains("checked", Regex.Match(page, "<input [^>]*chkboxQCEventsFrameCount\"[^>]*>").Value);
+                Assert.DoesNotContain("checked", Regex.Match(page, "<input [^>]*chkboxQCEventsMSRuntime\"[^>]*>").Value);
+                Assert.Contains("checked", Regex.Match(page, "<input [^>]*chkboxQCEventsFrameTimecodeRelativeToStart\"[^>]*>").Value);
+                Assert.DoesNotContain("checked", Regex.Match(page, "<input [^>]*chkboxQCEventsFrameTimecodeRelativeFromStart\"[^>]*>").Value);
+            }
+            finally
+            {
+                foreach (KeyValuePair<string, object> setting in saved)
+                {
+                    Restore(setting.Key, setting.Value);
+                }
+            }
+        }
+
+        /// <summary>
+        /// The growing file block: the stabilization interval saved comes back.
+        /// </summary>
+        [Fact]
+        public void GrowingFileIntervalIsSavedAndReadBack()
+        {
+            object saved = Query("SELECT Value FROM tbl_Settings WHERE Name = @name", "GrowingFileStabilizationInterval");
+            CookieContainer admin = Administrator();
+            try
+            {
+                PostBack("/Settings.aspx", admin, SettingsPage(admin), new Dictionary<string, string> { { "growingfileinterval", "45" } }, "LinkButton2").Close();
+                Assert.Equal("45", Attribute(Regex.Match(SettingsPage(admin), "<input [^>]*growingfileinterval\"[^>]*>").Value, "value"));
+            }
+            finally
+            {
+                Restore("GrowingFileStabilizationInterval", saved);
+            }
+        }
+
+        /// <summary>
         /// The licence grid lists the unit the master is connected to with the licence it reports;
         /// an offline activation request for a key is refused by the licence (no key passes it), so
         /// SaveLicenseRequest has no request file to give and shows its page.
