@@ -22,6 +22,15 @@
         function DisplayLdapUserName() {
             CopyLdapAttribute('<%= ddlLdapMapName.ClientID %>', '<%= txtLdapMapName.ClientID %>');
         }
+        function ForceStereoPairClick(box) {
+            PageMethods.ChangeForceStereoPair(box.checked);
+        }
+        function ServiceItemClick(tracks, item) {
+            PageMethods.SelectItem(tracks, item);
+        }
+        function ServiceSelectionClick(tracks, item, idx, box) {
+            PageMethods.ChangeServiceSelection(tracks, item, idx, box.checked);
+        }
     </script>
     <uc:Navigation ID="Navigation1" runat="server" />
     <asp:RadioButtonList ID="rblLocationSelection" runat="server" />
@@ -68,7 +77,7 @@
                         </ItemTemplate>
                         <FooterTemplate><asp:LinkButton ID="btnVerificationAdd" runat="server" Text="Add" OnClick="btnVerificationAdd_Click" /></FooterTemplate>
                     </asp:TemplateField>
-                    <asp:TemplateField />
+                    <asp:TemplateField><ItemTemplate></ItemTemplate></asp:TemplateField>
                 </Columns>
                 <EmptyDataTemplate>
                     <asp:Label ID="lblEmptyProtocolName" runat="server" Text="tcp" />
