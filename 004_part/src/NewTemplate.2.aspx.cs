@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Web.UI.WebControls;
 using IXMEBEX.Aurora.Web.Data.CommonProxy;
+using IXMEBEX.Aurora.MasterController.Business.DataContracts.APIInternal;
 
 public partial class NewTemplate : System.Web.UI.Page
 {
@@ -11,17 +12,16 @@ public partial class NewTemplate : System.Web.UI.Page
     protected System.Web.UI.WebControls.Repeater rptItemCategory;
 
 
-    private string test_to_find;
 
-    private void LightErrorValidators(List<IXMEBEX.Aurora.Web.Data.CommonProxy.ValidationError> errors)
+    private void LightErrorValidators(List<ValidationError> errors)
     {
         // Errors with test id "0" belong to the general section and are lit against the first
         // category row.
         test_to_find = "0";
 
-        List<IXMEBEX.Aurora.Web.Data.CommonProxy.ValidationError> persons = errors.FindAll(find_all_errors_by_testid);
+        List<ValidationError> persons = errors.FindAll(find_all_errors_by_testid);
 
-        foreach (IXMEBEX.Aurora.Web.Data.CommonProxy.ValidationError error in persons)
+        foreach (ValidationError error in persons)
         {
             LightIndividualTest(0, "", rptItemCategory.Items[0], error);
             // Each match is removed from the shared list so it cannot be lit again for an item
@@ -61,7 +61,7 @@ public partial class NewTemplate : System.Web.UI.Page
                 test_to_find = id;
                 persons = errors.FindAll(find_all_errors_by_testid);
 
-                foreach (IXMEBEX.Aurora.Web.Data.CommonProxy.ValidationError error in persons)
+                foreach (ValidationError error in persons)
                 {
                     LightIndividualTest(running_test, extraName, item, error);
                     errors.Remove(error);
@@ -70,19 +70,19 @@ public partial class NewTemplate : System.Web.UI.Page
         }
 
         //Log all unknown errors
-        foreach (IXMEBEX.Aurora.Web.Data.CommonProxy.ValidationError error in errors)
+        foreach (ValidationError error in errors)
         {
             LogUnknownError(error);
         }
     }
 
-    private string GetErrorText(IXMEBEX.Aurora.Web.Data.CommonProxy.ErrorType errtype)
+    private string GetErrorText(ErrorType errtype)
     {
         switch (errtype)
         {
-            case IXMEBEX.Aurora.Web.Data.CommonProxy.ErrorType.attributeRequired:
+            case ErrorType.CantBeEmpty:
                 return "Test parameter is required.";
-            case IXMEBEX.Aurora.Web.Data.CommonProxy.ErrorType.valueOutsideOfAcceptedProfile:
+            case ErrorType.WrongRange:
                 return "Test parameter is out of range.";
         }
 

@@ -3,13 +3,11 @@ using System.Web;
 using System.Web.UI.WebControls;
 using System.Web.UI;
 using System.Web.Script.Serialization;
-using IXMEBEX.Aurora.Web.Data.WASProxy;
-using SCWebProxy = IXMEBEX.Aurora.Web.Data.SCWebProxy;
 using System.Web.Security;
-using IXMEBEX.Aurora.Web.Data.WASProxy.WASTests;
 
 using IXMEBEX.Aurora.Web.Data.CommonProxy;
 using IXMEBEX.Aurora.Web.Business;
+using IXMEBEX.Aurora.MasterController.Business.DataContracts.APIInternal;
 
 public partial class NewTemplate : System.Web.UI.Page
 {
@@ -82,7 +80,7 @@ public partial class NewTemplate : System.Web.UI.Page
 					control.IsValid = false;
 					// Text is appended, not replaced. Every Max error that reaches this validator
 					// in the same request adds the sentence again.
-					control.Text += error.type == ErrorType.Max ? " Only 1 Parameter can be set" : "";
+					control.Text += error.type == ErrorType.OnlyOneCanBeSet ? " Only 1 Parameter can be set" : "";
 					panel.Update();
 					return;
 				}
@@ -521,7 +519,7 @@ public partial class NewTemplate : System.Web.UI.Page
 					// Only the first list box gets the "required" wording, and it overwrites the
 					// message set just above. Update() only flags the panel for refresh, so a
 					// change made after it is still rendered in this response.
-					if (error.type == ErrorType.Required)
+					if (error.type == ErrorType.CantBeEmpty)
 						reValidator.ErrorMessage = "At least one of test parameters is required.";
 
 					rptTestArgs = rptItemTest.Items[1].FindControl("rptTestArgs") as Repeater;
@@ -730,7 +728,7 @@ public partial class NewTemplate : System.Web.UI.Page
 				{
 					control.IsValid = false;
 					// The appended sentence accumulates the same way as in the template branch.
-					control.Text += error.type == ErrorType.Max ? " Only 1 Parameter can be set" : "";
+					control.Text += error.type == ErrorType.OnlyOneCanBeSet ? " Only 1 Parameter can be set" : "";
 					parentUpdPanel.Update();
 					return;
 				}

@@ -10,8 +10,6 @@ using System.Web.UI.WebControls.WebParts;
 using System.Collections.Generic;
 using IXMEBEX.Aurora.Web.Business.Logic;
 using IXMEBEX.Aurora.Web.Business.Template;
-using IXMEBEX.Aurora.Web.Business.AmberCode.Arguments;
-using IXMEBEX.Aurora.Web.Business.AmberCode.Test;
 using IXMEBEX.Aurora.Shared;
 
 public partial class NewTemplate : System.Web.UI.Page

@@ -3,7 +3,6 @@ using System.Web.UI;
 using System.Web.UI.WebControls;
 using System.Xml;
 using IXMEBEX.Aurora.Web.Business.Template;
-using IXMEBEX.Aurora.Web.Business.Editor;
 using IXMEBEX.Aurora.Web.Business;
 using IXMEBEX.Aurora.Web.Business.Presenter;
 

@@ -9,7 +9,6 @@ using System.Web.UI.WebControls;
 using System.Web.UI.WebControls.WebParts;
 using System.Xml;
 using IXMEBEX.Aurora.Web.Data;
-using IXMEBEX.Aurora.Web.BusinessObjects;
 using IXMEBEX.Aurora.Web.Business;
 
 

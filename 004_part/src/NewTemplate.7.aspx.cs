@@ -122,7 +122,7 @@ public partial class NewTemplate : System.Web.UI.Page
                 StreamReader sr = new StreamReader(uplTheFile.PostedFile.InputStream);
                 string inxmtext = sr.ReadToEnd();
                 NewTemplateProcess f = new NewTemplateProcess();
-                List<UserNewTemplateData.ValidationError> verr;
+                List<IXMEBEX.Aurora.MasterController.Business.DataContracts.APIInternal.ValidationError> verr;
                 // The session must hold UserId. A missing or non-numeric value throws, and the
                 // catch below ends the import with no message.
                 int userId = int.Parse(Session["UserId"].ToString());
@@ -235,6 +235,81 @@ public partial class NewTemplate : System.Web.UI.Page
 
         }
 
+    }
+
+    /// <summary>
+    /// Fills one item row from its Setup node: marks the item as added, restores each test's
+    /// operator, arguments and conditions from the Setup's attributes (test 6002 by its own rows),
+    /// then the item's report levels and rolls from the Setup's Test* elements, or from the
+    /// template's Default node where the Setup says "UseDefault".
+    /// </summary>
+    private void PopulateData(int testHelpId, XmlNode setup, RepeaterItem item, XmlNode defaults)
+    {
+        ((HiddenField)item.FindControl("hfTestAdded")).Value = "true";
+        Repeater rptItemTest = item.FindControl("rptItemTest") as Repeater;
+        if (testHelpId == 6002)
+        {
+            PopulateTest6002Data(setup, rptItemTest);
+        }
+        else
+        {
+            foreach (RepeaterItem testItem in rptItemTest.Items)
+            {
+                DropDownList ddlRelOperator = testItem.FindControl("ddlRelOperator") as DropDownList;
+                if (ddlRelOperator != null && setup.Attributes["minMaxEqual"] != null && ddlRelOperator.Items.FindByText(setup.Attributes["minMaxEqual"].Value) != null)
+                {
+                    ddlRelOperator.ClearSelection();
+                    ddlRelOperator.Items.FindByText(setup.Attributes["minMaxEqual"].Value).Selected = true;
+                }
+                foreach (RepeaterItem argItem in ((Repeater)testItem.FindControl("rptTestArgs")).Items)
+                {
+                    XmlAttribute attr = setup.Attributes[((HiddenField)argItem.FindControl("xmltagname")).Value];
+                    TextBox txtBox = argItem.FindControl("defaultTxtBox") as TextBox;
+                    if (attr != null && txtBox != null)
+                    {
+                        txtBox.Text = attr.Value;
+                    }
+                }
+                foreach (RepeaterItem condItem in ((Repeater)testItem.FindControl("rptConditions")).Items)
+                {
+                    XmlAttribute attr = setup.Attributes[((HiddenField)condItem.FindControl("xmltagname")).Value];
+                    TextBox txtBoxCond = condItem.FindControl("txtBoxCond") as TextBox;
+                    if (attr != null && txtBoxCond != null)
+                    {
+                        txtBoxCond.Text = attr.Value;
+                    }
+                }
+            }
+        }
+
+        // GenTestDefault writes "UseDefault" when hfOverrideDefaults is "false".
+        XmlNode info = setup.SelectSingleNode("TestInfoUntilOccurences");
+        ((HiddenField)item.FindControl("hfOverrideDefaults")).Value = (info == null || info.InnerText == "UseDefault") ? "false" : "true";
+        Control pnlItem = item.FindControl("pnlItem");
+        string[,] levels = { { "txtReportInfo", "InfoUntilOccurences" }, { "txtReportWarning", "WarningUntilOccurences" }, { "txtReportError", "ErrorUntilOccurences" }, { "txtReportAbort", "AbortUntilOccurences" }, { "txtStopReportAfter", "StopTestAfterOccurences" }, { "txtBlackLevel", "BlackLevel" }, { "txtWhiteLevel", "WhiteLevel" } };
+        for (int k = 0; k < levels.GetLength(0); k++)
+        {
+            XmlNode own = setup.SelectSingleNode("Test" + levels[k, 1]);
+            XmlNode value = (own == null || own.InnerText == "UseDefault") ? defaults.SelectSingleNode("Template" + levels[k, 1]) : own;
+            TextBox box = pnlItem.FindControl(levels[k, 0]) as TextBox;
+            if (box != null && value != null)
+            {
+                box.Text = value.InnerText;
+            }
+        }
+        foreach (string roll in new[] { "PreRoll", "PostRoll", "SpotCheck" })
+        {
+            XmlNode own = setup.SelectSingleNode("Test" + roll);
+            XmlNode value = (own == null || own.Attributes["HRS"] == null) ? defaults.SelectSingleNode("Template" + roll) : own;
+            foreach (string unit in new[] { "HRS", "MIN", "SEC", "MSC" })
+            {
+                TextBox box = pnlItem.FindControl((roll == "SpotCheck" ? "txtSpotCheckItem" : "txtItem" + roll) + unit) as TextBox;
+                if (box != null && value != null && value.Attributes[unit] != null)
+                {
+                    box.Text = value.Attributes[unit].Value;
+                }
+            }
+        }
     }
 
     /// <summary>

@@ -6,6 +6,7 @@ using System.Web.UI.HtmlControls;
 using System.Web.UI.WebControls;
 using System.Xml;
 using IXMEBEX.Aurora.Web.Business;
+using IXMEBEX.Aurora.MasterController.Business.DataContracts.APIInternal;
 
 
 public partial class NewTemplate : System.Web.UI.Page, System.Web.SessionState.IRequiresSessionState

@@ -6,23 +6,8 @@ using System.Web;
 using System.Web.UI;
 using System.Web.UI.WebControls;
 
-using IXMEBEX.Aurora.Web.Shared;
 using IXMEBEX.Aurora.Web.Business.Presenter;
 
-using IXMEBEX.Aurora.Web.Shared.Helper;
-using IXMEBEX.Aurora.Web.Shared.Model;
-using IXMEBEX.Aurora.Web.Shared.Exceptions;
-
-using IXMEBEX.Aurora.Admin.Process.Model;
-using IXMEBEX.Aurora.Admin.Process.Presenter;
-
-using IXMEBEX.Aurora.Reports.Process.Presenter;
-using IXMEBEX.Aurora.Reports.Process.Model;
-
-using IXMEBEX.Aurora.Admin.Process.Constants;
-
-using AuroraDropDownList = IXMEBEX.Aurora.Web.Shared.Controls.DropDownList;
-using AuroraTextBox = IXMEBEX.Aurora.Web.Shared.Controls.TextBox;
 public partial class NewTemplate : System.Web.UI.Page
 {
     IXMEBEX.Aurora.Web.Business.Presenter.NewTemplatePresenter _ntp = new IXMEBEX.Aurora.Web.Business.Presenter.NewTemplatePresenter();
@@ -274,6 +259,39 @@ public partial class NewTemplate : System.Web.UI.Page
         lblCondSeperatorPreview.Visible = true;
 
     }
+    /// <summary>
+    /// Shows one preview item row from its Setup node: test 6002 by its own rows; for the other
+    /// tests each argument and the first condition whose attribute the Setup holds, the attribute
+    /// named as the catalogue names it for that item's tests, which bind the rows in that order.
+    /// </summary>
+    private void PopulatePreviewData(int id, XmlNode node, RepeaterItem item, int index)
+    {
+        Repeater rptItemTestPreview = item.FindControl("rptItemTestPreview") as Repeater;
+        if (id == 6002)
+        {
+            PopulateTest6002PreviewData(node, rptItemTestPreview);
+            return;
+        }
+        int itemId = Convert.ToInt32(((HiddenField)item.FindControl("hfItemIdPreview")).Value);
+        var tests = _ntp.GetItemTests(itemId, _templateId);
+        for (int idx = 0; idx < tests.Count && idx < rptItemTestPreview.Items.Count; idx++)
+        {
+            Repeater rptArgs = rptItemTestPreview.Items[idx].FindControl("rptTestArgsPreview") as Repeater;
+            for (int k = 0; k < tests[idx].ArgumentsList.Count && k < rptArgs.Items.Count; k++)
+            {
+                XmlAttribute attr = node.Attributes[tests[idx].ArgumentsList[k].XmlName];
+                if (attr != null)
+                {
+                    PopulateTextBox(rptArgs.Items[k], attr);
+                }
+            }
+            if (tests[idx].CondtionsList.Count > 0 && node.Attributes[tests[idx].CondtionsList[0].XmlName] != null)
+            {
+                FillCondition(rptItemTestPreview, idx, node.Attributes[tests[idx].CondtionsList[0].XmlName].Value);
+            }
+        }
+    }
+
     /// <summary>
     /// Fills the defaults from the first Default element, then fills each preview test row from the
     /// Setup nodes that match its id. It assumes at least one Default element exists.

@@ -1,10 +1,5 @@
-using IXMEBEX.Aurora.Shared.CommonDomains.Domains;
-using IXMEBEX.Aurora.Shared.CommonDomains.Factory;
 using IXMEBEX.Aurora.Web.Business.Logic;
-using IXMEBEX.Aurora.Web.Business.TemplateReports;
-using IXMEBEX.Aurora.Web.Business.TemplateReports.TestPolicyProcess;
 using IXMEBEX.Aurora.Web.Data.CommonProxy;
-using IXMEBEX.Aurora.Web.UserControl;
 using System;
 using System.Collections.Generic;
 using System.Web;
@@ -14,11 +9,8 @@ using System.Xml;
 using System.Xml.XPath;
 using System.ServiceProcess;
 using System.Linq.Expressions;
-using IXMEBEX.Aurora.Shared.CommonDomains.Interface;
-using IXMEBEX.Aurora.Web.Business.Templates;
 using IXMEBEX.Aurora.Web.Data;
-using IXMEBEX.Aurora.Web.Data.ItemProcess;
-using IXMEBEX.Aurora.Web.Business.Templates.Exceptions;
+using IXMEBEX.Aurora.MasterController.Business.DataContracts.APIInternal;
 
 public partial class NewTemplate : System.Web.UI.Page
 {

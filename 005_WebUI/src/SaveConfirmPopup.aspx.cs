@@ -11,7 +11,6 @@ using System.Resources;
 
 using IXMEBEX.Aurora.Web.Business.Presenter;
 using System.Xml.Serialization;
-using IXMEBEX.Aurora.Shared.Printing;
 
 public partial class SaveConfirmPopup : System.Web.UI.Page
 {

@@ -22,7 +22,7 @@ public partial class TemplateLegacyImport : System.Web.UI.Page
         }
 
         // NOTE: License Key Check, do not remove
-        string licValue = CommonProcess.Instance.GetFeature(Product.Features.LicClientServices);
+        string licValue = CommonProcess.Instance.GetFeature(IXMEBEX.Aurora.Shared.Product.Features.TEMPLATE_LEGACY_IMPORT);
         if (!licValue.HasTrueString())
         {
             Response.Redirect("AuroraVerifier.aspx");
@@ -113,7 +113,7 @@ public partial class TemplateLegacyImport : System.Web.UI.Page
 
                 //Audio Report Branch
                 string audioReportBrnach = string.Empty;
-                int profileAudioReportId = ImportBranchInternal(templateXml, ref status, ProfileType.AudioLayoutAndReporting, ref audioReportBrnach);
+                int profileAudioReportId = ImportBranchInternal(templateXml, ref status, ProfileType.AudioLayoutReporting, ref audioReportBrnach);
 
                 //Default Branch
                 string defaultBranch = string.Empty;
@@ -213,7 +213,7 @@ public partial class TemplateLegacyImport : System.Web.UI.Page
             string status2 = string.Empty;
             string branchName2 = string.Empty;
 
-            int profileAudioReportId = ImportBranchInternal(audioTemplateXml, ref status2, ProfileType.AudioLayoutAndReporting, ref branchName2);
+            int profileAudioReportId = ImportBranchInternal(audioTemplateXml, ref status2, ProfileType.AudioLayoutReporting, ref branchName2);
 
             string readTemplateXml = templateProcess.GetXMLForCurrenttemplate(fileReadTemplateId);
 
@@ -299,7 +299,7 @@ public partial class TemplateLegacyImport : System.Web.UI.Page
         switch (mode)
         {
             case "audio":
-                return ProfileType.AudioLayoutAndReporting;
+                return ProfileType.AudioLayoutReporting;
             case "default":
                 return ProfileType.DefaultConditions;
             case "read":
@@ -307,7 +307,7 @@ public partial class TemplateLegacyImport : System.Web.UI.Page
             case "tests":
                 return ProfileType.QCTests;
             default:
-                return ProfileType.Default;
+                return ProfileType.Template;
         }
     }
 
@@ -360,7 +360,7 @@ public partial class TemplateLegacyImport : System.Web.UI.Page
         string name = template.name;
         switch (profileType)
         {
-            case ProfileType.AudioLayoutAndReporting:
+            case ProfileType.AudioLayoutReporting:
                 name += " Audio Layout";
                 break;
             case ProfileType.DefaultConditions:
@@ -383,7 +383,7 @@ public partial class TemplateLegacyImport : System.Web.UI.Page
 
         switch (profileType)
         {
-            case ProfileType.AudioLayoutAndReporting:
+            case ProfileType.AudioLayoutReporting:
                 profileXml = new AuroraProfile.AudioLayout.Template
                 {
                     name = branchName,
