@@ -43,19 +43,20 @@ INSERT IGNORE INTO tbl_ItemType (lItemTypeId, tItemType, bIsActive, bIsDefaultSe
 INSERT IGNORE INTO tbl_ItemUnit (lItemUnitId, tItemUnit, tText) VALUES
     (1, 'SEC', 'Seconds'), (2, 'MSC', 'Milliseconds'), (3, 'MIN', 'Minutes'), (4, 'HRS', 'Hours');
 
--- QC-test catalogue of the template editors: categories, items, their tests (DataFunction is the
+-- QC-test catalogue of the template editors: categories, items (HelpFileName is the help id the
+-- legacy editor NewTemplate writes as the item's setup id), their tests (DataFunction is the
 -- setup id a QC-tests profile writes, e.g. <Setup id="3009">), operators and arguments.
 INSERT IGNORE INTO tbl_ItemCategory (Id, Name, IsActive, DisplayOrder) VALUES
     (1, 'Video', 1, 1), (2, 'Audio', 1, 2);
 
 INSERT IGNORE INTO tbl_Item (Id, Name, CategoryId, HelpFileName, IsPrePostRoll, IsActive,
     DisplayOrder, DefaultPreRoll, DefaultPostRoll, EBUTestCodes) VALUES
-    (1, 'Video Bit Rate', 1, '', 0, 1, 1, '', '', ''),
-    (2, 'Luminance', 1, '', 0, 1, 2, '', '', ''),
-    (3, 'Audio Bit Rate', 2, '', 0, 1, 1, '', '', ''),
-    (4, 'Audio Silence', 2, '', 0, 1, 2, '', '', ''),
-    (5, 'Audio Mute', 2, '', 0, 1, 3, '', '', ''),
-    (6, 'Loudness', 2, '', 0, 1, 4, '', '', '');
+    (1, 'Video Bit Rate', 1, '3009', 0, 1, 1, '', '', ''),
+    (2, 'Luminance', 1, '4026', 0, 1, 2, '', '', ''),
+    (3, 'Audio Bit Rate', 2, '5006', 0, 1, 1, '', '', ''),
+    (4, 'Audio Silence', 2, '6002', 0, 1, 2, '', '', ''),
+    (5, 'Audio Mute', 2, '6017', 0, 1, 3, '', '', ''),
+    (6, 'Loudness', 2, '6003', 0, 1, 4, '', '', '');
 
 INSERT IGNORE INTO tbl_ItemTest (Id, ItemId, Name, DataFunction, HelpText, ArgumentFieldSeparator,
     "Separator", DefaultPreRoll, DefaultPostRoll, HideName, HideRelationalOperator, IsActive,

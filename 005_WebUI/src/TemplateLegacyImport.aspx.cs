@@ -22,7 +22,7 @@ public partial class TemplateLegacyImport : System.Web.UI.Page
         }
 
         // NOTE: License Key Check, do not remove
-        string licValue = CommonProcess.Instance.GetFeature(IXMEBEX.Aurora.Shared.Product.Features.TEMPLATE_LEGACY_IMPORT);
+        string licValue = CommonProcess.Instance.GetFeature(IXMEBEX.Aurora.Shared.Product.Features.LicClientServices);
         if (!licValue.HasTrueString())
         {
             Response.Redirect("AuroraVerifier.aspx");

@@ -75,7 +75,7 @@ namespace IXMEBEX.Aurora.MasterController.Wcf.Implementation
 				// "Options" flattens each list member with its list id (opt_id), so members can be
 				// grouped by list without joining on the client.
 				dataAdapter.SelectCommand.CommandText =
-					"SELECT  ol.id as opt_id, OLM.Id,OLM.Name,OLM.Label, OLM.Value FROM tbl_OptionList ol join tbl_OptionListMember olm on olm.OptionListId = ol.Id";
+					"SELECT  ol.id as opt_id, olm.Id,olm.Name,olm.Label, olm.Value FROM tbl_OptionList ol join tbl_OptionListMember olm on olm.OptionListId = ol.Id";
 
 				dataAdapter.Fill(resultDataSet, "Options");
 				dataAdapter.SelectCommand.CommandText = "SELECT  * FROM tbl_OptionList";

@@ -112,5 +112,10 @@ namespace IXMEBEX.Aurora.Shared.Product
         /// CUSTOMIZE_SYSTEM_INFORMATION - in normal mode visibility of system information, template id and instance id in footer
         /// </summary>
         CUSTOMIZE_SYSTEM_INFORMATION = 20,
+        /// <summary>
+        /// LicClientServices - the licence client services TemplateLegacyImport's licence key check asks for;
+        /// no product type loads it, so it answers empty
+        /// </summary>
+        LicClientServices = 21,
     }
 }

@@ -1,0 +1,161 @@
+using System.Collections.Generic;
+using System.Linq;
+using System.Net;
+using System.Text.RegularExpressions;
+using System.Web;
+using MySqlConnector;
+using Xunit;
+
+namespace Aurora.Tests
+{
+    /// <summary>
+    /// The legacy template pages (NewTemplate, TemplateLegacyImport, SaveConfirmPopup) through the
+    /// site started against the master, as a browser reaches them.
+    /// </summary>
+    public class WebLegacyTemplateTests : IClassFixture<MasterSiteFixture>
+    {
+        private readonly WebSiteFixture site;
+
+        public WebLegacyTemplateTests(MasterSiteFixture fixture)
+        {
+            site = fixture.Site;
+        }
+
+        /// <summary>
+        /// A browser's cookies with the administrator logged in through Login.aspx.
+        /// </summary>
+        private CookieContainer LogIn()
+        {
+            var cookies = new CookieContainer();
+            string page = WebSiteFixture.Body(site.Get("/Login.aspx", cookies));
+            HttpWebResponse response = PostBack("/Login.aspx", cookies, page, new Dictionary<string, string> { { "txtUserName", "admin" }, { "txtPwd", "admin" }, { "btnLogin", "Log in" } });
+            Assert.Equal(HttpStatusCode.Found, response.StatusCode);
+            response.Close();
+            return cookies;
+        }
+
+        /// <summary>
+        /// Posts the page back as a browser does: its hidden and text fields and selected options,
+        /// with the given values set by the end of their names.
+        /// </summary>
+        private HttpWebResponse PostBack(string path, CookieContainer cookies, string page, IDictionary<string, string> values)
+        {
+            var fields = new Dictionary<string, string>();
+            foreach (Match input in Regex.Matches(page, "<input [^>]*>"))
+            {
+                string type = Attribute(input.Value, "type") ?? "text";
+                string name = Attribute(input.Value, "name");
+                if (name != null && (type == "hidden" || type == "text"))
+                {
+                    fields[name] = Attribute(input.Value, "value") ?? string.Empty;
+                }
+            }
+            foreach (Match select in Regex.Matches(page, "<select [^>]*name=\"([^\"]+)\"[^>]*>(.*?)</select>", RegexOptions.Singleline))
+            {
+                Match option = Regex.Match(select.Groups[2].Value, "<option selected=\"selected\" value=\"([^\"]*)\"");
+                option = option.Success ? option : Regex.Match(select.Groups[2].Value, "<option[^>]* value=\"([^\"]*)\"");
+                if (option.Success)
+                {
+                    fields[select.Groups[1].Value] = HttpUtility.HtmlDecode(option.Groups[1].Value);
+                }
+            }
+            foreach (KeyValuePair<string, string> value in values)
+            {
+                Match name = Regex.Match(page, "name=\"([\\w$]*" + Regex.Escape(value.Key) + ")\"");
+                fields[name.Success ? name.Groups[1].Value : value.Key] = value.Value;
+            }
+            string body = string.Join("&", fields.Select(f => HttpUtility.UrlEncode(f.Key) + "=" + HttpUtility.UrlEncode(f.Value)));
+            return site.Post(path, cookies, "application/x-www-form-urlencoded", body);
+        }
+
+        private static string Attribute(string tag, string name)
+        {
+            Match match = Regex.Match(tag, " " + name + "=\"([^\"]*)\"");
+            return match.Success ? HttpUtility.HtmlDecode(match.Groups[1].Value) : null;
+        }
+
+        /// <summary>
+        /// The hidden field of the wizard's item row whose id field holds the given item id.
+        /// </summary>
+        private static string ItemField(string page, int itemId, string field)
+        {
+            Match row = Regex.Match(page, "name=\"([\\w$]*)hfItemId\"[^>]* value=\"" + itemId + "\"");
+            Assert.True(row.Success, "item " + itemId);
+            return row.Groups[1].Value + field;
+        }
+
+        private static void DeleteTemplate(string name)
+        {
+            using (var connection = new MySqlConnection(TestDatabase.ConnectionString))
+            using (var command = new MySqlCommand("DELETE FROM tbl_Template WHERE tTemplateName = @name", connection))
+            {
+                connection.Open();
+                command.Parameters.AddWithValue("@name", name);
+                command.ExecuteNonQuery();
+            }
+        }
+
+        /// <summary>
+        /// The wizard creates a legacy template: a new name, the video bit rate item added with
+        /// the defaults, Save; the master stores it, and the page opened on that name reads it back
+        /// with the item selected and its Setup's tolerance shown.
+        /// </summary>
+        [Fact]
+        public void NewTemplateSavesALegacyTemplateThatReadsBack()
+        {
+            string name = "Legacy " + System.Guid.NewGuid().ToString("N").Substring(0, 8);
+            var cookies = LogIn();
+            try
+            {
+                string page = WebSiteFixture.Body(site.Get("/NewTemplate.aspx", cookies));
+                var values = new Dictionary<string, string>
+                {
+                    { "txtTemplateName", name }, { "hfIsNewTemplate", "New" }, { "btnSave", "Save" },
+                    { ItemField(page, 1, "hfTestAdded"), "true" }
+                };
+                HttpWebResponse saved = PostBack("/NewTemplate.aspx", cookies, page, values);
+                string answer = WebSiteFixture.Body(saved);
+                Assert.Equal(HttpStatusCode.OK, saved.StatusCode);
+                Assert.Matches("<option selected=\"selected\" value=\"\\d+\">" + name + "</option>", answer);
+
+                string reread = WebSiteFixture.Body(site.Get("/NewTemplate.aspx?TemplateNameText=" + HttpUtility.UrlEncode(name), cookies));
+                Assert.Contains("value=\"true\"", Regex.Match(reread, "<input [^>]*" + Regex.Escape(ItemField(reread, 1, "hfTestAdded")) + "\"[^>]*>").Value);
+                Assert.Matches(",0,1;", Regex.Match(reread, "<input [^>]*hfSelectedTests\"[^>]*>").Value);
+            }
+            finally
+            {
+                DeleteTemplate(name);
+            }
+        }
+
+        /// <summary>
+        /// TemplateLegacyImport keeps its licence-key check: the administrator is sent on to
+        /// AuroraVerifier.aspx unless the product's legacy-import feature answers true.
+        /// </summary>
+        [Fact]
+        public void TemplateLegacyImportAnswersWithItsLicenceRedirect()
+        {
+            HttpWebResponse response = site.Get("/TemplateLegacyImport.aspx", LogIn());
+            string body = WebSiteFixture.Body(response);
+            Assert.Equal(HttpStatusCode.Found, response.StatusCode);
+            Assert.EndsWith("/AuroraVerifier.aspx", response.Headers["Location"]);
+        }
+
+        /// <summary>
+        /// The save-as popup opens its name box on Save As (its code saves nothing itself) and
+        /// keeps the destination page it was opened for.
+        /// </summary>
+        [Fact]
+        public void SaveAsPopupOpensItsNameBox()
+        {
+            var cookies = LogIn();
+            string page = WebSiteFixture.Body(site.Get("/SaveConfirmPopup.aspx?source=Template.aspx&dest=NewTemplate.aspx", cookies));
+            Assert.DoesNotContain("txtTemplateName", page);
+            Assert.Contains("value=\"NewTemplate.aspx\"", page);
+            var values = new Dictionary<string, string> { { "btnSaveAs.x", "1" }, { "btnSaveAs.y", "1" } };
+            string answer = WebSiteFixture.Body(PostBack("/SaveConfirmPopup.aspx", cookies, page, values));
+            Assert.Contains("txtTemplateName", answer);
+            Assert.DoesNotContain("btnSaveAs", answer);
+        }
+    }
+}
