@@ -84,6 +84,20 @@ namespace Aurora.Tests
             return row.Groups[1].Value + field;
         }
 
+        /// <summary>
+        /// The XML of the active templates of that name, as the master stores them.
+        /// </summary>
+        private static string TemplateXml(string name)
+        {
+            using (var connection = new MySqlConnection(TestDatabase.ConnectionString))
+            using (var command = new MySqlCommand("SELECT GROUP_CONCAT(Xml) FROM tbl_Template WHERE tTemplateName = @name AND bIsActive = 'True'", connection))
+            {
+                connection.Open();
+                command.Parameters.AddWithValue("@name", name);
+                return command.ExecuteScalar() as string;
+            }
+        }
+
         private static void DeleteTemplate(string name)
         {
             using (var connection = new MySqlConnection(TestDatabase.ConnectionString))
@@ -96,26 +110,41 @@ namespace Aurora.Tests
         }
 
         /// <summary>
+        /// Posts the wizard with a new name and the given items added (with the defaults) on Save;
+        /// the page's answer.
+        /// </summary>
+        private string SaveNew(CookieContainer cookies, string name, params int[] itemIds)
+        {
+            string page = WebSiteFixture.Body(site.Get("/NewTemplate.aspx", cookies));
+            var values = new Dictionary<string, string> { { "txtTemplateName", name }, { "hfIsNewTemplate", "New" }, { "btnSave", "Save" } };
+            foreach (int itemId in itemIds)
+            {
+                values[ItemField(page, itemId, "hfTestAdded")] = "true";
+            }
+            HttpWebResponse saved = PostBack("/NewTemplate.aspx", cookies, page, values);
+            string answer = WebSiteFixture.Body(saved);
+            Assert.Equal(HttpStatusCode.OK, saved.StatusCode);
+            return answer;
+        }
+
+        private static string Name()
+        {
+            return "Legacy " + System.Guid.NewGuid().ToString("N").Substring(0, 8);
+        }
+
+        /// <summary>
         /// The wizard creates a legacy template: a new name, the video bit rate item added with
         /// the defaults, Save; the master stores it, and the page opened on that name reads it back
-        /// with the item selected and its Setup's tolerance shown.
+        /// from the master with the item selected.
         /// </summary>
         [Fact]
         public void NewTemplateSavesALegacyTemplateThatReadsBack()
         {
-            string name = "Legacy " + System.Guid.NewGuid().ToString("N").Substring(0, 8);
+            string name = Name();
             var cookies = LogIn();
             try
             {
-                string page = WebSiteFixture.Body(site.Get("/NewTemplate.aspx", cookies));
-                var values = new Dictionary<string, string>
-                {
-                    { "txtTemplateName", name }, { "hfIsNewTemplate", "New" }, { "btnSave", "Save" },
-                    { ItemField(page, 1, "hfTestAdded"), "true" }
-                };
-                HttpWebResponse saved = PostBack("/NewTemplate.aspx", cookies, page, values);
-                string answer = WebSiteFixture.Body(saved);
-                Assert.Equal(HttpStatusCode.OK, saved.StatusCode);
+                string answer = SaveNew(cookies, name, 1);
                 Assert.Matches("<option selected=\"selected\" value=\"\\d+\">" + name + "</option>", answer);
 
                 string reread = WebSiteFixture.Body(site.Get("/NewTemplate.aspx?TemplateNameText=" + HttpUtility.UrlEncode(name), cookies));
@@ -129,6 +158,60 @@ namespace Aurora.Tests
         }
 
         /// <summary>
+        /// Save without the new-template mark updates the selected template in place (one row, now
+        /// with both items' Setups); Delete deactivates it (the master keeps it as an inactive
+        /// template) and opens the wizard on no template.
+        /// </summary>
+        [Fact]
+        public void NewTemplateUpdatesThenDeletesTheSelectedTemplate()
+        {
+            string name = Name();
+            var cookies = LogIn();
+            try
+            {
+                string answer = SaveNew(cookies, name, 1);
+                Assert.Contains("<Setup id=\"3009\"", TemplateXml(name));
+
+                var values = new Dictionary<string, string> { { "btnSave", "Save" }, { ItemField(answer, 2, "hfTestAdded"), "true" } };
+                answer = WebSiteFixture.Body(PostBack("/NewTemplate.aspx", cookies, answer, values));
+                string xml = TemplateXml(name);
+                Assert.Contains("<Setup id=\"3009\"", xml);
+                Assert.Contains("<Setup id=\"4026\"", xml);
+                Assert.Equal(1, Regex.Matches(xml, "<Template ").Count);
+
+                HttpWebResponse deleted = PostBack("/NewTemplate.aspx", cookies, answer, new Dictionary<string, string> { { "btnDelete", "Delete" } });
+                deleted.Close();
+                Assert.Equal(HttpStatusCode.Found, deleted.StatusCode);
+                Assert.EndsWith("/NewTemplate.aspx?TemplateName=0", deleted.Headers["Location"]);
+                Assert.Null(TemplateXml(name));
+            }
+            finally
+            {
+                DeleteTemplate(name);
+            }
+        }
+
+        /// <summary>
+        /// Export answers the form as an XML file named after the name box: the template's
+        /// defaults and a Setup for each added item only.
+        /// </summary>
+        [Fact]
+        public void NewTemplateExportsTheFormAsAnXmlFile()
+        {
+            var cookies = LogIn();
+            string page = WebSiteFixture.Body(site.Get("/NewTemplate.aspx", cookies));
+            var values = new Dictionary<string, string> { { "txtTemplateName", "Exported" }, { "btnExport", "Export" }, { ItemField(page, 3, "hfTestAdded"), "true" } };
+            HttpWebResponse response = PostBack("/NewTemplate.aspx", cookies, page, values);
+            string disposition = response.Headers["Content-Disposition"];
+            string xml = WebSiteFixture.Body(response);
+            Assert.Equal("attachment; filename=\"Exported.xml\"", disposition);
+            Assert.Contains("name=\"Exported\"", xml);
+            Assert.Contains("<Default><TemplatePreRoll>No</TemplatePreRoll>", xml);
+            Assert.Contains("<Setup id=\"5006\"", xml);
+            Assert.DoesNotContain("<Setup id=\"3009\"", xml);
+        }
+
+        /// <summary>
         /// TemplateLegacyImport keeps its licence-key check: the administrator is sent on to
         /// AuroraVerifier.aspx unless the product's legacy-import feature answers true.
         /// </summary>
@@ -139,6 +222,19 @@ namespace Aurora.Tests
             string body = WebSiteFixture.Body(response);
             Assert.Equal(HttpStatusCode.Found, response.StatusCode);
             Assert.EndsWith("/AuroraVerifier.aspx", response.Headers["Location"]);
+        }
+
+        /// <summary>
+        /// TemplateLegacyImport is for the administrator: a visitor without that session goes to
+        /// Login.aspx.
+        /// </summary>
+        [Fact]
+        public void TemplateLegacyImportSendsAVisitorWhoIsNotAdministratorToLogin()
+        {
+            HttpWebResponse response = site.Get("/TemplateLegacyImport.aspx", new CookieContainer());
+            response.Close();
+            Assert.Equal(HttpStatusCode.Found, response.StatusCode);
+            Assert.Contains("Login.aspx", response.Headers["Location"]);
         }
 
         /// <summary>
