@@ -282,9 +282,9 @@ public partial class NewTemplate : System.Web.UI.Page, System.Web.SessionState.I
             XmlNodeList nodelst = xmlDoc.SelectNodes("//Test/Setup[@id=" + e.testId + "]");
             foreach (XmlNode n in nodelst)
             {
-                // This assumes the Test is a direct child of the document's first node. A Test
-                // nested any deeper would make RemoveChild throw.
-                xmlDoc.ChildNodes[0].RemoveChild(n.ParentNode);
+                // This assumes the Test is a direct child of the root element. A Test nested any
+                // deeper would make RemoveChild throw.
+                xmlDoc.DocumentElement.RemoveChild(n.ParentNode);
                 String reason = String.Empty;
 
                 // An empty type text adds no Reason suffix.

@@ -192,6 +192,42 @@ namespace Aurora.Tests
         }
 
         /// <summary>
+        /// A stored template the master's schema refuses (a tolerance that is no number) is not
+        /// loaded but alerted; with fixTemplate=Y the page drops the refused test, says so, and
+        /// loads the rest.
+        /// </summary>
+        [Fact]
+        public void NewTemplateRefusesOrFixesATemplateTheSchemaRefuses()
+        {
+            string name = Name();
+            var cookies = LogIn();
+            try
+            {
+                SaveNew(cookies, name, 1, 2);
+                using (var connection = new MySqlConnection(TestDatabase.ConnectionString))
+                using (var command = new MySqlCommand("UPDATE tbl_Template SET Xml = REPLACE(Xml, '<Setup id=\"3009\"', '<Setup id=\"3009\" tolerance_bps=\"abc\"') WHERE tTemplateName = @name", connection))
+                {
+                    connection.Open();
+                    command.Parameters.AddWithValue("@name", name);
+                    Assert.Equal(1, command.ExecuteNonQuery());
+                }
+
+                string refused = WebSiteFixture.Body(site.Get("/NewTemplate.aspx?TemplateNameText=" + HttpUtility.UrlEncode(name), cookies));
+                Assert.Contains("alert(\"Template doesn't satisfy the schema\")", refused);
+                Assert.Contains("value=\"false\"", Regex.Match(refused, "<input [^>]*ValidationPassed\"[^>]*>").Value);
+
+                string page = WebSiteFixture.Body(site.Get("/NewTemplate.aspx?fixTemplate=Y&TemplateNameText=" + HttpUtility.UrlEncode(name), cookies));
+                Assert.Contains("<li>Removed Test : 3009, Error attribute : tolerance_bps", page);
+                Assert.Contains("value=\"false\"", Regex.Match(page, "<input [^>]*" + Regex.Escape(ItemField(page, 1, "hfTestAdded")) + "\"[^>]*>").Value);
+                Assert.Contains("value=\"true\"", Regex.Match(page, "<input [^>]*" + Regex.Escape(ItemField(page, 2, "hfTestAdded")) + "\"[^>]*>").Value);
+            }
+            finally
+            {
+                DeleteTemplate(name);
+            }
+        }
+
+        /// <summary>
         /// Export answers the form as an XML file named after the name box: the template's
         /// defaults and a Setup for each added item only.
         /// </summary>
