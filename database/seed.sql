@@ -45,7 +45,8 @@ INSERT IGNORE INTO tbl_ItemUnit (lItemUnitId, tItemUnit, tText) VALUES
 
 -- QC-test catalogue of the template editors: categories, items (HelpFileName is the help id the
 -- legacy editor NewTemplate writes as the item's setup id), their tests (DataFunction is the
--- setup id a QC-tests profile writes, e.g. <Setup id="3009">), operators and arguments.
+-- setup id a QC-tests profile writes, e.g. <Setup id="3009">), operators, arguments and conditions
+-- (XmlName an attribute of that Setup).
 INSERT IGNORE INTO tbl_ItemCategory (Id, Name, IsActive, DisplayOrder) VALUES
     (1, 'Video', 1, 1), (2, 'Audio', 1, 2);
 
@@ -91,8 +92,8 @@ INSERT IGNORE INTO tbl_ItemTestArgument (Id, ItemTestId, OptionListId, UITypeId,
 
 INSERT IGNORE INTO tbl_ItemTestCondition (Id, ItemTestId, RelationalOperatorId, CondNameHidden, Name,
     DefaultValue, CondLabel, "Separator", ValidExpression, ErrorMessage, XmlName, XmlNameOptions) VALUES
-    (1, 1, 1, 0, 'Bit rate', '0', 'Bit rate (bps)', '', '^[0-9]+$', 'Enter a whole number', 'bps', ''),
-    (2, 3, 1, 0, 'Bit rate', '0', 'Bit rate (bps)', '', '^[0-9]+$', 'Enter a whole number', 'aud_bps', '');
+    (1, 1, 1, 0, 'Bit rate', '0', 'Bit rate (bps)', '', '^[0-9]+$', 'Enter a whole number', 'maxVideo_bps', ''),
+    (2, 3, 1, 0, 'Bit rate', '0', 'Bit rate (bps)', '', '^[0-9]+$', 'Enter a whole number', 'maxAudio_bps', '');
 
 -- Messages of the CeriTalk (Ixtavik) API by code, with the placeholders its callers fill in
 -- (018 Ceritalk/CeritalkQualified/CeriTalkUtil).

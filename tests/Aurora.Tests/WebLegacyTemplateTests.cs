@@ -248,14 +248,14 @@ namespace Aurora.Tests
         }
 
         /// <summary>
-        /// TemplateLegacyImport keeps its licence-key check: the administrator is sent on to
-        /// AuroraVerifier.aspx unless the product's legacy-import feature answers true.
+        /// TemplateLegacyImport keeps its licence key check: the administrator is sent on to
+        /// AuroraVerifier.aspx, as the master grants no licence client services.
         /// </summary>
         [Fact]
         public void TemplateLegacyImportAnswersWithItsLicenceRedirect()
         {
             HttpWebResponse response = site.Get("/TemplateLegacyImport.aspx", LogIn());
-            string body = WebSiteFixture.Body(response);
+            response.Close();
             Assert.Equal(HttpStatusCode.Found, response.StatusCode);
             Assert.EndsWith("/AuroraVerifier.aspx", response.Headers["Location"]);
         }
