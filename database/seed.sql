@@ -63,10 +63,12 @@ INSERT IGNORE INTO tbl_ItemType (lItemTypeId, tItemType, bIsActive, bIsDefaultSe
 INSERT IGNORE INTO tbl_ItemUnit (lItemUnitId, tItemUnit, tText) VALUES
     (1, 'SEC', 'Seconds'), (2, 'MSC', 'Milliseconds'), (3, 'MIN', 'Minutes'), (4, 'HRS', 'Hours');
 
--- QC-test catalogue of the template editors: categories, items, their tests (DataFunction is the
--- setup id a QC-tests profile writes, e.g. <Setup id="3009">), operators and arguments. The
--- editors know a test by its item's HelpFileName, followed by '.' and the name of the item's
--- inactive test when it has one (022 QcTestsProcess.GetItems: 6003 and 005 make 6003.005).
+-- QC-test catalogue of the template editors: categories, items (HelpFileName is the help id the
+-- legacy editor NewTemplate writes as the item's setup id), their tests (DataFunction is the
+-- setup id a QC-tests profile writes, e.g. <Setup id="3009">), operators, arguments and conditions
+-- (XmlName an attribute of that Setup). The editors know a test by its item's HelpFileName,
+-- followed by '.' and the name of the item's inactive test when it has one (022
+-- QcTestsProcess.GetItems: 6003 and 005 make 6003.005).
 INSERT IGNORE INTO tbl_ItemCategory (Id, Name, IsActive, DisplayOrder) VALUES
     (1, 'Video', 1, 1), (2, 'Audio', 1, 2);
 
