@@ -105,7 +105,7 @@ namespace Aurora.Tests
 
         /// <summary>
         /// A job completed (with errors) at the given time, its folder in the tests' report folder
-        /// as the master keeps it: Report.xml with the given findings beside the job report's
+        /// as the master keeps it: Report.xml with its end and the given findings beside the job report's
         /// stylesheets; its id.
         /// </summary>
         private long CompletedJob(string name, DateTime ended, string errors)
@@ -114,7 +114,7 @@ namespace Aurora.Tests
             jobs.Add(id);
             string folder = Path.Combine(TestDatabase.ReportPath, id.ToString());
             File.WriteAllText(Path.Combine(folder, "Report.xml"),
-                "<AuroraReport Path=''><JobInfo JobId='" + id + "' Status='Completed With Errors' Filepath='/media/" + name + "'/>" +
+                "<AuroraReport Path=''><JobInfo JobId='" + id + "' End='" + ended.ToString("yyyy-MM-dd HH:mm:ss") + "' Status='Completed With Errors' Filepath='/media/" + name + "'/>" +
                 "<SummaryReport><Container Name='" + name + "'/><Errors UniqueCount='1' InstanceCount='1'>" + errors + "</Errors>" +
                 "<Warnings UniqueCount='0' InstanceCount='0'/><Infos UniqueCount='0' InstanceCount='0'/></SummaryReport></AuroraReport>");
             Directory.CreateDirectory(Path.Combine(folder, "Common"));
@@ -279,7 +279,7 @@ namespace Aurora.Tests
         }
 
         [Fact]
-        public void HotFolderIsAddedAndOpenedForEditing()
+        public void HotFolderIsAddedOpenedForEditingAndSaved()
         {
             CookieContainer cookies = Administrator();
             string page = WebSiteFixture.Body(site.Get("/HotFolderInsertEdit.aspx?mode=1", cookies));
@@ -287,14 +287,15 @@ namespace Aurora.Tests
             Func<string, string> firstOption = list => Regex.Match(page, "name=\"" + list + "\".*?<option[^>]*value=\"([^\"]+)\"", RegexOptions.Singleline).Groups[1].Value;
             string template = firstOption("ddlTemplate"), sort = firstOption("ddlSort"), priority = firstOption("ddlPriority");
 
-            // The page's script checks the filters first, then adds the hot folder.
+            // The page's script checks the filters first, then saves the hot folder.
             Assert.Contains("Include Filter is configured with invalid regular expression",
                 PageMethod("/HotFolderInsertEdit.aspx/ValidateHotFolder", cookies, "{\"includeFilters\":\"%5B\",\"excludeFilters\":\"\"}"));
             string folder = Path.Combine(fixture.Master.Folder, NewName("hot"));
-            Assert.Contains("true", PageMethod("/HotFolderInsertEdit.aspx/AddNewHotFolder", cookies,
-                "{\"hfPath\":\"" + HttpUtility.UrlEncode(folder) + "\",\"templateID\":" + template + ",\"successhfPath\":\"" + HttpUtility.UrlEncode(folder + "-ok") +
-                "\",\"errorPath\":\"" + HttpUtility.UrlEncode(folder + "-err") + "\",\"useTemplateLocation\":false,\"moveFileInfo\":1,\"subfolders\":true,\"sort\":" + sort +
-                ",\"priority\":" + priority + ",\"leaveInPlace\":false,\"foreignKeyApplied\":true,\"includeFilters\":\"\\\\.mxf%24\",\"excludeFilters\":\"\",\"moveSidecarFiles\":false}"));
+            Func<string, bool, string> save = (success, subfolders) => PageMethod("/HotFolderInsertEdit.aspx/AddNewHotFolder", cookies,
+                "{\"hfPath\":\"" + HttpUtility.UrlEncode(folder) + "\",\"templateID\":" + template + ",\"successhfPath\":\"" + HttpUtility.UrlEncode(success) +
+                "\",\"errorPath\":\"" + HttpUtility.UrlEncode(folder + "-err") + "\",\"useTemplateLocation\":false,\"moveFileInfo\":1,\"subfolders\":" + subfolders.ToString().ToLower() +
+                ",\"sort\":" + sort + ",\"priority\":" + priority + ",\"leaveInPlace\":false,\"foreignKeyApplied\":true,\"includeFilters\":\"\\\\.mxf%24\",\"excludeFilters\":\"\",\"moveSidecarFiles\":false}");
+            Assert.Contains("true", save(folder + "-ok", true));
             var hotFolder = JobLogic.Instance.GetHotFolders().Single(h => h.HotFolderPath == folder);
             string error = string.Empty;
             try
@@ -304,6 +305,14 @@ namespace Aurora.Tests
                 Assert.Contains("value=\"" + folder + "-ok\"", page);
                 Assert.Contains("value=\"\\.mxf$\"", page);
                 Assert.Matches("SubfoldersEditCheck\" checked=\"checked\"", page);
+
+                // The edited settings are saved under the hot folder's path, which the edit page
+                // keeps: the same hot folder now has them.
+                Assert.Contains("true", save(folder + "-passed", false));
+                Assert.Equal(hotFolder.Id, JobLogic.Instance.GetHotFolders().Single(h => h.HotFolderPath == folder).Id);
+                page = WebSiteFixture.Body(site.Get("/HotFolderInsertEdit.aspx?mode=2&id=" + hotFolder.Id, cookies));
+                Assert.Contains("value=\"" + folder + "-passed\"", page);
+                Assert.DoesNotMatch("SubfoldersEditCheck\" checked=\"checked\"", page);
             }
             finally
             {
@@ -356,12 +365,40 @@ namespace Aurora.Tests
             Assert.Contains("ShowErrors=True", page);
         }
         [Fact]
-        public void ResultAnalyticsSearchAnswersThroughThePage()
+        public void ResultAnalyticsSearchFindsAnIndexedJobThroughThePage()
         {
+            string finding = "Drop" + Guid.NewGuid().ToString("N").Substring(0, 8);
+            long id = CompletedJob(NewName("websearch") + ".mxf", DateTime.Now, "<Error Id='E4' Name='" + finding + "' Count='1'/>");
+            // The job's report in the master's report folder, which the indexing run scans.
+            string folder = Path.Combine(fixture.Master.Folder, "Reports", id.ToString());
+            Directory.CreateDirectory(Path.Combine(folder, "Common"));
+            File.Copy(Path.Combine(TestDatabase.ReportPath, id.ToString(), "Report.xml"), Path.Combine(folder, "Report.xml"));
             CookieContainer cookies = Administrator();
-            Assert.Contains("Results Analytics", WebSiteFixture.Body(site.Get("/ReportAnalyticsAdvancedSearch.aspx", cookies)));
-            string answer = PageMethod("/ReportAnalyticsAdvancedSearch.aspx/GetResultAnalyticsSearchResults", cookies, "{\"query\":\"" + HttpUtility.UrlEncode("Error_Name:" + NewName("none")) + "\"}");
-            Assert.Equal("{\"d\":[null,[]]}", answer);
+            string previous = CommonLogic.Instance.GetResultAnalyticsIndexLocation();
+            try
+            {
+                // The index location and the run that indexes the master's reports, as the
+                // settings page sets and starts them; the page polls the run's progress.
+                PageMethod("/Settings.aspx/SaveIndexLocation", cookies, "{\"location\":\"" + HttpUtility.UrlEncode(Path.Combine(fixture.Master.Folder, "index")) + "\"}");
+                Assert.Contains("true", PageMethod("/Settings.aspx/ExecuteLuceneIndex", cookies, "{}"));
+                var waited = System.Diagnostics.Stopwatch.StartNew();
+                while (!PageMethod("/Settings.aspx/GetProgressStatus", cookies, "{}").Contains("\"PercentageComplete\":100") && waited.ElapsedMilliseconds < 60000)
+                {
+                    System.Threading.Thread.Sleep(500);
+                }
+
+                Assert.Contains("Results Analytics", WebSiteFixture.Body(site.Get("/ReportAnalyticsAdvancedSearch.aspx", cookies)));
+                Func<string, string> search = query => PageMethod("/ReportAnalyticsAdvancedSearch.aspx/GetResultAnalyticsSearchResults", cookies,
+                    "{\"query\":\"" + HttpUtility.UrlEncode(query) + "\"}");
+                string answer = search("Error_Name:" + finding);
+                Assert.Contains("\"Jobs found 1\"", answer);
+                Assert.Contains("\"JobID\":\"" + id + "\"", answer);
+                Assert.Equal("{\"d\":[null,[]]}", search("Error_Name:" + NewName("none")));
+            }
+            finally
+            {
+                CommonLogic.Instance.SetResultAnalyticsIndexLocation(previous);
+            }
         }
     }
 }

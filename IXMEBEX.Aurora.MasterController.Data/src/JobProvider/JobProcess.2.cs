@@ -13,8 +13,9 @@ namespace IXMEBEX.Aurora.MasterController.Data.JobProvider
         #region Hot folders
 
         /// <summary>
-        /// Adds a hot folder when hotFolderID is 0 (hotFolderID then holds its new id),
-        /// otherwise updates that one. Returns the hot folder's id, 0 on error.
+        /// Adds a hot folder when hotFolderID is 0 and no hot folder has that path (hotFolderID then
+        /// holds its new id), otherwise updates that one (018 JobService.SaveHotFolder saves an
+        /// edited hot folder under its path). Returns the hot folder's id, 0 on error.
         /// </summary>
         public long SaveHotFolder(ref long hotFolderID, int userId, string path, long templateID, string successPath, string errorPath, int cascaded, bool checkSubfolders,
             int sortMode, int priority, bool useTemplateMoveContainerLocation, bool leaveFilesInPlace, bool foreignKeyApplied, string includeFilters, string excludeFilters,
@@ -22,6 +23,10 @@ namespace IXMEBEX.Aurora.MasterController.Data.JobProvider
         {
             try
             {
+                if (hotFolderID == 0)
+                {
+                    hotFolderID = Convert.ToInt64(SqlHelper.ExecuteScalar("SELECT COALESCE(MIN(id), 0) FROM tbl_HotFolder WHERE hotFolderName = @path", SqlHelper.P("@path", path)));
+                }
                 object id = SqlHelper.ExecuteScalar(hotFolderID == 0
                     ? "INSERT INTO tbl_HotFolder (hotFolderName, lUserId, TemplateId, SuccessPath, ErrorPath, cascaded, subfolders, sortMode, priority, useTemplateLocation, " +
                       "LeaveFilesInPlace, ForeignKeyApplied, IncludeFilters, ExcludeFilters, MoveSidecarFiles) VALUES (@path, @userId, @templateId, @successPath, @errorPath, " +
