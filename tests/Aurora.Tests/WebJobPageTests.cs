@@ -378,11 +378,12 @@ namespace Aurora.Tests
             try
             {
                 // The index location and the run that indexes the master's reports, as the
-                // settings page sets and starts them; the page polls the run's progress.
+                // settings page sets and starts them; the page polls the run's state until done.
                 PageMethod("/Settings.aspx/SaveIndexLocation", cookies, "{\"location\":\"" + HttpUtility.UrlEncode(Path.Combine(fixture.Master.Folder, "index")) + "\"}");
                 Assert.Contains("true", PageMethod("/Settings.aspx/ExecuteLuceneIndex", cookies, "{}"));
+                string done = "\"IndexStatus\":" + (int)IXMEBEX.Aurora.Shared.CommonUtility.JobStatus.CompleteNoErrorsOrWarnings + "}";
                 var waited = System.Diagnostics.Stopwatch.StartNew();
-                while (!PageMethod("/Settings.aspx/GetProgressStatus", cookies, "{}").Contains("\"PercentageComplete\":100") && waited.ElapsedMilliseconds < 60000)
+                while (!PageMethod("/Settings.aspx/GetProgressStatus", cookies, "{}").Contains(done) && waited.ElapsedMilliseconds < 60000)
                 {
                     System.Threading.Thread.Sleep(500);
                 }
