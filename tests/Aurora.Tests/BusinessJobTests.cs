@@ -241,12 +241,21 @@ namespace Aurora.Tests
                 xJCFProcessor.Instance.Start();
                 var control = new IXMEBEX.Aurora.Shared.Jobs.xJCF { Id = "1", Username = "admin", Password = "admin", SourcePath = media, Template = template, CreateDate = DateTime.Now };
                 control.Write(Path.Combine(xJCFProcessor.xJCFRoot, "drop.xjcf"));
+                string refusedName = "r" + name;
+                string refusedMedia = Path.Combine(Folder, refusedName);
+                File.Copy(media, refusedMedia);
+                var refused = new IXMEBEX.Aurora.Shared.Jobs.xJCF { Id = "2", Username = "admin", Password = "wrong", SourcePath = refusedMedia, Template = template, CreateDate = DateTime.Now };
+                refused.Write(Path.Combine(xJCFProcessor.xJCFRoot, "refused.xjcf"));
 
-                // The watcher waits 10 s for the writer to finish, then files a copy in InQueue.
+                // The watcher waits 10 s for the writer to finish, then files a copy in InQueue, or
+                // one with the master's reason in Errors for a job it refused.
                 Assert.True(Wait(() => File.Exists(Path.Combine(xJCFProcessor.InQueuePath, "drop.xjcf")), 30));
                 JobContract job = Found(name).Single();
                 Assert.Equal(template, job.JobTemplateContract.Name);
                 Assert.False(File.Exists(Path.Combine(xJCFProcessor.xJCFRoot, "drop.xjcf")));
+                Assert.True(Wait(() => File.Exists(Path.Combine(xJCFProcessor.ErrorPath, "refused.xjcf")), 30));
+                Assert.Contains("wrong password", IXMEBEX.Aurora.Shared.Jobs.xJCF.Read(Path.Combine(xJCFProcessor.ErrorPath, "refused.xjcf")).Result);
+                Assert.Empty(Found(refusedName));
                 JobLogic.Instance.DeleteJob(job.JobId, ref error);
             }
             finally

@@ -179,6 +179,34 @@ namespace Aurora.Tests
         }
 
         [Fact]
+        public void AQueuedJobHeldAndReleasedFromTheDashboardKeepsItsPlaceAndState()
+        {
+            string template = "Web hold " + Guid.NewGuid().ToString("N").Substring(0, 8);
+            int templateId = BusinessJobTests.SaveTemplate(template);
+            JobContract queued = JobLogic.Instance.SaveJob("admin", "admin", BusinessJobTests.MediaFile("dash-held.wav"), template, "", false, false, false, DateTime.Now, 9);
+            var dashboard = new AuroraVerifierPresenter();
+            string error = string.Empty;
+            try
+            {
+                // As the dashboard's hold and release buttons call it: only the id and the hold flag.
+                foreach (bool hold in new[] { true, false })
+                {
+                    Assert.True(dashboard.UpdateJob(queued.JobId, null, null, null, null, hold, ref error), error);
+                    JobContract job = JobLogic.Instance.GetJobInfo(queued.JobId);
+                    Assert.Equal(hold, job.IsOnHold);
+                    Assert.Equal((int)JobStatus.NextInQueue, job.JobStatusId);
+                    Assert.Equal(queued.SortOrder, job.SortOrder);
+                    Assert.Equal(JobStatus.NextInQueue, JobLogic.Instance.GetJobStatus(queued.JobId));
+                }
+            }
+            finally
+            {
+                JobLogic.Instance.DeleteJob(queued.JobId, ref error);
+                ProfileTemplateLogic.Instance.DeleteTemplateAndTemplateBranches(templateId, ref error);
+            }
+        }
+
+        [Fact]
         public void AbortedJobsAreListedByWhoAbortedThem()
         {
             long byUser = BusinessJobTests.CompletedJob("dash-stopped.mxf", DateTime.Now, DateTime.Now, "");

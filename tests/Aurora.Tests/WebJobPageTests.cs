@@ -163,9 +163,11 @@ namespace Aurora.Tests
         [Fact]
         public void AddJobPageSaysSoForAMissingFile()
         {
-            // The master's stream look-up fails; the page shows its error alert and no streams to add.
+            // The master's stream look-up fails; the page shows its error alert with the master's
+            // message and no streams to add.
             string page = ProceedWithFile(Administrator(), Path.Combine(Path.GetTempPath(), NewName("missing") + ".wav"));
             Assert.Contains("<span class=\"alert alert-danger", page);
+            Assert.Contains("Cannot open media file", page);
             Assert.DoesNotContain("btnAdd", page);
         }
 
@@ -178,11 +180,19 @@ namespace Aurora.Tests
             List<long> latest = Enumerable.Range(0, 20).Select(i => CompletedJob(NewName("weblatest") + ".mxf", ended, string.Empty)).ToList();
             string earlier = NewName("webearlier") + ".mxf";
             long earlierId = CompletedJob(earlier, ended.AddMinutes(-1), string.Empty);
+            // A job of state 0, ended last, is no completed job.
+            string stateless = NewName("webstateless") + ".mxf";
+            long statelessId = CompletedJob(stateless, ended.AddMinutes(1), string.Empty);
+            using (var connection = TestDatabase.Open())
+            {
+                TestDatabase.Scalar(connection, "UPDATE tbl_JobInfo SET lJobStatusId = 0 WHERE lJobId = @p0", statelessId);
+            }
             CookieContainer cookies = Administrator();
 
             string page = WebSiteFixture.Body(site.Get("/AllCompletedJobs.aspx", cookies));
             Assert.All(latest, id => Assert.Contains(">" + id + "<", page));
             Assert.DoesNotContain(earlier, page);
+            Assert.DoesNotContain(stateless, page);
             Assert.Contains("CompleteWithErrors", page);
             Assert.Matches(@"\[1 - 20 of \d+\]", page);
             page = WebSiteFixture.Body(PostBack("/AllCompletedJobs.aspx", cookies, page, null, "imgBtnNext.x=1", "imgBtnNext.y=1"));

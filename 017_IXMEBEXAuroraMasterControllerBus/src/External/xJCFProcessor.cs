@@ -87,9 +87,13 @@ namespace IXMEBEX.Aurora.MasterController.Business.External
             xJCF xjcf = xJCF.Read(e.FullPath);
             try
             {
-                JobLogic.Instance.SaveJob(xjcf.Username, xjcf.Password, xjcf.SourcePath, xjcf.Template, "", false, false, true, xjcf.CreateDate, 9, null);
-                // This runs only after SaveJob returns, so a copy in InQueue means the job was
-                // saved.
+                string errorMessage = string.Empty;
+                if (JobLogic.Instance.SaveJob(xjcf.Username, xjcf.Password, xjcf.SourcePath, xjcf.Template, "", false, false, true, xjcf.CreateDate, 9, ref errorMessage) == null)
+                {
+                    throw new Exception(errorMessage);
+                }
+                // This runs only after SaveJob added the job, so a copy in InQueue means the job
+                // was saved.
                 xjcf.Write(Path.Combine(InQueuePath, e.Name));
             }
             catch (Exception ex)

@@ -333,8 +333,13 @@ namespace IXMEBEX.Aurora.MasterController.Business.JobWorker
                     // Rows with an empty FileURL create no job and keep no Aurora job id.
                     if (!string.IsNullOrEmpty(URL))
                     {
+                        string errorMessage = string.Empty;
                         JobContract job = JobLogic.Instance.SaveJob(userName, password, URL, profileName, reportLocation, QueueOnTop, PlaceAsHold, ResolveFPSMismatch,
-                            dateOfJob, Priority, null, FileReadProfileName);
+                            dateOfJob, Priority, ref errorMessage, null, FileReadProfileName);
+                        if (job == null)
+                        {
+                            throw new Exception(errorMessage);
+                        }
 
                         //Update AuroraJobID in MediaFile so that we can get the AuroraJobId for the mediafile
                         long auroraJobId = job.JobId;
@@ -1673,8 +1678,13 @@ namespace IXMEBEX.Aurora.MasterController.Business.JobWorker
 
                 //Create the aurora job   
                 string mediaFileURL = mediaFile;
+                string errorMessage = string.Empty;
                 JobContract job = JobLogic.Instance.SaveJob(username, password, mediaFileURL, profileName, reportLocation, validateQueueOnTop, placeJobAsHold,
-                    validateMisMatch, jobDate, priority, null, fileReadProfileName);
+                    validateMisMatch, jobDate, priority, ref errorMessage, null, fileReadProfileName);
+                if (job == null)
+                {
+                    throw new Exception(errorMessage);
+                }
 
                 //Update AuroraJobID in MediaFile so that we can get the AuroraJobId for the mediafile
                 long auroraJobId = job.JobId;

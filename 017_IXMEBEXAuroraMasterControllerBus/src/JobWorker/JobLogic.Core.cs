@@ -45,11 +45,22 @@ namespace IXMEBEX.Aurora.MasterController.Business.JobWorker
             bool placeAsHold, bool xjcf, DateTime date, int priority, int? referenceJobId = null, string fileReadProfileName = null)
         {
             string errorMessage = string.Empty;
+            return SaveJob(userName, password, filePath, templateName, reportFolder, queueOnTop, placeAsHold, xjcf, date, priority, ref errorMessage,
+                referenceJobId, fileReadProfileName);
+        }
+
+        /// <summary>
+        /// As above; when no job is added, errorMessage tells why.
+        /// </summary>
+        public JobContract SaveJob(string userName, string password, string filePath, string templateName, string reportFolder, bool queueOnTop,
+            bool placeAsHold, bool xjcf, DateTime date, int priority, ref string errorMessage, int? referenceJobId = null, string fileReadProfileName = null)
+        {
             List<UserContract> users = UserLogic.Instance.GetUserByType(userName, string.Empty, password, true, ref errorMessage);
             ProfileTemplateContract template = ProfileWorker.TemplateLogic.Instance.GetTemplateByName(templateName);
             if (users == null || users.Count == 0 || template == null)
             {
-                EventLogger.WriteToEventLog("Job for " + filePath + " not added: unknown user, wrong password or unknown template " + templateName, "JobLogic", EventLogEntryType.Warning, Resource.EventViewerFolder);
+                errorMessage = "Job for " + filePath + " not added: unknown user, wrong password or unknown template " + templateName;
+                EventLogger.WriteToEventLog(errorMessage, "JobLogic", EventLogEntryType.Warning, Resource.EventViewerFolder);
                 return null;
             }
             JobContract job = new JobContract();
@@ -100,11 +111,13 @@ namespace IXMEBEX.Aurora.MasterController.Business.JobWorker
         }
 
         /// <summary>
-        /// Stores a job's changed state, order, hold, counts and report folder, in the queue too.
+        /// Stores a job's changed state, order, hold, counts and report folder, in the queue too;
+        /// a 0 sort order or state (a field the caller left at its default) keeps the stored one.
         /// </summary>
         public bool UpdateJob(JobContract job, ref string errorMessage)
         {
-            bool updated = JobProcess.Instance.UpdateJob(job.JobId, job.SortOrder, NullIfMin(job.ProcessStart), NullIfMin(job.ProcessEnd), job.JobStatusId,
+            bool updated = JobProcess.Instance.UpdateJob(job.JobId, job.SortOrder == 0 ? (long?)null : job.SortOrder, NullIfMin(job.ProcessStart), NullIfMin(job.ProcessEnd),
+                job.JobStatusId == 0 ? (long?)null : job.JobStatusId,
                 job.IsOnHold, job.ErrorCount, job.WarningCount, job.ReportFolder, job.MaxTryCount, job.ProcessingVU, job.JobPriority,
                 job.ContainerMoveDestination, job.ContainerMoveReason, ref errorMessage);
             if (updated)

@@ -197,7 +197,7 @@ namespace IXMEBEX.Aurora.MasterController.Data.JobProvider
             {
                 SqlHelper.P("@status", jobStatusId), SqlHelper.P("@offset", Math.Max(currentPage - 1, 0) * pageSize), SqlHelper.P("@pageSize", pageSize)
             };
-            const string condition = "(tbl_JobInfo.lJobStatusId = @status OR (@status = 0 AND tbl_JobInfo.lJobStatusId IN (3, 4, 5)))";
+            const string condition = "((@status <> 0 AND tbl_JobInfo.lJobStatusId = @status) OR (@status = 0 AND tbl_JobInfo.lJobStatusId IN (3, 4, 5)))";
             return SqlHelper.ExecuteDataSet(JobRowsSql(condition, " ORDER BY tbl_JobInfo.dProcessEnd DESC, tbl_JobInfo.lJobId DESC LIMIT @offset, @pageSize",
                 "[JobInfo].dProcessEnd DESC, [JobInfo].lJobId DESC") + "; SELECT COUNT(*) AS TotalJobs FROM tbl_JobInfo WHERE " + condition, parameters);
         }
