@@ -163,6 +163,21 @@ namespace IXMEBEX.Aurora.MasterController.Wcf
             // Mono's ServiceHost.Open leaves an ambient transaction on this thread, which the
             // database work below would join and never commit.
             System.Transactions.Transaction.Current = null;
+            // Mono's dispatchers keep a pool thread waiting for each call they may take at once;
+            // the pool adds about two threads a second, so until it had as many more, calls waited
+            // up to half a minute after the start (and a caller's kept-alive connection closed).
+            int waitingThreads = 0;
+            foreach (ServiceHost host in new[] { commonService, userService, jobService, reportService, apiService, apiServiceZalrotor, ceritalk,
+                ceritalkQualified, newTemplateData, customResourceService, multilanguageuiService, profileService, vuService })
+            {
+                foreach (System.ServiceModel.Dispatcher.ChannelDispatcher dispatcher in host.ChannelDispatchers)
+                {
+                    waitingThreads += Math.Min(dispatcher.ServiceThrottle.MaxConcurrentSessions, dispatcher.ServiceThrottle.MaxConcurrentCalls);
+                }
+            }
+            int workerThreads, portThreads;
+            System.Threading.ThreadPool.GetMinThreads(out workerThreads, out portThreads);
+            System.Threading.ThreadPool.SetMinThreads(workerThreads + waitingThreads, portThreads);
             DoBackGroundProcess();
             ResultComparisonWorker resultComparisonWorker = ResultComparisonWorker.Instance;
             resultComparisonWorker.RestartUnCompletedJobs();

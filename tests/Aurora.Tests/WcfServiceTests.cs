@@ -74,7 +74,8 @@ namespace Aurora.Tests
             }
             doc.Save(config);
 
-            var start = new ProcessStartInfo("mono-service", "--no-daemon -l:\"" + Path.Combine(Folder, "master.lock") + "\" -d:\"" + Folder + "\" \"" + Path.Combine(bin, "IXMEBEX.Aurora.MasterController.Services.exe") + "\"")
+            // From its own folder, as the README starts it.
+            var start = new ProcessStartInfo("mono-service", "--no-daemon -l:\"" + Path.Combine(Folder, "master.lock") + "\" -d:\"" + bin + "\" IXMEBEX.Aurora.MasterController.Services.exe")
             {
                 UseShellExecute = false
             };
@@ -340,6 +341,43 @@ namespace Aurora.Tests
             Assert.Equal(id.ToString(), api2009.GetStatus(id).JobId);
             IApiServiceZalrotorContract api2015 = master.Client<IApiServiceZalrotorContract>("ApiServiceZalrotor");
             Assert.Equal(id.ToString(), api2015.GetStatus(id).JobId);
+            Assert.Contains(api2015.GetJobsInQueue(), j => j.JobId == id.ToString());
+            Assert.Equal("Job " + id + " is Queued", api2009.GetStatusDescription(id));
+            Assert.Equal("Job " + id + " is Queued", api2015.GetStatusDescription(id));
+
+            // Completed as the master stores a finished job.
+            long completed = AddJob(null);
+            string error = string.Empty;
+            var finished = new JobContract { JobId = completed, JobStatusId = (int)IXMEBEX.Aurora.Shared.CommonUtility.JobStatus.CompleteNoErrorsOrWarnings, ProcessEnd = DateTime.Now };
+            Assert.True(master.Client<IJobServiceContract>("JobService").UpdateJob(finished, ref error), error);
+            Assert.StartsWith("Job " + completed + " is Completed.", api2009.GetStatusDescription(completed));
+            Assert.StartsWith("Job " + completed + " is Completed.", api2015.GetStatusDescription(completed));
+        }
+
+        [Fact]
+        public void ApiServiceAddsAJobAfterAClientReadItsWsdl()
+        {
+            using (var client = new WebClient())
+            {
+                Assert.Contains("wsdl:definitions", client.DownloadString(master.Addresses["ApiService"] + "?wsdl"));
+            }
+            string template = NewTemplate("Wsdl tpl");
+            string media = BusinessJobTests.MediaFile(NewName("wsdl").Replace(' ', '_') + ".wav");
+            IApiServiceContract api = master.Client<IApiServiceContract>("ApiService");
+            var job = api.AddJob("admin", "admin", media, template, "NULL", false, false, null);
+            jobs.Add(long.Parse(job.JobId));
+            Assert.Equal(template, api.GetStatus(long.Parse(job.JobId)).TemplateName);
+        }
+
+        [Fact]
+        public void ApiServicePostsAnXjcfOfASlashPathToTheXjcfFolder()
+        {
+            string media = BusinessJobTests.MediaFile(NewName("post").Replace(' ', '_') + ".wav");
+            string folder = Path.Combine(master.Folder, "Containers", "xJCF");
+            // An unknown template: the master's xJCF processor files it under Errors and adds no job.
+            string answer = master.Client<IApiServiceContract>("ApiService").Make_xJCF("admin", "admin", media, NewName("No template"), "1", DateTime.Now);
+            Assert.Contains(" is posted successfully to xjcf folder " + folder + " ", answer);
+            Assert.True(File.Exists(Path.Combine(folder, Path.GetFileName(media) + ".xjcf")));
         }
 
         [Fact]
@@ -400,7 +438,7 @@ namespace Aurora.Tests
             string jobName = NewName("job").Replace(' ', '-');
             string media = BusinessJobTests.MediaFile(NewName("ceriwcf").Replace(' ', '_') + ".wav");
             ICeriTalkQualifiedContract ceritalk = master.Client<ICeriTalkQualifiedContract>("CeritalkQualified");
-            ceritalk.CreateMediaSet(new CreateMediaSetRequest__Qualified(new CreateMediaSet_Qualified { mediaSetName = set, url = media }));
+            ceritalk.CreateMediaSet(new CreateMediaSetRequest__Qualified(new CreateMediaSet_Qualified { mediaSetName = set, url = "file://" + media }));
             ceritalk.CreateJob(new CreateJobRequest_Qualified(new CreateJob_Qualified { jobName = jobName, mediaSetName = set, profileName = template }));
             jobs.Add(CeriTalkLogic.Instance.GetAuroraJobIdByIxtavikJobName(jobName));
             Assert.Equal(jobStatusType.waiting, ceritalk.GetJobStatus(new GetJobStatusRequest_Qualified(new GetJobStatus_Qualified { jobName = jobName })).GetJobStatusResponse.status);

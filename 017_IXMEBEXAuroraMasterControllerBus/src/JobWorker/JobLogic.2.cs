@@ -536,6 +536,9 @@ namespace IXMEBEX.Aurora.MasterController.Business.JobWorker
             location = Path.Combine(location, "MediaStreams.dll");
 
             AppDomainSetup domaininfo = new AppDomainSetup();
+            // This assembly's folder, as the service's own domain has it on Windows (mono-service's
+            // first domain has mono's folder).
+            domaininfo.ApplicationBase = Path.GetDirectoryName(location);
             domaininfo.ShadowCopyFiles = "true";
             domaininfo.CachePath = "temp";
             domaininfo.ApplicationName = "Main";

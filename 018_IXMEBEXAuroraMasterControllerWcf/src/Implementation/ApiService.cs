@@ -97,7 +97,7 @@ namespace IXMEBEX.Aurora.MasterController.Wcf.Implementation
             {
                 //Create the xJCF
                 xJCF thexJCF = new xJCF();
-                thexJCF.FileName = FilePath.Substring(FilePath.LastIndexOf('\\') + 1) + ".xjcf";
+                thexJCF.FileName = FilePath.Substring(FilePath.LastIndexOfAny(new[] { '\\', '/' }) + 1) + ".xjcf";
                 thexJCF.CreateDate = DateTime.Now;
                 thexJCF.DueDate = DueBy;
                 thexJCF.Password = Password;

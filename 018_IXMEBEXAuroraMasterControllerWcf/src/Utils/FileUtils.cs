@@ -57,7 +57,7 @@ namespace IXMEBEX.Aurora.MasterController.Wcf.Utils
                 if (IsPathUNC(urlString))
                 {
                     String path = urlString.Substring(LOCAL_FILE_PROTOCOL.Length);
-                    urlString = path.Replace('/', '\\');
+                    urlString = path.Replace('/', Path.DirectorySeparatorChar);
                 }
                 else
                 {

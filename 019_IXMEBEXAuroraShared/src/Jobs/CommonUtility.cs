@@ -9,7 +9,9 @@ namespace IXMEBEX.Aurora.Shared.Jobs
     {
         /// <summary>
         /// A state that is also a state of a QC job (IXMEBEX.Aurora.Shared.CommonUtility.JobStatus)
-        /// has that job status's number; the others have numbers of their own.
+        /// has that job status's number, and that job status's name too (the API job's Status
+        /// carries it); the others have numbers of their own. The names of one number share its
+        /// description: the number reads back as any of them.
         /// </summary>
         public enum JobStatus
         {
@@ -33,10 +35,10 @@ namespace IXMEBEX.Aurora.Shared.Jobs
             OnHold = 9,
             [Description("Completed with Warnings and Errors")]
             CompletedWithWarningsAndErrors = 10,
-            [Description("Executing")]
-            Executing = 11,
-            [Description("Ready")]
-            Ready = 12,
+            [Description("Running")]
+            Executing = 1,
+            [Description("Queued")]
+            Ready = 2,
             [Description("Waiting")]
             Waiting = 13,
             [Description("Finished")]
@@ -44,7 +46,23 @@ namespace IXMEBEX.Aurora.Shared.Jobs
             [Description("Error")]
             Error = 15,
             [Description("PSE")]
-            PSE = 16
+            PSE = 16,
+            [Description("Running")]
+            CurrentlyInProcess = 1,
+            [Description("Queued")]
+            NextInQueue = 2,
+            [Description("Completed")]
+            CompleteNoErrorsOrWarnings = 3,
+            [Description("Completed with Warnings")]
+            CompleteWithWarnings = 4,
+            [Description("Completed with Errors")]
+            CompleteWithErrors = 5,
+            [Description("Aborted by User")]
+            AbortedUser = 6,
+            [Description("Aborted")]
+            AbortedApplication = 7,
+            [Description("Rejected")]
+            AbortedTemplate = 8
         }
     }
 }
