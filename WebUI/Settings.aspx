@@ -364,6 +364,9 @@
     <asp:Button ID="saveButton" runat="server" Text="Save" OnClick="OnSaveQuarantine" />
     <asp:Button ID="deleteButton" runat="server" Text="Delete" OnClick="OnDeleteQuarantine" />
 
+    <h3>Template compatibility</h3>
+    <asp:Button ID="btnCheckTemplateCC" runat="server" Text="Check template compatibility" OnClick="btnCheckTemplateCC_Click" />
+
     <h3>File selector</h3>
     <asp:UpdatePanel ID="UpdatePanelFileSelector" runat="server">
         <ContentTemplate>

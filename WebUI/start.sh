@@ -70,6 +70,8 @@ http
     {
         listen 127.0.0.1:$port;
         root $PWD;
+        # The pages are UTF-8 (the ASP.NET default); their Content-Type says so.
+        charset utf-8;
         # The build output, the servers' own files and this script are not part of the site.
         location ~ ^/(bin|obj|\.run)/|\.sh\$
         {

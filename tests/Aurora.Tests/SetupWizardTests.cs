@@ -124,21 +124,33 @@ namespace Aurora.Tests
         }
 
         /// <summary>
-        /// Runs the wizard's Main on a thread of its own, as a program's main thread, so its message
-        /// loop sees no window an earlier test left on the runner's thread; onThread runs there first.
+        /// Runs the wizard's Main on a thread of its own (see OnThreadOfItsOwn); onThread runs there
+        /// first.
         /// </summary>
         private static void RunMain(Action onThread = null)
+        {
+            OnThreadOfItsOwn(() =>
+            {
+                if (onThread != null)
+                {
+                    onThread();
+                }
+                typeof(Installation).Assembly.GetType("IXMEBEX.Aurora.SetupWizard.Program").GetMethod("Main", BindingFlags.Static | BindingFlags.NonPublic).Invoke(null, null);
+            });
+        }
+
+        /// <summary>
+        /// Runs the wizard's pages on a thread of their own, as a program's main thread, so their
+        /// message loops see no window an earlier test left on the runner's thread.
+        /// </summary>
+        private static void OnThreadOfItsOwn(Action run)
         {
             Exception failure = null;
             var main = new System.Threading.Thread(() =>
             {
                 try
                 {
-                    if (onThread != null)
-                    {
-                        onThread();
-                    }
-                    typeof(Installation).Assembly.GetType("IXMEBEX.Aurora.SetupWizard.Program").GetMethod("Main", BindingFlags.Static | BindingFlags.NonPublic).Invoke(null, null);
+                    run();
                 }
                 catch (Exception ex)
                 {
@@ -171,6 +183,26 @@ namespace Aurora.Tests
             Assert.True(form.IsDisposed);
         }
 
+        /// <summary>
+        /// A timer on the calling thread that closes the wizard's message box (a modal form of the
+        /// setup's caption) and hands its caption on.
+        /// </summary>
+        private static Timer MessageCloser(Action<string> shown)
+        {
+            var timer = new Timer { Interval = 200 };
+            timer.Tick += (sender, e) =>
+            {
+                Form box = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.Text == "Aurora Setup" && f.Modal);
+                if (box != null)
+                {
+                    shown(box.Text);
+                    box.Close();
+                }
+            };
+            timer.Start();
+            return timer;
+        }
+
         [Fact]
         public void SilentModeInstallsAFreshDatabaseAndSavesItsSettings()
         {
@@ -199,6 +231,43 @@ namespace Aurora.Tests
 
             Assert.True(Installation.isFull);
             AssertInstalled();
+        }
+
+        [Fact]
+        public void AFailedFullInstallRecordsNoVersionAndTheNextFullInstallSucceeds()
+        {
+            Settle(string.Empty);
+            DropDatabase();
+            using (RegistryKey settings = Registry.LocalMachine.CreateSubKey(Settings.settingsKeyName))
+            {
+                settings.DeleteValue("InstallationVersion", false);
+            }
+            Settings.ConnectionString = ConnectionString.Replace("Password=aurora", "Password=wrong");
+
+            // The wizard shows the database's refusal; the test closes the message.
+            string caption = null;
+            OnThreadOfItsOwn(() =>
+            {
+                using (MessageCloser(text => caption = text))
+                {
+                    RunModeForm("rbFull");
+                }
+            });
+            Assert.Equal("Aurora Setup", caption);
+            Assert.False(DatabaseExists());
+
+            // The next setup reads the settings back: no installed version, so a full install.
+            using (RegistryKey settings = Registry.LocalMachine.OpenSubKey(Settings.settingsKeyName))
+            {
+                Assert.Null(settings.GetValue("InstallationVersion"));
+            }
+            Settle(string.Empty);
+            RunModeForm("rbFull");
+            AssertInstalled();
+            using (RegistryKey settings = Registry.LocalMachine.OpenSubKey(Settings.settingsKeyName))
+            {
+                Assert.Equal("1.0.0", settings.GetValue("InstallationVersion"));
+            }
         }
 
         [Fact]
@@ -251,20 +320,7 @@ namespace Aurora.Tests
             Timer timer = null;
             try
             {
-                RunMain(() =>
-                {
-                    timer = new Timer { Interval = 200 };
-                    timer.Tick += (sender, e) =>
-                    {
-                        Form box = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.Text == "Aurora Setup" && f.Modal);
-                        if (box != null)
-                        {
-                            caption = box.Text;
-                            box.Close();
-                        }
-                    };
-                    timer.Start();
-                });
+                RunMain(() => timer = MessageCloser(text => caption = text));
             }
             finally
             {

@@ -114,6 +114,8 @@ namespace Aurora.Tests
             using (HttpWebResponse response = site.Get("/Dashboard.aspx", Administrator()))
             {
                 Assert.Equal(HttpStatusCode.OK, response.StatusCode);
+                // The site says what it sends (the footer's copyright sign reads as UTF-8).
+                Assert.Equal("text/html; charset=utf-8", response.ContentType);
             }
         }
 

@@ -7,6 +7,7 @@ using System.Net;
 using System.Net.Sockets;
 using System.Text.RegularExpressions;
 using System.Web;
+using IXMEBEX.Aurora.MasterController.Wcf.ServiceContracts;
 using MySqlConnector;
 using Xunit;
 
@@ -29,11 +30,13 @@ namespace Aurora.Tests
             "AudioLoudnessCorrectionCSVLogEnabled", "DolbyLoudnessFolderPath", "PseCertificatePdfEnabled", "PseCertificateFolderPath",
             "PseCertificatePdfFileNameFormat", "AuroraPdfReportEnabled", "AuroraPDFReportFolderPath", "PDFFileNameFormat" };
 
+        private readonly MasterFixture master;
         private readonly WebSiteFixture site;
         private readonly VerifierFixture unit;
 
         public WebSettingsTests(MasterSiteFixture fixture, VerifierFixture unit)
         {
+            master = fixture.Master;
             site = fixture.Site;
             this.unit = unit;
         }
@@ -304,6 +307,28 @@ namespace Aurora.Tests
             }, "btnDefaultLocationSave"));
             Assert.Contains("Successfully saved", page);
             Assert.Equal("/tmp", Attribute(Regex.Match(SettingsPage(admin), "<input [^>]*ServerFileSelectorDefaultPathSelector[^>]*>").Value, "value"));
+        }
+
+        [Fact]
+        public void TemplateCompatibilityListOpensFromSettings()
+        {
+            string name = "Settings legacy " + Guid.NewGuid().ToString("N").Substring(0, 8);
+            INewTemplateDataContract templates = master.Client<INewTemplateDataContract>("NewTemplateData");
+            templates.SaveXmlTemplateGetNewTID(name, 1, DateTime.Now, string.Empty, string.Empty, "<Template name=\"" + name + "\"><Test type=\"video\"><Setup id=\"3009\" /></Test></Template>", 1);
+            try
+            {
+                CookieContainer admin = Administrator();
+                string page = WebSiteFixture.Body(PostBack("/Settings.aspx", admin, SettingsPage(admin), new Dictionary<string, string>
+                {
+                    { "btnCheckTemplateCC", "Check template compatibility" }
+                }, null));
+                Assert.Contains("ContentPlaceHolderMain_gvTemplateInfo", page);
+                Assert.Contains("<td>" + name + "</td>", page);
+            }
+            finally
+            {
+                templates.DeleteTemplateByName(name);
+            }
         }
 
         /// <summary>

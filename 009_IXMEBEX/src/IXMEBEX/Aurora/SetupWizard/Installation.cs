@@ -51,7 +51,8 @@ namespace IXMEBEX.Aurora.SetupWizard
         }
 
         /// <summary>
-        /// Saves the settings to the registry, then installs (full) or updates the database.
+        /// Saves the settings to the registry, then installs (full) or updates the database; the
+        /// installed version is recorded only once that succeeded.
         /// </summary>
         internal static void Run()
         {
@@ -68,6 +69,7 @@ namespace IXMEBEX.Aurora.SetupWizard
                 {
                 }
             }
+            Settings.SaveInstallationVersion();
         }
     }
 }

@@ -99,9 +99,6 @@ namespace IXMEBEX.Aurora.SetupWizard
             settingsKey.SetValue(SERVICE_USER_NAME, ServiceUserName);
             settingsKey.SetValue(SERVICE_PASSWORD, ServicePassword);
             settingsKey.SetValue(INSTALL_TEMPLATES, InstallTemplates);
-            // CurrentVersion is this setup's product version, so the next run reads it back as
-            // installed_prevVersion.
-            settingsKey.SetValue(INSTALLATION_VERSION, CurrentVersion);
             settingsKey.SetValue(SERVER_PORT, ServerPort);
             settingsKey.SetValue(SERVER_ACCESS, ServerAccessType);
 
@@ -116,6 +113,17 @@ namespace IXMEBEX.Aurora.SetupWizard
             }
         }
 
+
+        /// <summary>
+        /// Records this setup's version as the installed one; called once the install succeeded.
+        /// </summary>
+        internal static void SaveInstallationVersion()
+        {
+            RegistryKey settingsKey = Registry.LocalMachine.CreateSubKey(settingsKeyName);
+            // CurrentVersion is this setup's product version, so the next run reads it back as
+            // installed_prevVersion.
+            settingsKey.SetValue(INSTALLATION_VERSION, CurrentVersion);
+        }
 
         /// <summary>
         /// Any failure, including a missing SlientModeEnabled value, counts as not silent. Only
