@@ -90,31 +90,42 @@ namespace Aurora.Tests
         {
             string template = "Job tpl " + Guid.NewGuid().ToString("N").Substring(0, 8);
             int templateId = SaveTemplate(template);
-            JobContract first = JobLogic.Instance.SaveJob("admin", "admin", MediaFile("first.wav"), template, "", false, false, false, DateTime.Now, 9);
-            JobContract second = JobLogic.Instance.SaveJob("admin", "admin", MediaFile("second.wav"), template, "", false, false, false, DateTime.Now, 9);
-            Assert.NotNull(first);
-            Assert.Equal("first.wav", first.ContainerName);
-            Assert.Equal((int)JobStatus.NextInQueue, first.JobStatusId);
-            Assert.Contains(first.JobStreams, s => s.StreamType == "Audio");
-            Assert.Null(JobLogic.Instance.SaveJob("admin", "wrong", MediaFile("third.wav"), template, "", false, false, false, DateTime.Now, 9));
-
-            List<long> queue = Queue();
-            Assert.True(queue.IndexOf(first.JobId) < queue.IndexOf(second.JobId));
+            JobContract first = null, second = null;
             string error = string.Empty;
-            Assert.True(JobLogic.Instance.SwapJobOrder(second.JobId, true, ref error), error);
-            queue = Queue();
-            Assert.True(queue.IndexOf(second.JobId) < queue.IndexOf(first.JobId));
+            try
+            {
+                first = JobLogic.Instance.SaveJob("admin", "admin", MediaFile("first.wav"), template, "", false, false, false, DateTime.Now, 9);
+                second = JobLogic.Instance.SaveJob("admin", "admin", MediaFile("second.wav"), template, "", false, false, false, DateTime.Now, 9);
+                Assert.NotNull(first);
+                Assert.Equal("first.wav", first.ContainerName);
+                Assert.Equal((int)JobStatus.NextInQueue, first.JobStatusId);
+                Assert.Contains(first.JobStreams, s => s.StreamType == "Audio");
+                Assert.Null(JobLogic.Instance.SaveJob("admin", "wrong", MediaFile("third.wav"), template, "", false, false, false, DateTime.Now, 9));
 
-            Assert.True(JobLogic.Instance.PauseAllJobsInQueue("admin", "Admin", false, true));
-            Assert.True(JobLogic.Instance.GetJobInfo(first.JobId).IsOnHold);
-            Assert.True(JobLogic.Instance.PauseAllJobsInQueue("admin", "Admin", false, false));
-            Assert.False(JobLogic.Instance.GetJobInfo(first.JobId).IsOnHold);
+                List<long> queue = Queue();
+                Assert.True(queue.IndexOf(first.JobId) < queue.IndexOf(second.JobId));
+                Assert.True(JobLogic.Instance.SwapJobOrder(second.JobId, true, ref error), error);
+                queue = Queue();
+                Assert.True(queue.IndexOf(second.JobId) < queue.IndexOf(first.JobId));
 
-            Assert.True(JobLogic.Instance.DeleteJob(first.JobId, ref error), error);
-            Assert.Null(JobLogic.Instance.GetJobInfo(first.JobId));
-            JobLogic.Instance.CancelAllQueueJobs();
-            Assert.DoesNotContain(second.JobId, Queue());
-            Assert.True(ProfileTemplateLogic.Instance.DeleteTemplateAndTemplateBranches(templateId, ref error), error);
+                Assert.True(JobLogic.Instance.PauseAllJobsInQueue("admin", "Admin", false, true));
+                Assert.True(JobLogic.Instance.GetJobInfo(first.JobId).IsOnHold);
+                Assert.True(JobLogic.Instance.PauseAllJobsInQueue("admin", "Admin", false, false));
+                Assert.False(JobLogic.Instance.GetJobInfo(first.JobId).IsOnHold);
+
+                Assert.True(JobLogic.Instance.DeleteJob(first.JobId, ref error), error);
+                Assert.Null(JobLogic.Instance.GetJobInfo(first.JobId));
+                JobLogic.Instance.CancelAllQueueJobs();
+                Assert.DoesNotContain(second.JobId, Queue());
+            }
+            finally
+            {
+                foreach (JobContract job in new[] { first, second }.Where(j => j != null))
+                {
+                    JobLogic.Instance.DeleteJob(job.JobId, ref error);
+                }
+                ProfileTemplateLogic.Instance.DeleteTemplateAndTemplateBranches(templateId, ref error);
+            }
         }
 
         [Fact]

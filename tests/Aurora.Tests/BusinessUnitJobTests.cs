@@ -154,7 +154,7 @@ namespace Aurora.Tests
                 SlaveConnection.slaveDictionary.Remove(slave.Id);
                 // As JobService deletes a job: its reports leave the analytics index too.
                 CommonLogic.Instance.DeleteReportIndexUsingJobId(job.JobId.ToString());
-                JobLogic.Instance.DeleteCompletedJob(job.JobId, ref error, ((int)JobLogic.Instance.GetJobStatus(job.JobId)).ToString());
+                JobLogic.Instance.DeleteJobOnAnyState(job.JobId, ref error);
                 IXMEBEX.Aurora.MasterController.Business.ProfileWorker.TemplateLogic.Instance.DeleteTemplateAndTemplateBranches(templateId, ref error);
             }
         }
@@ -188,7 +188,7 @@ namespace Aurora.Tests
             }
             finally
             {
-                JobLogic.Instance.DeleteCompletedJob(job.JobId, ref error, ((int)JobLogic.Instance.GetJobStatus(job.JobId)).ToString());
+                JobLogic.Instance.DeleteJobOnAnyState(job.JobId, ref error);
                 IXMEBEX.Aurora.MasterController.Business.ProfileWorker.TemplateLogic.Instance.DeleteTemplateAndTemplateBranches(templateId, ref error);
             }
         }
@@ -232,7 +232,7 @@ namespace Aurora.Tests
                 SlaveConnection.slaveDictionary.Remove(slave.Id);
                 HotFolderProcessor.Instance.DeleteHotFolder(watched);
                 JobLogic.Instance.DeleteHotFolder(hotFolderId, ref error);
-                JobLogic.Instance.DeleteCompletedJob(jobId, ref error, ((int)JobLogic.Instance.GetJobStatus(jobId)).ToString());
+                JobLogic.Instance.DeleteJobOnAnyState(jobId, ref error);
                 IXMEBEX.Aurora.MasterController.Business.ProfileWorker.TemplateLogic.Instance.DeleteTemplateAndTemplateBranches(templateId, ref error);
             }
         }

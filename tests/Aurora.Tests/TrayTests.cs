@@ -17,10 +17,13 @@ namespace Aurora.Tests
     /// display tests/run.sh gives the runner), driven through the form's own handlers, with one
     /// verification unit (021) listed in the database.
     /// </summary>
-    public class TrayTests : IClassFixture<VerifierFixture>
+    public class TrayTests : IClassFixture<VerifierFixture>, IDisposable
     {
+        private readonly int port;
+
         public TrayTests(VerifierFixture unit)
         {
+            port = unit.Port;
             using (var connection = TestDatabase.Open())
             {
                 TestDatabase.Scalar(connection, "DELETE FROM tbl_Slave");
@@ -29,6 +32,18 @@ namespace Aurora.Tests
                 TestDatabase.Scalar(connection, "INSERT INTO tbl_HotFolderItem (HotFolderPath, Container, TemplateName, JobId, JobStatus, NewLocation, Status) VALUES " +
                     "('/hot/a', '/hot/a/one.mxf', 'HD', 11, 'Completed', '', 'Done'), ('/hot/b', '/hot/b/two.mxf', 'HD', 12, 'Running', '', 'Done'), " +
                     "('/hot/a', '/hot/a/three.mxf', 'SD', 13, 'Queued', '', 'Done')");
+            }
+        }
+
+        /// <summary>
+        /// Removes the unit and the hot-folder items (jobs 11-14) the test listed.
+        /// </summary>
+        public void Dispose()
+        {
+            using (var connection = TestDatabase.Open())
+            {
+                TestDatabase.Scalar(connection, "DELETE FROM tbl_Slave WHERE PortNumber = @p0", port);
+                TestDatabase.Scalar(connection, "DELETE FROM tbl_HotFolderItem WHERE JobId BETWEEN 11 AND 14");
             }
         }
 

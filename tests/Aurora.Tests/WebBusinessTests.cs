@@ -136,7 +136,9 @@ namespace Aurora.Tests
         {
             string template = "Web dash " + Guid.NewGuid().ToString("N").Substring(0, 8);
             int templateId = BusinessJobTests.SaveTemplate(template);
-            JobContract queued = JobLogic.Instance.SaveJob("admin", "admin", BusinessJobTests.MediaFile("dash-queued.wav"), template, "", false, false, false, DateTime.Now, 9);
+            // The queue list holds the first 20 queued jobs by priority: of the first priority, the
+            // job is listed whatever other jobs wait in the queue.
+            JobContract queued = JobLogic.Instance.SaveJob("admin", "admin", BusinessJobTests.MediaFile("dash-queued.wav"), template, "", false, false, false, DateTime.Now, 1);
             long running = BusinessJobTests.CompletedJob("dash-running.mxf", DateTime.Now, DateTime.Now, "");
             long completed = BusinessJobTests.CompletedJob("dash-done.mxf", DateTime.Now, DateTime.Now, "");
             // As a pass of the master's queue drops the job CompletedJob marked deleted there.
@@ -179,11 +181,11 @@ namespace Aurora.Tests
         }
 
         [Fact]
-        public void AQueuedJobHeldAndReleasedFromTheDashboardKeepsItsPlaceAndState()
+        public void AQueuedJobHeldAndReleasedFromTheDashboardKeepsItsPlaceStateAndPriority()
         {
             string template = "Web hold " + Guid.NewGuid().ToString("N").Substring(0, 8);
             int templateId = BusinessJobTests.SaveTemplate(template);
-            JobContract queued = JobLogic.Instance.SaveJob("admin", "admin", BusinessJobTests.MediaFile("dash-held.wav"), template, "", false, false, false, DateTime.Now, 9);
+            JobContract queued = JobLogic.Instance.SaveJob("admin", "admin", BusinessJobTests.MediaFile("dash-held.wav"), template, "", false, false, false, DateTime.Now, 3);
             var dashboard = new AuroraVerifierPresenter();
             string error = string.Empty;
             try
@@ -196,6 +198,7 @@ namespace Aurora.Tests
                     Assert.Equal(hold, job.IsOnHold);
                     Assert.Equal((int)JobStatus.NextInQueue, job.JobStatusId);
                     Assert.Equal(queued.SortOrder, job.SortOrder);
+                    Assert.Equal(3, job.JobPriority);
                     Assert.Equal(JobStatus.NextInQueue, JobLogic.Instance.GetJobStatus(queued.JobId));
                 }
             }

@@ -1590,10 +1590,10 @@ namespace IXMEBEX.Aurora.Web.Business.Logic
 
         public bool UpdateJob(long jobId, string sortOrder, string jobStatusId, string processStart, string processEnd, bool isOnHold, ref string errorMessage)
         {
-            // Only non-empty strings are converted; an empty one leaves that field at the
-            // JobContract default. Non-numeric or non-date text throws before the service call.
+            // Only non-empty strings are converted; an empty one leaves that field as the job
+            // has it stored. Non-numeric or non-date text throws before the service call.
             // IsOnHold is always sent.
-            JobContract job = new JobContract();
+            JobContract job = JobService.Instance.GetJobInfo(jobId) ?? new JobContract();
             job.JobId = jobId;
             if (!string.IsNullOrEmpty(sortOrder))
             {
