@@ -120,14 +120,20 @@ INSERT IGNORE INTO tbl_ItemTestCondition (Id, ItemTestId, RelationalOperatorId, 
 
 -- Messages of the CeriTalk (Ixtavik) API by code, with the placeholders its callers fill in
 -- (018 Ceritalk/CeritalkQualified/CeriTalkUtil).
-INSERT IGNORE INTO tbl_ErrorMessage (ErrorCode, ErrorMessage) VALUES
+INSERT INTO tbl_ErrorMessage (ErrorCode, ErrorMessage) VALUES
+    (60002, 'The media set {0} does not exist.'),
     (60003, 'Error in {0}: {1}'),
     (60004, 'The required parameter {0} is missing.'),
     (60005, 'The URL {0} is not accessible.'),
     (60006, 'The file {0} could not be added to the media set.'),
-    (60007, 'The media set could not be created.'),
+    (60007, 'The database operation failed.'),
+    (60008, 'The job for the media file {0} could not be created.'),
+    (60009, 'The media set {0} is used by a job and cannot be {1}.'),
+    (60010, 'The job {0} does not exist.'),
     (60011, 'The action {0} on job {1} failed with status {2}.'),
-    (60012, 'The time range from {0} to {1} is not valid.');
+    (60012, 'The time range from {0} to {1} is not valid.'),
+    (60013, 'The media set {0} has reached its limit of one media file.')
+    ON DUPLICATE KEY UPDATE ErrorMessage = VALUES(ErrorMessage);
 
 -- Default profiles, one of each branch the template editors compose, and the template made of
 -- them, in the XML the editors save (001 AuroraProfile.*; 018 validates them by its XSDs).

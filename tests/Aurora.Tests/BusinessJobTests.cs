@@ -90,7 +90,7 @@ namespace Aurora.Tests
         {
             string template = "Job tpl " + Guid.NewGuid().ToString("N").Substring(0, 8);
             int templateId = SaveTemplate(template);
-            JobContract first = null, second = null;
+            JobContract first = null, second = null, top = null;
             string error = string.Empty;
             try
             {
@@ -107,6 +107,14 @@ namespace Aurora.Tests
                 Assert.True(JobLogic.Instance.SwapJobOrder(second.JobId, true, ref error), error);
                 queue = Queue();
                 Assert.True(queue.IndexOf(second.JobId) < queue.IndexOf(first.JobId));
+                // A job queued on top is listed first and is first in the queue: Up on it is
+                // refused, Up on the job below it swaps the two.
+                top = JobLogic.Instance.SaveJob("admin", "admin", MediaFile("top.wav"), template, "", true, false, false, DateTime.Now, 9);
+                queue = Queue();
+                Assert.Equal(top.JobId, queue[0]);
+                Assert.False(JobLogic.Instance.SwapJobOrder(top.JobId, true, ref error));
+                Assert.True(JobLogic.Instance.SwapJobOrder(queue[1], true, ref error), error);
+                Assert.Equal(new[] { queue[1], top.JobId }, Queue().Take(2));
 
                 Assert.True(JobLogic.Instance.PauseAllJobsInQueue("admin", "Admin", false, true));
                 Assert.True(JobLogic.Instance.GetJobInfo(first.JobId).IsOnHold);
@@ -120,7 +128,7 @@ namespace Aurora.Tests
             }
             finally
             {
-                foreach (JobContract job in new[] { first, second }.Where(j => j != null))
+                foreach (JobContract job in new[] { first, second, top }.Where(j => j != null))
                 {
                     JobLogic.Instance.DeleteJob(job.JobId, ref error);
                 }
@@ -371,7 +379,7 @@ namespace Aurora.Tests
             finally
             {
                 string message = string.Empty;
-                JobLogic.Instance.DeleteJob(auroraJobId, ref message);
+                CeriTalkLogic.Instance.ControlJob(auroraJobId, jobName, "delete", out message);
                 CeriTalkLogic.Instance.deleteMediaSetByName(set, out message);
                 ProfileTemplateLogic.Instance.DeleteTemplateAndTemplateBranches(templateId, ref message);
             }

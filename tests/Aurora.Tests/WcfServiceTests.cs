@@ -442,24 +442,113 @@ namespace Aurora.Tests
             ceritalk.CreateJob(new CreateJobRequest_Qualified(new CreateJob_Qualified { jobName = jobName, mediaSetName = set, profileName = template }));
             jobs.Add(CeriTalkLogic.Instance.GetAuroraJobIdByIxtavikJobName(jobName));
             Assert.Equal(jobStatusType.waiting, ceritalk.GetJobStatus(new GetJobStatusRequest_Qualified(new GetJobStatus_Qualified { jobName = jobName })).GetJobStatusResponse.status);
+            ceritalk.ControlJob(new ControlJobRequest_Qualified(new ControlJob_Qualified { jobName = jobName, action = jobActionType.DELETE }));
             string message;
             CeriTalkLogic.Instance.deleteMediaSetByName(set, out message);
+        }
+
+        /// <summary>
+        /// The fault the Ceritalk service answers to an operation's request body: Mono's client
+        /// reads every fault of an operation as its first fault contract, so the request goes as a
+        /// message (its body as that client writes it) and the fault is read.
+        /// </summary>
+        private MessageFault CeritalkFault(string operation, string body)
+        {
+            IChannelFactory<IRequestChannel> factory = new BasicHttpBinding().BuildChannelFactory<IRequestChannel>();
+            factory.Open();
+            IRequestChannel channel = factory.CreateChannel(new EndpointAddress(master.Addresses["Ceritalk"]));
+            channel.Open();
+            Message reply = channel.Request(Message.CreateMessage(MessageVersion.Soap11, "http://www.tek.com/ixtavik/2007/03/22/reports/wsdl/ICeriTalkContract/" + operation,
+                XmlReader.Create(new StringReader(body))));
+            return MessageFault.CreateFault(reply, int.MaxValue);
         }
 
         [Fact]
         public void CeritalkRefusesAnUnknownJobWithItsFault()
         {
-            // Mono's client reads every fault of an operation as its first fault contract, so the
-            // request goes as a message (its body as that client writes it) and the fault is read.
-            IChannelFactory<IRequestChannel> factory = new BasicHttpBinding().BuildChannelFactory<IRequestChannel>();
-            factory.Open();
-            IRequestChannel channel = factory.CreateChannel(new EndpointAddress(master.Addresses["Ceritalk"]));
-            channel.Open();
-            Message reply = channel.Request(Message.CreateMessage(MessageVersion.Soap11, "http://www.tek.com/ixtavik/2007/03/22/reports/wsdl/ICeriTalkContract/GetJobStatus",
-                XmlReader.Create(new StringReader("<GetJobStatus><jobName>no-such-job</jobName></GetJobStatus>"))));
-            MessageFault fault = MessageFault.CreateFault(reply, int.MaxValue);
+            MessageFault fault = CeritalkFault("GetJobStatus", "<GetJobStatus><jobName>no-such-job</jobName></GetJobStatus>");
             Assert.Equal("JobDoesntExistFault", fault.GetReaderAtDetailContents().LocalName);
             Assert.Equal("Aurora job related to job name no-such-job could not be found.", fault.Reason.ToString());
+        }
+
+        /// <summary>
+        /// A new media set of a new file with a job of a new template over it, at High priority.
+        /// </summary>
+        private void CeritalkJob(string prefix, out string set, out string jobName)
+        {
+            string template = NewTemplate(prefix);
+            set = NewName("set").Replace(' ', '-');
+            jobName = NewName("job").Replace(' ', '-');
+            string media = BusinessJobTests.MediaFile(NewName("ceriwcf").Replace(' ', '_') + ".wav");
+            ICeriTalkQualifiedContract ceritalk = master.Client<ICeriTalkQualifiedContract>("CeritalkQualified");
+            ceritalk.CreateMediaSet(new CreateMediaSetRequest__Qualified(new CreateMediaSet_Qualified { mediaSetName = set, url = "file://" + media }));
+            ceritalk.CreateJob(new CreateJobRequest_Qualified(new CreateJob_Qualified { jobName = jobName, mediaSetName = set, profileName = template, priority = priorityType.High }));
+            jobs.Add(CeriTalkLogic.Instance.GetAuroraJobIdByIxtavikJobName(jobName));
+        }
+
+        [Fact]
+        public void CeritalkStopsResumesAndDeletesAJobAndRefusesAnUnknownOne()
+        {
+            string set, jobName;
+            CeritalkJob("Ceri ctl", out set, out jobName);
+            long id = jobs.Last();
+            ICeriTalkContract ceritalk = master.Client<ICeriTalkContract>("Ceritalk");
+            try
+            {
+                // The services pass the action's upper-case name; a queued job is held, keeping
+                // its place and its priority (High: 1).
+                ceritalk.ControlJob(new ControlJobRequest(new ControlJob { jobName = jobName, action = jobActionType.STOP }));
+                JobContract job = JobLogic.Instance.GetJobInfo(id);
+                Assert.True(job.IsOnHold);
+                Assert.Equal((int)IXMEBEX.Aurora.Shared.CommonUtility.JobStatus.NextInQueue, job.JobStatusId);
+                Assert.Equal(1, job.JobPriority);
+                master.Client<ICeriTalkQualifiedContract>("CeritalkQualified").ControlJob(
+                    new ControlJobRequest_Qualified(new ControlJob_Qualified { jobName = jobName, action = jobActionType.RESUME }));
+                job = JobLogic.Instance.GetJobInfo(id);
+                Assert.False(job.IsOnHold);
+                Assert.Equal(1, job.JobPriority);
+
+                ceritalk.ControlJob(new ControlJobRequest(new ControlJob { jobName = jobName, action = jobActionType.DELETE }));
+                Assert.Null(JobLogic.Instance.GetJobInfo(id));
+                MessageFault fault = CeritalkFault("ControlJob", "<ControlJob><jobName>" + jobName + "</jobName><action>DELETE</action></ControlJob>");
+                Assert.Equal("JobDoesntExistFault", fault.GetReaderAtDetailContents().LocalName);
+                Assert.Equal("The job " + jobName + " does not exist.", fault.Reason.ToString());
+            }
+            finally
+            {
+                string message;
+                CeriTalkLogic.Instance.ControlJob(-1, jobName, "delete", out message);
+                CeriTalkLogic.Instance.deleteMediaSetByName(set, out message);
+            }
+        }
+
+        [Fact]
+        public void CeritalkDeletesAMediaSetOnlyWhenItExistsAndNoJobUsesIt()
+        {
+            string set, jobName;
+            CeritalkJob("Ceri set", out set, out jobName);
+            string body = "<ControlMediaSet><mediaSetName>{0}</mediaSetName><action>DELETE</action></ControlMediaSet>";
+            try
+            {
+                MessageFault fault = CeritalkFault("ControlMediaSet", string.Format(body, set));
+                Assert.Equal("MediaSetIsInUseFault", fault.GetReaderAtDetailContents().LocalName);
+                Assert.Equal("The media set " + set + " is used by a job and cannot be deleted.", fault.Reason.ToString());
+                Assert.Contains(set, CeriTalkLogic.Instance.GetMediaSets().GetMediaSetsResponse1);
+                fault = CeritalkFault("ControlMediaSet", string.Format(body, "no-such-set"));
+                Assert.Equal("MediaSetDoesntExistFault", fault.GetReaderAtDetailContents().LocalName);
+                Assert.Equal("The media set no-such-set does not exist.", fault.Reason.ToString());
+
+                master.Client<ICeriTalkContract>("Ceritalk").ControlJob(new ControlJobRequest(new ControlJob { jobName = jobName, action = jobActionType.DELETE }));
+                master.Client<ICeriTalkQualifiedContract>("CeritalkQualified").ControlMediaSet(
+                    new ControlMediaSetRequest_Qualified(new ControlMediaSet_Qualified { mediaSetName = set, action = mediaSetActionType.DELETE }));
+                Assert.DoesNotContain(set, CeriTalkLogic.Instance.GetMediaSets().GetMediaSetsResponse1);
+            }
+            finally
+            {
+                string message;
+                CeriTalkLogic.Instance.ControlJob(-1, jobName, "delete", out message);
+                CeriTalkLogic.Instance.deleteMediaSetByName(set, out message);
+            }
         }
 
         [Fact]

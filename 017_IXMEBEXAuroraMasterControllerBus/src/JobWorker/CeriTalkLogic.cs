@@ -1749,7 +1749,7 @@ namespace IXMEBEX.Aurora.MasterController.Business.JobWorker
         /// Method to control the job ,like delete/stop/change priority
         /// this method returns
         /// 0 = success
-        /// 1 = job not found (called in other places and messageError is checked there)
+        /// 60010 = job not found (called in other places and messageError is checked there)
         /// -1 = other error (Called in otherr places as this method is common for changepriority and stop)
         /// </summary>
         /// <param name="auroraJobId"></param>
@@ -1766,9 +1766,10 @@ namespace IXMEBEX.Aurora.MasterController.Business.JobWorker
             string message = string.Empty;
             bool success = false;
 
-            // actionType must match the jobActionType member name exactly, since this is an
-            // ordinal string comparison. Any unmatched action falls through every branch and
-            // returns -1.
+            // actionType is matched with the jobActionType member names without regard to case
+            // (the services pass DELETE, STOP, RESUME). Any unmatched action falls through every
+            // branch and returns -1.
+            actionType = actionType.ToLowerInvariant();
             if (actionType.Equals(jobActionType.delete.ToString()))
             {
                 int retValResult = -1;
@@ -1817,11 +1818,11 @@ namespace IXMEBEX.Aurora.MasterController.Business.JobWorker
                         EventLogger.WriteToEventLog("Pause job " + ixtavikJobName + " aurora job " + auroraJobId, "MasterController", System.Diagnostics.EventLogEntryType.Information,
                             IXMEBEX.Aurora.MasterController.Business.Properties.Resource.EventViewerFolder);
                         
-                        // A queued job is paused rather than removed. The contract carries only
-                        // JobId and IsOnHold = true. An exception from UpdateJob is logged and
-                        // yields -1.
+                        // A queued job is paused rather than removed: the stored job with
+                        // IsOnHold = true, so its priority and counts stay. An exception from
+                        // UpdateJob is logged and yields -1.
                         string updateErrorMessage = string.Empty;
-                        JobContract job = new JobContract();
+                        JobContract job = JobLogic.Instance.GetJobInfo(auroraJobId) ?? new JobContract();
                         job.JobId = auroraJobId;
                         job.IsOnHold = true;
                         bool updated = false;
@@ -1851,8 +1852,6 @@ namespace IXMEBEX.Aurora.MasterController.Business.JobWorker
             {
                 if (auroraJobId != -1)
                 {
-                    // The parse ignores case, but the branch test above is ordinal, so only exact
-                    // member names reach this line.
                     jobActionType ixtavikActionPriority = (jobActionType)Enum.Parse(typeof(jobActionType), actionType, true);
                     //get the aurora job priority by passing the cerifyactiontye
                     int toBeSetPriority = getAuroraJobPriorityByCerifyjobActionType(ixtavikActionPriority);
@@ -1894,7 +1893,7 @@ namespace IXMEBEX.Aurora.MasterController.Business.JobWorker
                             EventLogger.WriteToEventLog("Resume job " + ixtavikJobName + " aurora job " + auroraJobId, "MasterController", System.Diagnostics.EventLogEntryType.Information,
                                 IXMEBEX.Aurora.MasterController.Business.Properties.Resource.EventViewerFolder);
                             string updateErrorMessage = string.Empty;
-                            JobContract job = new JobContract();
+                            JobContract job = JobLogic.Instance.GetJobInfo(auroraJobId) ?? new JobContract();
                             job.JobId = auroraJobId;
                             job.IsOnHold = false; //resume job here
                             bool updated = false;

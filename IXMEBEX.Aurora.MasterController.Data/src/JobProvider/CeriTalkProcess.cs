@@ -221,32 +221,35 @@ namespace IXMEBEX.Aurora.MasterController.Data.JobProvider
         }
 
         /// <summary>
-        /// Deletes the media set and its files: 0, or 1 when there is no such media set.
+        /// Deletes the media set and its files: 0, 60002 when there is no such media set, 60009
+        /// when an API job uses it (errorMessage then holds that code's message).
         /// </summary>
         public int deleteMediaSetByName(string name, out string errorMessage)
         {
             errorMessage = string.Empty;
-            int deleted = Convert.ToInt32(SqlHelper.ExecuteScalar(
-                "DELETE FROM tbl_MediaFile WHERE MediaSetId IN (SELECT Id FROM tbl_MediaSet WHERE Name = @name); DELETE FROM tbl_MediaSet WHERE Name = @name; SELECT ROW_COUNT()",
-                SqlHelper.P("@name", name)));
-            if (deleted == 0)
+            int status = SqlHelper.ExecuteScalar("SELECT 1 FROM tbl_MediaSet WHERE Name = @name", SqlHelper.P("@name", name)) == null ? 60002
+                : CheckIfMediaSetAlreadyLinkedToAnyJob(name) != 0 ? 60009 : 0;
+            if (status != 0)
             {
-                errorMessage = "Media set " + name + " does not exist.";
-                return 1;
+                GetErrorMessage(status, out errorMessage);
+                return status;
             }
+            SqlHelper.ExecuteNonQuery("DELETE FROM tbl_MediaFile WHERE MediaSetId IN (SELECT Id FROM tbl_MediaSet WHERE Name = @name); DELETE FROM tbl_MediaSet WHERE Name = @name",
+                SqlHelper.P("@name", name));
             return 0;
         }
 
         /// <summary>
-        /// Deletes the API job (its media set stays): 0, or 1 when there is no such job.
+        /// Deletes the API job (its media set stays): 0, or 60010 when there is no such job
+        /// (errorMessage then holds that code's message).
         /// </summary>
         public int deleteJobByName(string ixtavikJobName, out string errorMessage)
         {
             errorMessage = string.Empty;
             if (SqlHelper.ExecuteNonQuery("DELETE FROM tbl_IxtavikJob WHERE Name = @name", SqlHelper.P("@name", ixtavikJobName)) == 0)
             {
-                errorMessage = "Job " + ixtavikJobName + " does not exist.";
-                return 1;
+                GetErrorMessage(60010, out errorMessage);
+                return 60010;
             }
             return 0;
         }

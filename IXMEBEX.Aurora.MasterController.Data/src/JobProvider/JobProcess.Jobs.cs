@@ -11,8 +11,9 @@ namespace IXMEBEX.Aurora.MasterController.Data.JobProvider
     public partial class JobProcess
     {
         /// <summary>
-        /// Adds a job and its streams; its sort order is one past the last (first on top: one
-        /// before the first). Gives the new job's id, or 0 with the error.
+        /// Adds a job and its streams; its sort order is one past the last (on top: 1, the order
+        /// the queue reads as on top, the others moving down one). Gives the new job's id, or 0
+        /// with the error.
         /// </summary>
         public long SaveJob(string jobCode, long templateId, int profileTemplateId, long fileReadProfileId, long userId, string containerPath,
             string containerName, string reportFolder, bool queueOnTop, int jobStatusId, bool isOnHold, bool isGenerateTemplate, bool xjcf,
@@ -20,11 +21,15 @@ namespace IXMEBEX.Aurora.MasterController.Data.JobProvider
         {
             try
             {
+                if (queueOnTop)
+                {
+                    SqlHelper.ExecuteNonQuery("UPDATE tbl_JobInfo SET lSortOrder = lSortOrder + 1");
+                }
                 object id = SqlHelper.ExecuteScalar(
                     "INSERT INTO tbl_JobInfo (tJobCode, lTemplateId, ProfileTemplateId, lFileReadProfileId, lUserId, tContainerPath, tContainerName, tReportFolder, " +
                     "lSortOrder, dJobAdded, dLastModified, lJobStatusId, bIsOnHold, IsGenerateTemplate, bIsxjcf, JobPriority) " +
                     "SELECT @code, @templateId, @profileTemplateId, @fileReadProfileId, @userId, @path, @name, @report, " +
-                    "CASE WHEN @onTop THEN COALESCE(MIN(lSortOrder), 1) - 1 ELSE COALESCE(MAX(lSortOrder), 0) + 1 END, @added, NOW(), @status, @hold, @generate, @xjcf, @priority " +
+                    "CASE WHEN @onTop THEN 1 ELSE COALESCE(MAX(lSortOrder), 0) + 1 END, @added, NOW(), @status, @hold, @generate, @xjcf, @priority " +
                     "FROM tbl_JobInfo; SELECT LAST_INSERT_ID()",
                     SqlHelper.P("@code", jobCode), SqlHelper.P("@templateId", templateId), SqlHelper.P("@profileTemplateId", profileTemplateId),
                     SqlHelper.P("@fileReadProfileId", fileReadProfileId), SqlHelper.P("@userId", userId), SqlHelper.P("@path", containerPath),
