@@ -448,11 +448,12 @@ namespace Aurora.Tests
         }
 
         /// <summary>
-        /// The fault the Ceritalk service answers to an operation's request body: Mono's client
-        /// reads every fault of an operation as its first fault contract, so the request goes as a
-        /// message (its body as that client writes it) and the fault is read.
+        /// Checks the fault (its detail element and reason) the Ceritalk service answers to an
+        /// operation's request body: Mono's client reads every fault of an operation as its first
+        /// fault contract, so the request goes as a message (its body as that client writes it)
+        /// and the fault is read.
         /// </summary>
-        private MessageFault CeritalkFault(string operation, string body)
+        private void AssertCeritalkFault(string operation, string body, string detail, string reason)
         {
             IChannelFactory<IRequestChannel> factory = new BasicHttpBinding().BuildChannelFactory<IRequestChannel>();
             factory.Open();
@@ -460,15 +461,16 @@ namespace Aurora.Tests
             channel.Open();
             Message reply = channel.Request(Message.CreateMessage(MessageVersion.Soap11, "http://www.tek.com/ixtavik/2007/03/22/reports/wsdl/ICeriTalkContract/" + operation,
                 XmlReader.Create(new StringReader(body))));
-            return MessageFault.CreateFault(reply, int.MaxValue);
+            MessageFault fault = MessageFault.CreateFault(reply, int.MaxValue);
+            Assert.Equal(detail, fault.GetReaderAtDetailContents().LocalName);
+            Assert.Equal(reason, fault.Reason.ToString());
         }
 
         [Fact]
         public void CeritalkRefusesAnUnknownJobWithItsFault()
         {
-            MessageFault fault = CeritalkFault("GetJobStatus", "<GetJobStatus><jobName>no-such-job</jobName></GetJobStatus>");
-            Assert.Equal("JobDoesntExistFault", fault.GetReaderAtDetailContents().LocalName);
-            Assert.Equal("Aurora job related to job name no-such-job could not be found.", fault.Reason.ToString());
+            AssertCeritalkFault("GetJobStatus", "<GetJobStatus><jobName>no-such-job</jobName></GetJobStatus>",
+                "JobDoesntExistFault", "Aurora job related to job name no-such-job could not be found.");
         }
 
         /// <summary>
@@ -510,9 +512,8 @@ namespace Aurora.Tests
 
                 ceritalk.ControlJob(new ControlJobRequest(new ControlJob { jobName = jobName, action = jobActionType.DELETE }));
                 Assert.Null(JobLogic.Instance.GetJobInfo(id));
-                MessageFault fault = CeritalkFault("ControlJob", "<ControlJob><jobName>" + jobName + "</jobName><action>DELETE</action></ControlJob>");
-                Assert.Equal("JobDoesntExistFault", fault.GetReaderAtDetailContents().LocalName);
-                Assert.Equal("The job " + jobName + " does not exist.", fault.Reason.ToString());
+                AssertCeritalkFault("ControlJob", "<ControlJob><jobName>" + jobName + "</jobName><action>DELETE</action></ControlJob>",
+                    "JobDoesntExistFault", "The job " + jobName + " does not exist.");
             }
             finally
             {
@@ -530,13 +531,11 @@ namespace Aurora.Tests
             string body = "<ControlMediaSet><mediaSetName>{0}</mediaSetName><action>DELETE</action></ControlMediaSet>";
             try
             {
-                MessageFault fault = CeritalkFault("ControlMediaSet", string.Format(body, set));
-                Assert.Equal("MediaSetIsInUseFault", fault.GetReaderAtDetailContents().LocalName);
-                Assert.Equal("The media set " + set + " is used by a job and cannot be deleted.", fault.Reason.ToString());
+                AssertCeritalkFault("ControlMediaSet", string.Format(body, set), "MediaSetIsInUseFault",
+                    "The media set " + set + " is used by a job and cannot be deleted.");
                 Assert.Contains(set, CeriTalkLogic.Instance.GetMediaSets().GetMediaSetsResponse1);
-                fault = CeritalkFault("ControlMediaSet", string.Format(body, "no-such-set"));
-                Assert.Equal("MediaSetDoesntExistFault", fault.GetReaderAtDetailContents().LocalName);
-                Assert.Equal("The media set no-such-set does not exist.", fault.Reason.ToString());
+                AssertCeritalkFault("ControlMediaSet", string.Format(body, "no-such-set"), "MediaSetDoesntExistFault",
+                    "The media set no-such-set does not exist.");
 
                 master.Client<ICeriTalkContract>("Ceritalk").ControlJob(new ControlJobRequest(new ControlJob { jobName = jobName, action = jobActionType.DELETE }));
                 master.Client<ICeriTalkQualifiedContract>("CeritalkQualified").ControlMediaSet(
