@@ -6,10 +6,10 @@ using System.Web;
 public class ACMMatrix
 {
     /// <summary>
-    /// Shared by every instance because it is static, so GetACMMatrix always renders the preset
-    /// passed to the most recently constructed ACMMatrix, not necessarily this one's.
+    /// Held per instance, so GetACMMatrix renders the preset passed to this ACMMatrix's
+    /// constructor.
     /// </summary>
-    private static string _acmType = string.Empty;
+    private string _acmType = string.Empty;
     /// <summary>
     /// Base height in pixels of one row. The Label and Header rows use it as is (30px), and the
     /// preset row doubles it to 60px.
