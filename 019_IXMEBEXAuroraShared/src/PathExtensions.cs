@@ -231,7 +231,8 @@ namespace IXMEBEX.Aurora.Shared
 
         /// <summary>
         /// Splits "scheme://user:password@rest" into the credentials and the path without them.
-        /// The credentials end at the first '@' after the scheme and must hold a ':'.
+        /// The credentials end at the first '@' after the scheme and must hold a ':'; escaped
+        /// characters in them (%40 for '@') are unescaped.
         /// </summary>
         internal static string SplitCredentials(string path, out string userName, out string password)
         {
@@ -248,8 +249,8 @@ namespace IXMEBEX.Aurora.Shared
             {
                 return path;
             }
-            userName = path.Substring(start, colon - start);
-            password = path.Substring(colon + 1, at - colon - 1);
+            userName = Uri.UnescapeDataString(path.Substring(start, colon - start));
+            password = Uri.UnescapeDataString(path.Substring(colon + 1, at - colon - 1));
             return path.Substring(0, start) + path.Substring(at + 1);
         }
     }

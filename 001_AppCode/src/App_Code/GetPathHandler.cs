@@ -145,7 +145,7 @@ namespace App_Code
                 return path;
             }
             path = path.Replace("\\", "/");
-            path = path.Substring(0, 6) + credential.UserName + ":" + credential.Password + "@" + path.Substring(6);
+            path = path.Substring(0, 6) + Uri.EscapeDataString(credential.UserName) + ":" + Uri.EscapeDataString(credential.Password) + "@" + path.Substring(6);
             return path;
         }
         public static string GetS3PathWithCredentials(string path, string filePathProtocol)
