@@ -178,10 +178,12 @@ namespace AuroraProfile.AudioLayout {
         
         True,
         
+        [System.Xml.Serialization.XmlEnumAttribute("true")]
         True1,
         
         False,
         
+        [System.Xml.Serialization.XmlEnumAttribute("false")]
         False1,
     }
 }
