@@ -96,6 +96,10 @@ public class Global : System.Web.HttpApplication
                     {
                         url.Port = (int)serverSSLPort;
                     }
+                    else
+                    {
+                        url.Port = -1;
+                    }
 
                     // Response.Redirect ends the response by throwing ThreadAbortException, which
                     // the empty catch below absorbs.
