@@ -97,12 +97,13 @@ public class DefaultConditionsEditor : UserControl
         // A new dictionary is built and then assigned, so readers of the shared field never see it
         // half-cleared. Add throws if two profiles share an Id, including one with Id 0, which is
         // taken by the "Select" entry.
-        profileDictionary = new Dictionary<int, string>();
+        Dictionary<int, string> newProfileDictionary = new Dictionary<int, string>();
         foreach (ProfileContract p in profilesList)
         {
-            profileDictionary.Add(p.Id, p.Name);
+            newProfileDictionary.Add(p.Id, p.Name);
 
         }
+        profileDictionary = newProfileDictionary;
     }
 
     [WebMethod]
@@ -398,6 +399,12 @@ public class DefaultConditionsEditor : UserControl
                 string profileValidationMessage = String.Empty;
                 presenter.SaveProfile(0, defaultCond.Name, true, (int)ProfileType.DefaultConditions,
                                                xml, defaultCond.Visibility, ref newProfileid, ref profileValidationMessage);
+                if (!String.IsNullOrEmpty(profileValidationMessage))
+                {
+                    returnResponse.Heading = profileValidationMessage;
+                    returnResponse.OperationStatus = false;
+                    return returnResponse;
+                }
             }
             returnResponse.Heading = "Profile \"" + defaultCond.Name + "\" has been saved";
             returnResponse.OperationStatus = true;
