@@ -185,7 +185,7 @@ public partial class TemplateManager : System.Web.UI.Page
         return templatesTableData;
     }
 
-    [WebMethod]
+    [WebMethod(EnableSession = true)]
     public static OperationResponse GetAllTemplatesData()
     {
         OperationResponse response = new OperationResponse();
@@ -202,11 +202,16 @@ public partial class TemplateManager : System.Web.UI.Page
     /// Call the corresponding method to delete the selected template i.e.,
     /// traditional template or the smart template.
     /// </summary>
-    [WebMethod]
+    [WebMethod(EnableSession = true)]
     public static OperationResponse DeleteTemplate(List<TemplatesTableData> templateTable, bool isDeleteUnusedBranch)
     {
         OperationResponse response = new OperationResponse();
         response.Identifier = Guid.NewGuid();
+        if (HttpContext.Current.Session["UserType"] == null || Convert.ToString(HttpContext.Current.Session["UserType"]).Trim().ToLower() != "admin")
+        {
+            response.OperationStatus = false;
+            return response;
+        }
         IEnumerable<TemplatesTableData> selectedTemplatesOld = (from templateData in templateTable
                                                                 where templateData.templateType == TemplateTypeNormal
                                                                 select templateData);
@@ -277,7 +282,7 @@ public partial class TemplateManager : System.Web.UI.Page
         return response;
     }
 
-    [WebMethod]
+    [WebMethod(EnableSession = true)]
     public static OperationResponse RenameTemplate(string templateId, string templateType, string templateName)
     {
         OperationResponse response = new OperationResponse();
@@ -500,6 +505,7 @@ public partial class TemplateManager : System.Web.UI.Page
                         returnVariables.Add(templateData.templateName);
                     }
                 }
+                response.OperationStatus = true;
                 if (returnVariables.Count > 0)
                 {
                     response.OperationStatus = false;
