@@ -428,9 +428,11 @@ public partial class NewTemplate : System.Web.UI.Page
                         }
                     }
                     // If no operator is marked selected, i ends equal to the list count, which is
-                    // one past the last index, so setting SelectedIndex here is out of range for
-                    // the bound list.
-                    ddlOperator.SelectedIndex = i;
+                    // one past the last index, so the selection is left as bound.
+                    if (i < test.RelationalOperatorList.Count)
+                    {
+                        ddlOperator.SelectedIndex = i;
+                    }
                 }
                 else
                 {
@@ -448,7 +450,10 @@ public partial class NewTemplate : System.Web.UI.Page
                             break;
                         }
                     }
-                    ddlOperator.SelectedIndex = i;
+                    if (i < test.RelationalOperatorList.Count)
+                    {
+                        ddlOperator.SelectedIndex = i;
+                    }
                 }
                 Repeater rptTestArgs = e.Item.FindControl("rptTestArgs") as Repeater;
                 Repeater rptConditions = e.Item.FindControl("rptConditions") as Repeater;
