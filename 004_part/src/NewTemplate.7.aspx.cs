@@ -15,8 +15,8 @@ public partial class NewTemplate : System.Web.UI.Page
 
     /// <summary>
     /// Builds the template XML from the page: a Template root with the schema attributes and name,
-    /// then the defaults, then one Test/Setup pair for each item flagged as added. It returns the
-    /// text of whatever was built, even if a step inside the try failed.
+    /// then the defaults, then one Test/Setup pair for each item flagged as added. If a step
+    /// inside the try fails, the exception is passed on to the caller.
     /// </summary>
     private string GenerateXML_new()
     {
@@ -88,7 +88,7 @@ public partial class NewTemplate : System.Web.UI.Page
             template_xml_set_subtests_inf(xmldoc);
         }
         catch
-        { }
+        { throw; }
 
 
         return xmldoc.InnerXml;
@@ -124,7 +124,7 @@ public partial class NewTemplate : System.Web.UI.Page
                 NewTemplateProcess f = new NewTemplateProcess();
                 List<IXMEBEX.Aurora.MasterController.Business.DataContracts.APIInternal.ValidationError> verr;
                 // The session must hold UserId. A missing or non-numeric value throws, and the
-                // catch below ends the import with no message.
+                // catch below ends the import with an error message.
                 int userId = int.Parse(Session["UserId"].ToString());
                 bValid = f.ImportTemplate(inxmtext, out verr, userId);
                 // Any validation error marks the file invalid even when ImportTemplate returned
@@ -158,6 +158,7 @@ public partial class NewTemplate : System.Web.UI.Page
             }
             catch (Exception)
             {
+                lblImportMsg.Text = "The template could not be imported";
             }
         }
     }
