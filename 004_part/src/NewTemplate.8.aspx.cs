@@ -139,10 +139,11 @@ public partial class NewTemplate : System.Web.UI.Page, System.Web.SessionState.I
             FillTemplateDDL();
             loadXMLPreview(xmldoc);
 
-            // FindByText is case-sensitive and returns null when the text is not found, which
-            // makes this line throw. FillTemplateDDL must therefore run first so that the new name
-            // is in the list.
-            ddlTemplate.Items.FindByText(txtTemplateName.Text).Selected = true;
+            // FindByText is case-sensitive and returns null when the text is not found, in which
+            // case the case-insensitive lookup below makes the selection. FillTemplateDDL must run
+            // first so that the new name is in the list.
+            ListItem newTemplateItem = ddlTemplate.Items.FindByText(txtTemplateName.Text);
+            if (newTemplateItem != null) newTemplateItem.Selected = true;
             FindByTextCI(txtTemplateName.Text);
 
             // The name box is cleared only after the lookup above, which needs the name.
