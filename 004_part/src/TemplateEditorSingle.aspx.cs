@@ -98,7 +98,8 @@ public partial class TemplateEditorSingle : Page, System.Web.SessionState.IRequi
       return;
     }
 
-    RemovePageSessionData("all");
+    if (!IsPostBack)
+      RemovePageSessionData("all");
 
     int templateId = ProfileEditorInfo.GetInstance().GetTemplateIdFromQueryString(Request);
 
@@ -181,6 +182,12 @@ public partial class TemplateEditorSingle : Page, System.Web.SessionState.IRequi
 
   protected void Page_Unload(object sender, EventArgs e)
   {
+  }
+
+  private static bool IsAdminSession()
+  {
+    var session = System.Web.HttpContext.Current.Session;
+    return session != null && session["UserType"] != null && Convert.ToString(session["UserType"]).Trim().ToLower() == "admin";
   }
 
   private static void RemovePageSessionData(string mode)
@@ -619,10 +626,8 @@ public partial class TemplateEditorSingle : Page, System.Web.SessionState.IRequi
         {
           if (isList)
           {
-            if (testUIArg.OptionsList[0].Value != selectedValues[0])
-              break;
-
-            AddSetupListVal(ref setupElement, testUIArg.OptionsList[0].Value, testUIArg);
+            if (testUIArg.OptionsList[0].Value == selectedValues[0])
+              AddSetupListVal(ref setupElement, testUIArg.OptionsList[0].Value, testUIArg);
           }
         }
         else if (testUIArg.XmlNameOptions.ToLower().Equals("insvalue") || testUIArg.XmlNameOptions.ToLower().Equals("group"))
@@ -1703,6 +1708,11 @@ public partial class TemplateEditorSingle : Page, System.Web.SessionState.IRequi
   public static OperationResponse DeleteAutoFixOption(int optionId)
   {
     var response = new OperationResponse { Identifier = Guid.NewGuid() };
+    if (!IsAdminSession())
+    {
+      response.OperationStatus = false;
+      return response;
+    }
     var pp = new ProfilePresenter();
     try
     {
@@ -1734,6 +1744,8 @@ public partial class TemplateEditorSingle : Page, System.Web.SessionState.IRequi
       string lineModeDRCProfile, string normalizationPeakLimit, string normalizationPeakLimitMeasure, string normalizationTarget,
         string rfModeDRCProfile, string loudnessMeteringMode, string speachThreshold, string truePeakDCBlock, string truePeakEmphasis)
   {
+    if (!IsAdminSession())
+      return new OperationResponse { Identifier = Guid.NewGuid(), OperationStatus = false };
     var ppresenter = new ProfilePresenter();
     var response = new OperationResponse { Identifier = Guid.NewGuid() };
     try
@@ -2162,6 +2174,8 @@ public partial class TemplateEditorSingle : Page, System.Web.SessionState.IRequi
   public static OperationResponse SaveTemplate(int templateId, string templateName,
       FileReadCondInputs fileRead, DefaultConditionInputs defaultCond, AudioLayoutsInputs audioLayout)
   {
+    if (!IsAdminSession())
+      return new OperationResponse { Identifier = Guid.NewGuid(), OperationStatus = false };
     var pp = new ProfilePresenter();
     var tp = new TemplatePresenter();
     var response = new OperationResponse { Identifier = Guid.NewGuid() };
@@ -2361,6 +2375,8 @@ public partial class TemplateEditorSingle : Page, System.Web.SessionState.IRequi
   [WebMethod(EnableSession = true)]
   public static OperationResponse SaveQCBranch(string templateName)
   {
+    if (!IsAdminSession())
+      return new OperationResponse { Identifier = Guid.NewGuid(), OperationStatus = false };
     var ppresenter = new ProfilePresenter();
     var response = new OperationResponse { Identifier = Guid.NewGuid() };
     try
@@ -3089,6 +3105,11 @@ public partial class TemplateEditorSingle : Page, System.Web.SessionState.IRequi
   public static OperationResponse DeleteTemplate(int templateID)
   {
     var response = new OperationResponse { Identifier = Guid.NewGuid() };
+    if (!IsAdminSession())
+    {
+      response.OperationStatus = false;
+      return response;
+    }
     var pp = new ProfilePresenter();
     try
     {
@@ -3632,6 +3653,8 @@ public partial class TemplateEditorSingle : Page, System.Web.SessionState.IRequi
   [WebMethod(EnableSession = true)]
   public static OperationResponse SaveFileReadBranch(int id, string name, string templatePostRoll, string templatePreRoll, string templateSpotCheck, string templateSpotCheckMode, System.Collections.Generic.List<App_Code.SomEomItem> somEom, bool visibility)
   {
+    if (!IsAdminSession())
+      return new OperationResponse { Identifier = Guid.NewGuid(), OperationStatus = false };
     return FileReadConditionsEditor.SaveFileReadBranch(id, name, templatePostRoll, templatePreRoll, templateSpotCheck, templateSpotCheckMode, somEom, visibility);
   }
 
@@ -3646,6 +3669,8 @@ public partial class TemplateEditorSingle : Page, System.Web.SessionState.IRequi
   [WebMethod(EnableSession = true)]
   public static OperationResponse SaveDefaultCon(DefaultConditionInputs defaultCond)
   {
+    if (!IsAdminSession())
+      return new OperationResponse { Identifier = Guid.NewGuid(), OperationStatus = false };
     return DefaultConditionsEditor.SaveDefaultCon(defaultCond);
   }
 
@@ -3665,6 +3690,8 @@ public partial class TemplateEditorSingle : Page, System.Web.SessionState.IRequi
   [WebMethod(EnableSession = true)]
   public static OperationResponse SaveAudioLayout(int id, string name, string correctedAudioFilesLocationValue, bool visibility)
   {
+    if (!IsAdminSession())
+      return new OperationResponse { Identifier = Guid.NewGuid(), OperationStatus = false };
     return AudioLayoutEditor.SaveAudioLayout(id, name, correctedAudioFilesLocationValue, visibility);
   }
 
