@@ -21,9 +21,9 @@ public partial class TransferProfile : System.Web.UI.Page
     #endregion
 
     #region private members
-    public static OperationModes opMode;
-    public static ProfileType profileType;
-    public static bool isDataBase64String = false;
+    public OperationModes opMode;
+    public ProfileType profileType;
+    public bool isDataBase64String = false;
     #endregion
 
     protected void Page_Load(object sender, EventArgs e)
