@@ -18,7 +18,7 @@ public partial class TransferTemplate : System.Web.UI.Page
     #endregion
 
     #region private members
-    public static OperationModes opMode;
+    public OperationModes opMode;
     #endregion
 
     protected void Page_Load(object sender, EventArgs e)
