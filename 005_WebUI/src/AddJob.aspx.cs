@@ -165,12 +165,14 @@ public class AddJob : System.Web.UI.Page, System.Web.SessionState.IRequiresSessi
             ddlSelect.Visible = true;
             if (!IsPostBack)
             {
-                templsList = this.objAddJobPresenter.FillTemplateList(ddlSelect);
-                templateDictionary = new Dictionary<int, string>();
-                foreach (Template objTemplate in templsList)
+                List<Template> loadedTemplates = this.objAddJobPresenter.FillTemplateList(ddlSelect);
+                Dictionary<int, string> loadedDictionary = new Dictionary<int, string>();
+                foreach (Template objTemplate in loadedTemplates)
                 {
-                    templateDictionary.Add(Convert.ToInt32(objTemplate.Id), objTemplate.Name);
+                    loadedDictionary.Add(Convert.ToInt32(objTemplate.Id), objTemplate.Name);
                 }
+                templsList = loadedTemplates;
+                templateDictionary = loadedDictionary;
                 this.ViewState["JobId"] = "";
                 {
                     if (Request["reProcess"] != null)
@@ -202,6 +204,7 @@ public class AddJob : System.Web.UI.Page, System.Web.SessionState.IRequiresSessi
                                 string strPath = uriResult.Scheme + "//" + uriResult.Authority + uriResult.AbsolutePath;
 
                                 fileSelector.Path = containerPath;
+                                this.ViewState["path"] = strPath;
                             }
                             catch (Exception ex)
                             {
