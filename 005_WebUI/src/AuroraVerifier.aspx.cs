@@ -382,6 +382,8 @@ public partial class AuroraVerifier : System.Web.UI.Page, System.Web.SessionStat
                                                              userName, userType, isMultiTenant, out flag);
             if (flag)
             {
+                lock (AuroraVerifierPresenter.InQItems)
+                {
                 AuroraVerifierPresenter.InQItems.Clear();
                 foreach (DataRowView view in jobInQueueView)
                 {
@@ -404,6 +406,7 @@ public partial class AuroraVerifier : System.Web.UI.Page, System.Web.SessionStat
                 btnCancelAll.Visible = (AuroraVerifierPresenter.InQItems.Count > 0);
                 btnPauseAll.Visible = (AuroraVerifierPresenter.InQItems.FindIndex((item) => (item.Second.ToString() == false.ToString())) != -1);
                 btnUnpauseAll.Visible = (AuroraVerifierPresenter.InQItems.FindIndex((item) => (item.Second.ToString() == true.ToString())) != -1);
+                }
             }
         }
         catch (Exception ex)
@@ -948,6 +951,10 @@ public partial class AuroraVerifier : System.Web.UI.Page, System.Web.SessionStat
     public static OperationResponse UpdateStatus(string jobID, string modeID)
     {
         OperationResponse operationResponse = new OperationResponse();
+        if (HttpContext.Current.Session["UserType"] == null || HttpContext.Current.Session["UserName"] == null)
+        {
+            return operationResponse;
+        }
         try
         {
             operationResponse.OperationStatus = false;
@@ -992,6 +999,10 @@ public partial class AuroraVerifier : System.Web.UI.Page, System.Web.SessionStat
     [System.Web.Services.WebMethod]
     public static string GetContainerInfo(string filePathOrJobID)
     {
+        if (HttpContext.Current.Session["UserType"] == null || HttpContext.Current.Session["UserName"] == null)
+        {
+            return "";
+        }
         string filePath = filePathOrJobID;
         string info = "";
         Int64 jobID = 0;
@@ -1133,6 +1144,7 @@ public partial class AuroraVerifier : System.Web.UI.Page, System.Web.SessionStat
         else
         {
             auroraSystemInfo = (AuroraSystemInformation)System.Web.HttpContext.Current.Session["AuroraSysInfo"];
+            dolbyVersion = auroraSystemInfo.auroraVersion;
             auroraSystemInfo.availableProcessors = availableProcessors;
             auroraSystemInfo.processorsInUse = processorsInUse;
             auroraSystemInfo.auroraVersion = dolbyVersion;
@@ -1143,6 +1155,7 @@ public partial class AuroraVerifier : System.Web.UI.Page, System.Web.SessionStat
             auroraSystemInfo.VUCoreMode = VUCoreMode;
             CommonProcess.Instance.GetMXFMode(ref MXFMode);
             auroraSystemInfo.MXFDeepAnalysisMode = MXFMode;
+            CommonProcess.Instance.GetAS10MXFMode(ref AS10MXFMode);
             auroraSystemInfo.AS10MXFDeepAnalysisMode = AS10MXFMode;
             auroraSystemInfo.canopusMode = null;
             auroraSystemInfo.j2kgpuMode = null;
@@ -1152,6 +1165,7 @@ public partial class AuroraVerifier : System.Web.UI.Page, System.Web.SessionStat
             auroraSystemInfo.pvqLicenseInUse = (int)pvqLicenseInUse;
             auroraSystemInfo.intBeltaraMosLicenseCount = (int)beltaraMosLicenseCount;
             auroraSystemInfo.intBeltaraMosLicenseInUse = (int)beltaraMosLicenseInUse;
+            DolbyStatus = CommonProcess.Instance.GetDolbyEnabledStatus();
             auroraSystemInfo.dolbyEnabledStatus = DolbyStatus;
         }
 
