@@ -167,13 +167,46 @@ public partial class CompareResults : System.Web.UI.Page
     private AddJobPresenter objAddJobPresenter = new AddJobPresenter();
 
     /// <summary>
-    /// These are static, so one selection and one pair of lists is held per application domain, and
-    /// every request reads and writes the same values.
+    /// These are kept in session state, so one selection and one pair of lists is held per user
+    /// session, and every request of that session reads and writes the same values.
     /// </summary>
-    static Dictionary<int, string> refIds = new Dictionary<int, string>();
-    static Dictionary<int, string> dwnIds = new Dictionary<int, string>();
-    static int lastRef = -1;
-    static int lastDwn = -1;
+    static Dictionary<int, string> refIds
+    {
+        get { return SessionDict("CompareResults.refIds"); }
+        set { HttpContext.Current.Session["CompareResults.refIds"] = value; }
+    }
+    static Dictionary<int, string> dwnIds
+    {
+        get { return SessionDict("CompareResults.dwnIds"); }
+        set { HttpContext.Current.Session["CompareResults.dwnIds"] = value; }
+    }
+    static int lastRef
+    {
+        get { return SessionInt("CompareResults.lastRef"); }
+        set { HttpContext.Current.Session["CompareResults.lastRef"] = value; }
+    }
+    static int lastDwn
+    {
+        get { return SessionInt("CompareResults.lastDwn"); }
+        set { HttpContext.Current.Session["CompareResults.lastDwn"] = value; }
+    }
+
+    private static Dictionary<int, string> SessionDict(string key)
+    {
+        Dictionary<int, string> d = HttpContext.Current.Session[key] as Dictionary<int, string>;
+        if (d == null)
+        {
+            d = new Dictionary<int, string>();
+            HttpContext.Current.Session[key] = d;
+        }
+        return d;
+    }
+
+    private static int SessionInt(string key)
+    {
+        object o = HttpContext.Current.Session[key];
+        return o == null ? -1 : (int)o;
+    }
     
 
     /// <summary>
@@ -195,16 +228,24 @@ public partial class CompareResults : System.Web.UI.Page
         }
     }
 
-    [WebMethod]
+    [WebMethod(EnableSession = true)]
     public static  void RefFNameChanged(string fname)
     {
-        FillIdsByPath(ref lastRef, ref refIds, fname);
+        int sel = lastRef;
+        Dictionary<int, string> ids = refIds;
+        FillIdsByPath(ref sel, ref ids, fname);
+        lastRef = sel;
+        refIds = ids;
     }
 
-    [WebMethod]
+    [WebMethod(EnableSession = true)]
     public static void DwnFNameChanged(string fname)
     {
-        FillIdsByPath(ref lastDwn, ref dwnIds, fname);
+        int sel = lastDwn;
+        Dictionary<int, string> ids = dwnIds;
+        FillIdsByPath(ref sel, ref ids, fname);
+        lastDwn = sel;
+        dwnIds = ids;
     }
 
 
@@ -237,13 +278,13 @@ public partial class CompareResults : System.Web.UI.Page
         return jids;
     }
 
-    [WebMethod]
+    [WebMethod(EnableSession = true)]
     public static List<string> GetRefList(string nval)
     {
         return GetList(nval, refIds);
     }
 
-    [WebMethod]
+    [WebMethod(EnableSession = true)]
     public static List<string> GetDwnList(string nval)
     {
         return GetList(nval, dwnIds);
@@ -278,23 +319,27 @@ public partial class CompareResults : System.Web.UI.Page
         catch { selIdx = -1; }
     }
 
-    [WebMethod]
+    [WebMethod(EnableSession = true)]
     public static void RefSelected(string nval)
     {
-        Selected(nval, refIds, out lastRef);
+        int sel;
+        Selected(nval, refIds, out sel);
+        lastRef = sel;
     }
 
-    [WebMethod]
+    [WebMethod(EnableSession = true)]
     public static void DwnSelected(string nval)
     {
-        Selected(nval, dwnIds, out lastDwn);
+        int sel;
+        Selected(nval, dwnIds, out sel);
+        lastDwn = sel;
     }
 
     /// <summary>
     /// Swaps each selection together with its list, so an id stays with the candidates it was
     /// chosen from.
     /// </summary>
-    [WebMethod]
+    [WebMethod(EnableSession = true)]
     public static void SwapClick()
     {
         int i = lastDwn;
