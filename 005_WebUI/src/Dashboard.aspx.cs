@@ -495,15 +495,27 @@ public partial class AuroraDashboard : System.Web.UI.Page
         updInQ.Update();
 
         //Pause/Play feature
-        AuroraVerifierPresenter.InQItems.Clear();
+        List<Pair> inQItems = new List<Pair>();
         foreach (DataRow dr in ((DataView)rptInQ.DataSource).Table.Rows)
         {
-            AuroraVerifierPresenter.InQItems.Add(new Pair(dr["JobID"], dr["isOnHold"]));
+            inQItems.Add(new Pair(dr["JobID"], dr["isOnHold"]));
         }
+        lock (AuroraVerifierPresenter.InQItems)
+        {
+            AuroraVerifierPresenter.InQItems.Clear();
+            AuroraVerifierPresenter.InQItems.AddRange(inQItems);
+        }
+        Session["InQItems"] = inQItems;
 
-        btnCancelAll.Visible = AuroraVerifierPresenter.InQItems.Count > 0;
-        btnPauseAll.Visible = AuroraVerifierPresenter.InQItems.FindIndex(item => item.Second.ToString() == bool.FalseString) != -1;
-        btnUnpauseAll.Visible = AuroraVerifierPresenter.InQItems.FindIndex(item => item.Second.ToString() == bool.TrueString) != -1;
+        btnCancelAll.Visible = inQItems.Count > 0;
+        btnPauseAll.Visible = inQItems.FindIndex(item => item.Second.ToString() == bool.FalseString) != -1;
+        btnUnpauseAll.Visible = inQItems.FindIndex(item => item.Second.ToString() == bool.TrueString) != -1;
+    }
+
+    private List<Pair> GetInQItems()
+    {
+        List<Pair> items = Session["InQItems"] as List<Pair>;
+        return items ?? new List<Pair>();
     }
 
     public void UpdateRepeater(NodeArgument na)
@@ -598,7 +610,7 @@ public partial class AuroraDashboard : System.Web.UI.Page
         try
         {
             string errMsg = string.Empty;
-            foreach (Pair item in AuroraVerifierPresenter.InQItems.FindAll(item => item.Second.ToString() == (toHold ? bool.FalseString : bool.TrueString)))
+            foreach (Pair item in GetInQItems().FindAll(item => item.Second.ToString() == (toHold ? bool.FalseString : bool.TrueString)))
             {
                 objAuroraVerifier.UpdateJob(Convert.ToInt64(item.First), null, null, null, null, toHold, ref errMsg);
             }
@@ -626,7 +638,7 @@ public partial class AuroraDashboard : System.Web.UI.Page
         try
         {
             string errMsg = string.Empty;
-            foreach (Pair item in AuroraVerifierPresenter.InQItems)
+            foreach (Pair item in GetInQItems())
             {
                 this.DeleteJob(item.First.ToString());
             }
