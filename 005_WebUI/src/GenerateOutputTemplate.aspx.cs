@@ -56,7 +56,7 @@ public partial class GenerateOutputTemplate : System.Web.UI.Page
         }
         if (errorOccured != "")
         {
-            lblError.Text = errorOccured;
+            returnString = errorOccured;
         }
         else if (returnString == string.Empty)
         {
