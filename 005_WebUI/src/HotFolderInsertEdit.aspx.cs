@@ -447,6 +447,7 @@ public class HotFolderInsertEdit : System.Web.UI.Page
         else  //computer file system
         {
             hfFileSelectorType.Value = ((int)BraowserContro.ComputerFileSystemBrowser).ToString();
+            isServerFileSelector = false;
             //hide server file selector
             ((Control)fileSelectorHotFolder).Visible = false;
             ((Control)fileSelectorSuccessFolder).Visible = false;
