@@ -73,9 +73,9 @@ public partial class ImportTemplateDialog : System.Web.UI.Page
         }
     }
 
-    public static OperationModes opMode;
-    public static bool isDataBase64String = false;
-    public static bool isSmartTemplateType = false;
+    public OperationModes opMode;
+    public bool isDataBase64String = false;
+    public bool isSmartTemplateType = false;
     /// <summary>
     /// get operation type and save that to private variable
     /// </summary>
@@ -97,7 +97,7 @@ public partial class ImportTemplateDialog : System.Web.UI.Page
     }
 
 
-    public static ProfileType profileType;
+    public ProfileType profileType;
     /// <summary>
     /// get profile type and make sure that profile type values are same between Java and c#
     /// </summary>
