@@ -799,11 +799,9 @@ public partial class SmartTemplates : Page
             // OTHERWISE ends the rule list at this row. Lowering testControlCount and trimming
             // _liSelectedTest means rows after this one are not recreated on the next postback.
             testControlCount = ddlPostAction.findIndex();
-            int i = _liSelectedTest.IndexOf(_liSelectedTest.Find(c => c.ID == testControlCount));
-
-            // For example, with entries for rows 0 to 4 and OTHERWISE on row 2, i is 2 and the
-            // last two entries (rows 3 and 4) are removed.
-            _liSelectedTest.RemoveRange((i + 1), _liSelectedTest.Count - (i + 1));
+            // For example, with entries for rows 0 to 4 and OTHERWISE on row 2, the entries for
+            // rows 3 and 4 are removed.
+            _liSelectedTest.RemoveAll(c => c.ID > testControlCount);
         }
         if (ddlPostAction.SelectedItem != null)
         {
@@ -1656,6 +1654,7 @@ public partial class SmartTemplates : Page
                     if (!isXmlValid)
                     {
                         confirmationMsg(true, "There were errors in the generated " + _smartTemplpateLabel, msgType.error);
+                        return;
                     }
                     else
                     {
@@ -1689,9 +1688,9 @@ public partial class SmartTemplates : Page
                                 confirmationMsg(true, _smartTemplpateLabel + " has been saved as " + templateName, msgType.success);}
                             else
                             {
-                                // Overwrites the template selected in the list, not the one found
-                                // by name, so this path assumes the two are the same.
-                                _templateProcess.UpdateCurrentTemplate(Convert.ToInt32(ddlSmartTemplateList.SelectedItem.Value),
+                                // Overwrites the smart template found by name.
+                                var existingTemplate = _templateProcess.GetAllSmartTemplates().Find(p => p.Name.ToLower().Equals(templateName.ToLower()));
+                                _templateProcess.UpdateCurrentTemplate(Convert.ToInt32(existingTemplate.Id),
                                                                xmlDoc);
                             }
                         }
@@ -1700,6 +1699,7 @@ public partial class SmartTemplates : Page
                 else
                 {
                     confirmationMsg(true, "Start/End groups do not match", msgType.error);
+                    return;
                 }
                 // endResponse is false so the current request finishes normally instead of being
                 // aborted. The reload uses loadST to select the saved template by name, and isNew
@@ -2674,6 +2674,7 @@ public partial class SmartTemplates : Page
             Condition.SetAttribute("parameter", conditionElement.testName);
             Condition.SetAttribute("operator", conditionElement.comparisionOperator);
             Condition.SetAttribute("value", conditionElement.parameterVal);
+            Condition.SetAttribute("streamPID", conditionElement.streamPID);
 
             xmlTypeElement.AppendChild(Condition);
         }
@@ -2830,6 +2831,7 @@ public partial class SmartTemplates : Page
         }
         // Loading replaces the whole grid. Rows are rebuilt from index 0 in document order.
         phRow.Controls.Clear();
+        _liSelectedTest.Clear();
         testControlCount = 0;
         var xmlDoc = new XmlDocument();
         // With a null resolver, no external resources are fetched while stored XML is parsed.
@@ -2866,7 +2868,17 @@ public partial class SmartTemplates : Page
                     ddlPostAction.Visible = true;
 
                     var ddlOtherwiseTemplate = (DropDownList)phRow.FindControl("ddlOtherwiseTemplate_" + (testControlCount - 1));
-                    ddlOtherwiseTemplate.Items.FindByValue(node.Attributes["name"].Value).Selected = true;
+                    if (ddlOtherwiseTemplate.Items.FindByValue(node.Attributes["name"].Value) != null)
+                    {
+                        ddlOtherwiseTemplate.Items.FindByValue(node.Attributes["name"].Value).Selected = true;
+                    }
+                    else
+                    {
+                        confirmationMsg(true,
+                                        "At leaset one template specified in the '" + _smartTemplpateLabel +
+                                        "' could not be located on this machine, please re-select valid templates",
+                                        msgType.error);
+                    }
                     ddlOtherwiseTemplate.Visible = true;
                 }
 
@@ -2996,9 +3008,9 @@ public partial class SmartTemplates : Page
                 }
                 testControlCount++;
 
-                // After the last Condition of an And nested in an Or, an END GROUP row is added.
-                // Its action is set to AND IF.
-                if (node.ParentNode != null && node.ParentNode.ParentNode != null && (node.ParentNode.Name == "And" && node.ParentNode.ParentNode.Name == "Or" && node == node.ParentNode.LastChild))
+                // After the last Condition of an And nested in an Or, or of an Or nested in an And,
+                // an END GROUP row is added. Its action is set to AND IF.
+                if (node.ParentNode != null && node.ParentNode.ParentNode != null && (((node.ParentNode.Name == "And" && node.ParentNode.ParentNode.Name == "Or") || (node.ParentNode.Name == "Or" && node.ParentNode.ParentNode.Name == "And")) && node == node.ParentNode.LastChild))
                 {
                     addControl(testControlCount);
                     var ddlHidden = (DropDownWithGroup)phRow.FindControl("ddlTest_" + testControlCount);
