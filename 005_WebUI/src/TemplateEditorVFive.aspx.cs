@@ -140,11 +140,12 @@ public partial class TemplateEditorVFive : System.Web.UI.Page, System.Web.Sessio
         ddlTemplate.DataBind();
 
         //template dictionary to hold templateid and templatename globally
-        templateDictionary = new Dictionary<int, string>();
+        Dictionary<int, string> dictionary = new Dictionary<int, string>();
         foreach (ProfileTemplateContract s in templates)
         {
-            templateDictionary.Add(s.Id, s.Name);
+            dictionary.Add(s.Id, s.Name);
         }
+        templateDictionary = dictionary;
     }
 
     /// <summary>
@@ -213,6 +214,11 @@ public partial class TemplateEditorVFive : System.Web.UI.Page, System.Web.Sessio
 
         OperationResponse operationResponse = new OperationResponse();
         operationResponse.Identifier = Guid.NewGuid();
+        if (!IsAdminSession())
+        {
+            operationResponse.OperationStatus = false;
+            return operationResponse;
+        }
         try
         {
             //template name already exists
@@ -391,16 +397,28 @@ public partial class TemplateEditorVFive : System.Web.UI.Page, System.Web.Sessio
         return operationResponse;
     }
 
+    private static bool IsAdminSession()
+    {
+        HttpContext context = HttpContext.Current;
+        return context != null && context.Session != null && context.Session["UserType"] != null
+            && Convert.ToString(context.Session["UserType"]).Trim().ToLower() == "admin";
+    }
+
     /// <summary>
     /// delete template
     /// </summary>
     /// <param name="templateId"></param>
     /// <returns></returns>
-    [WebMethod]
+    [WebMethod(true)]
     public static OperationResponse DeleteTemplate(int templateId)
     {
         OperationResponse operationResponse = new OperationResponse();
         operationResponse.Identifier = System.Guid.NewGuid();
+        if (!IsAdminSession())
+        {
+            operationResponse.OperationStatus = false;
+            return operationResponse;
+        }
         TemplatePresenter templatePresenter = new TemplatePresenter();
         try
         {
