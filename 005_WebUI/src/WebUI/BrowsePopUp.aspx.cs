@@ -55,8 +55,15 @@ namespace WebUI
             }
             else
             {
-                BindDirs(trvFolderExplorer.SelectedNode.Value, trvFolderExplorer.SelectedNode, false);
-                LoadChildNode(trvFolderExplorer.SelectedNode);
+                try
+                {
+                    BindDirs(trvFolderExplorer.SelectedNode.Value, trvFolderExplorer.SelectedNode, false);
+                    LoadChildNode(trvFolderExplorer.SelectedNode);
+                }
+                catch (UnauthorizedAccessException)
+                {
+                    lblMsg.Text = "Drive or directory access denied";
+                }
             }
         }
 
