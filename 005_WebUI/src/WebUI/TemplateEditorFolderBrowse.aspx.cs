@@ -17,7 +17,7 @@ namespace WebUI
         /// <summary>
         /// Holds Operation Mode
         /// </summary>
-        public static OperationModes opMode;
+        public OperationModes opMode;
         #endregion
         public enum OperationModes
         {
