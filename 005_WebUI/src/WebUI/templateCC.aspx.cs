@@ -177,6 +177,7 @@ namespace WebUI
             hprlFix.DataNavigateUrlFields = new string[] { "ID" };
             hprlFix.DataNavigateUrlFormatString = "TemplateEditorV4.aspx?TemplateName={0}&fixTemplate=Y";
             
+            this.gvTemplateInfo.Columns.Clear();
             this.gvTemplateInfo.Columns.Add(bceTemplateIndex);
             this.gvTemplateInfo.Columns.Add(bceTemplateId);
             this.gvTemplateInfo.Columns.Add(bceName);
@@ -203,11 +204,11 @@ namespace WebUI
                 string sASM = CommonProcess.Instance.GetGlobalAudioServiceMapForceStereoPair().ToString().ToLower();
                 string sASMNodeValue = CommonProcess.Instance.GetGlobalAudioServiceMap();
                 string sASMNode = String.Format(@"<AudioServiceMap stereopairintoasm=""{0}"">{1}</AudioServiceMap>", sASM, sASMNodeValue); 
-                templateCC.UpdateTemplateXML(sASMNode);
+                response.OperationStatus = templateCC.UpdateTemplateXML(sASMNode);
             }
             catch
             {
-
+                response.OperationStatus = false;
             }
             return response;
         }
@@ -239,7 +240,6 @@ namespace WebUI
                 bool updateRequired = false;
                 string curTemplate = new NewTemplateProcess().ExportTemplateByName(t.Name);
                 string formatedTemplate = FormatTemplateXMLAddASMNode(curTemplate, asmNode, out updateRequired);
-                formatedTemplate = HttpContext.Current.Server.HtmlDecode(formatedTemplate);
                 if (updateRequired)
                 {
                     new NewTemplateProcess().UpdateCurrentTemplate(Convert.ToInt32(t.Id), formatedTemplate);
@@ -260,7 +260,7 @@ namespace WebUI
             if (xDoc.Descendants("Default").Count() > 0)
             {
                 isUpdateRequired = true;
-                xDoc.Descendants("Default").First().Add(asmNodeXML);
+                xDoc.Descendants("Default").First().Add(System.Xml.Linq.XElement.Parse(asmNodeXML));
                 formatedXML = xDoc.ToString();
             }
             return formatedXML;
@@ -294,6 +294,7 @@ namespace WebUI
                 var slice = arrList.Skip(span * 64).Take(64);
                 var resetEvents = new ManualResetEvent[slice.Count()];
                 var index = 0;
+                Exception error = null;
 
                 // Spawn a thread for each item in this span.
                 foreach (var item in slice)
@@ -302,14 +303,26 @@ namespace WebUI
                     ThreadPool.QueueUserWorkItem(data =>
                     {
                         var threadIndex = (int)((object[])data)[0];
-                        action((T)((object[])data)[1]);
-                        resetEvents[threadIndex].Set();
+                        try
+                        {
+                            action((T)((object[])data)[1]);
+                        }
+                        catch (Exception ex)
+                        {
+                            error = ex;
+                        }
+                        finally
+                        {
+                            resetEvents[threadIndex].Set();
+                        }
                     }, new object[] { index, item });
                     ++index;
                 }
 
                 // Wait for spawned threads.
                 WaitHandle.WaitAll(resetEvents);
+                if (error != null)
+                    throw error;
             }
         }
 
