@@ -48,8 +48,22 @@ public partial class AboutUs : System.Web.UI.Page
     {
         get
         {
-            return Array.FindAll(System.Net.Dns.GetHostEntry(HttpContext.Current.Request.UserHostName).AddressList,
-                address => address.AddressFamily == AddressFamily.InterNetwork)[0].ToString();
+            try
+            {
+                IPAddress[] addresses = Array.FindAll(System.Net.Dns.GetHostEntry(HttpContext.Current.Request.UserHostName).AddressList,
+                    address => address.AddressFamily == AddressFamily.InterNetwork);
+                if (addresses.Length > 0)
+                {
+                    return addresses[0].ToString();
+                }
+            }
+            catch (SocketException)
+            {
+            }
+            catch (ArgumentException)
+            {
+            }
+            return HttpContext.Current.Request.UserHostAddress;
         }
     }
 
