@@ -178,8 +178,8 @@ namespace IXMEBEX.Aurora.MasterController.Services
                 // Update url behaviour and bindings
                 foreach (XmlNode serviceNode in serviceNodeList)
                 {
-                    string behaviorConfiguration = serviceNode.Attributes
-                        .GetNamedItem("behaviorConfiguration").Value;
+                    XmlNode behaviorAttribute = serviceNode.Attributes.GetNamedItem("behaviorConfiguration");
+                    string behaviorConfiguration = behaviorAttribute != null ? behaviorAttribute.Value : null;
 
                     if (behaviorConfiguration != null)
                     {
@@ -366,6 +366,8 @@ namespace IXMEBEX.Aurora.MasterController.Services
 
                 foreach (XmlNode settingNode in appSettings.ChildNodes)
                 {
+                    if (settingNode.Attributes == null || settingNode.Attributes.GetNamedItem("key") == null)
+                        continue;
                     string key = settingNode.Attributes.GetNamedItem("key").Value;
                     if (key == "SSLEnabled")
                     {
