@@ -180,8 +180,8 @@ namespace IXMEBEX.Aurora.MasterController.Services
                     // Reset for each service. UriBuilder treats -1 as the scheme's default port,
                     // so the rewritten address carries no port number.
                     int port = -1;
-                    string behaviorConfiguration = serviceNode.Attributes
-                        .GetNamedItem("behaviorConfiguration").Value;
+                    XmlNode behaviorAttribute = serviceNode.Attributes.GetNamedItem("behaviorConfiguration");
+                    string behaviorConfiguration = behaviorAttribute != null ? behaviorAttribute.Value : null;
 
                     if (behaviorConfiguration != null)
                     {
@@ -376,6 +376,8 @@ namespace IXMEBEX.Aurora.MasterController.Services
 
                 foreach (XmlNode settingNode in appSettings.ChildNodes)
                 {
+                    if (settingNode.Attributes == null || settingNode.Attributes.GetNamedItem("key") == null)
+                        continue;
                     string key = settingNode.Attributes.GetNamedItem("key").Value;
                     if (key == "SSLEnabled")
                     {
