@@ -31,7 +31,7 @@ namespace AuroraTray
         /// <summary>
         /// Counts processes whose name equals the tray name. When there is more than one, matching
         /// processes are killed one at a time, each after a message box, until the count reaches
-        /// one. Processes are matched here by name containment, not equality.
+        /// one. Processes are matched here by exact name, as in the count.
         /// </summary>
         public AuroraTrayForm()
         {
@@ -49,7 +49,7 @@ namespace AuroraTray
             {
                 foreach (Process process in Process.GetProcesses())
                 {
-                    if (process.ProcessName.Contains(Resources.TrayAppName) && processCount != 1)
+                    if (process.ProcessName == Resources.TrayAppName && processCount != 1)
                     {
                         System.Windows.Forms.MessageBox.Show("Already another " + Resources.TrayAppName + " application is running");
                         process.Kill();
