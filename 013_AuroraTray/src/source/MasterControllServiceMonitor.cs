@@ -43,7 +43,7 @@ namespace AuroraTray.source
         public void _MasterControllerTimer_Elapsed(object sender, ElapsedEventArgs e)
         {
             // Disabled while the service is checked so a slow Start cannot overlap the next 5
-            // second tick; it is re-enabled only when no exception escapes.
+            // second tick; it is re-enabled whether or not an exception escapes.
             this.MasterControllerTimer.Enabled = false;
                 ServiceController oServiceController = new ServiceController(Resources.ServiceControllerName);
                 try
@@ -51,22 +51,30 @@ namespace AuroraTray.source
                     if (oServiceController.Status == ServiceControllerStatus.Stopped)
                     {
                         oServiceController.Start();
-                        // _masterStatus is a Label updated from the timer thread, since
+                        // _masterStatus is a Label updated through its UI thread, since
                         // System.Timers.Timer does not marshal to the UI thread.
-                        _masterStatus.Text = "Master has Stared";
+                        SetMasterStatus("Master has Stared");
                     }
                     else
                     {
-                        _masterStatus.Text = "Master has Stopped";
+                        SetMasterStatus("Master has Stopped");
                     }
                 }
-                catch (Exception exp)
+                catch (Exception)
                 {
-                    // Rethrows only the inner exception; when that is null the throw itself raises
-                    // NullReferenceException.
-                    throw exp.InnerException;
+                    // Rethrows the original exception after re-enabling the timer.
+                    this.MasterControllerTimer.Enabled = true;
+                    throw;
                 }
             this.MasterControllerTimer.Enabled = true;
+        }
+
+        private void SetMasterStatus(string text)
+        {
+            if (_masterStatus.InvokeRequired)
+                _masterStatus.BeginInvoke((MethodInvoker)delegate { _masterStatus.Text = text; });
+            else
+                _masterStatus.Text = text;
         }
     }
 }
