@@ -13,10 +13,10 @@ namespace CheckForUpdate
         private static string GetConnectionString()
         {
             string registryPath = "SOFTWARE\\Obratia\\Aurora\\Settings";
-            // CreateSubKey opens the key, creating it when absent, so the lookup below always has
-            // a key and returns the built-in default when no value is stored.
-            RegistryKey subKey = Registry.LocalMachine.CreateSubKey(registryPath);
-            string connectionstring = subKey.GetValue("ConnectionString", "server=(local)\\SQLEXPRESS; database=Aurora; User ID=sa; Password=<password>; INTEGRATED SECURITY=TRUE;").ToString();
+            // OpenSubKey opens the key read-only; the lookup below returns the built-in default
+            // when the key is absent or no value is stored.
+            RegistryKey subKey = Registry.LocalMachine.OpenSubKey(registryPath);
+            string connectionstring = ((subKey == null ? null : subKey.GetValue("ConnectionString")) ?? "server=(local)\\SQLEXPRESS; database=Aurora; User ID=sa; Password=<password>; INTEGRATED SECURITY=TRUE;").ToString();
 
             return connectionstring;
         }
