@@ -42,12 +42,11 @@ namespace ConcurentCollection
 			lock (syncObj) {
 				if (lst.Count == 0)
 					return default(T);
-				// Clamping past the end keeps returning the last item rather than wrapping to the
-				// first; currIdx is never reset to zero.
+				// Past the end the cursor wraps round to the first item.
 				if (currIdx < 0)
 					currIdx = 0;
 				else if (currIdx >= lst.Count)
-					currIdx =  lst.Count - 1;
+					currIdx = 0;
 				return lst [currIdx++];
 			}
 		}

@@ -6,7 +6,7 @@ namespace Aurora.Tests
     public class ConcurentListTests
     {
         [Fact]
-        public void GetNextWalksTheListAndStaysOnTheLastItem()
+        public void GetNextWalksTheListAndWrapsRound()
         {
             var list = new ConcurentList<string>();
             Assert.Null(list.GetNext());
@@ -17,7 +17,7 @@ namespace Aurora.Tests
             Assert.Equal("A", list.GetNext());
             Assert.Equal("B", list.GetNext());
             Assert.Equal("C", list.GetNext());
-            Assert.Equal("C", list.GetNext());
+            Assert.Equal("A", list.GetNext());
         }
 
         [Fact]
