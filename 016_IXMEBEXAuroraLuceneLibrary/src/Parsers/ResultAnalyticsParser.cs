@@ -270,10 +270,12 @@ namespace IXMEBEX.Aurora.LuceneLibrary.Parsers
                 field.ToLower().Equals("streaminfo_cc") ||
                 field.ToLower().Equals("streaminfo_profile") ||
                 field.ToLower().Equals("streaminfo_level") ||
+                field.ToLower().Equals("streaminfo_framerate") ||
                 field.ToLower().Equals("streaminfo_bitratestring") ||
                 field.ToLower().Equals("streaminfo_bitrate") ||
                 field.ToLower().Equals("streaminfo_aspectratio") ||
                 field.ToLower().Equals("streaminfo_aspectratiomeasured") ||
+                field.ToLower().Equals("streaminfo_pixelaspectratio") ||
                 field.ToLower().Equals("streaminfo_buffersize") ||
                 field.ToLower().Equals("streaminfo_tvrating") ||
                 field.ToLower().Equals("streaminfo_mpegpid") ||
