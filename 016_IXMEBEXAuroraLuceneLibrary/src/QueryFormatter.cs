@@ -14,10 +14,11 @@ namespace IXMEBEX.Aurora.LuceneLibrary
         {
             List<string> strSplitList = new List<string>();
 
-            // Matches either a double-quoted phrase, taken whole and lazily up to the next quote,
-            // or a run of non-whitespace. Trailing whitespace is consumed, so phrases survive
-            // intact and their spaces are kept.
-            string strRegex = "([^\"]\\S*|\".+?\")\\s*";
+            // Matches either a double-quoted phrase, taken whole and lazily up to the next quote
+            // (optionally preceded by a prefix such as a field name or bracket), or a run of
+            // non-whitespace. Trailing whitespace is consumed, so phrases survive intact and
+            // their spaces are kept.
+            string strRegex = "([^\"\\s]+\".+?\"\\S*|[^\"]\\S*|\".+?\")\\s*";
 
             MatchCollection myMatch = Regex.Matches(input, strRegex);
 
