@@ -250,14 +250,14 @@ namespace IXMEBEX.Aurora.MasterController.Business.AssetDetailsWorker
 					tempXmlFile = GetTempXmlFilePath("cpl_or_asset_file_download", ".xml");
 					bool flag = S3.downloadFilesFromCloud(fileName, tempXmlFile, signatureVersion, sessionTokens);
 					// The document is loaded only when the download reports success and the temp
-					// file exists. Otherwise the method returns an empty XmlDocument, not null,
-					// and callers then find no root element.
+					// file exists. Otherwise the method returns null, as for a missing local file.
 					if (LongPathFile.Exists(tempXmlFile) && flag != false)
 					{
 						retVal.Load(tempXmlFile);
 					}
 					else
 					{
+						retVal = null;
 						WriteError("Failed to download the file ");
 					}
 				}
