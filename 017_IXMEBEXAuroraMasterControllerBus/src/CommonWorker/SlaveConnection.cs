@@ -76,8 +76,14 @@ namespace IXMEBEX.Aurora.MasterController.Business.CommonWorker
         private static void slaveTimer_Elapsed(object sender, System.Timers.ElapsedEventArgs e)
         {
             slaveTimer.Enabled = false;
-            checkSlaves();
-            slaveTimer.Enabled = true;
+            try
+            {
+                checkSlaves();
+            }
+            finally
+            {
+                slaveTimer.Enabled = true;
+            }
         }
 
         /// <summary>
@@ -185,7 +191,7 @@ namespace IXMEBEX.Aurora.MasterController.Business.CommonWorker
 
                     if (CommonUtility.checkStringValue(activationValue))
                     {
-                        slaveObj.OnlineActivation = Convert.ToBoolean(ds.Tables[0].Rows[index]["OnlineActivation"]);
+                        slaveObj.OnlineActivation = Convert.ToBoolean(activationValue);
                     }
                     else
                     {
