@@ -174,11 +174,11 @@ namespace IXMEBEX.Aurora.MasterController.Business.DataContracts
                             // When Cascaded is 0, a per-job subfolder named container.jobId is
                             // added. For example, "E:\ok\" with container "clip" and job 42 gives
                             // "E:\ok\clip.42\".
-                            if (hotFolder.Cascaded == 0)
+                            if (hotFolder.Cascaded == 0 && !string.IsNullOrEmpty(movePath))
                             {
                                 movePath = string.Format("{0}{1}.{2}\\", movePath, this._containerName, this._jobId);
                             }
-                            // With no success or error path and Cascaded not 0, movePath stays
+                            // With no success or error path, movePath stays
                             // empty and the loop goes on to later hot folders. If none match, the
                             // stored path is returned.
                             if (!string.IsNullOrEmpty(movePath))
