@@ -62,10 +62,10 @@ namespace IXMEBEX.Aurora.MasterController.Business.External
             // Setting Enabled back to true in the finally block restarts the full 15-second wait.
             checkTimer.Enabled = false;
 
-            List<DXWConfigurationContract> configurations = JobLogic.Instance.GetDXWConfigurations();
-
             try
             {
+                List<DXWConfigurationContract> configurations = JobLogic.Instance.GetDXWConfigurations();
+
                 lock (dxwGen_mutex)
                 {
                     foreach (DXWConfigurationContract configuration in configurations)
@@ -183,10 +183,17 @@ namespace IXMEBEX.Aurora.MasterController.Business.External
                                         dxwFileContract.DxwFilePath = configuration.UserDefinedFolderPath + PathExtensions.GetDirectorySeparatorForPath(folderSubFolder) + dxwFileName;
                                     }
                                     // The file is written before the entry is recorded. If the
-                                    // write throws, no entry is added and the outer catch ends the
-                                    // scan for all remaining subfolders and configurations.
-                                    createOrUpdateDXWFile(dxwFileContract.DxwFilePath, dxwFileContract, true);
-                                    JobLogic.Instance.AddDXWFileEntry(dxwFileContract);
+                                    // write throws, no entry is added, the error is logged and the
+                                    // scan continues with the remaining subfolders.
+                                    try
+                                    {
+                                        createOrUpdateDXWFile(dxwFileContract.DxwFilePath, dxwFileContract, true);
+                                        JobLogic.Instance.AddDXWFileEntry(dxwFileContract);
+                                    }
+                                    catch (Exception ex)
+                                    {
+                                        EventLogger.WriteToEventLog("CheckDXWFiles error:> " + ex.Message + "\n" + ex.StackTrace, @"Check For DXW Files", System.Diagnostics.EventLogEntryType.Error, Resource.EventViewerFolder);
+                                    }
                                 }
                             }
                         }
