@@ -229,8 +229,10 @@ namespace IXMEBEX.Aurora.MasterController.Business.External
                             }
                         }
                     }
-                    catch (Exception)
+                    catch (Exception err)
                     {
+                        EventLogger.WriteToEventLog("SingleHotFolderManager sources error:> " + err.Message, "Hot Folder", EventLogEntryType.Error, Resource.EventViewerFolder);
+                        break;
                     }
                 }
             }
