@@ -197,8 +197,18 @@ namespace IXMEBEX.Aurora.MasterController.Business.JobWorker
 
                 if (dataSet != null && dataSet.Tables.Count > 0 && dataSet.Tables[0].Rows.Count > 0)
                 {
-                    // The job record is written before the priority is parsed. An invalid priority
-                    // string therefore leaves the record in place with no Aurora jobs behind it.
+                    int defaultPriority = DEFAULT_JOB_PRIORITY_ID;
+                    // With no priority given, jobs get DEFAULT_JOB_PRIORITY_ID (9, Low). A name is
+                    // matched without regard to case. An unknown name throws ArgumentException,
+                    // which the general catch turns into a BaseCeritalkFault.
+                    if (CommonUtility.checkStringValue(priority))
+                    {
+                        priorityType ixtavikPriority = (priorityType)Enum.Parse(typeof(priorityType), priority, true);
+                        defaultPriority = getAuroraJobPriorityFromIxtavikJobPriority(ixtavikPriority);
+                    }
+
+                    // The priority is parsed before the job record is written, so an invalid
+                    // priority string leaves no record behind.
                     int result = CeriTalkProcess.Instance.CreateIxtavikJob(jobName, mediaSetId, mediaSetName, profileName);
 
                     // Return code 2 means the job name is taken, and JobNameInUseFault carries "A
@@ -208,15 +218,6 @@ namespace IXMEBEX.Aurora.MasterController.Business.JobWorker
                         string jobNameInUseErrorMessage = constructEntityNameInUseErrorMessage(ENTITY_TYPE_JOB, jobName);
                         JobNameInUseFault jobNameInUseFault = new JobNameInUseFault(jobNameInUseErrorMessage);
                         throw new FaultException<JobNameInUseFault>(jobNameInUseFault, new FaultReason(jobNameInUseErrorMessage));
-                    }
-                    int defaultPriority = DEFAULT_JOB_PRIORITY_ID;
-                    // With no priority given, jobs get DEFAULT_JOB_PRIORITY_ID (9, Low). A name is
-                    // matched without regard to case. An unknown name throws ArgumentException,
-                    // which the general catch turns into a BaseCeritalkFault.
-                    if (CommonUtility.checkStringValue(priority))
-                    {
-                        priorityType ixtavikPriority = (priorityType)Enum.Parse(typeof(priorityType), priority, true);
-                        defaultPriority = getAuroraJobPriorityFromIxtavikJobPriority(ixtavikPriority);
                     }
 
                     //Create the aurora job.
