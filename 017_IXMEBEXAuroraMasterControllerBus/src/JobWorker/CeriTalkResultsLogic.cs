@@ -256,7 +256,7 @@ namespace IXMEBEX.Aurora.MasterController.Business.JobWorker
                 // later in the name.
                 if (path.StartsWith(pattern))
                 {                    
-                    reportPath = reportPath + @"\" + path;
+                    reportPath = strRunFinishedfilePath;
                     try
                     {
                         // read from report
@@ -770,7 +770,7 @@ namespace IXMEBEX.Aurora.MasterController.Business.JobWorker
                 // later in the name.
                 if (path.StartsWith(pattern))
                 {
-                    reportPath = reportPath + @"\" + path;
+                    reportPath = strRunFinishedfilePath;
                     try
                     {
                         // read from report
@@ -1155,7 +1155,7 @@ namespace IXMEBEX.Aurora.MasterController.Business.JobWorker
                 // later in the name.
                 if (path.StartsWith(pattern))
                 {
-                    reportPath = reportPath + @"\" + path;
+                    reportPath = strRunFinishedfilePath;
                     int listRunNumber = 0;
                     try
                     {
