@@ -213,6 +213,9 @@ namespace IXMEBEX.Aurora.MasterController.Business.JobWorker
             }
             catch (Exception exp)
             {
+                EventLogger.WriteToEventLog("GetSourcesAndDependencies: " + exp.Message, "Master Controller", EventLogEntryType.Error, Resource.EventViewerFolder);
+                foreach (ContainerListStructClass entryStruct in tempList)
+                    containersAndDependList.Remove(entryStruct);
             }
             finally
             {
@@ -430,7 +433,7 @@ namespace IXMEBEX.Aurora.MasterController.Business.JobWorker
                 }
                 try
                 {
-                    if (FilePath.EndsWith(".ism"))
+                    if (FilePath.ToLower().EndsWith(".ism"))
                     {
                         var reader = new XmlTextReader(FilePath);
                         reader.XmlResolver = null;
