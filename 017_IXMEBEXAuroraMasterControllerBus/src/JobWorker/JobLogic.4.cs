@@ -301,7 +301,7 @@ namespace IXMEBEX.Aurora.MasterController.Business.JobWorker
 
             //For backword compatibility try with the name provided also
             if (((tempHotFolderName.IsHttp() || tempHotFolderName.IsFtp()) && hotFolderDataSet == null)
-                || (hotFolderDataSet.Tables.Count < 1
+                || (hotFolderDataSet == null || hotFolderDataSet.Tables.Count < 1
                 || hotFolderDataSet.Tables[0].Rows.Count < 1))
             {
                 hotFolderDataSet = JobProcess.Instance.GetHotFolder(hotFolderName);
@@ -618,7 +618,7 @@ namespace IXMEBEX.Aurora.MasterController.Business.JobWorker
                             xmlDoc.Load(element);
                             XmlAttribute attribute = xmlDoc.DocumentElement.Attributes["Path"];
                             attribute.Value = ".";
-                            Xml.WriteXmlDoc(xmlDoc, element);
+                            Xml.WriteXmlDoc(xmlDoc, dst + filename);
                         }
                         catch (Exception ex)
                         {
