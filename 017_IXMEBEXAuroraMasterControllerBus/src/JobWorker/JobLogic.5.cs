@@ -848,7 +848,7 @@ namespace IXMEBEX.Aurora.MasterController.Business.JobWorker
         /// <summary>
         /// Tries a timestamp request first and falls back to a size request, since either may be
         /// refused depending on whether the path is a file or directory and on what the server
-        /// supports. Any failure counts as invalid credentials. Responses are not closed here.
+        /// supports. Any failure counts as invalid credentials. Responses are closed once received.
         /// </summary>
         public bool IsCredentialsValid(string filePath, string username, string password)
         {
@@ -862,6 +862,7 @@ namespace IXMEBEX.Aurora.MasterController.Business.JobWorker
                 request.Credentials = new NetworkCredential(username, password);
                 request.Method = WebRequestMethods.Ftp.GetDateTimestamp;
                 FtpWebResponse res = (FtpWebResponse)request.GetResponse();
+                res.Close();
                 result = true;
             }
             catch
@@ -877,6 +878,7 @@ namespace IXMEBEX.Aurora.MasterController.Business.JobWorker
                     request.Credentials = new NetworkCredential(username, password);
                     request.Method = WebRequestMethods.Ftp.GetFileSize;
                     FtpWebResponse res = (FtpWebResponse)request.GetResponse();
+                    res.Close();
                     result = true;
                 }
                 catch
