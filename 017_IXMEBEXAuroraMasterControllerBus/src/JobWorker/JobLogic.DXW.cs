@@ -629,7 +629,9 @@ namespace IXMEBEX.Aurora.MasterController.Business.JobWorker
 
             // parentPath is both the folder that gets listed and the key under which the root
             // result is stored in AuthorList.
-            var parentPath = Path.GetDirectoryName(directoryPath);
+            var parentPath = (directoryPath.IsFtp() || directoryPath.IsHttp())
+                ? directoryPath.TrimEnd('/')
+                : Path.GetDirectoryName(directoryPath);
 
             GetFiles(parentPath, ref files, ref errorMessage);
             
@@ -640,11 +642,10 @@ namespace IXMEBEX.Aurora.MasterController.Business.JobWorker
             {
                 isPathFtpOrHttp = true;
             }
-            // FTP and HTTP paths are joined by plain concatenation, which relies on folderPath
-            // keeping its separator, while local and share paths go through Path.Combine so that
-            // the backslash is inserted correctly.
+            // FTP and HTTP paths are joined with a forward slash, while local and share paths go
+            // through Path.Combine so that the backslash is inserted correctly.
             List<string> allFilesPath = files.Select(@file => {
-                return isPathFtpOrHttp ? folderPath + @file.Key : System.IO.Path.Combine(folderPath, @file.Key);
+                return isPathFtpOrHttp ? folderPath + "/" + @file.Key : System.IO.Path.Combine(folderPath, @file.Key);
             
             }).ToList();
 
