@@ -165,8 +165,8 @@ namespace IXMEBEX.Aurora.MasterController.Business.JobWorker
                                 string profileDefault = profileTemplate.ProfileDefault.Xml;
                                 XmlDocument xmlDocument = new XmlDocument();
                                 xmlDocument.LoadXml(profileDefault);
-                                template.FailMoveContainerLocation = xmlDocument.SelectSingleNode("//Template/TemplateTestsFailedMoveLocation").Value;
-                                template.PassMoveContainerLocation = xmlDocument.SelectSingleNode("//Template/TemplateTestsPassedMoveLocation").Value;
+                                template.FailMoveContainerLocation = xmlDocument.SelectSingleNode("//TemplateTestsFailedMoveLocation")?.InnerText;
+                                template.PassMoveContainerLocation = xmlDocument.SelectSingleNode("//TemplateTestsPassedMoveLocation")?.InnerText;
                             }
 
                             jc.JobTemplateContract = template;
@@ -611,7 +611,7 @@ namespace IXMEBEX.Aurora.MasterController.Business.JobWorker
                                 // back to the folder that contains it.
                                 var lastSeg = segments[segments.Length - 1];
                                 item.ContainerName = lastSeg;
-                                var path = pathUri.Scheme + "//" + pathUri.Authority + pathUri.AbsolutePath;
+                                var path = pathUri.Scheme + "://" + pathUri.Authority + pathUri.AbsolutePath;
                                 item.ContainerPath = path.Remove(path.Length - lastSeg.Length);
                             }
                             catch (Exception) { EventLogger.WriteToEventLog("Error while parsing PresignedUrl " + origPath, "Master Controller GetJobsForDashBoard", EventLogEntryType.Error, Resource.EventViewerFolder); }
@@ -817,7 +817,7 @@ namespace IXMEBEX.Aurora.MasterController.Business.JobWorker
                                 // and the signing query is dropped from the path.
                                 var lastSeg = segments[segments.Length - 1];
                                 item.ContainerName = lastSeg;
-                                var path = pathUri.Scheme + "//" + pathUri.Authority + pathUri.AbsolutePath;
+                                var path = pathUri.Scheme + "://" + pathUri.Authority + pathUri.AbsolutePath;
                                 item.ContainerPath = path.Remove(path.Length - lastSeg.Length);
                             }
                             catch (Exception) { EventLogger.WriteToEventLog("Error while parsing PresignedUrl " + origPath, "Master Controller GetJobsForDashBoard", EventLogEntryType.Error, Resource.EventViewerFolder); }
