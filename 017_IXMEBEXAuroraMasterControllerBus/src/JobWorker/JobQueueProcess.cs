@@ -193,11 +193,18 @@ namespace IXMEBEX.Aurora.MasterController.Business.JobWorker
                         // and bound to that slave, whatever its database status says.
                         foreach (SlaveEntity slave in CommonWorker.SlaveConnection.slaveDictionary.Values)
                         {
-                            if (slave.RemoteSlaveObject != null && slave.RemoteSlaveObject.RunningJobList.ContainsKey(jobId.ToString()))
+                            try
                             {
-                                jobStatusId = (int)JobStatus.CurrentlyInProcess;
-                                remoteSlave = slave.RemoteSlaveObject;
-                                break;
+                                if (slave.RemoteSlaveObject != null && slave.RemoteSlaveObject.RunningJobList.ContainsKey(jobId.ToString()))
+                                {
+                                    jobStatusId = (int)JobStatus.CurrentlyInProcess;
+                                    remoteSlave = slave.RemoteSlaveObject;
+                                    break;
+                                }
+                            }
+                            catch (Exception e)
+                            {
+                                EventLogger.WriteToEventLog("GetJobsInQueue error:> " + e.ToString(), "Master Controller Business", EventLogEntryType.Error, Resource.EventViewerFolder);
                             }
                         }
 
@@ -212,7 +219,10 @@ namespace IXMEBEX.Aurora.MasterController.Business.JobWorker
                     }
                 }
             }
-            catch { }
+            catch (Exception e)
+            {
+                EventLogger.WriteToEventLog("GetJobsInQueue error:> " + e.ToString(), "Master Controller Business", EventLogEntryType.Error, Resource.EventViewerFolder);
+            }
         }
 
         /// <summary>
@@ -1247,6 +1257,7 @@ namespace IXMEBEX.Aurora.MasterController.Business.JobWorker
                         }else
                         {
                             EventLogger.WriteToEventLog("JobID " + queueJob.JobId.ToString() + " failed to process: JobInfo is not found in the DataBase ", "MasterController Business", EventLogEntryType.Error, Resource.EventViewerFolder);
+                            continue;
                         }
                         
                         //Get the latest list of active slaves (since we are going to do jobs - refresh the info from database)
@@ -1589,7 +1600,8 @@ namespace IXMEBEX.Aurora.MasterController.Business.JobWorker
 
                                                         string freeProcessorId = string.Empty;
                                                         int requiredCoreCountPerVU = 1;
-                                                        Int32.TryParse(CommonLogic.Instance.GetCoreCountPerVU(), out requiredCoreCountPerVU);
+                                                        if (!Int32.TryParse(CommonLogic.Instance.GetCoreCountPerVU(), out requiredCoreCountPerVU))
+                                                            requiredCoreCountPerVU = 1;
 
                                                         if (IsProcessorsAvailable(requiredCoreCountPerVU/* requiredProcessorCount */, slave.Procesors, out freeProcessorId))
                                                         {
@@ -2121,7 +2133,7 @@ namespace IXMEBEX.Aurora.MasterController.Business.JobWorker
            
             foreach (string pid in usedProcessorsArray)
             {
-                if (liProcessors.IndexOf(liProcessors.Find(p => p.ProcessorId == pid)) > 0)
+                if (liProcessors.IndexOf(liProcessors.Find(p => p.ProcessorId == pid)) >= 0)
                 {
                     liProcessors.Find(p => p.ProcessorId == pid).IsBusy = true;
                 }
