@@ -1810,15 +1810,14 @@ namespace IXMEBEX.Aurora.MasterController.Business.JobWorker
                         // to each other. The grouping never looks back at earlier rows.
                         if (itemId != ic.ItemId)
                         {
-                            // The open Element is closed only when the ItemKey order also changes
-                            // and the new row has a non-blank name. A row with a new ItemId but a
-                            // blank name or the same ItemKey leaves the open Element in place, and
-                            // its active tests are added to it. Example: rows (ItemId 5, key 1,
+                            // The open Element is closed when the new row has a non-blank name. A
+                            // row with a new ItemId but a blank name leaves the open Element in
+                            // place, and its active tests are added to it. Example: rows (ItemId 5, key 1,
                             // "Loudness", active), (5, 1, active), (6, 1, blank, inactive), (7, 2,
                             // "Peak", active). Rows one and two give two tests. Row three opens no
                             // Element. Row four closes Loudness with NumberOfTests 2 and Check
                             // True, then opens Peak.
-                            if (element != null && ic.OrderBy != orderBy && ic.Name.Trim() != "")
+                            if (element != null && ic.Name.Trim() != "")
                             {
                                 // Check on the grouped Element reflects the whole group, not only
                                 // its first row. It is True when at least one row in the group was
