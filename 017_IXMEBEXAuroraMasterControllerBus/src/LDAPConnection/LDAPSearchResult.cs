@@ -136,12 +136,15 @@ namespace IXMEBEX.Aurora.MasterController.Business.LDAPConnection
             int userTypeId = 2;
             if (!string.IsNullOrEmpty(userType))
             {
-                // A non-numeric value makes TryParse set the id to 0 while the name stays
-                // "General". "abc" gives id 0, not 2.
+                // A non-numeric value is a type name; unmatched names keep id 2 and "General".
                 bool isInt = int.TryParse(userType, out userTypeId);
+                if (!isInt)
+                {
+                    userTypeId = 2;
+                }
                 if (users != null && users.Count > 0)
                 {
-                    // Only numeric values are matched against the list. An id with no match keeps
+                    // Numeric values are matched by id, others by name. An id with no match keeps
                     // the parsed id and the name "General".
                     if (isInt)
                     {
@@ -150,6 +153,18 @@ namespace IXMEBEX.Aurora.MasterController.Business.LDAPConnection
                             if (user.UserTypeId == userTypeId)
                             {
                                 userTypeInfo = user.UserType;
+                                break;
+                            }
+                        }
+                    }
+                    else
+                    {
+                        foreach (UserContract user in users)
+                        {
+                            if (string.Equals(user.UserType, userType, System.StringComparison.OrdinalIgnoreCase))
+                            {
+                                userTypeInfo = user.UserType;
+                                userTypeId = user.UserTypeId;
                                 break;
                             }
                         }
