@@ -88,13 +88,13 @@ namespace IXMEBEX.Aurora.MasterController.Business.MD5HashWorker
                 hash = HashExtensions.GetMd5HashFromFile(fullContainerPath);
                 // The checksum file name is the lower-cased file name with the extension text
                 // removed, plus ".md5". For example, "Data.ZIP" becomes "data.md5".
-                FileInfo md5File = new FileInfo(Path.Combine(location, containername.Name.ToLower().Replace(containername.Extension.ToLower(), "") + ".md5"));
+                FileInfo md5File = new FileInfo(Path.Combine(location, (containername.Extension.Length > 0 ? containername.Name.ToLower().Replace(containername.Extension.ToLower(), "") : containername.Name.ToLower()) + ".md5"));
                 // An existing checksum file is never overwritten, but the hash is still computed
                 // and returned.
                 if (!md5File.Exists)
                 {
 
-                    using (StreamWriter sw = new StreamWriter(Path.Combine(location, containername.Name.ToLower().Replace(containername.Extension.ToLower(), "") + ".md5"), false))
+                    using (StreamWriter sw = new StreamWriter(Path.Combine(location, (containername.Extension.Length > 0 ? containername.Name.ToLower().Replace(containername.Extension.ToLower(), "") : containername.Name.ToLower()) + ".md5"), false))
                     {
                       sw.WriteLine(hash);
                       sw.Close();
