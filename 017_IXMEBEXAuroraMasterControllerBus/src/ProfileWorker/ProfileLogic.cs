@@ -450,8 +450,8 @@ namespace IXMEBEX.Aurora.MasterController.Business.ProfileWorker
             {
                 // The id is placed between single quotes in the XPath, so it must not contain one.
                 string xPath = "/Template/Test/Setup[@id='" + testID + "']";
-                // SelectSingleNode takes only the first matching Setup, so one call removes at
-                // most one Test.
+                // SelectSingleNode takes only the first matching Setup. After its Test is removed
+                // the call repeats for the next match.
                 XPathNavigator nav = navigator.SelectSingleNode(xPath);
                 if (nav != null)
                 {
@@ -460,7 +460,7 @@ namespace IXMEBEX.Aurora.MasterController.Business.ProfileWorker
                     if (nav.MoveToParent())
                     {
                         nav.DeleteSelf();
-                        retVal = true;
+                        retVal = RemoveTestMatchingSetupId(navigator, testID);
                     }
                 }
                 else
@@ -528,10 +528,11 @@ namespace IXMEBEX.Aurora.MasterController.Business.ProfileWorker
             try
             {
                 string xPath = "/Template/Test/Setup[@id='" + testID + "']";
-                // Only the first Setup with id 3044 is rewritten.
-                XPathNavigator nav = navigator.SelectSingleNode(xPath);
-                if (nav != null)
+                // Every Setup with id 3044 is rewritten.
+                XPathNodeIterator setupItr = navigator.Select(xPath);
+                if (setupItr.Count > 0)
                 {
+                    foreach (XPathNavigator nav in setupItr)
                     foreach (KeyValuePair<string, string> kvp in formatValues)
                     {
                         //get key/old format value
