@@ -394,13 +394,13 @@ namespace IXMEBEX.Aurora.MasterController.Business.ReportWorker
                     string route = Path.Combine(strReportRootFolder, xslFile);
                     //Read the report.xml file
                     XmlDocument doc = new XmlDocument();
-                    doc.Load(strReportFile);
 
                     DirectoryInfo dirReports = new DirectoryInfo(strReportRootFolder);
                     if (dirReports.Exists)
                     {
                         if (File.Exists(strReportFile))
                         {
+                            doc.Load(strReportFile);
                             XmlNode attr = doc.SelectSingleNode("//AuroraReport").Attributes["Path"];
                             // The Path attribute is rewritten so that links produced by the
                             // stylesheet resolve through the web app's VReport folder instead of
@@ -759,7 +759,7 @@ namespace IXMEBEX.Aurora.MasterController.Business.ReportWorker
             bool success = false;
 
             string jobFileLocPath = downloadLoc.CombinePath(jobId);
-            string fileName = "report.xml";
+            string fileName = "Report.xml";
             string localFile = jobFileLocPath.CombinePath(fileName);
 
             if(LongPathFile.Exists(localFile) == true)
