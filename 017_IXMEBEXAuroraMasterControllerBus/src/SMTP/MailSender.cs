@@ -46,7 +46,8 @@ namespace IXMEBEX.Aurora.MasterController.Business.SMTP
             // connection in the process, not only this message.
             ServicePointManager.SecurityProtocol = SecurityProtocolType.Tls | SecurityProtocolType.Tls11 | SecurityProtocolType.Tls12; //added to support the new SMTP servers which support TLS security
             
-            MailMessage mailMessage = new MailMessage(); // MailMessage object is used to store the message and information pertinent to the message (Address of sender).
+            using (MailMessage mailMessage = new MailMessage()) // MailMessage object is used to store the message and information pertinent to the message (Address of sender).
+            {
 
             mailMessage.Body = body; // body ("L'expression du coprs du message" ) of the message
             mailMessage.BodyEncoding = Encoding.UTF8; // encoding used to deliver message
@@ -102,6 +103,7 @@ namespace IXMEBEX.Aurora.MasterController.Business.SMTP
                     smtpClient.Credentials = new NetworkCredential(emailUser, emailPassword);
                 }
                 smtpClient.Send(mailMessage); // send the message
+            }
             }
         }
 
