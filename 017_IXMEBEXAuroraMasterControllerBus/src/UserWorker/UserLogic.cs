@@ -233,7 +233,7 @@ namespace IXMEBEX.Aurora.MasterController.Business.UserWorker
                 {
                    
                     userType = new UserContract();
-                    userType.UserTypeId = Convert.ToInt32(r["UserTypeId"] == null ? 1 : r["UserTypeId"]);
+                    userType.UserTypeId = Convert.ToInt32(r["UserTypeId"] == DBNull.Value ? 1 : r["UserTypeId"]);
                     userType.UserType = Convert.ToString(r["tUserType"]);
                     userType.LastName = Convert.ToString(r["tLastName"]);
                     userType.FirstName = Convert.ToString(r["tFirstName"].ToString());
@@ -241,8 +241,8 @@ namespace IXMEBEX.Aurora.MasterController.Business.UserWorker
                     userType.Id = Convert.ToInt32(r["lUserId"].ToString());
                     userType.UserName = Convert.ToString(r["tUserName"]);
                     userType.Password = Convert.ToString(r["Password"]);
-                    userType.IsActive = Convert.ToBoolean(r["bIsActive"] == null ? false : r["bIsActive"]);
-                    userType.NotificationTypeId = Convert.ToInt32(r["NotificationTypeId"] == null ? 1 : r["NotificationTypeId"]);
+                    userType.IsActive = Convert.ToBoolean(r["bIsActive"] == DBNull.Value ? false : r["bIsActive"]);
+                    userType.NotificationTypeId = Convert.ToInt32(r["NotificationTypeId"] == DBNull.Value ? 1 : r["NotificationTypeId"]);
                     userType.NotificationType = Convert.ToString(r["NotificationType"]);
                     // A missing AttachPDF value (DBNull) defaults to true.
                     userType.AttachPDF = Convert.ToBoolean(r["AttachPDF"] == DBNull.Value ? true : r["AttachPDF"]);
