@@ -1529,6 +1529,12 @@ namespace IXMEBEX.Aurora.MasterController.Wcf.Implementation
                 if (status)
                 {
                     JobLogic.Instance.SaveApiS3Credentials(EndpointUrl, AccessKey, SecretKey, BucketName, SignatureVersion, SessionTokens, ref Message);
+                    if (!string.IsNullOrEmpty(Message))
+                    {
+                        status = false;
+                        EventLogger.WriteToEventLog("AddS3Credentials API - Adding Credentials to S3 Credentias table failed. " + Message, "ApiService", System.Diagnostics.EventLogEntryType.Error, Resource.EventViewerFolder);
+                        return status;
+                    }
                     Message = "Success";
                     status = true;
                     EventLogger.WriteToEventLog("AddS3Credentials API - Added S3 Credentials to S3 Credentias table", "ApiService", System.Diagnostics.EventLogEntryType.Information, Resource.EventViewerFolder);
