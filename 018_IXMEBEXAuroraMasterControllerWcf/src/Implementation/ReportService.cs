@@ -197,12 +197,12 @@ namespace IXMEBEX.Aurora.MasterController.Wcf.Implementation
                 if (!string.IsNullOrEmpty(encodingType) && encodingType.ToUpper().CompareTo("UTF-8") == 0)
                 {
                     //UTF-8 BOM: EF BB BF
-                    strReport = "\uEFBBBF" + strReport;
+                    strReport = "\uFEFF" + strReport;
                 }
                 else
                 {
                     //UFT-16: FF FE
-                    strReport = "\uFFFE" + strReport;
+                    strReport = "\uFEFF" + strReport;
                 }
             }
 
