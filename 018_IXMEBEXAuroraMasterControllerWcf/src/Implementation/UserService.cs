@@ -75,6 +75,7 @@ namespace IXMEBEX.Aurora.MasterController.Wcf.Implementation
             catch (Exception ex)
             {
                 string strExceptionMessage = ex.ToString();
+                errorMessage = ex.Message;
                 if (ex.InnerException != null)
                     strExceptionMessage = strExceptionMessage + " " + ex.InnerException.Message.ToString();
                 EventLogger.WriteToEventLog(strExceptionMessage, "WCF User Service", System.Diagnostics.EventLogEntryType.Error, Resource.EventViewerFolder);
@@ -105,6 +106,8 @@ namespace IXMEBEX.Aurora.MasterController.Wcf.Implementation
             catch (Exception ex)
             {
                 string strExceptionMessage = ex.ToString();
+                userContracts = null;
+                errorMessage = ex.Message;
                 if (ex.InnerException != null)
                     strExceptionMessage = strExceptionMessage + " " + ex.InnerException.Message.ToString();
                 EventLogger.WriteToEventLog(strExceptionMessage, "WCF User Service", System.Diagnostics.EventLogEntryType.Error, Resource.EventViewerFolder);
