@@ -253,7 +253,10 @@ namespace IXMEBEX.Aurora.MasterController.Wcf.Implementation
                             else if (parentNode.ParentNode.Name == "Setup") 
                             { 
                                 // child of setup test
-                                testId = parentNode.ParentNode.Attributes["id"].Value;
+                                if (parentNode.ParentNode.Attributes["id"] != null)
+                                {
+                                    testId = parentNode.ParentNode.Attributes["id"].Value;
+                                }
                             }
 
                             // dump real errors (not about stream AVC QR, FFT etc. tags)
@@ -278,7 +281,14 @@ namespace IXMEBEX.Aurora.MasterController.Wcf.Implementation
                                     case "SEC":
                                     case "MSC":
                                         // time component (just set it, to ensure the content 
-                                        sourceNode.InnerText = "1";
+                                        if (sourceNode.InnerText != "1")
+                                        {
+                                            sourceNode.InnerText = "1";
+                                        }
+                                        else
+                                        {
+                                            newError = false;
+                                        }
                                         break;
 
                                     default:
