@@ -25,10 +25,10 @@ namespace IXMEBEX.Aurora.MasterController.Wcf.ServiceContracts
             System.ServiceModel.Channels.Message message, XmlDictionaryReader body)
         {
             System.ServiceModel.Channels.Message messageCopy =
-                System.ServiceModel.Channels.Message.CreateMessage(message.Version, message.Headers.Action, body);
-            // Headers and properties are copied so that security and addressing information stays
-            // with the message.
-            messageCopy.Headers.CopyHeaderFrom(message, 0);
+                System.ServiceModel.Channels.Message.CreateMessage(message.Version, (string)null, body);
+            // Headers, the action among them, and properties are copied so that security and
+            // addressing information stays with the message.
+            messageCopy.Headers.CopyHeadersFrom(message);
             messageCopy.Properties.CopyProperties(message.Properties);
             return messageCopy;
         }
