@@ -90,12 +90,13 @@ namespace IXMEBEX.Aurora.MasterController.Wcf.Utils
                 char chr = urlString[i];
                 if (chr != '\\' && chr != '/')
                 {
-                    // If no '/' follows the segment, nextPath is -1, pathLength goes negative and
-                    // Substring throws.
+                    // If no '/' follows the segment, the segment runs to the end of the string.
                     int nextPath = urlString.IndexOf('/', i);
+                    if (nextPath == -1)
+                        nextPath = urlString.Length;
                     int pathLength = nextPath - i;
                     String path = urlString.Substring(i, pathLength);
-                    if (path.Length <= 1) // Single letter path means it's a drive :/c:/. /network/drive is also possible
+                    if (path.Length <= 1 || (path.Length == 2 && path[1] == ':')) // Single letter path, or letter and colon, means it's a drive :/c:/. /network/drive is also possible
                       break;
                     retVal = true;
                     break;
