@@ -92,13 +92,12 @@ namespace IXMEBEX.Aurora.Shared
         public static string GetRenamedPath(string OldPath)
         {
             string NewPath = OldPath;
-            string Ext = NewPath.Substring(NewPath.LastIndexOf(".") + 1);
 
             int index = 0;
             while (File.Exists(NewPath))
             {
                 index++;
-                NewPath = OldPath.Replace(Ext, "_" + index.ToString() + "." + Ext);
+                NewPath = OldPath.Substring(0, OldPath.Length - Path.GetExtension(OldPath).Length) + "_" + index.ToString() + Path.GetExtension(OldPath);
             }
 
             return NewPath;
