@@ -111,7 +111,7 @@ namespace IXMEBEX.Aurora.SlaveController.ErrorReportInfo
       {
         // Only when the message reports the 500-instance cap is it copied onto the start frame, so
         // the report shows it.
-        if (node.Attributes["M2"].Value.Contains("500 instances"))
+        if (node.Attributes["M2"] != null && node.Attributes["M2"].Value.Contains("500 instances"))
         {
           this[error].FrameRangeList[last].FromFrame.Message = node.Attributes["M2"].Value;
         }
