@@ -1029,7 +1029,7 @@ namespace IXMEBEX.Aurora.SlaveController.Reports
                     string userDataPath = @"%PROGRAMDATA%";
                     string fullPathTree = Environment.ExpandEnvironmentVariables(userDataPath) + @"\Telestream\Aurora";
                     string fullPathTst = fullPathTree + @"\AuroraTestsToIgnore.csv";
-                    if (Directory.Exists(fullPathTree))
+                    if (Directory.Exists(fullPathTree) && File.Exists(fullPathTst))
                     {
                         IgnoreITList = getCsvList(fullPathTst);
                     }
@@ -1239,7 +1239,7 @@ namespace IXMEBEX.Aurora.SlaveController.Reports
                                         // a listed Warning or Error message is emitted only in the
                                         // Info pass.
                                         intlevel = 0;
-                                        mxfErrorWarningOrInfo["level"].InnerText = intlevel.ToString();
+                                        mxfErrorWarningOrInfo["level"].InnerText = ruleNumberIdLevel;
                                         ExpalantionStr = "\r\n " + lvlExplaination + " level reduced to Information, based on test configuration\r\n";
 
                                         // explainIDTab holds an entry for every id in
