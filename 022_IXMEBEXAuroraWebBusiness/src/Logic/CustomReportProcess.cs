@@ -73,8 +73,8 @@ namespace IXMEBEX.Aurora.Web.Business.Logic
             CustomResourceService.Instance.AddCustomResourceType(resourceType, name, filepath, isActive, ref msg);
             // Only CSS resources change the custom CSS name. Adding one records its name through
             // SetCustomCSSName. Other resource types leave the CSS name as it was. This step runs
-            // after the add whatever the add put into msg.
-            if (resourceType == CustomReportResourceTypes.CustomReportResourceTypeCss)
+            // after the add only when the add put no message into msg.
+            if (resourceType == CustomReportResourceTypes.CustomReportResourceTypeCss && string.IsNullOrEmpty(msg))
             {
                 CustomResourceService.Instance.SetCustomCSSName(name);
             }
