@@ -569,7 +569,7 @@ namespace IXMEBEX.Aurora.Web.Business.Logic
                 }
                 else
                 {
-                    myDataRow["ProcessStart"] = string.Empty;
+                    myDataRow["ProcessStart"] = System.DBNull.Value;
                 }
                 if (ProcessEnd != null && ProcessEnd != "")
                 {
@@ -577,7 +577,7 @@ namespace IXMEBEX.Aurora.Web.Business.Logic
                 }
                 else
                 {
-                    myDataRow["ProcessEnd"] = string.Empty;
+                    myDataRow["ProcessEnd"] = System.DBNull.Value;
                 }
 
                 myDataRow["JobOrder"] = Convert.ToInt64(JobOrder);
@@ -647,7 +647,7 @@ namespace IXMEBEX.Aurora.Web.Business.Logic
                 }
                 else
                 {
-                    myDataRow["EndTime"] = string.Empty;
+                    myDataRow["EndTime"] = System.DBNull.Value;
                 }
                 if (jobAdded != null && jobAdded != "")
                 {
@@ -746,7 +746,7 @@ namespace IXMEBEX.Aurora.Web.Business.Logic
                 }
                 else
                 {
-                    myDataRow["ProcessStart"] = string.Empty;
+                    myDataRow["ProcessStart"] = System.DBNull.Value;
                 }
                 if (ProcessEnd != null && ProcessEnd != "")
                 {
@@ -754,7 +754,7 @@ namespace IXMEBEX.Aurora.Web.Business.Logic
                 }
                 else
                 {
-                    myDataRow["ProcessEnd"] = string.Empty;
+                    myDataRow["ProcessEnd"] = System.DBNull.Value;
                 }
 
                 myDataRow["JobOrder"] = Convert.ToInt64(JobOrder);
@@ -826,7 +826,7 @@ namespace IXMEBEX.Aurora.Web.Business.Logic
                 }
                 else
                 {
-                    myDataRow["EndTime"] = string.Empty;
+                    myDataRow["EndTime"] = System.DBNull.Value;
                 }
                 if (jobAdded != null && jobAdded != "")
                 {
@@ -1326,10 +1326,9 @@ namespace IXMEBEX.Aurora.Web.Business.Logic
             }
             else
             {
-                // Every other status filters the cached table's own DefaultView. That one view
-                // object is shared by all callers, so the filter and sort set below replace
-                // whatever a previous call left on it.
-                dv = AllJobs.DefaultView;
+                // Every other status filters a new view over the cached table, so the filter and
+                // sort set below belong to this call alone.
+                dv = new DataView(AllJobs);
             }
 
             //initialise the filter to 1=1
