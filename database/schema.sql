@@ -164,7 +164,7 @@ CREATE TABLE IF NOT EXISTS tbl_ItemCategory (
     DisplayOrder INT NOT NULL DEFAULT 0
 );
 
--- The web copies every column of tbl_Item but the last by position: EBUTestCodes stays last.
+-- The web copies every column of tbl_Item by position.
 CREATE TABLE IF NOT EXISTS tbl_Item (
     Id INT PRIMARY KEY,
     Name VARCHAR(256) NOT NULL,

@@ -63,7 +63,7 @@ namespace IXMEBEX.Aurora.Web.Business.Logic {
                     // The empty value array adds a row holding column defaults, which the loop
                     // below then overwrites.
                     drItem	= dsItems.Tables[0].Rows.Add(new Object[] {});
-                    for( x = 0; x < srvDB.Tables["tbl_Item"].Columns.Count - 1; x++ ) {
+                    for( x = 0; x < srvDB.Tables["tbl_Item"].Columns.Count; x++ ) {
                         drItem[x] = drGeral[x];
                     }
                     // Only the first matching test's Name is used. Any further matches are
