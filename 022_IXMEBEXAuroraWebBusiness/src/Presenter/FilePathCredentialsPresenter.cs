@@ -348,10 +348,9 @@ namespace IXMEBEX.Aurora.Web.Business.Presenter
             List<string> filesDetails = Ftp.GetDirectoriesListDetails(path, userName, password);
             foreach (var file in files)
             {
-                // Matches a name to the first detail line ending with it, so a name that is a
-                // suffix of another entry can pick up that entry's line. Names with no detail line
-                // are left out.
-                var fileDetail = filesDetails.Where(x => x.EndsWith(file)).FirstOrDefault();
+                // Matches a name to the first detail line ending with a space followed by it, so
+                // only a whole trailing field counts. Names with no detail line are left out.
+                var fileDetail = filesDetails.Where(x => x.EndsWith(" " + file, StringComparison.Ordinal)).FirstOrDefault();
                 if (!string.IsNullOrEmpty(fileDetail))
                 {
                     ftpFiles.Add(new BrowseFileContract() { Name = file, IsFolder = fileDetail.StartsWith("d") });
