@@ -67,10 +67,9 @@ namespace IXMEBEX.Aurora.Web.Business.Presenter
                     // while GetItemTests returns only active ones, so the two never overlap.
                     itemtest = srvDB.Tables["tbl_ItemTest"].Select("ItemId = " + r["Id"] + " AND IsActive = 0");
                     DataRow tr = dsTempItems.Tables[0].Rows.Add(new object[] { });
-                    // Copies every column but the last one by position, so tbl_Item's column order
-                    // must match the clone and the last column of a source row is left empty in
-                    // the copy.
-                    for (int i = 0; i < srvDB.Tables["tbl_Item"].Columns.Count - 1; i++)
+                    // Copies every column by position, so tbl_Item's column order must match the
+                    // clone.
+                    for (int i = 0; i < srvDB.Tables["tbl_Item"].Columns.Count; i++)
                     {
                         tr[i] = r[i];
                     }
