@@ -796,9 +796,9 @@ namespace IXMEBEX.Aurora.MasterController.Business.JobWorker
             if (currentPath != null)
             {
                 StringBuilder Cloned = new StringBuilder("ftp://");
-                Cloned.Append(currentPath.UserName);
+                Cloned.Append(Uri.EscapeDataString(currentPath.UserName));
                 Cloned.Append(":");
-                Cloned.Append(currentPath.Password);
+                Cloned.Append(Uri.EscapeDataString(currentPath.Password));
                 Cloned.Append("@");
                 Cloned.Append(filePath.Substring("ftp://".Length));
 
