@@ -679,6 +679,10 @@ public partial class AuroraDashboard : System.Web.UI.Page
     [WebMethod]
     public static string GetContainerInfo(string filePathOrJobID)
     {
+        if (HttpContext.Current.Session["UserType"] == null || HttpContext.Current.Session["UserName"] == null)
+        {
+            return "";
+        }
         string containerPath = filePathOrJobID;
         string containerInfo = "";
         Dictionary<string, string> cachedInfo = new Dictionary<string, string>();
