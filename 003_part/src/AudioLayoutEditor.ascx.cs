@@ -402,11 +402,12 @@ public partial class AudioLayoutEditor : UserControl
         this.ddlAudioLayout.DataBind();
 
         // refill the dictionary
-        profileDictionary = new Dictionary<int, string>();
+        Dictionary<int, string> newProfileDictionary = new Dictionary<int, string>();
         foreach (ProfileContract profile in profiles)
         {
-            profileDictionary.Add(profile.Id, profile.Name);
+            newProfileDictionary.Add(profile.Id, profile.Name);
         }
+        profileDictionary = newProfileDictionary;
     }
 
     // Main repeater which holds the list of repeaters together

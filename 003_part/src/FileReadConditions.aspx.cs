@@ -74,11 +74,12 @@ public class FileReadConditionsEditor : System.Web.UI.UserControl
         ddlFileRead.DataValueField = "Id";
         ddlFileRead.DataBind();
 
-        profileDictionary = new Dictionary<int, string>();
+        Dictionary<int, string> newProfileDictionary = new Dictionary<int, string>();
         foreach (ProfileContract profile in profileList)
         {
-            profileDictionary.Add(profile.Id, profile.Name);
+            newProfileDictionary.Add(profile.Id, profile.Name);
         }
+        profileDictionary = newProfileDictionary;
     }
 
     [WebMethod]

@@ -220,11 +220,12 @@ public partial class TemplateEditorSingle : Page, System.Web.SessionState.IRequi
     ddlTemplate.DataValueField = "Id";
     ddlTemplate.DataBind();
 
-    templateDictionary = new System.Collections.Generic.Dictionary<int, string>();
+    var newTemplateDictionary = new System.Collections.Generic.Dictionary<int, string>();
     foreach (var profileTemplate in templates)
     {
-      templateDictionary.Add(profileTemplate.Id, profileTemplate.Name);
+      newTemplateDictionary.Add(profileTemplate.Id, profileTemplate.Name);
     }
+    templateDictionary = newTemplateDictionary;
   }
 
   private void FillAutoFixDropDown()
