@@ -573,8 +573,14 @@ public partial class AudioLayoutEditor : UserControl
                 }
                 else //New profile
                 {
-                    string message = string.Empty; //out param not in use
+                    string message = string.Empty;
                     profilePresenter.SaveProfile(0, name, true, (int)ProfileType.AudioLayoutReporting, xml, ref newProfileID, ref message);
+                    if (!String.IsNullOrEmpty(message))
+                    {
+                        response.Heading = message;
+                        response.OperationStatus = false;
+                        return response;
+                    }
                 }
                 response.Heading = "Profile \"" + name + "\" has been saved";
                 response.OperationStatus = true;
@@ -1046,8 +1052,14 @@ public partial class AudioLayoutEditor : UserControl
                 else //New profile
                 {
                     isUpdating = bool.FalseString;
-                    string message = string.Empty; //out param not in use
+                    string message = string.Empty;
                     profilePresenter.SaveProfile(0, name, true, (int)ProfileType.AudioLayoutReporting, xml, visibility, ref newAudioLayoutId, ref message);
+                    if (!String.IsNullOrEmpty(message))
+                    {
+                        response.Heading = message;
+                        response.OperationStatus = false;
+                        return response;
+                    }
                 }
                 response.Heading = "Profile \"" + name + "\" has been saved";
                 response.OperationStatus = true;

@@ -379,6 +379,12 @@ public class FileReadConditionsEditor : System.Web.UI.UserControl
                 editing = System.Boolean.FalseString;
                 string associatedProfile = string.Empty;
                 presenter.SaveProfile(0, name, true, (int)ProfileType.FileReadConditions, xml, visibility, ref nameId, ref associatedProfile);
+                if (!String.IsNullOrEmpty(associatedProfile))
+                {
+                    response.Heading = associatedProfile;
+                    response.OperationStatus = false;
+                    return response;
+                }
             }
 
             response.Heading = "Profile \"" + name + "\" has been saved";

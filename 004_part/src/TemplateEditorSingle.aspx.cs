@@ -1780,6 +1780,12 @@ public partial class TemplateEditorSingle : Page, System.Web.SessionState.IRequi
       {
         string error = string.Empty;
         ppresenter.SaveProfile(0, name, true, (int)IXMEBEX.Aurora.Web.Business.Logic.ProfileType.CorrectionActions, profileXml, ref profileId, ref error);
+        if (!String.IsNullOrEmpty(error))
+        {
+          response.Heading = error;
+          response.OperationStatus = false;
+          return response;
+        }
       }
 
       response.Heading = "AutoFix Option \"" + name + "\" has been saved";
@@ -2399,6 +2405,12 @@ public partial class TemplateEditorSingle : Page, System.Web.SessionState.IRequi
       {
         var pErr = string.Empty;
         ppresenter.SaveProfile(0, templateName, true, (int)IXMEBEX.Aurora.Web.Business.Logic.ProfileType.QCTests, profileXml, false, ref profileId, ref pErr);
+        if (!String.IsNullOrEmpty(pErr))
+        {
+          response.Heading = pErr;
+          response.OperationStatus = false;
+          return response;
+        }
       }
 
       response.Heading = "Profile \"" + templateName + "\" has been saved";
