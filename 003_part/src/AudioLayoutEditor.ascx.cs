@@ -674,7 +674,7 @@ public partial class AudioLayoutEditor : UserControl
                 }
                 else
                 {
-                    asm.UseMetadataForChannelOrder = def.UseMetadataForChannelOrder == AuroraProfile.AudioLayout.UseMetadataForChannelOrder.True ? true : false;
+                    asm.UseMetadataForChannelOrder = def.UseMetadataForChannelOrder == AuroraProfile.AudioLayout.UseMetadataForChannelOrder.True || def.UseMetadataForChannelOrder == AuroraProfile.AudioLayout.UseMetadataForChannelOrder.True1 ? true : false;
                 }
 
                 if (string.IsNullOrEmpty(def.AudioChannelOrder))
@@ -997,7 +997,7 @@ public partial class AudioLayoutEditor : UserControl
             }
             else
             {
-                asm.UseMetadataForChannelOrder = def.UseMetadataForChannelOrder == AuroraProfile.AudioLayout.UseMetadataForChannelOrder.True ? true : false;
+                asm.UseMetadataForChannelOrder = def.UseMetadataForChannelOrder == AuroraProfile.AudioLayout.UseMetadataForChannelOrder.True || def.UseMetadataForChannelOrder == AuroraProfile.AudioLayout.UseMetadataForChannelOrder.True1 ? true : false;
             }
 
             if (string.IsNullOrEmpty(def.AudioChannelOrder))
