@@ -201,7 +201,7 @@ public class AddJob : System.Web.UI.Page, System.Web.SessionState.IRequiresSessi
                             try
                             {
                                 Uri uriResult = new Uri(containerPath);
-                                string strPath = uriResult.Scheme + "//" + uriResult.Authority + uriResult.AbsolutePath;
+                                string strPath = uriResult.Scheme + "://" + uriResult.Authority + uriResult.AbsolutePath;
 
                                 fileSelector.Path = containerPath;
                                 this.ViewState["path"] = strPath;
@@ -568,7 +568,7 @@ public class AddJob : System.Web.UI.Page, System.Web.SessionState.IRequiresSessi
                     try
                     {
                         Uri uriResult = new Uri(Path);
-                        withoutCredentialsPath = uriResult.Scheme + "//" + uriResult.Authority + uriResult.AbsolutePath;
+                        withoutCredentialsPath = uriResult.Scheme + "://" + uriResult.Authority + uriResult.AbsolutePath;
                         return withoutCredentialsPath;
                     }
                     catch (Exception ex)
