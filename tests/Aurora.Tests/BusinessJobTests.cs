@@ -164,6 +164,13 @@ namespace Aurora.Tests
                 Assert.Equal(11, byTemplate.AvailableNoOfRows);
                 Assert.All(byTemplate.JobSearchResults, j => Assert.Equal(template, j.JobTemplateContract.Name));
                 Assert.Equal(0, JobLogic.Instance.SearchJobsWithPagination(new SearchFilterContract { TemplateName = "no such template", PageNo = 1 }, "admin", "Admin", false).AvailableNoOfRows);
+
+                // The search of the job service reads the move folders from the template's default conditions.
+                ProfileLogic.Instance.UpdateProfileXml(ProfileTemplateLogic.Instance.GetTemplateById(templateId).ProfileDefaultId,
+                    "<Template><Default><TemplateTestsPassedMoveLocation>/srv/passed</TemplateTestsPassedMoveLocation></Default></Template>", true);
+                JobContract found = Assert.Single(JobLogic.Instance.SearchJobs(prefix + "_51.mxf"));
+                Assert.Equal("/srv/passed", found.JobTemplateContract.PassMoveContainerLocation);
+                Assert.Null(found.JobTemplateContract.FailMoveContainerLocation);
             }
             finally
             {

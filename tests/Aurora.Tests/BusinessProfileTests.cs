@@ -107,6 +107,15 @@ namespace Aurora.Tests
             Assert.False(XmlValidation.ValidateProfileXml(xml, "QCTests", ref errors));
             Assert.Contains(errors, e => e.type == ErrorType.XMLError && e.testId == "x1" && e.attributeName == "id");
             Assert.Contains(errors, e => e.type == ErrorType.SemanticError_NeedAtLeastOne && e.testId == "7" && e.elementName == "Setup");
+
+            // A time component that stays invalid at 1 is reported, and the validation ends.
+            var timed = System.Threading.Tasks.Task.Run(() =>
+            {
+                var timeErrors = new List<ValidationError>();
+                return XmlValidation.ValidateProfileXml("<Template name=\"p\"><Default><TemplateBlackLevel HRS=\"2\">5</TemplateBlackLevel></Default></Template>", "DefaultConditions", ref timeErrors);
+            });
+            Assert.True(timed.Wait(System.TimeSpan.FromSeconds(60)));
+            Assert.False(timed.Result);
         }
     }
 }

@@ -73,6 +73,7 @@ namespace Aurora.Tests
             File.WriteAllText(first, "");
             string second = UNCPath.GetRenamedPath(clip);
 
+            Assert.Equal(Path.Combine(folder, "clip_1.mxf"), first);
             Assert.NotEqual(first, second);
             Assert.False(File.Exists(second));
             Assert.EndsWith(".mxf", second);
@@ -130,6 +131,8 @@ namespace Aurora.Tests
             Assert.False(@"\\host\share\clip.mxf".IsHttp());
             Assert.Equal("ftp://host/media/clip.mxf", "ftp://user:pw@host/media/clip.mxf".GetPathWithoutCredentials());
             Assert.Equal("ftp://host/media/clip.mxf", "ftp://host/media/clip.mxf".GetPathWithoutCredentials());
+            // A password with reserved characters travels escaped in the path and reaches the request as it is stored.
+            Assert.Equal("p@ss", ((System.Net.NetworkCredential)Ftp.CreateFtpRequest(new Uri("ftp://user:p%40ss@host/media/clip.mxf")).Credentials).Password);
         }
 
         [Fact]

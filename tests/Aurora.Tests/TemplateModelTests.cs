@@ -100,5 +100,13 @@ namespace Aurora.Tests
 
             Assert.Throws<InvalidOperationException>(() => xml.XmlDeserialize<AuroraProfile.DefaultConditions.Template>());
         }
+
+        [Fact]
+        public void AnAudioLayoutWithALowercaseChannelOrderFlagLoads()
+        {
+            string xml = "<Template name=\"x\"><Default><UseMetadataForChannelOrder>true</UseMetadataForChannelOrder></Default></Template>";
+
+            Assert.Equal(AuroraProfile.AudioLayout.UseMetadataForChannelOrder.True1, xml.XmlDeserialize<AuroraProfile.AudioLayout.Template>().Default.UseMetadataForChannelOrder);
+        }
     }
 }

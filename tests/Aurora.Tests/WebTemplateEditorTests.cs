@@ -117,12 +117,24 @@ namespace Aurora.Tests
         public void SingleEditorOpensValidatesSavesAndReadsBackATemplate()
         {
             CookieContainer cookies = LogIn();
-            WebSiteFixture.Body(site.Get("/TemplateEditorSingle.aspx", cookies));
+            string editor = WebSiteFixture.Body(site.Get("/TemplateEditorSingle.aspx", cookies));
             Assert.Contains("\"templateName\":\"Default\"", PageMethod("/TemplateEditorSingle.aspx/LoadTemplate", cookies, "{\"templateID\":1}"));
             string bad = PageMethod("/TemplateEditorSingle.aspx/AddWithDefaults", cookies, VideoBitRate("fast"));
             Assert.Contains("tolerance_bps is not valid", bad);
             Assert.Contains("Enter a whole number", bad);
             Assert.Contains("\"OperationStatus\":true", PageMethod("/TemplateEditorSingle.aspx/AddWithDefaults", cookies, VideoBitRate("5000")));
+            // A postback of the page that is no audio-layout action (its hidden fields and checked
+            // options, as a browser sends them) keeps the tests added so far.
+            string added = PageMethod("/TemplateEditorSingle.aspx/GetAddedTestCount", cookies, "{}");
+            string form = string.Join("&", Regex.Matches(editor, "<input ([^>]*)>").Cast<Match>()
+                .Where(input => input.Value.Contains("type=\"hidden\"") || input.Value.Contains("checked=\"checked\""))
+                .Select(input => HttpUtility.UrlEncode(Regex.Match(input.Value, "name=\"([^\"]*)\"").Groups[1].Value) + "="
+                    + HttpUtility.UrlEncode(HttpUtility.HtmlDecode(Regex.Match(input.Value, "value=\"([^\"]*)\"").Groups[1].Value))));
+            using (HttpWebResponse postedBack = site.Post("/TemplateEditorSingle.aspx", cookies, "application/x-www-form-urlencoded", form))
+            {
+                Assert.Equal(HttpStatusCode.OK, postedBack.StatusCode);
+            }
+            Assert.Equal(added, PageMethod("/TemplateEditorSingle.aspx/GetAddedTestCount", cookies, "{}"));
             Assert.Contains("true", PageMethod("/TemplateEditorSingle.aspx/AvgLoudnessChanged", cookies, "{\"avgLoudnessMode\":\"2\"}"));
             string template = "{\"templateId\":0,\"templateName\":\"WebEditor15\"," + Branches() + "}";
             Assert.Contains("Validation success", PageMethod("/TemplateEditorSingle.aspx/ValidateTemplate", cookies, template));

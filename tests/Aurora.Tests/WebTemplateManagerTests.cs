@@ -270,20 +270,31 @@ namespace Aurora.Tests
             string smartXml = "<?xml version=\"1.0\" encoding=\"utf-8\"?><SmartTemplate name=\"" + smart + "\"><UseTemplate name=\"Default\"><And>" +
                 "<Condition parameter=\"File Size\" operator=\"GT\" value=\"0\" streamPID=\"ANY\"/><Condition parameter=\"File Extension\" operator=\"EQ\" value=\"mxf\" streamPID=\"ANY\"/>" +
                 "</And></UseTemplate><OtherwizeUseTemplate name=\"Default\"/></SmartTemplate>";
-            string row = null;
+            string row = null, orphanRow = null;
             try
             {
                 Assert.Contains("Template has been imported successfully.", Upload("/TransferTemplate.aspx?mode=import", cookies, smart + ".xml", Encoding.UTF8.GetBytes(smartXml)));
                 row = Row(cookies, smart);
                 Assert.Contains("\"templateType\":1", row);
+
+                // A smart template whose otherwise template is gone still loads in the builder.
+                string orphan = NewName("Orphan");
+                string orphanXml = smartXml.Replace(smart, orphan).Replace("<OtherwizeUseTemplate name=\"Default\"/>", "<OtherwizeUseTemplate name=\"" + NewName("Gone") + "\"/>");
+                Assert.Contains("Template has been imported successfully.", Upload("/TransferTemplate.aspx?mode=import", cookies, orphan + ".xml", Encoding.UTF8.GetBytes(orphanXml)));
+                orphanRow = Row(cookies, orphan);
+                using (HttpWebResponse loaded = site.Get("/SmartTemplates.aspx?loadST=" + Uri.EscapeDataString(orphan), cookies))
+                {
+                    Assert.Equal(HttpStatusCode.OK, loaded.StatusCode);
+                    Assert.Contains(orphan + " has been loaded", WebSiteFixture.Body(loaded));
+                }
             }
             finally
             {
                 string error = string.Empty;
                 IXMEBEX.Aurora.MasterController.Business.ProfileWorker.ProfileLogic.Instance.DeleteProfile(IXMEBEX.Aurora.MasterController.Business.ProfileWorker.ProfileLogic.Instance.GetProfiles().Single(p => p.Name == profile).Id, ref error);
-                if (row != null)
+                foreach (string imported in new[] { row, orphanRow }.Where(r => r != null))
                 {
-                    PageMethod("/MasterDataManager.aspx/DeleteTemplate", cookies, "{\"templateTable\":[" + row + "],\"isDeleteUnusedBranch\":false}");
+                    PageMethod("/MasterDataManager.aspx/DeleteTemplate", cookies, "{\"templateTable\":[" + imported + "],\"isDeleteUnusedBranch\":false}");
                 }
             }
         }
@@ -388,6 +399,7 @@ namespace Aurora.Tests
             string copied = PageMethod("/MasterDataManager.aspx/CopyTemplates", cookies, "{\"templateTable\":[{\"templateId\":1,\"templateType\":0,\"templateName\":\"" + copy + "\"}]}");
             copy += " Copy";
             Assert.Contains("\"" + copy + "\"", copied);
+            Assert.Contains("\"OperationStatus\":true", copied);
             string row = Row(cookies, copy);
             Assert.NotNull(row);
             Assert.Contains("\"True\"]", PageMethod("/MasterDataManager.aspx/CheckTemplateNameExists", cookies, "{\"templateName\":\"" + copy + "\",\"templateType\":\"0\"}"));
