@@ -139,7 +139,7 @@ public class Global : System.Web.HttpApplication
                 {
                     serverSSLPort = sslPort;
                 }
-                //added as per the bug 89230
+                //SSL enabled but the port is not a number: use 443
                 else if (isSSLEnabled)
                 {
                     // A port that is not a whole number, such as "abc", falls back to 443 when

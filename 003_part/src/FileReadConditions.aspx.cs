@@ -411,80 +411,80 @@ public class FileReadConditionsEditor : System.Web.UI.UserControl
         TimeRoll tPreRoll = new TimeRoll(templatePreRoll);
         TimeRoll tSpotCheck = new TimeRoll(templateSpotCheck);
 
-        AuroraProfile.FileReadConditions.TemplatePostRoll _t1 = new AuroraProfile.FileReadConditions.TemplatePostRoll();
-        _t1.HRS = tPostRoll.GetHour();
-        _t1.HRSSpecified = true;
-        _t1.MIN = tPostRoll.GetMinute();
-        _t1.MINSpecified = true;
-        _t1.SEC = tPostRoll.GetSecond();
-        _t1.SECSpecified = true;
-        _t1.MSC = tPostRoll.GetMsecond();
-        _t1.MSCSpecified = true;
-        _t1.Value = AuroraProfile.FileReadConditions.ST_TemplatePostRoll.Item00;
-        fileRead.TemplatePostRoll = _t1;
+        AuroraProfile.FileReadConditions.TemplatePostRoll postRoll = new AuroraProfile.FileReadConditions.TemplatePostRoll();
+        postRoll.HRS = tPostRoll.GetHour();
+        postRoll.HRSSpecified = true;
+        postRoll.MIN = tPostRoll.GetMinute();
+        postRoll.MINSpecified = true;
+        postRoll.SEC = tPostRoll.GetSecond();
+        postRoll.SECSpecified = true;
+        postRoll.MSC = tPostRoll.GetMsecond();
+        postRoll.MSCSpecified = true;
+        postRoll.Value = AuroraProfile.FileReadConditions.ST_TemplatePostRoll.Item00;
+        fileRead.TemplatePostRoll = postRoll;
 
-        AuroraProfile.FileReadConditions.TemplatePreRoll _t2 = new AuroraProfile.FileReadConditions.TemplatePreRoll();
-        _t2.HRS = tPreRoll.GetHour();
-        _t2.HRSSpecified = true;
-        _t2.MIN = tPreRoll.GetMinute();
-        _t2.MINSpecified = true;
-        _t2.SEC = tPreRoll.GetSecond();
-        _t2.SECSpecified = true;
-        _t2.MSC = tPreRoll.GetMsecond();
-        _t2.MSCSpecified = true;
-        _t2.Value = AuroraProfile.FileReadConditions.ST_TemplatePreRoll.Item00;
-        fileRead.TemplatePreRoll = _t2;
+        AuroraProfile.FileReadConditions.TemplatePreRoll preRoll = new AuroraProfile.FileReadConditions.TemplatePreRoll();
+        preRoll.HRS = tPreRoll.GetHour();
+        preRoll.HRSSpecified = true;
+        preRoll.MIN = tPreRoll.GetMinute();
+        preRoll.MINSpecified = true;
+        preRoll.SEC = tPreRoll.GetSecond();
+        preRoll.SECSpecified = true;
+        preRoll.MSC = tPreRoll.GetMsecond();
+        preRoll.MSCSpecified = true;
+        preRoll.Value = AuroraProfile.FileReadConditions.ST_TemplatePreRoll.Item00;
+        fileRead.TemplatePreRoll = preRoll;
 
-        AuroraProfile.FileReadConditions.TemplateSpotCheck _t3 = new AuroraProfile.FileReadConditions.TemplateSpotCheck();
-        _t3.HRS = tSpotCheck.GetHour();
-        _t3.MIN = tSpotCheck.GetMinute();
-        _t3.SEC = tSpotCheck.GetSecond();
-        _t3.MSC = tSpotCheck.GetMsecond();
-        _t3.Value = AuroraProfile.FileReadConditions.ST_TemplateSpotCheck.Item00;
+        AuroraProfile.FileReadConditions.TemplateSpotCheck spotCheck = new AuroraProfile.FileReadConditions.TemplateSpotCheck();
+        spotCheck.HRS = tSpotCheck.GetHour();
+        spotCheck.MIN = tSpotCheck.GetMinute();
+        spotCheck.SEC = tSpotCheck.GetSecond();
+        spotCheck.MSC = tSpotCheck.GetMsecond();
+        spotCheck.Value = AuroraProfile.FileReadConditions.ST_TemplateSpotCheck.Item00;
         switch (templateSpotCheckMode)
         {
             case "NoSpotCheck":
-                _t3.MODE = AuroraProfile.FileReadConditions.TemplateSpotCheckMODE.NoSpotCheck;
+                spotCheck.MODE = AuroraProfile.FileReadConditions.TemplateSpotCheckMODE.NoSpotCheck;
                 break;
             case "StartMidEnd":
-                _t3.MODE = AuroraProfile.FileReadConditions.TemplateSpotCheckMODE.StartMidEnd;
+                spotCheck.MODE = AuroraProfile.FileReadConditions.TemplateSpotCheckMODE.StartMidEnd;
                 break;
             case "StartOnly":
-                _t3.MODE = AuroraProfile.FileReadConditions.TemplateSpotCheckMODE.StartOnly;
+                spotCheck.MODE = AuroraProfile.FileReadConditions.TemplateSpotCheckMODE.StartOnly;
                 break;
             case "MidOnly":
-                _t3.MODE = AuroraProfile.FileReadConditions.TemplateSpotCheckMODE.MidOnly;
+                spotCheck.MODE = AuroraProfile.FileReadConditions.TemplateSpotCheckMODE.MidOnly;
                 break;
             case "EndOnly":
-                _t3.MODE = AuroraProfile.FileReadConditions.TemplateSpotCheckMODE.EndOnly;
+                spotCheck.MODE = AuroraProfile.FileReadConditions.TemplateSpotCheckMODE.EndOnly;
                 break;
             case "StartEndOnly":
-                _t3.MODE = AuroraProfile.FileReadConditions.TemplateSpotCheckMODE.StartEndOnly;
+                spotCheck.MODE = AuroraProfile.FileReadConditions.TemplateSpotCheckMODE.StartEndOnly;
                 break;
             default:
 
                 break;
         }
-        fileRead.TemplateSpotCheck = _t3;
+        fileRead.TemplateSpotCheck = spotCheck;
 
 
         if (somEom != null)
         {
             AuroraProfile.FileReadConditions.AnalyzeSegment[] analyseSegment = new AuroraProfile.FileReadConditions.AnalyzeSegment[somEom.Count];
 
-            int cursom = 0;
+            int segmentIndex = 0;
 
             foreach (SomEomItem item in somEom)
             {
 
-                AuroraProfile.FileReadConditions.AnalyzeSegment _t4 = new AuroraProfile.FileReadConditions.AnalyzeSegment();
+                AuroraProfile.FileReadConditions.AnalyzeSegment segment = new AuroraProfile.FileReadConditions.AnalyzeSegment();
 
-                _t4.SOM = string.Join(":", new[] { item.SomHRS, item.SomMIN, item.SomSEC, item.SomMSC });
-                _t4.EOM = string.Join(":", new[] { item.EomHRS, item.EomMIN, item.EomSEC, item.EomMSC });
+                segment.SOM = string.Join(":", new[] { item.SomHRS, item.SomMIN, item.SomSEC, item.SomMSC });
+                segment.EOM = string.Join(":", new[] { item.EomHRS, item.EomMIN, item.EomSEC, item.EomMSC });
 
-                analyseSegment[cursom] = _t4;
+                analyseSegment[segmentIndex] = segment;
 
-                cursom += 1;
+                segmentIndex += 1;
             }
 
             fileRead.AnalyzeSegment = analyseSegment;

@@ -120,13 +120,13 @@ public partial class NewTemplate : System.Web.UI.Page
             try
             {
                 StreamReader sr = new StreamReader(uplTheFile.PostedFile.InputStream);
-                string inxmtext = sr.ReadToEnd();
+                string uploadedXml = sr.ReadToEnd();
                 NewTemplateProcess f = new NewTemplateProcess();
                 List<IXMEBEX.Aurora.MasterController.Business.DataContracts.APIInternal.ValidationError> verr;
                 // The session must hold UserId. A missing or non-numeric value throws, and the
                 // catch below ends the import with an error message.
                 int userId = int.Parse(Session["UserId"].ToString());
-                bValid = f.ImportTemplate(inxmtext, out verr, userId);
+                bValid = f.ImportTemplate(uploadedXml, out verr, userId);
                 // Any validation error marks the file invalid even when ImportTemplate returned
                 // true.
                 bValid = verr.Count == 0 ? bValid : false;
@@ -142,7 +142,7 @@ public partial class NewTemplate : System.Web.UI.Page
                     // With no resolver, external DTDs and entities in the uploaded text are not
                     // fetched while loading.
                     xmlDoc.XmlResolver = null;
-                    xmlDoc.LoadXml(inxmtext);
+                    xmlDoc.LoadXml(uploadedXml);
 
                     // This assumes the uploaded document starts with an XML declaration, so that
                     // the root element is child 1. Without a declaration, index 1 is not the root.
@@ -314,36 +314,35 @@ public partial class NewTemplate : System.Web.UI.Page
     }
 
     /// <summary>
-    /// The parameter is a single Default element, despite its name. If the node is not named
-    /// Default, the page-level fields are left as they were and the controls below are still filled
-    /// from it.
+    /// If the node is not named Default, the page-level fields are left as they were and the
+    /// controls below are still filled from it.
     /// </summary>
-    private void FillDefaultsArea(XmlNode nodeList)
+    private void FillDefaultsArea(XmlNode defaultNode)
     {
-        if (nodeList.Name.Equals("Default"))
+        if (defaultNode.Name.Equals("Default"))
         {
             // The Default children are read by position. Child 0, 1 and 2 are the "Yes" flags for
             // pre-roll, post-roll and spot check, so their order in the file matters. Only the
             // exact text "Yes" counts as set.
-            if (nodeList.ChildNodes[0].InnerText == "Yes")
+            if (defaultNode.ChildNodes[0].InnerText == "Yes")
             {
-                XmlNode PreRoll = nodeList.SelectSingleNode("TemplatePreRoll");
+                XmlNode PreRoll = defaultNode.SelectSingleNode("TemplatePreRoll");
                 sPreRollHRS = PreRoll.Attributes["HRS"].Value;
                 sPreRollMIN = PreRoll.Attributes["MIN"].Value;
                 sPreRollSEC = PreRoll.Attributes["SEC"].Value;
                 sPreRollMSC = PreRoll.Attributes["MSC"].Value;
             }
-            if (nodeList.ChildNodes[1].InnerText == "Yes")
+            if (defaultNode.ChildNodes[1].InnerText == "Yes")
             {
-                XmlNode PostRoll = nodeList.SelectSingleNode("TemplatePostRoll");
+                XmlNode PostRoll = defaultNode.SelectSingleNode("TemplatePostRoll");
                 sPostRollHRS = PostRoll.Attributes["HRS"].Value;
                 sPostRollMIN = PostRoll.Attributes["MIN"].Value;
                 sPostRollSEC = PostRoll.Attributes["SEC"].Value;
                 sPostRollMSC = PostRoll.Attributes["MSC"].Value;
             }
-            if (nodeList.ChildNodes[2].InnerText == "Yes")
+            if (defaultNode.ChildNodes[2].InnerText == "Yes")
             {
-                XmlNode SpotCheck = nodeList.SelectSingleNode("TemplateSpotCheck");
+                XmlNode SpotCheck = defaultNode.SelectSingleNode("TemplateSpotCheck");
                 sSpotCheckMode = SpotCheck.Attributes["MODE"].Value;
                 sSpotCheckHRS = SpotCheck.Attributes["HRS"].Value;
                 sSpotCheckMIN = SpotCheck.Attributes["MIN"].Value;
@@ -353,31 +352,31 @@ public partial class NewTemplate : System.Web.UI.Page
             // The elements after the three flags are matched by name, and any name not listed is
             // ignored. This loop only updates the page-level fields; the text boxes are filled
             // further down.
-            for (int i = 3; i < nodeList.ChildNodes.Count; i++)
+            for (int i = 3; i < defaultNode.ChildNodes.Count; i++)
             {
-                string xmlElement = nodeList.ChildNodes[i].Name;
+                string xmlElement = defaultNode.ChildNodes[i].Name;
                 switch (xmlElement)
                 {
                     case "TemplateInfoUntilOccurences":
-                        sInfo = nodeList.SelectSingleNode("TemplateInfoUntilOccurences").InnerText;
+                        sInfo = defaultNode.SelectSingleNode("TemplateInfoUntilOccurences").InnerText;
                         break;
                     case "TemplateWarningUntilOccurences":
-                        sWarning = nodeList.SelectSingleNode("TemplateWarningUntilOccurences").InnerText;
+                        sWarning = defaultNode.SelectSingleNode("TemplateWarningUntilOccurences").InnerText;
                         break;
                     case "TemplateErrorUntilOccurences":
-                        sError = nodeList.SelectSingleNode("TemplateErrorUntilOccurences").InnerText;
+                        sError = defaultNode.SelectSingleNode("TemplateErrorUntilOccurences").InnerText;
                         break;
                     case "TemplateAbortUntilOccurences":
-                        sAbort = nodeList.SelectSingleNode("TemplateAbortUntilOccurences").InnerText;
+                        sAbort = defaultNode.SelectSingleNode("TemplateAbortUntilOccurences").InnerText;
                         break;
                     case "TemplateStopTestAfterOccurences":
-                        sStopReport = nodeList.SelectSingleNode("TemplateStopTestAfterOccurences").InnerText;
+                        sStopReport = defaultNode.SelectSingleNode("TemplateStopTestAfterOccurences").InnerText;
                         break;
                     case "TemplateBlackLevel":
-                        sBlackLevel = nodeList.SelectSingleNode("TemplateBlackLevel").InnerText;
+                        sBlackLevel = defaultNode.SelectSingleNode("TemplateBlackLevel").InnerText;
                         break;
                     case "TemplateWhiteLevel":
-                        sWhiteLevel = nodeList.SelectSingleNode("TemplateWhiteLevel").InnerText;
+                        sWhiteLevel = defaultNode.SelectSingleNode("TemplateWhiteLevel").InnerText;
                         break;
                 }
             }
@@ -385,7 +384,7 @@ public partial class NewTemplate : System.Web.UI.Page
 
         // When the flag is not "Yes", the text boxes take the page-level field values rather than
         // the file's attributes.
-        if (nodeList.ChildNodes[0].InnerText != "Yes")
+        if (defaultNode.ChildNodes[0].InnerText != "Yes")
         {
             (rptItemCategory.Items[0].FindControl("txtItemPreRollHRSDefaults") as TextBox).Text = sPreRollHRS;
             // hfInputFields collects the client ids of every control filled here, each followed by
@@ -403,7 +402,7 @@ public partial class NewTemplate : System.Web.UI.Page
         {
             // In this branch TemplatePreRoll must exist with all four attributes, or reading them
             // throws.
-            XmlNode xmlPreRoll = nodeList.SelectSingleNode("TemplatePreRoll");
+            XmlNode xmlPreRoll = defaultNode.SelectSingleNode("TemplatePreRoll");
             (rptItemCategory.Items[0].FindControl("txtItemPreRollHRSDefaults") as TextBox).Text = xmlPreRoll.Attributes["HRS"].Value;
             hfInputFields.Value = hfInputFields.Value + (rptItemCategory.Items[0].FindControl("txtItemPreRollHRSDefaults") as TextBox).ClientID + ",";
 
@@ -414,7 +413,7 @@ public partial class NewTemplate : System.Web.UI.Page
             (rptItemCategory.Items[0].FindControl("txtItemPreRollMSCDefaults") as TextBox).Text = xmlPreRoll.Attributes["MSC"].Value;
             hfInputFields.Value = hfInputFields.Value + (rptItemCategory.Items[0].FindControl("txtItemPreRollMSCDefaults") as TextBox).ClientID + ",";
         }
-        if (nodeList.ChildNodes[1].InnerText != "Yes")
+        if (defaultNode.ChildNodes[1].InnerText != "Yes")
         {
             (rptItemCategory.Items[0].FindControl("txtItemPostRollHRSDefaults") as TextBox).Text = sPostRollHRS;
             hfInputFields.Value = hfInputFields.Value + (rptItemCategory.Items[0].FindControl("txtItemPostRollHRSDefaults") as TextBox).ClientID + ",";
@@ -428,7 +427,7 @@ public partial class NewTemplate : System.Web.UI.Page
         }
         else
         {
-            XmlNode xmlPostRoll = nodeList.SelectSingleNode("TemplatePostRoll");
+            XmlNode xmlPostRoll = defaultNode.SelectSingleNode("TemplatePostRoll");
             (rptItemCategory.Items[0].FindControl("txtItemPostRollHRSDefaults") as TextBox).Text = xmlPostRoll.Attributes["HRS"].Value;
             hfInputFields.Value = hfInputFields.Value + (rptItemCategory.Items[0].FindControl("txtItemPostRollHRSDefaults") as TextBox).ClientID + ",";
 
@@ -443,7 +442,7 @@ public partial class NewTemplate : System.Web.UI.Page
         // Unlike pre-roll and post-roll, the spot check attributes are read whatever the flag
         // says, so TemplateSpotCheck and its MODE, HRS, MIN, SEC and MSC attributes must be
         // present. The MODE value must also be an item in ddlSpotCheckDefaults.
-        XmlNode xmlSpotCheck = nodeList.SelectSingleNode("TemplateSpotCheck");
+        XmlNode xmlSpotCheck = defaultNode.SelectSingleNode("TemplateSpotCheck");
         (rptItemCategory.Items[0].FindControl("ddlSpotCheckDefaults") as DropDownList).SelectedValue = xmlSpotCheck.Attributes["MODE"].Value;
         hfInputFields.Value = hfInputFields.Value + (rptItemCategory.Items[0].FindControl("ddlSpotCheckDefaults") as DropDownList).ClientID + ",";
 
@@ -457,71 +456,71 @@ public partial class NewTemplate : System.Web.UI.Page
         hfInputFields.Value = hfInputFields.Value + (rptItemCategory.Items[0].FindControl("txtSpotCheckItemMSCDefaults") as TextBox).ClientID + ",";
 
 
-        (rptItemCategory.Items[0].FindControl("txtReportInfoDefaults") as TextBox).Text = nodeList.SelectSingleNode("TemplateInfoUntilOccurences").InnerText;
+        (rptItemCategory.Items[0].FindControl("txtReportInfoDefaults") as TextBox).Text = defaultNode.SelectSingleNode("TemplateInfoUntilOccurences").InnerText;
         hfInputFields.Value = hfInputFields.Value + (rptItemCategory.Items[0].FindControl("txtReportInfoDefaults") as TextBox).ClientID + ",";
-        (rptItemCategory.Items[0].FindControl("txtReportWarningDefaults") as TextBox).Text = nodeList.SelectSingleNode("TemplateWarningUntilOccurences").InnerText;
+        (rptItemCategory.Items[0].FindControl("txtReportWarningDefaults") as TextBox).Text = defaultNode.SelectSingleNode("TemplateWarningUntilOccurences").InnerText;
         hfInputFields.Value = hfInputFields.Value + (rptItemCategory.Items[0].FindControl("txtReportWarningDefaults") as TextBox).ClientID + ",";
         // Error and abort fall back to the page-level values when their element is missing. The
         // info, warning, stop, black and white elements have no fallback and must be present.
-        XmlNode error = nodeList.SelectSingleNode("TemplateErrorUntilOccurences");
+        XmlNode error = defaultNode.SelectSingleNode("TemplateErrorUntilOccurences");
         (rptItemCategory.Items[0].FindControl("txtReportErrorDefaults") as TextBox).Text = error != null ? error.InnerText : sError;
         hfInputFields.Value = hfInputFields.Value + (rptItemCategory.Items[0].FindControl("txtReportErrorDefaults") as TextBox).ClientID + ",";
-        XmlNode abort = nodeList.SelectSingleNode("TemplateAbortUntilOccurences");
+        XmlNode abort = defaultNode.SelectSingleNode("TemplateAbortUntilOccurences");
         (rptItemCategory.Items[0].FindControl("txtReportAbortDefaults") as TextBox).Text = abort != null ? abort.InnerText : sAbort;
         hfInputFields.Value = hfInputFields.Value + (rptItemCategory.Items[0].FindControl("txtReportAbortDefaults") as TextBox).ClientID + ",";
-        (rptItemCategory.Items[0].FindControl("txtStopReportAfterDefaults") as TextBox).Text = nodeList.SelectSingleNode("TemplateStopTestAfterOccurences").InnerText;
+        (rptItemCategory.Items[0].FindControl("txtStopReportAfterDefaults") as TextBox).Text = defaultNode.SelectSingleNode("TemplateStopTestAfterOccurences").InnerText;
         hfInputFields.Value = hfInputFields.Value + (rptItemCategory.Items[0].FindControl("txtStopReportAfterDefaults") as TextBox).ClientID + ",";
-        (rptItemCategory.Items[0].FindControl("txtBlackLevelDefaults") as TextBox).Text = nodeList.SelectSingleNode("TemplateBlackLevel").InnerText;
+        (rptItemCategory.Items[0].FindControl("txtBlackLevelDefaults") as TextBox).Text = defaultNode.SelectSingleNode("TemplateBlackLevel").InnerText;
         hfInputFields.Value = hfInputFields.Value + (rptItemCategory.Items[0].FindControl("txtBlackLevelDefaults") as TextBox).ClientID + ",";
-        (rptItemCategory.Items[0].FindControl("txtWhiteLevelDefaults") as TextBox).Text = nodeList.SelectSingleNode("TemplateWhiteLevel").InnerText;
+        (rptItemCategory.Items[0].FindControl("txtWhiteLevelDefaults") as TextBox).Text = defaultNode.SelectSingleNode("TemplateWhiteLevel").InnerText;
         hfInputFields.Value = hfInputFields.Value + (rptItemCategory.Items[0].FindControl("txtWhiteLevelDefaults") as TextBox).ClientID + ",";
 
         // These optional elements leave their control and hfInputFields untouched when absent.
         // When present, a value not in the drop-down list cannot be selected.
-        XmlNode acc3 = nodeList.SelectSingleNode("TemplateAC3CRCMode");
+        XmlNode acc3 = defaultNode.SelectSingleNode("TemplateAC3CRCMode");
         if (acc3 != null)
         {
             (rptItemCategory.Items[0].FindControl("ddlAC3CRCDefaults") as DropDownList).SelectedValue = acc3.InnerText;
             hfInputFields.Value = hfInputFields.Value + (rptItemCategory.Items[0].FindControl("ddlAC3CRCDefaults") as DropDownList).ClientID + ",";
         }
 
-        XmlNode avg = nodeList.SelectSingleNode("TemplateAvgAudioLoudnessMode");
+        XmlNode avg = defaultNode.SelectSingleNode("TemplateAvgAudioLoudnessMode");
         if (avg != null)
         {
             (rptItemCategory.Items[0].FindControl("ddlAvgLoundnessDefaults") as DropDownList).SelectedValue = avg.InnerText;
             hfInputFields.Value = hfInputFields.Value + (rptItemCategory.Items[0].FindControl("ddlAvgLoundnessDefaults") as DropDownList).ClientID + ",";
         }
 
-        XmlNode ddlTitleCardLoc = nodeList.SelectSingleNode("TemplateTitleCardLocationType");
-        if (ddlTitleCardLoc != null)
+        XmlNode titleCardLocationTypeNode = defaultNode.SelectSingleNode("TemplateTitleCardLocationType");
+        if (titleCardLocationTypeNode != null)
         {
-            (rptItemCategory.Items[0].FindControl("ddlTitleCardLoc") as DropDownList).SelectedValue = ddlTitleCardLoc.InnerText;
+            (rptItemCategory.Items[0].FindControl("ddlTitleCardLoc") as DropDownList).SelectedValue = titleCardLocationTypeNode.InnerText;
             hfInputFields.Value = hfInputFields.Value + (rptItemCategory.Items[0].FindControl("ddlTitleCardLoc") as DropDownList).ClientID + ",";
         }
-        XmlNode ddlTitleCardLocTxt = nodeList.SelectSingleNode("TemplateTitleCardLocationValue");
-        if (ddlTitleCardLocTxt != null)
+        XmlNode titleCardLocationValueNode = defaultNode.SelectSingleNode("TemplateTitleCardLocationValue");
+        if (titleCardLocationValueNode != null)
         {
-            (rptItemCategory.Items[0].FindControl("ddlTitleCardLocTxt") as TextBox).Text = ddlTitleCardLocTxt.InnerText;
+            (rptItemCategory.Items[0].FindControl("ddlTitleCardLocTxt") as TextBox).Text = titleCardLocationValueNode.InnerText;
             hfInputFields.Value = hfInputFields.Value + (rptItemCategory.Items[0].FindControl("ddlTitleCardLocTxt") as TextBox).ClientID + ",";
         }
 
         //get AudioChannelMap
-        XmlNode acmLch = nodeList.SelectSingleNode("//AudioChannelMap/acm[@channel='C']/@pid");
-        (rptItemCategory.Items[0].FindControl("txtacmCch") as TextBox).Text = acmLch == null ? "" : acmLch.InnerText;
-        acmLch = nodeList.SelectSingleNode("//AudioChannelMap/acm[@channel='L']/@pid");
-        (rptItemCategory.Items[0].FindControl("txtacmLch") as TextBox).Text = acmLch == null ? "" : acmLch.InnerText;
-        acmLch = nodeList.SelectSingleNode("//AudioChannelMap/acm[@channel='R']/@pid");
-        (rptItemCategory.Items[0].FindControl("txtacmRch") as TextBox).Text = acmLch == null ? "" : acmLch.InnerText;
-        acmLch = nodeList.SelectSingleNode("//AudioChannelMap/acm[@channel='SR']/@pid");
-        (rptItemCategory.Items[0].FindControl("txtacmSRch") as TextBox).Text = acmLch == null ? "" : acmLch.InnerText;
-        acmLch = nodeList.SelectSingleNode("//AudioChannelMap/acm[@channel='SL']/@pid");
-        (rptItemCategory.Items[0].FindControl("txtacmSLch") as TextBox).Text = acmLch == null ? "" : acmLch.InnerText;
-        acmLch = nodeList.SelectSingleNode("//AudioChannelMap/acm[@channel='CH7']/@pid");
-        (rptItemCategory.Items[0].FindControl("txtacmCH7ch") as TextBox).Text = acmLch == null ? "" : acmLch.InnerText;
-        acmLch = nodeList.SelectSingleNode("//AudioChannelMap/acm[@channel='CH8']/@pid");
-        (rptItemCategory.Items[0].FindControl("txtacmCH8ch") as TextBox).Text = acmLch == null ? "" : acmLch.InnerText;
-        acmLch = nodeList.SelectSingleNode("//AudioChannelMap/acm[@channel='LFE']/@pid");
-        (rptItemCategory.Items[0].FindControl("txtacmLFEch") as TextBox).Text = acmLch == null ? "" : acmLch.InnerText;
+        XmlNode channelPid = defaultNode.SelectSingleNode("//AudioChannelMap/acm[@channel='C']/@pid");
+        (rptItemCategory.Items[0].FindControl("txtacmCch") as TextBox).Text = channelPid == null ? "" : channelPid.InnerText;
+        channelPid = defaultNode.SelectSingleNode("//AudioChannelMap/acm[@channel='L']/@pid");
+        (rptItemCategory.Items[0].FindControl("txtacmLch") as TextBox).Text = channelPid == null ? "" : channelPid.InnerText;
+        channelPid = defaultNode.SelectSingleNode("//AudioChannelMap/acm[@channel='R']/@pid");
+        (rptItemCategory.Items[0].FindControl("txtacmRch") as TextBox).Text = channelPid == null ? "" : channelPid.InnerText;
+        channelPid = defaultNode.SelectSingleNode("//AudioChannelMap/acm[@channel='SR']/@pid");
+        (rptItemCategory.Items[0].FindControl("txtacmSRch") as TextBox).Text = channelPid == null ? "" : channelPid.InnerText;
+        channelPid = defaultNode.SelectSingleNode("//AudioChannelMap/acm[@channel='SL']/@pid");
+        (rptItemCategory.Items[0].FindControl("txtacmSLch") as TextBox).Text = channelPid == null ? "" : channelPid.InnerText;
+        channelPid = defaultNode.SelectSingleNode("//AudioChannelMap/acm[@channel='CH7']/@pid");
+        (rptItemCategory.Items[0].FindControl("txtacmCH7ch") as TextBox).Text = channelPid == null ? "" : channelPid.InnerText;
+        channelPid = defaultNode.SelectSingleNode("//AudioChannelMap/acm[@channel='CH8']/@pid");
+        (rptItemCategory.Items[0].FindControl("txtacmCH8ch") as TextBox).Text = channelPid == null ? "" : channelPid.InnerText;
+        channelPid = defaultNode.SelectSingleNode("//AudioChannelMap/acm[@channel='LFE']/@pid");
+        (rptItemCategory.Items[0].FindControl("txtacmLFEch") as TextBox).Text = channelPid == null ? "" : channelPid.InnerText;
     }
 
     #endregion Common Methods

@@ -867,9 +867,9 @@ public partial class Settings : System.Web.UI.Page
             AdvAudRepGen.Checked = objSP.GetAdvancedAudioReportEnabled();
             FingerPrintCmpEnabled.Checked = objSP.GetAnalyticsFingerprintCompareEnabled();
             disableAc3CrcSync.Checked = objSP.GetGlobalAc3CrcCheckDisabled();
-            bool extdesstore;
-            BrowsdecryptLocation.Path = objSP.GetDecryptionKeyLocation(out extdesstore);
-            if (extdesstore)
+            bool keyBesideMediaContainer;
+            BrowsdecryptLocation.Path = objSP.GetDecryptionKeyLocation(out keyBesideMediaContainer);
+            if (keyBesideMediaContainer)
             {
                 decryptionSetSameFolder.Checked = true;
             }

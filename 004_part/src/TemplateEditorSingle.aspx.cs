@@ -1954,7 +1954,7 @@ public partial class TemplateEditorSingle : Page, System.Web.SessionState.IRequi
   public static TestModificationWithOverrides GetTemplateUIElementsValueByTestCodeList(System.Collections.Generic.List<string> testCodes)
   {
     var liModifiedTestUIElements = new System.Collections.Generic.List<TestItemUIElements>();
-    var faitliModifiedTestUIElements = new System.Collections.Generic.List<TestItemUIElements>();
+    var matchingTestUIElements = new System.Collections.Generic.List<TestItemUIElements>();
     var liTestOverrideDefaults = new System.Collections.Generic.List<TestOverrideDefaults>();
     liModifiedTestUIElements = TemplateEditorSingle.GetListObject<TestItemUIElements>("ProfileModifiedTestUIElements");
     liTestOverrideDefaults = TemplateEditorSingle.GetListObject<TestOverrideDefaults>("ProfileTestOverrideDefaults");
@@ -1962,8 +1962,8 @@ public partial class TemplateEditorSingle : Page, System.Web.SessionState.IRequi
     responseObj.liTestUIelements = liModifiedTestUIElements;
     if (liModifiedTestUIElements.Count > 0)
     {
-      faitliModifiedTestUIElements.AddRange(liModifiedTestUIElements.FindAll(p => testCodes.Contains(p.TestCode)));
-      responseObj.liTestUIelements = faitliModifiedTestUIElements;
+      matchingTestUIElements.AddRange(liModifiedTestUIElements.FindAll(p => testCodes.Contains(p.TestCode)));
+      responseObj.liTestUIelements = matchingTestUIElements;
     }
     return responseObj;
   }

@@ -352,13 +352,11 @@ namespace PDFGenerator
             // {CrtPage} and {PageCount} are HiQPdf placeholders, replaced on each page with the
             // page number and the total page count.
             string centerTd = "<TD style='text-align:center; vertical-align:top; font-size:20px; width:80px;'>{CrtPage} of {PageCount}</TD>";
-            // Despite its name, crsTag is the left cell and holds Aurora.png. hardingFpaTag below
-            // is the right cell and holds the report or custom logo. A font size of 0 removes the
-            // text line gap under each image.
-            string crsTag = @"<TD style='text-align:left; font-size:0px; width:390px; height: 130px'><img style='max-width:100%;max-height:100%;' src='" + (new Uri(auroraFilePath)).ToString() + @"'/></TD>";
-            string hardingFpaTag = @"<TD style='text-align:right; font-size:0px; width:390px; height: 130px'><img style='max-width:100%;max-height:100%;' src='" + (new Uri(reportFilePath)).ToString() + @"'/></TD>";
+            // A font size of 0 removes the text line gap under each image.
+            string auroraLogoCell = @"<TD style='text-align:left; font-size:0px; width:390px; height: 130px'><img style='max-width:100%;max-height:100%;' src='" + (new Uri(auroraFilePath)).ToString() + @"'/></TD>";
+            string reportLogoCell = @"<TD style='text-align:right; font-size:0px; width:390px; height: 130px'><img style='max-width:100%;max-height:100%;' src='" + (new Uri(reportFilePath)).ToString() + @"'/></TD>";
 
-            string innerTable = @"<TABLE width='100%' style='float:none;' ><TR height='130px'>" + crsTag + centerTd + hardingFpaTag + @"</TR></TABLE>";
+            string innerTable = @"<TABLE width='100%' style='float:none;' ><TR height='130px'>" + auroraLogoCell + centerTd + reportLogoCell + @"</TR></TABLE>";
             string htmlString = hrTag + innerTable;
             PdfHtmlWithPlaceHolders html = new PdfHtmlWithPlaceHolders(0, 0, htmlString, null);
             html.FitDestHeight = true;

@@ -120,11 +120,11 @@ namespace IXMEBEX.Aurora.MasterController.Business.External
             {
                 if (source.IsFtp() || source.IsHttp() || destination.IsFtp() || destination.IsHttp())
                 {
-                    int sourceName = source.LastIndexOfAny(new[] { '/', '\\' }) + 1;
-                    int destinationName = destination.LastIndexOfAny(new[] { '/', '\\' }) + 1;
+                    int sourceNameStart = source.LastIndexOfAny(new[] { '/', '\\' }) + 1;
+                    int destinationNameStart = destination.LastIndexOfAny(new[] { '/', '\\' }) + 1;
                     lock (instance)
                     {
-                        FileLogic.GetInstance().InitializeMoveParameters(source.Substring(0, sourceName), destination.Substring(0, destinationName), source.Substring(sourceName));
+                        FileLogic.GetInstance().InitializeMoveParameters(source.Substring(0, sourceNameStart), destination.Substring(0, destinationNameStart), source.Substring(sourceNameStart));
                         return FileLogic.GetInstance().MoveFile();
                     }
                 }

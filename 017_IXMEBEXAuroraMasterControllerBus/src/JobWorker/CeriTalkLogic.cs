@@ -2103,7 +2103,7 @@ namespace IXMEBEX.Aurora.MasterController.Business.JobWorker
             {
                 // ArrayList.Sort uses the default comparer, so job names are ordered by
                 // culture-aware string comparison.
-                arrayofJobs.Sort(); //VSAURAPI-224
+                arrayofJobs.Sort();
             }
 
             return arrayofJobs;

@@ -637,14 +637,14 @@ namespace IXMEBEX.Aurora.MasterController.Business.ReportWorker
                         string webReportFolder = "WebAppDownloads";
                         string strWebReportFolder = location.CombinePath(webReportFolder);
 
-                        string strReportFileName = strWebReportFolder.CombinePath(jobId);
+                        string jobReportFolder = strWebReportFolder.CombinePath(jobId);
 
                         // A copy already present in WebAppDownloads is reused as it is and is not
                         // compared with the remote one.
                         bool downloadReport = DownloadReportXmlIfNotExists(strReportFolder, strWebReportFolder, jobId);
                         if (downloadReport)
                         {
-                            StreamReader srdr = new StreamReader(strReportFileName.CombinePath("Report.xml"));
+                            StreamReader srdr = new StreamReader(jobReportFolder.CombinePath("Report.xml"));
                             strReport = srdr.ReadToEnd();
                             srdr.Close();
                         }
@@ -655,8 +655,8 @@ namespace IXMEBEX.Aurora.MasterController.Business.ReportWorker
                     }
                     else
                     {
-                        string strReportFileName = strReportFolder.CombinePath(jobId);
-                        StreamReader srdr = new StreamReader(Path.Combine(strReportFileName, "Report.xml"));
+                        string jobReportFolder = strReportFolder.CombinePath(jobId);
+                        StreamReader srdr = new StreamReader(Path.Combine(jobReportFolder, "Report.xml"));
                         strReport = srdr.ReadToEnd();
                         srdr.Close();
                     }
@@ -700,7 +700,7 @@ namespace IXMEBEX.Aurora.MasterController.Business.ReportWorker
                     string webReportFolder = "WebAppDownloads";
 
                     string strWebReportFolder = location.CombinePath(webReportFolder);
-                    string strReportFileName = strWebReportFolder.CombinePath(jobId);
+                    string jobReportFolder = strWebReportFolder.CombinePath(jobId);
 
                     // The report XML is fetched first. If it cannot be obtained, the method
                     // returns null before any PDF lookup.
@@ -713,7 +713,7 @@ namespace IXMEBEX.Aurora.MasterController.Business.ReportWorker
                     string pdfFileName = CommonLogic.Instance.GetWellFormedPDFFileName(job.JobId.ToString(), job.ContainerName, Business.Properties.Resource.Product, pdfNameFormat, false, strWebReportFolder);
 
                     string fileNameWithExt = pdfFileName + ".pdf";
-                    string localFile = strReportFileName.CombinePath(fileNameWithExt);
+                    string localFile = jobReportFolder.CombinePath(fileNameWithExt);
 
                     // A PDF already mirrored locally is served without contacting remote storage
                     // again.
@@ -741,8 +741,8 @@ namespace IXMEBEX.Aurora.MasterController.Business.ReportWorker
                     string pdfFileName = CommonLogic.Instance.GetWellFormedPDFFileName(job.JobId.ToString(), job.ContainerName, Business.Properties.Resource.Product, pdfNameFormat, false, strReportFolder);
 
                     string fileNameWithExt = pdfFileName + ".pdf";
-                    string strReportFileName = strReportFolder.CombinePath(jobId);
-                    string localFile = strReportFileName.CombinePath(fileNameWithExt);
+                    string jobReportFolder = strReportFolder.CombinePath(jobId);
+                    string localFile = jobReportFolder.CombinePath(fileNameWithExt);
 
                     bool fileExist = LongPathFile.Exists(localFile);
                     if (fileExist == true)

@@ -20,8 +20,8 @@ namespace IXMEBEX.Aurora.MasterController.Business.SmartTemplate
         /// </summary>
         private void Init(string smartTemplateXml, string filePath)
         {
-            XmlDocument dcmNode = new XmlDocument();
-            dcmNode.LoadXml(smartTemplateXml);
+            XmlDocument smartTemplateDoc = new XmlDocument();
+            smartTemplateDoc.LoadXml(smartTemplateXml);
 
             string signatureVersion = "";
             string sessionTokens = "";
@@ -50,28 +50,28 @@ namespace IXMEBEX.Aurora.MasterController.Business.SmartTemplate
 
             MediaFileDetailedInfo file = new MediaFileDetailedInfo(filePath,signatureVersion, sessionTokens);
 
-            XmlNodeList nList = dcmNode.SelectNodes("/SmartTemplate/UseTemplate");
+            XmlNodeList nList = smartTemplateDoc.SelectNodes("/SmartTemplate/UseTemplate");
 
             foreach (XmlNode n in nList)
             {
                 templateConditions.Add(new ConditionedTemplate(file, n));
             }
 
-            nList = dcmNode.SelectNodes("/SmartTemplate/MoveContainer");
+            nList = smartTemplateDoc.SelectNodes("/SmartTemplate/MoveContainer");
 
             foreach (XmlNode n in nList)
             {
                 templateConditions.Add(new ConditionedTemplate(file, n));
             }
 
-            nList = dcmNode.SelectNodes("/SmartTemplate/OtherwizeUseTemplate");
+            nList = smartTemplateDoc.SelectNodes("/SmartTemplate/OtherwizeUseTemplate");
 
             foreach (XmlNode n in nList)
             {
                 templateConditions.Add(new ConditionedTemplate(file, n));
             }
 
-            nList = dcmNode.SelectNodes("/SmartTemplate/OtherwizeMoveContainer");
+            nList = smartTemplateDoc.SelectNodes("/SmartTemplate/OtherwizeMoveContainer");
 
             foreach (XmlNode n in nList)
             {

@@ -320,7 +320,7 @@ namespace IXMEBEX.Aurora.MasterController.Wcf.Implementation
             return cudaDeviceCount;
         }
 
-        public string GetMultiCoreStatus() //#230505 Multicore legacy to Professional-CUDA
+        public string GetMultiCoreStatus() // Multicore legacy to Professional-CUDA
         {
             string multicoreValue = "0";
             try
@@ -339,7 +339,7 @@ namespace IXMEBEX.Aurora.MasterController.Wcf.Implementation
         }
 
 
-        public string SetMultiCoreStatus() //#230505 Multicore legacy to Professional-CUDA
+        public string SetMultiCoreStatus() // Multicore legacy to Professional-CUDA
         {
             string multicoreValue = "0";
             try
@@ -549,13 +549,13 @@ namespace IXMEBEX.Aurora.MasterController.Wcf.Implementation
             return CommonLogic.Instance.GetQuarantineLocation(out location);
         }
 
-        // #189024 - NTppmPath
+        // NTppmPath
         public string GetBrowserControlMode()
         {
             return CommonLogic.Instance.GetBrowserControlMode();
         }
 
-        //#189024 - NTppmPath
+        // NTppmPath
         public bool SetBrowserControlMode(int mode)
         {
             bool modeset = false;
@@ -620,55 +620,53 @@ namespace IXMEBEX.Aurora.MasterController.Wcf.Implementation
             return null;
         }
 
-        // #188597
         public bool SetMD5HashOption(bool enableHashCreation)
         {
             return CommonLogic.Instance.SetMD5HashOption(enableHashCreation);
         }
 
-        // #188597
         public bool GetMD5HashEnabledStatus()
         {
             return CommonLogic.Instance.GetMD5HashEnabledStatus();
         }
 
-        //#184836 Sequence Frame Wait Duration - Application to Get and Set the value
+        // Sequence Frame Wait Duration - Application to Get and Set the value
         public int GetSequenceFileReadWaitDuration()
         {
             return CommonLogic.Instance.GetSequenceFileReadWaitDuration();
         }
 
-        //#184836 Sequence Frame Wait Duration - Application to Get and Set the value
+        // Sequence Frame Wait Duration - Application to Get and Set the value
         public bool SetSequenceFileReadWaitDuration(int duration)
         {
             return CommonLogic.Instance.SetSequenceFileReadWaitDuration(duration);
         }
 
-        //#184846 Added one more new paramter for Sequence Skip frames - Application UI to get and set the details 
+        // Added one more new paramter for Sequence Skip frames - Application UI to get and set the details 
         public int GetSequenceFileSkipFrames()
         {
             return CommonLogic.Instance.GetSequenceFileSkipFrames();
         }
 
-        //#184846 Added one more new paramter for Sequence Skip frames - Application UI to get and set the details 
+        // Added one more new paramter for Sequence Skip frames - Application UI to get and set the details 
         public bool SetSequenceFileSkipFrames(int skipFrames)
         {
             return CommonLogic.Instance.SetSequenceFileSkipFrames(skipFrames);
         }
 
-        //#184846 Added one more new paramter for Sequence Skiip frames - Application UI to get and set the details 
+        // Added one more new paramter for Sequence Skiip frames - Application UI to get and set the details 
         public String GetSequenceFileFrameRate()
         {
             return CommonLogic.Instance.GetSequenceFileFrameRate();
         }
 
-        //#184846 Added one more new paramter for Sequence Skiip frames - Application UI to get and set the details 
+        // Added one more new paramter for Sequence Skiip frames - Application UI to get and set the details 
         public bool SetSequenceFileFrameRate(String rate)
         {
             return CommonLogic.Instance.SetSequenceFileFrameRate(rate);
         }
 
-        //#186318 Custom Branding options
+        // Custom Branding options
         public bool SaveCustomReportInfomration(bool customLogoEnabled, String customReportLogoPath,
             String websiteText, String websiteLink, String mailText, String mailLink)
         {
@@ -676,13 +674,13 @@ namespace IXMEBEX.Aurora.MasterController.Wcf.Implementation
             websiteText, websiteLink, mailText, mailLink);
         }
 
-        //#186318 Custom Branding options
+        // Custom Branding options
         public Dictionary<String, String> GetCustomReportInformation()
         {
             return CommonLogic.Instance.GetCustomReportInformation();
         }
 
-        //#186866 XMLOutput Console UI - Compatibility with file based output structures 
+        // XMLOutput Console UI - Compatibility with file based output structures 
         public bool SaveXMLOutputCompatibilityInfo(bool auroraReportEnabled, String auroraReportFolderPath,
             bool ixtavikReportEnabled, String ixtavikReportType, String ixtavikReportFolderPath,
             bool fimsebuReportEnabled, bool audioLoudnessCorrectionCSVLogEnabled, String dolbyLoudnessFolderPath,
@@ -697,50 +695,46 @@ namespace IXMEBEX.Aurora.MasterController.Wcf.Implementation
 			 auroraPdfReportEnabled, auroraPdfReportFolderPath, auroraPdfFileNameFormat);
         }
 
-        //#186866 XMLOutput Console UI - Compatibility with file based output structures 
+        // XMLOutput Console UI - Compatibility with file based output structures 
         public Dictionary<String, String> GetXMLOutputCompatibilityInfo()
         {
             return CommonLogic.Instance.GetXMLOutputCompatibilityInfo();
         }
 
-        //#231112 On Save of Rule Editor Create Reports.xsl file from Default.xsl
+        // On Save of Rule Editor Create Reports.xsl file from Default.xsl
         public bool CopyIxtavikReportXslFile(string sourceFilename, string destFilename)
         {
             return CommonLogic.Instance.CopyIxtavikReportXslFile(sourceFilename, destFilename);
         }
 
-        //#190722-SCSEPP-201-M3
         public bool IsReportFolderPathValid(string folderPath)
         {
             return CommonLogic.Instance.IsReportFolderPathValid(folderPath);
         }
 
-		//#235537 - Export Aurora PDF report
+		// Export Aurora PDF report
         public bool IsAuroraPdfReportFolderPathValid(string folderPath)
         {
             return CommonLogic.Instance.IsAuroraPdfReportFolderPathValid(folderPath);
         }
 
-        //#186589 
         public string GetWellFormedPDFFileName(string jobId, string fileName, string productName, string PDFNameFormat, bool isPseReport)
         {
-            var reportPath = ConfigurationManager.AppSettings["ReportPath"]; // #221523 backward compatibility
-            var reportStorageFolder = reportPath; // #221523 backward compatibility
+            var reportPath = ConfigurationManager.AppSettings["ReportPath"]; // backward compatibility
+            var reportStorageFolder = reportPath; // backward compatibility
 
             var jobInfo = JobLogic.Instance.GetJobInfo(Convert.ToInt64(jobId));
             if (jobInfo.ReportFolder != null)
             {
-                //#221523 Use the same path that is used to determine the AuroraReport folder.
+                // Use the same path that is used to determine the AuroraReport folder.
                 string reportPathToUse = jobInfo.JobStatusId != (int)IXMEBEX.Aurora.Shared.CommonUtility.JobStatus.CompleteNoErrorsOrWarnings ? jobInfo.ReportFolder : ConfigurationManager.AppSettings["ReportPath"].ToString();
 
                 if (reportPathToUse != null && reportPathToUse.IsHttp())
                 {
-                    //#183643
                     String webAppDownloadsFolderName = "WebAppDownloads";
                     String webAppDownloadsFolderPath = PathExtensions.CombinePath(reportPath, webAppDownloadsFolderName);
                     String downloadFolderPath = PathExtensions.CombinePath(webAppDownloadsFolderPath, jobId);
                     
-                    //#183642
                     bool isFileDownloaded = ReportLogic.Instance.DownloadReportXmlIfNotExists(reportPathToUse, webAppDownloadsFolderPath, jobId);
                     if (isFileDownloaded)
                     {
@@ -771,13 +765,13 @@ namespace IXMEBEX.Aurora.MasterController.Wcf.Implementation
             return CommonLogic.Instance.GetQCEventLocationInfo(out qcEventsLocationInfo);
         }
 
-        //#228902 - EBU TestCode Full/Short Expression
+        // EBU TestCode Full/Short Expression
         public String GetEBUTestCodeDisplayMode()
         {
             return CommonLogic.Instance.GetEBUTestCodeDisplayMode();
         }
 
-        //#228902 - EBU TestCode Full/Short Expression
+        // EBU TestCode Full/Short Expression
         public bool SetEBUTestCodeDisplayMode(int mode)
         {
             bool modeset = false;
@@ -797,13 +791,13 @@ namespace IXMEBEX.Aurora.MasterController.Wcf.Implementation
             return modeset;
         }
 
-        //#230934 - Feature to set a default result-XSL
+        // Feature to set a default result-XSL
         public String GetDefaultResultsXSL()
         {
             return CommonLogic.Instance.GetDefaultResultsXSL();
         }
 
-        //#195539 - REST API Integration
+        // REST API Integration
         public String GetCanopusStatus()
         {
             String canopusCustVal = String.Empty;
@@ -818,7 +812,7 @@ namespace IXMEBEX.Aurora.MasterController.Wcf.Implementation
             return canopusCustVal;
         }
 
-        public string GetJ2KGPUStatus() //Changes for #230505 Multicore legacy to Professional-CUDA
+        public string GetJ2KGPUStatus() //Changes for Multicore legacy to Professional-CUDA
         {
             String jpeg2kGpuVal = String.Empty;
             try
@@ -832,162 +826,146 @@ namespace IXMEBEX.Aurora.MasterController.Wcf.Implementation
             return jpeg2kGpuVal;
            }
         
-        //#231206 Comparison tool
+        // Comparison tool
         public int GetCompareJobsShowMode()
         {
             return CommonLogic.Instance.GetCompareJobsShowMode();
         }
 
-        //#231206 Comparison tool
+        // Comparison tool
         public void SetCompareJobsShowMode(int mode)
         {
             CommonLogic.Instance.SetCompareJobsShowMode(mode);
         }
 
-        //#231206 Comparison tool
+        // Comparison tool
         public String GetCompareJobsAccuracy()
         {
             return CommonLogic.Instance.GetCompareJobsAccuracy();
         }
 
-        // #231206 Comparison tool
+        // Comparison tool
         public void SetCompareJobsAccuracy(String accuracy)
         {
             CommonLogic.Instance.SetCompareJobsAccuracy(accuracy);
         }
 
-        //#231206 Comparison tool
+        // Comparison tool
         public bool GetResultComparisonEnabled()
         {
             return CommonLogic.Instance.GetResultComparisonEnabled();
         }
 
-        //#231206 Comparison tool
+        // Comparison tool
         public String AddCompareJob(int referenceId, int dowstreamId)
         {
             return CommonLogic.Instance.AddCompareJob(referenceId, dowstreamId);
         }
 
-        //#231206 Comparison tool
+        // Comparison tool
         public List<ResultComparisonJob> GetReferenceJobs(int jobId)
         {
             return CommonLogic.Instance.GetReferenceJobs(jobId);
         }
 
-        //#231206 Comparison tool
+        // Comparison tool
         public List<ResultComparisonJob> GetDownstreamJobs(int jobId)
         {
             return CommonLogic.Instance.GetDownstreamJobs(jobId);
         }
 
-        //#231206 Comparison tool
+        // Comparison tool
         public bool ResultComparisonRecentlyUpdated()
         {
             return CommonLogic.Instance.ResultComparisonRecentlyUpdated();
         }
 
-        //#231394
         public bool CreateInitialReportsIndex()
         {
             return CommonLogic.Instance.CreateInitialReportsIndex();
         }
 
-        //#231394
         public bool CleanAndCreateInitialReportsIndex()
         {
             return CommonLogic.Instance.CleanAndCreateInitialReportsIndex();
         }
 
-        //#231394
         public ResultAnalyticsContract GetProgressStatus()
         {
             return CommonLogic.Instance.GetProgressStatus();
         }
 
-        //#231394
         public bool CancelResultAnalyticsIndexing()
         {
             return CommonLogic.Instance.CancelResultAnalyticsIndexing();
         }
 
-        //#232028
         public String GetResultAnalyticsIndexLocation()
         {
             return CommonLogic.Instance.GetResultAnalyticsIndexLocation();
         }
 
-        //#232028
         public String SetResultAnalyticsIndexLocation(String val)
         {
             return CommonLogic.Instance.SetResultAnalyticsIndexLocation(val);
         }
 
-        //#232028
         public String GetResultAnalyticsIndexOperationStatus()
         {
             return CommonLogic.Instance.GetResultAnalyticsIndexOperationStatus();
         }
 
-        //#232028
         public String SetResultAnalyticsIndexOperationStatus(String val)
         {
             return CommonLogic.Instance.SetResultAnalyticsIndexOperationStatus(val);
         }
-        //#231393
         public List<ResultAnalyticsSearchDataContract> GetResultAnalyticsSearchResults(String query)
         {
             return CommonLogic.Instance.GetSearchResults(query);
         }
 
-        //#231393
         public List<ResultAnalyticsSearchDataContract> GetResultAnalyticsSearchResultsForDisplay(out int listedCount, out int totalCount, String query)
         {
             return CommonLogic.Instance.GetResultAnalyticsSearchResultsForDisplay(query, out listedCount, out totalCount);
         }
 
-        //#231393
         public byte[] ExportResultAnalyticsSearchResults(out string errorMessage, String query)
         {
             return CommonLogic.Instance.ExportResultAnalyticsSearchResults(query, out errorMessage);
         }
         
-        //#231394
         public bool DeleteReportIndexUsingJobId(String jobId)
         {
             return CommonLogic.Instance.DeleteReportIndexUsingJobId(jobId);
         }
 
-        //#233367
         public bool GetAdvancedAudioReportEnabled()
         {
             return CommonLogic.Instance.GetAdvancedAudioReportEnabled();
         }
 
-        //#233367
         public void SetAdvancedAudioReportEnabled(bool genAdvancedRep)
         {
             CommonLogic.Instance.SetAdvancedAudioReportEnabled(genAdvancedRep);
         }
 
-        //#235618 Global Audio Service Map setting
+        // Global Audio Service Map setting
         public void SetGlobalAudioServiceMap(String asm)
         {
             CommonLogic.Instance.SetGlobalAudioServiceMap(asm);
         }
 
-        //#235618 Global Audio Service Map setting
+        // Global Audio Service Map setting
         public String GetGlobalAudioServiceMap()
         {
             return CommonLogic.Instance.GetGlobalAudioServiceMap();
         }
 		
-        //#233759
         public void SetGlobalAudioServiceMapForceStereoPair(bool force)
         {
             CommonLogic.Instance.SetGlobalAudioServiceMapForceStereoPair(force);
         }
 
-        //#233759
         public bool GetGlobalAudioServiceMapForceStereoPair()
         {
             return CommonLogic.Instance.GetGlobalAudioServiceMapForceStereoPair();
@@ -1003,13 +981,11 @@ namespace IXMEBEX.Aurora.MasterController.Wcf.Implementation
              return CommonLogic.Instance.GetGlobalAc3CrcCheckDisabled();
          }
 
-        //#236108
         public void SetAnalyticsCompareFingerprintsEnabled(bool enabled)
         {
             CommonLogic.Instance.SetAnalyticsCompareFingerprintsEnabled(enabled);
         }
 
-        //#236108
         public bool GetAnalyticsCompareFingerprintsEnabled()
         {
             return CommonLogic.Instance.GetAnalyticsCompareFingerprintsEnabled();
@@ -1077,7 +1053,7 @@ namespace IXMEBEX.Aurora.MasterController.Wcf.Implementation
             CommonLogic.Instance.SetMultiTenantUsing(multiTenantUsing);
         }
 
-        //#235349 CheckMaxJob in MultiTenant to queue job
+        // CheckMaxJob in MultiTenant to queue job
         public bool CheckMutiTenantUserJobAdd(int userId)
         {
             return CommonLogic.Instance.CheckMutiTenantUserJobAdd(userId);
@@ -1088,7 +1064,6 @@ namespace IXMEBEX.Aurora.MasterController.Wcf.Implementation
             return CommonLogic.Instance.OpenSlaveCifsConnection(path, username, password);
         }
 
-        //#233222
         public void SetCifsPath(List<String> pathList)
         {
             CommonLogic.Instance.SetCifsPath(pathList);
@@ -1123,13 +1098,13 @@ namespace IXMEBEX.Aurora.MasterController.Wcf.Implementation
             return CommonLogic.Instance.TekMosLicenseInUse();
         }
 
-        //#235717 - IMF Database
+        // IMF Database
         public int CheckAndCreateImfDatabaseXml(string fileNamePath, out string trackDetailsFilePath)
         {
             return CommonLogic.Instance.CheckAndCreateImfDatabaseXml(fileNamePath, out trackDetailsFilePath);
         }
 
-        //#235829 : Get Floating License Details
+        // Get Floating License Details
         public bool IsFloatingLicenseInUse()
         {
             return CommonLogic.Instance.IsFloatingLicenceInUse();
@@ -1151,7 +1126,7 @@ namespace IXMEBEX.Aurora.MasterController.Wcf.Implementation
         }
 
         #region Config_export change
-        //#185089 Config Export-09242015
+        // Config Export-09242015
         public bool SaveScheduledJobDeletionInfo(bool isEnableJobDeletion, String noOfDaysStr, 
             string deletionTimeStr, bool isDeleteJobReport, bool isBackupDeletedJobs, string fileSelectorPath)
         {
@@ -1161,13 +1136,12 @@ namespace IXMEBEX.Aurora.MasterController.Wcf.Implementation
             return savedToDb;
         }
 
-        //#185089 Config Export-09252015
+        // Config Export-09252015
         public Dictionary<String, String> GetScheduledJobDeletionInfo()
         {
             return CommonLogic.Instance.GetScheduledJobDeletionInfo();
         }
 
-        //#235623
         public String GetScheduledJobDeletionStatus()
         {
             return ScheduleJobDeletion.Instance.GetStatus();

@@ -91,10 +91,10 @@ namespace IXMEBEX.Aurora.MasterController.Wcf.Utils
                 if (chr != '\\' && chr != '/')
                 {
                     // If no '/' follows the segment, the segment runs to the end of the string.
-                    int nextPath = urlString.IndexOf('/', i);
-                    if (nextPath == -1)
-                        nextPath = urlString.Length;
-                    int pathLength = nextPath - i;
+                    int segmentEnd = urlString.IndexOf('/', i);
+                    if (segmentEnd == -1)
+                        segmentEnd = urlString.Length;
+                    int pathLength = segmentEnd - i;
                     String path = urlString.Substring(i, pathLength);
                     if (path.Length <= 1 || (path.Length == 2 && path[1] == ':')) // Single letter path, or letter and colon, means it's a drive :/c:/. /network/drive is also possible
                       break;

@@ -1264,9 +1264,9 @@ namespace IXMEBEX.Aurora.SlaveController.Reports
                                         // The offset is the run of hex digits after "at 0x". For
                                         // example, "bad key at 0x1A2f, len 4" gives msgArea
                                         // "0x1A2f"; if no digits follow, "Unknown" is kept.
-                                        int iOfatString = message.IndexOf("at 0x") + 5;
-                                        string testStr = message.Substring(iOfatString);
-                                        foreach (char charToCheck in testStr)
+                                        int hexStart = message.IndexOf("at 0x") + 5;
+                                        string afterHexPrefix = message.Substring(hexStart);
+                                        foreach (char charToCheck in afterHexPrefix)
                                         {
                                             char chrTouse = char.ToLower(charToCheck);
                                             if (((chrTouse < '0' || chrTouse > '9') && (chrTouse < 'a' || chrTouse > 'f')))

@@ -142,7 +142,7 @@ namespace IXMEBEX.Aurora.Web.Business.Logic
                         test.DefaultPostRoll = dr1["PostRoll"].ToString();
                     }
                 }
-                //Get Selected Tests(step 5)
+                //Get Selected Tests
                 if (dst.Tables[0].Rows.Count != 0)
                 {
                     // Any stored row marks the test selected. A test with several stored rows is

@@ -52,19 +52,19 @@ namespace IXMEBEX.Aurora.Web.Business.Logic {
                 dsItems.Tables.Add(srvDB.Tables["tbl_Item"].Clone());
                 dsItems.Tables[0].Columns.Add(new DataColumn("extraname",typeof(string)));
                 // Items come back sorted by DisplayOrder, lowest first.
-                DataRow[] dr = srvDB.Tables["tbl_Item"].Select("CategoryId = " + categoryId.ToString(),"DisplayOrder ASC");
+                DataRow[] itemRows = srvDB.Tables["tbl_Item"].Select("CategoryId = " + categoryId.ToString(),"DisplayOrder ASC");
                 DataRow[] drTests;
                 DataRow drItem;
                 int x;
-                foreach( DataRow drGeral in dr ) {
+                foreach( DataRow sourceRow in itemRows ) {
                     // This picks the tests with IsActive = 0. GetItemTests uses IsActive = 1
                     // instead.
-                    drTests	= srvDB.Tables["tbl_ItemTest"].Select("ItemId = " + drGeral["Id"].ToString() + " AND IsActive = 0");
+                    drTests	= srvDB.Tables["tbl_ItemTest"].Select("ItemId = " + sourceRow["Id"].ToString() + " AND IsActive = 0");
                     // The empty value array adds a row holding column defaults, which the loop
                     // below then overwrites.
                     drItem	= dsItems.Tables[0].Rows.Add(new Object[] {});
                     for( x = 0; x < srvDB.Tables["tbl_Item"].Columns.Count; x++ ) {
-                        drItem[x] = drGeral[x];
+                        drItem[x] = sourceRow[x];
                     }
                     // Only the first matching test's Name is used. Any further matches are
                     // ignored.
@@ -91,10 +91,10 @@ namespace IXMEBEX.Aurora.Web.Business.Logic {
                 dsItemTests.Tables.Add(srvDB.Tables["tbl_ItemTest"].Clone());
                 // Only active tests are returned, ordered by DisplayOrder.
                 DataRow[] dr = srvDB.Tables["tbl_ItemTest"].Select("ItemId=" + itemId.ToString() + " and IsActive = 1","DisplayOrder ASC");
-                foreach( DataRow drGeral in dr ) {
+                foreach( DataRow sourceRow in dr ) {
                     // Rows are added by value through ItemArray because a DataRow cannot belong to
                     // two tables.
-                    dsItemTests.Tables[0].Rows.Add(drGeral.ItemArray);
+                    dsItemTests.Tables[0].Rows.Add(sourceRow.ItemArray);
                 }
             }
             return dsItemTests;
@@ -116,8 +116,8 @@ namespace IXMEBEX.Aurora.Web.Business.Logic {
                 // The column index is looked up by name once, outside the loop, and is then used
                 // on every link row.
                 int index = srvDB.Tables["tbl_ItemTestRelationalOperator"].Columns.IndexOf("RelationaloperatorId");
-                foreach( DataRow drGeral in dr ) {
-                    drRelOp = srvDB.Tables["tbl_RelationalOperator"].Select("Id = " + drGeral.ItemArray[index].ToString());
+                foreach( DataRow sourceRow in dr ) {
+                    drRelOp = srvDB.Tables["tbl_RelationalOperator"].Select("Id = " + sourceRow.ItemArray[index].ToString());
                     foreach( DataRow drRelOpGeral in drRelOp ) {
                         dsRelOp.Tables[0].Rows.Add(drRelOpGeral.ItemArray);
                     }
@@ -138,8 +138,8 @@ namespace IXMEBEX.Aurora.Web.Business.Logic {
                 dsArgs.Tables.Add(srvDB.Tables["tbl_ItemTestArgument"].Clone());
                 // Arguments are returned without any sort.
                 DataRow[] dr = srvDB.Tables["tbl_ItemTestArgument"].Select("ItemTestId=" + itemTestId.ToString());
-                foreach( DataRow drGeral in dr ) {
-                    dsArgs.Tables[0].Rows.Add(drGeral.ItemArray);
+                foreach( DataRow sourceRow in dr ) {
+                    dsArgs.Tables[0].Rows.Add(sourceRow.ItemArray);
                 }
             }
             return dsArgs;
@@ -159,9 +159,9 @@ namespace IXMEBEX.Aurora.Web.Business.Logic {
                 // DBNull, because a comparison with null is never true. Such arguments yield an
                 // empty table.
                 DataRow[] drG = srvDB.Tables["tbl_ItemTestArgument"].Select("Id =" + testArgId + "and OptionListId >= 0"),drOpts,drOpt;
-                foreach( DataRow drGeral in drG ) {
+                foreach( DataRow sourceRow in drG ) {
                     // Option lists are matched to the argument through OptionListId.
-                    drOpts = srvDB.Tables["tbl_OptionList"].Select("Id =" + drGeral["OptionListId"]);
+                    drOpts = srvDB.Tables["tbl_OptionList"].Select("Id =" + sourceRow["OptionListId"]);
                     foreach( DataRow drOptsGeral in drOpts ) {
                         // Members of every matching list are flattened into one table. There is no
                         // sort, and list order follows the option list rows.
@@ -188,8 +188,8 @@ namespace IXMEBEX.Aurora.Web.Business.Logic {
                 dsConds.Tables.Add(srvDB.Tables["tbl_ItemTestCondition"].Clone());
                 // Conditions are returned without any sort.
                 DataRow[] dr = srvDB.Tables["tbl_ItemTestCondition"].Select("ItemTestId=" + itemTestId.ToString());
-                foreach( DataRow drGeral in dr ) {
-                    dsConds.Tables[0].Rows.Add(drGeral.ItemArray);
+                foreach( DataRow sourceRow in dr ) {
+                    dsConds.Tables[0].Rows.Add(sourceRow.ItemArray);
                 }
             }
             return dsConds;
@@ -209,8 +209,8 @@ namespace IXMEBEX.Aurora.Web.Business.Logic {
                 // Both ids must match. If no row exists for this item and profile, the result is
                 // an empty table, not null.
                 DataRow[] dr = srvDB.Tables["tbl_ProfileItemValue"].Select("ItemId=" + itemId + " and ProfileId=" + profileId);
-                foreach( DataRow drGeral in dr ) {
-                    ds.Tables[0].Rows.Add(drGeral.ItemArray);
+                foreach( DataRow sourceRow in dr ) {
+                    ds.Tables[0].Rows.Add(sourceRow.ItemArray);
                 }
             }
             return ds;
@@ -230,8 +230,8 @@ namespace IXMEBEX.Aurora.Web.Business.Logic {
                 ds.Tables.Add(srvDB.Tables["tbl_ProfileItemTestValue"].Clone());
                 // Both ids must match. No match gives an empty table, not null.
                 DataRow[] dr = srvDB.Tables["tbl_ProfileItemTestValue"].Select("ItemTestId=" + itemTestId + " and ProfileId=" + profileId);
-                foreach( DataRow drGeral in dr ) {
-                    ds.Tables[0].Rows.Add(drGeral.ItemArray);
+                foreach( DataRow sourceRow in dr ) {
+                    ds.Tables[0].Rows.Add(sourceRow.ItemArray);
                 }
             }
             return ds;
@@ -251,8 +251,8 @@ namespace IXMEBEX.Aurora.Web.Business.Logic {
                 // Filters on ItemTestArgId, the id of a row in tbl_ItemTestArgument. Both ids must
                 // match, and no match gives an empty table.
                 DataRow[] dr = srvDB.Tables["tbl_ProfileTestArgValue"].Select("ItemTestArgId=" + testArgId + " and ProfileId=" + profileId);
-                foreach( DataRow drGeral in dr ) {
-                    ds.Tables[0].Rows.Add(drGeral.ItemArray);
+                foreach( DataRow sourceRow in dr ) {
+                    ds.Tables[0].Rows.Add(sourceRow.ItemArray);
                 }
             }
             return ds;
@@ -271,8 +271,8 @@ namespace IXMEBEX.Aurora.Web.Business.Logic {
                 ds.Tables.Add(srvDB.Tables["tbl_ProfileTestConditionValue"].Clone());
                 // Both ids must match. No match gives an empty table, not null.
                 DataRow[] dr = srvDB.Tables["tbl_ProfileTestConditionValue"].Select("ConditionId=" + conditionId + " and ProfileId=" + profileId);
-                foreach( DataRow drGeral in dr ) {
-                    ds.Tables[0].Rows.Add(drGeral.ItemArray);
+                foreach( DataRow sourceRow in dr ) {
+                    ds.Tables[0].Rows.Add(sourceRow.ItemArray);
                 }
             }
             return ds;

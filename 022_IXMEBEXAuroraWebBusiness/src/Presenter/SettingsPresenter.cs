@@ -578,7 +578,7 @@ namespace IXMEBEX.Aurora.Web.Business.Presenter
 
         #endregion Multi core enhancements for Cloud
 
-        #region CPUC-833
+        #region Decryption key location
         public void SetDecryptionKeyLocation(bool mediaContainerLocatio,string locationPath)
         {
             CommonProcess.Instance.SetDecryptionKeyLocation(mediaContainerLocatio, locationPath);
@@ -592,7 +592,7 @@ namespace IXMEBEX.Aurora.Web.Business.Presenter
         {
             return CommonProcess.Instance.GetDecryptionKeyLocation(out mediaContainerLocatio);
         }
-        #endregion CPUC-833
+        #endregion Decryption key location
 
         #region Timecode
         /// <summary>

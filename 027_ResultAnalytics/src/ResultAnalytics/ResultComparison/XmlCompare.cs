@@ -149,12 +149,12 @@ namespace ResultAnalytics.ResultComparison
         /// Constructor of a class
         /// </summary>
         /// <param name="refId">reference id</param>
-        /// <param name="dwsrtId">downstream id</param>
+        /// <param name="downstreamId">downstream id</param>
         /// <param name="usedCnt">byzanz used container count</param>
-        public XmlCompare(int refId, int dwsrtId, int usedCnt)
+        public XmlCompare(int refId, int downstreamId, int usedCnt)
         {
             this.refId = refId;
-            this.dwnId = dwsrtId;
+            this.dwnId = downstreamId;
             this.useCn = usedCnt;
         }
         #endregion
@@ -460,7 +460,7 @@ namespace ResultAnalytics.ResultComparison
                 // An excluded name is skipped even when its values differ.
                 if (excludedAttrs.Contains(rnode.Attributes[i].LocalName))
                 {
-                    // exluding step3
+                    // excluded attribute
                     continue;
                 }
 
@@ -469,7 +469,7 @@ namespace ResultAnalytics.ResultComparison
                 if (dnode.Attributes[rnode.Attributes[i].LocalName] != null
                         && dnode.Attributes[rnode.Attributes[i].LocalName].Value == rnode.Attributes[i].Value)
                 {
-                    // equal in both step1
+                    // equal in both
                     continue;
                 }
 
