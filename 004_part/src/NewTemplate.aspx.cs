@@ -178,7 +178,7 @@ public partial class NewTemplate : System.Web.UI.Page
         // it opens the print preview for the selected template id.
         if (ddlTemplate != null && ddlTemplate.SelectedIndex != 0) {
             lnkBtnPrintTemplate.Visible = true;
-            lnkBtnPrintTemplate.Attributes.Add("onClick", "popitup('templatePrintPreview.aspx?id=" + ddlTemplate.SelectedValue.ToString() + "');");
+            lnkBtnPrintTemplate.Attributes.Add("onClick", "popitup('templatePrintPreview.aspx?id=" + ddlTemplate.SelectedValue + "');");
         } else {
             lnkBtnPrintTemplate.Visible = false;
         }

@@ -182,7 +182,7 @@ public class AddJob : System.Web.UI.Page, System.Web.SessionState.IRequiresSessi
                         if (ddlSelect.Items.FindByValue(jobInfo.ProfileTemplateId.ToString()) != null)
                         {
                             ddlSelect.SelectedValue = jobInfo.ProfileTemplateId.ToString();
-                            ViewState["TemplateID"] = ddlSelect.SelectedValue.ToString();
+                            ViewState["TemplateID"] = ddlSelect.SelectedValue;
                             ViewState["JobId"] = null;
                             ShowTemplateCont();
                         }

@@ -281,7 +281,7 @@ public partial class AllCompletedJobs : System.Web.UI.Page
         objAurora = new AuroraVerifierPresenter();
         // Page size is taken from the dropdown on every bind, so the ViewState value always
         // follows the dropdown.
-        PageSize = Convert.ToInt32(this.ddlResultPerPage.SelectedValue.ToString());
+        PageSize = Convert.ToInt32(this.ddlResultPerPage.SelectedValue);
         objAurora.GetAllCompletedJobs(CurrentPage, PageSize, 0, gvCompleteReport, ref totalJobs); 
         // fill up page labels
         curRecord = CurrentRecord;

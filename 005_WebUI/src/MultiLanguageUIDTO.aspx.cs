@@ -36,8 +36,7 @@ public partial class MultiLanguageUIDTO : System.Web.UI.Page
     public static string ConvertDataToJSon(Dictionary<string, string> data)
     {
         JavaScriptSerializer jsonWriter = new JavaScriptSerializer();
-        string jsonString = jsonWriter.Serialize(data);
-        return jsonString;
+        return jsonWriter.Serialize(data);
     }
 
     [WebMethod]
@@ -148,8 +147,7 @@ public partial class MultiLanguageUIDTO : System.Web.UI.Page
     [WebMethod]
     public static bool DeleteSettingCookie(string pageName)
     {
-        bool result = true;
-        return result;
+        return true;
     }
 
     [WebMethod]

@@ -572,8 +572,7 @@ public partial class TemplateEditorVFive : System.Web.UI.Page, System.Web.Sessio
     public static List<string> GetTemplateListForDropDown(string nval)
     {
         //Get the template list on findings the match
-        List<string> templateList = GetFilteredTemplateList(nval, templateDictionary);
-        return templateList;
+        return GetFilteredTemplateList(nval, templateDictionary);
     }
 
     public static List<string> GetFilteredTemplateList(string nval, Dictionary<int, string> templateList)

@@ -27,8 +27,7 @@ namespace IXMEBEX.Aurora.MasterController.Business.CommonWorker
         /// </summary>
         public static bool SetMasterController(string macId, string ipAddress, ref string errMsg, string conStr)
         {
-            bool result = Master.Instance.SetMasterController(macId, ipAddress, ref errMsg, conStr);
-            return result;
+            return Master.Instance.SetMasterController(macId, ipAddress, ref errMsg, conStr);
         }
 
         /// <summary>
@@ -36,8 +35,7 @@ namespace IXMEBEX.Aurora.MasterController.Business.CommonWorker
         /// </summary>
         public static bool DeleteMasterController(ref string errMsg, string conStr)
         {
-            bool result = Master.Instance.DeleteMasterController(ref errMsg, conStr);
-            return result;
+            return Master.Instance.DeleteMasterController(ref errMsg, conStr);
         }
     }
 }

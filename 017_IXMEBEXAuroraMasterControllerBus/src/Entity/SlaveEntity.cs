@@ -323,7 +323,7 @@ namespace IXMEBEX.Aurora.MasterController.Business.Entity
                                                 var jco = JobLogic.Instance.GetJobInfo(long.Parse(item.JobId));
                                                 try
                                                 {
-                                                    jco.JobStatusId = 2;
+                                                    jco.JobStatusId = (int)JobStatus.NextInQueue;
                                                     jco.MaxTryCount = jco.MaxTryCount + 1;
                                                     EventLogger.WriteToEventLog("Incrementing maxcount for job : " + item.JobId.ToString() + " Maxcount " + jco.MaxTryCount, "MasterController Business", EventLogEntryType.Information, Resource.EventViewerFolder);
                                                     string errMessage = "";
@@ -425,7 +425,7 @@ namespace IXMEBEX.Aurora.MasterController.Business.Entity
                         var jco = JobLogic.Instance.GetJobInfo(long.Parse(item.JobId));
                         try
                         {
-                            jco.JobStatusId = 2;
+                            jco.JobStatusId = (int)JobStatus.NextInQueue;
                             jco.MaxTryCount = jco.MaxTryCount + 1;
                             EventLogger.WriteToEventLog("At job report null, Incrementing maxcount for job : " + item.JobId.ToString() + " Maxcount " + jco.MaxTryCount, "MasterController Business", EventLogEntryType.Information, Resource.EventViewerFolder);
                             string errMessage = "";

@@ -1562,8 +1562,7 @@ namespace IXMEBEX.Aurora.MasterController.Business.JobWorker
         /// <param name="alertDetails">The 'Value' attribute of the 'details' node</param>
         public string GetAlertStreamIndex(string alertDetails)
         {
-            string alertStreamIndex = "";
-            return alertStreamIndex;
+            return "";
         }
 
 
@@ -1573,8 +1572,7 @@ namespace IXMEBEX.Aurora.MasterController.Business.JobWorker
         /// <param name="alertLocation">'Value' attribute of the 'location' node</param>
         public string GetAlertFrameNumber(string alertLocation)
         {
-            string alertFrame = "";
-            return alertFrame;
+            return "";
         }
     }
 }

@@ -117,7 +117,7 @@ namespace IXMEBEX.Aurora.MasterController.Business.JobWorker
         public bool UpdateJob(JobContract job, ref string errorMessage)
         {
             bool updated = JobProcess.Instance.UpdateJob(job.JobId, job.SortOrder == 0 ? (long?)null : job.SortOrder, NullIfMin(job.ProcessStart), NullIfMin(job.ProcessEnd),
-                job.JobStatusId == 0 ? (long?)null : job.JobStatusId,
+                job.JobStatusId == (int)JobStatus.None ? (long?)null : job.JobStatusId,
                 job.IsOnHold, job.ErrorCount, job.WarningCount, job.ReportFolder, job.MaxTryCount, job.ProcessingVU, job.JobPriority,
                 job.ContainerMoveDestination, job.ContainerMoveReason, ref errorMessage);
             if (updated)

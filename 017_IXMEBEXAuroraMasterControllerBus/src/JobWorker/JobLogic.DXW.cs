@@ -326,7 +326,7 @@ namespace IXMEBEX.Aurora.MasterController.Business.JobWorker
 
                     if (CommonUtility.checkStringValue(folderPathValue))
                     {
-                        string path = (string)folderPathValue;
+                        string path = folderPathValue;
                         // The ftp and http checks both test the original path, so at most one of
                         // them can rewrite folderPathValue with credentials.
                         if (path.StartsWith("ftp://") && IsFileNeedsCredentials(folderPathValue))
@@ -536,7 +536,7 @@ namespace IXMEBEX.Aurora.MasterController.Business.JobWorker
 
                 if (CommonUtility.checkStringValue(folderPathValue))
                 {
-                    string path = (string)folderPathValue;
+                    string path = folderPathValue;
                     if (path.StartsWith("ftp://") && IsFileNeedsCredentials(folderPathValue))
                     {
                         folderPathValue = GetPathWithCredentials(folderPathValue);
@@ -758,9 +758,7 @@ namespace IXMEBEX.Aurora.MasterController.Business.JobWorker
 
         public bool createDXWFileOnLocation(DXWFileContract dxwFileContract)
         {
-            bool retVal = false;
-
-            return retVal;
+            return false;
         }
 
 

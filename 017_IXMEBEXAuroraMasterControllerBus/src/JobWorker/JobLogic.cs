@@ -400,7 +400,7 @@ namespace IXMEBEX.Aurora.MasterController.Business.JobWorker
             }
             if (CommonUtility.checkStringValue(dr["tUserName"].ToString()))
             {
-                jc.UserName = Convert.ToString(dr["tUserName"].ToString());
+                jc.UserName = dr["tUserName"].ToString();
             }
             if (CommonUtility.checkStringValue(dr["IsGenerateTemplate"].ToString()))
             {

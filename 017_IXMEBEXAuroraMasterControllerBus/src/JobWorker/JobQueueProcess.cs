@@ -181,9 +181,9 @@ namespace IXMEBEX.Aurora.MasterController.Business.JobWorker
                 {
                     long jobId = jobItem.JobId;
                     int jobStatusId = jobItem.JobStatusId;
-                    // Enum.Parse on a numeric string succeeds even for values that are not defined
-                    // members. Such jobs then simply match neither status.
-                    JobStatus status = (JobStatus)Enum.Parse(typeof(JobStatus), jobStatusId.ToString());
+                    // The cast succeeds even for values that are not defined members. Such jobs then
+                    // simply match neither status.
+                    JobStatus status = (JobStatus)jobStatusId;
 
                     if (status == JobStatus.CurrentlyInProcess || status == JobStatus.NextInQueue)
                     {
@@ -241,7 +241,7 @@ namespace IXMEBEX.Aurora.MasterController.Business.JobWorker
                 foreach (QueueJobContract job in this)
                 {
                     int jobStatusId = job.JobStatusId;
-                    JobStatus status = (JobStatus)Enum.Parse(typeof(JobStatus), jobStatusId.ToString());
+                    JobStatus status = (JobStatus)jobStatusId;
                     // Only Queued jobs are deleted. Jobs that are processing or finished stay in
                     // the list.
                     if (status == JobStatus.NextInQueue)
@@ -311,7 +311,7 @@ namespace IXMEBEX.Aurora.MasterController.Business.JobWorker
                                         , null
                                         , null
                                         , DateTime.Now
-                                        , long.Parse(jobStatusId.ToString())
+                                        , jobStatusId
                                         , null
                                         , null
                                         , null
@@ -482,7 +482,7 @@ namespace IXMEBEX.Aurora.MasterController.Business.JobWorker
 
                 // A job removed above is still checked for status in the same iteration.
                 int jobStatusId = queueJob.JobStatusId;
-                JobStatus status = (JobStatus)Enum.Parse(typeof(JobStatus), jobStatusId.ToString());
+                JobStatus status = (JobStatus)jobStatusId;
                 if (status == JobStatus.CurrentlyInProcess)
                 {
                     JobContract jobInfo = JobLogic.Instance.GetJobInfo(queueJob.JobId);
@@ -506,7 +506,7 @@ namespace IXMEBEX.Aurora.MasterController.Business.JobWorker
                                         , null
                                         , null
                                         , DateTime.Now
-                                        , long.Parse(jobStatusId.ToString())
+                                        , jobStatusId
                                         , null
                                         , null
                                         , null
@@ -1112,7 +1112,7 @@ namespace IXMEBEX.Aurora.MasterController.Business.JobWorker
             if (jc.JobTemplateContract != null)
             {
                 if (!string.IsNullOrEmpty(jc.JobTemplateContract.PassMoveContainerLocation) && jc.ErrorCount <= 0 && jc.WarningCount <= 0
-                    && jc.JobStatusId > 0 && jc.JobStatusId <= 3)
+                    && jc.JobStatusId > (int)JobStatus.None && jc.JobStatusId <= (int)JobStatus.CompleteNoErrorsOrWarnings)
                 {
                     fileMoveLocation = jc.JobTemplateContract.PassMoveContainerLocation;
                 }
@@ -1122,7 +1122,7 @@ namespace IXMEBEX.Aurora.MasterController.Business.JobWorker
                 // just above. The pass location applies only to statuses 1 to 3 with no errors and
                 // no warnings.
                 if (jc.ErrorCount > 0 || jc.WarningCount > 0 
-                    || (jc.JobStatusId >= 4 && jc.JobStatusId <= 8))
+                    || (jc.JobStatusId >= (int)JobStatus.CompleteWithWarnings && jc.JobStatusId <= (int)JobStatus.AbortedTemplate))
                 {
                     //if jobstatus value is incorrect even then move to failed location
                     fileMoveLocation = jc.JobTemplateContract.FailMoveContainerLocation;
@@ -1223,7 +1223,7 @@ namespace IXMEBEX.Aurora.MasterController.Business.JobWorker
                         break;
 
                     int jobStatusId = queueJob.JobStatusId;
-                    JobStatus status = (JobStatus)Enum.Parse(typeof(JobStatus), jobStatusId.ToString());
+                    JobStatus status = (JobStatus)jobStatusId;
                     if (status == JobStatus.NextInQueue && !queueJob.IsOnHold && !queueJob.IsDeleted)
                     {
                         isJobProcessed = false;
@@ -1881,7 +1881,7 @@ namespace IXMEBEX.Aurora.MasterController.Business.JobWorker
                                                                                                                 , null
                                                                                                                 , DateTime.Now
                                                                                                                 , null
-                                                                                                                , long.Parse(jobStatusId.ToString())
+                                                                                                                , jobStatusId
                                                                                                                 , null
                                                                                                                 , null
                                                                                                                 , null

@@ -1284,9 +1284,7 @@ namespace IXMEBEX.Aurora.MasterController.Business.JobWorker
 
         public long GetFileReadProfileID(string FileReadProfileName)
         {
-            long fileReadProfileID = 0;
-
-            return fileReadProfileID;
+            return 0;
         }
 
 

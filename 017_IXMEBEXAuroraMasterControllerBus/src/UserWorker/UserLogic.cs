@@ -49,8 +49,7 @@ namespace IXMEBEX.Aurora.MasterController.Business.UserWorker
         /// <returns>True if succeeded</returns>
         public bool ChangeUserPassword(long userId, string oldPassword, string newPassword, ref int error)
         {
-            bool ret = true;
-            return ret;
+            return true;
         }
 
         /// <summary>
@@ -197,7 +196,7 @@ namespace IXMEBEX.Aurora.MasterController.Business.UserWorker
                     // FormatException, which is rethrown.
                     userType.UserTypeId = Convert.ToInt32(result.Tables[0].Rows[0]["UserTypeId"].ToString());
                     userType.LastName = Convert.ToString(result.Tables[0].Rows[0]["tLastName"]);
-                    userType.FirstName = Convert.ToString(result.Tables[0].Rows[0]["tFirstName"].ToString());
+                    userType.FirstName = result.Tables[0].Rows[0]["tFirstName"].ToString();
                     userType.Email = Convert.ToString(result.Tables[0].Rows[0]["tEmail"]);
                     userType.Id = Convert.ToInt32(result.Tables[0].Rows[0]["lUserId"].ToString());
                     userType.UserName = Convert.ToString(result.Tables[0].Rows[0]["tUserName"]);
@@ -236,7 +235,7 @@ namespace IXMEBEX.Aurora.MasterController.Business.UserWorker
                     userType.UserTypeId = Convert.ToInt32(r["UserTypeId"] == DBNull.Value ? 1 : r["UserTypeId"]);
                     userType.UserType = Convert.ToString(r["tUserType"]);
                     userType.LastName = Convert.ToString(r["tLastName"]);
-                    userType.FirstName = Convert.ToString(r["tFirstName"].ToString());
+                    userType.FirstName = r["tFirstName"].ToString();
                     userType.Email = Convert.ToString(r["tEmail"]);
                     userType.Id = Convert.ToInt32(r["lUserId"].ToString());
                     userType.UserName = Convert.ToString(r["tUserName"]);
@@ -371,8 +370,7 @@ namespace IXMEBEX.Aurora.MasterController.Business.UserWorker
 
         public LDAPServerSettings GetLDAPServer()
         {
-            LDAPServerSettings ret = new LDAPServerSettings(UserProcess.Instance.GetLDAPServer());
-            return ret;
+            return new LDAPServerSettings(UserProcess.Instance.GetLDAPServer());
         }
 
         /// <summary>
@@ -386,8 +384,7 @@ namespace IXMEBEX.Aurora.MasterController.Business.UserWorker
 
         public LDAPSearchSettings GetLDAPSearchSettings()
         {
-            LDAPSearchSettings ret = new LDAPSearchSettings(UserProcess.Instance.GetLDAPSearchSettings());
-            return ret;
+            return new LDAPSearchSettings(UserProcess.Instance.GetLDAPSearchSettings());
         }
 
         /// <summary>

@@ -1169,8 +1169,7 @@ namespace IXMEBEX.Aurora.MasterController.Wcf.Implementation
         /// <returns></returns>
         public GetMediaSetsResponse GetMediaSets(GetMediaSetsRequest request)
         {
-            GetMediaSetsResponse getMediaSetsResponse = CeriTalkLogic.Instance.GetMediaSets();
-            return getMediaSetsResponse;
+            return CeriTalkLogic.Instance.GetMediaSets();
         }
 
         

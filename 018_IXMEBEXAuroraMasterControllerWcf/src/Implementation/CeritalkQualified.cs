@@ -1016,8 +1016,7 @@ namespace IXMEBEX.Aurora.MasterController.Wcf.Implementation
         public GetMediaSetsResponse GetMediaSets(GetMediaSetsRequest_Qualified request)
         {
             // The logic layer's response is returned as is, with no wrapper or fault mapping.
-            GetMediaSetsResponse getMediaSetsResponse = CeriTalkLogic.Instance.GetMediaSets();
-            return getMediaSetsResponse;
+            return CeriTalkLogic.Instance.GetMediaSets();
         }
 
         public GetAuroraTemplateForJobResponse1 GetAuroraTemplateForJob(

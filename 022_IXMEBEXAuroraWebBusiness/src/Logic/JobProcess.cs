@@ -609,7 +609,7 @@ namespace IXMEBEX.Aurora.Web.Business.Logic
                     // Status codes 3 and up override the report-based text with "100%", so a
                     // finished job never shows "Finalizing...". A non-numeric status keeps the
                     // earlier text, because this inner catch swallows the parse error.
-                    if (JobStatusIdToInt >= 3)
+                    if (JobStatusIdToInt >= (int)JobStatus.CompleteNoErrorsOrWarnings)
                     {
                         myDataRow["Progress"] = "100%";
                     }
@@ -788,7 +788,7 @@ namespace IXMEBEX.Aurora.Web.Business.Logic
                 {
                     int JobStatusIdToInt = Int32.Parse(JobStatusId);
 
-                    if (JobStatusIdToInt >= 3)
+                    if (JobStatusIdToInt >= (int)JobStatus.CompleteNoErrorsOrWarnings)
                     {
                         myDataRow["Progress"] = "100%";
                     }
@@ -926,7 +926,7 @@ namespace IXMEBEX.Aurora.Web.Business.Logic
             try
             {
                 // Status 3 and above shows 100%, whatever the report said.
-                if (jobInfo.JobStatusId >= 3)
+                if (jobInfo.JobStatusId >= (int)JobStatus.CompleteNoErrorsOrWarnings)
                 {
                     resultJobInfo.Progress = "100%";
                 }
@@ -1254,7 +1254,7 @@ namespace IXMEBEX.Aurora.Web.Business.Logic
             if (status == ((short)JobStatus.CurrentlyInProcess))
             {
                 //update only in process jobs
-                var allRows = AllJobs.Select(" JobStatusId = 1");
+                var allRows = AllJobs.Select(" JobStatusId = " + (int)JobStatus.CurrentlyInProcess);
                 // In-process rows in the cache are refreshed from the brief report on every call,
                 // even when the table was not refetched. A non-numeric Completed value is not
                 // caught here and escapes GetJobs.
@@ -1294,7 +1294,7 @@ namespace IXMEBEX.Aurora.Web.Business.Logic
             //update all queue jobs, since their "in queue time" value will change
             if (status == ((short)JobStatus.NextInQueue))
             {
-                var allRows = AllJobs.Select("JobStatusId = 2");
+                var allRows = AllJobs.Select("JobStatusId = " + (int)JobStatus.NextInQueue);
 
                 if (AllJobsUpdated)
                 {

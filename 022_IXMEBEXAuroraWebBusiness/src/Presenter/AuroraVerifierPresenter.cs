@@ -47,8 +47,7 @@ namespace IXMEBEX.Aurora.Web.Business.Presenter
         /// <returns></returns>
         public bool ShowMoreLink()
         {
-            bool blnresult = JobProcess.Instance.ShowLink;
-            return blnresult;
+            return JobProcess.Instance.ShowLink;
         }
 
         /// <summary>
@@ -216,7 +215,7 @@ namespace IXMEBEX.Aurora.Web.Business.Presenter
                         newJob["ContainerPath"] = strContainerPath;
                         // Same value as the Completed Jobs StatusID in the status table, so
                         // comparison rows are treated as completed.
-                        newJob["JobStatusId"] = "3";
+                        newJob["JobStatusId"] = ((int)JobStatus.CompleteNoErrorsOrWarnings).ToString();
                         newJob["JobOrder"] = _table.Rows.Count;
                         newJob["IsOnHold"] = string.Empty;
                         newJob["Codecs"] = string.Empty;
@@ -344,14 +343,12 @@ namespace IXMEBEX.Aurora.Web.Business.Presenter
 
         public DataView GetDashboardJobsInProcess(int status, string userName, string userType, bool isMultiTenant, out bool isModified)
         {
-            DataView jobs = JobProcess.Instance.GetJobsInProcess(status, userName, userType, isMultiTenant, out isModified);
-            return jobs;
+            return JobProcess.Instance.GetJobsInProcess(status, userName, userType, isMultiTenant, out isModified);
         }
 
         public DataView GetDashboardJobsInQueue(int status, string userName, string userType, bool isMultiTenant, out bool isModified)
         {
-            DataView jobs = JobProcess.Instance.GetJobsInQueue(status, userName, userType, isMultiTenant, out isModified);
-            return jobs;
+            return JobProcess.Instance.GetJobsInQueue(status, userName, userType, isMultiTenant, out isModified);
         }
 
         /// <summary>
@@ -581,28 +578,28 @@ namespace IXMEBEX.Aurora.Web.Business.Presenter
 
                 //completed jobs
                 row = dt.NewRow();
-                row["StatusID"] = "3";
+                row["StatusID"] = ((int)JobStatus.CompleteNoErrorsOrWarnings).ToString();
                 row["Title"] = "Completed Jobs";
                 row["SortBy"] = "Status";
                 dt.Rows.Add(row);
 
                 //Template Error Aborts
                 row = dt.NewRow();
-                row["StatusID"] = "8";
+                row["StatusID"] = ((int)JobStatus.AbortedTemplate).ToString();
                 row["Title"] = "Aborted, Template";
                 row["SortBy"] = "Status";
                 dt.Rows.Add(row);
 
                 //User Aborts
                 row = dt.NewRow();
-                row["StatusID"] = "6";
+                row["StatusID"] = ((int)JobStatus.AbortedUser).ToString();
                 row["Title"] = "Aborted, User";
                 row["SortBy"] = "Status";
                 dt.Rows.Add(row);
                 
                 //Application Error Aborts
                 row = dt.NewRow();
-                row["StatusID"] = "7";
+                row["StatusID"] = ((int)JobStatus.AbortedApplication).ToString();
                 row["Title"] = "Aborted, Application";
                 row["SortBy"] = "Status";
                 dt.Rows.Add(row);

@@ -124,8 +124,7 @@ namespace IXMEBEX.Aurora.Web.Business.Presenter
 
         public bool ValidateDXWConfiguration(string folderPath, string RegEXForVideo, string RegExForAudio)
         {
-            bool status = true;
-            return status;
+            return true;
         }
 
         /// <summary>

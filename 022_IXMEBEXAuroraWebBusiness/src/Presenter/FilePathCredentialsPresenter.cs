@@ -33,8 +33,7 @@ namespace IXMEBEX.Aurora.Web.Business.Presenter
         /// <returns>bool - Result status</returns>
         public bool SaveFilePathCredentials(int filePathCredentialsId, string path, string userName, string password, ref int newFilePathCredentialsId, ref string errorMessage)
         {
-            bool status = Logic.JobProcess.Instance.SaveFilePathCredentials(filePathCredentialsId, path, userName, password, ref newFilePathCredentialsId, ref errorMessage);
-            return status;
+            return Logic.JobProcess.Instance.SaveFilePathCredentials(filePathCredentialsId, path, userName, password, ref newFilePathCredentialsId, ref errorMessage);
         }
 
         /// <summary>
@@ -106,8 +105,7 @@ namespace IXMEBEX.Aurora.Web.Business.Presenter
         /// <summary>Validate and Save the S3 File Path Credentials</summary>
         public bool SaveS3FilePathCredentials(int filePathCredentialsId, string endpointUrl, string accessKey, string secretKey, string bucketName, string signatureVersion, ref int newFilePathCredentialsId, ref string errorMessage)
         {
-            bool status = Logic.JobProcess.Instance.SaveS3FilePathCredentials(filePathCredentialsId, endpointUrl, accessKey, secretKey, bucketName, signatureVersion, ref newFilePathCredentialsId, ref errorMessage);
-            return status;
+            return Logic.JobProcess.Instance.SaveS3FilePathCredentials(filePathCredentialsId, endpointUrl, accessKey, secretKey, bucketName, signatureVersion, ref newFilePathCredentialsId, ref errorMessage);
         }
 
         /// <summary>
@@ -184,8 +182,7 @@ namespace IXMEBEX.Aurora.Web.Business.Presenter
         /// <summary>Validate and Save the CIFS File Path Credentials</summary>
         public bool SaveCifsFilePathCredentials(int filePathCredentialsId, string path, string userName, string password, ref int newFilePathCredentialsId, ref string errorMessage)
         {
-            bool status = Logic.JobProcess.Instance.SaveCifsFilePathCredentials(filePathCredentialsId, path, userName, password, ref newFilePathCredentialsId, ref errorMessage);
-            return status;
+            return Logic.JobProcess.Instance.SaveCifsFilePathCredentials(filePathCredentialsId, path, userName, password, ref newFilePathCredentialsId, ref errorMessage);
         }
 
         /// <summary>
@@ -264,8 +261,7 @@ namespace IXMEBEX.Aurora.Web.Business.Presenter
         /// </returns>
         private static string GetLogDataRowCSS(FilePathCredentialContract entry)
         {
-            string css = "";
-            return css;
+            return "";
         }
 
         private static string GetDeleteButton(int id, CredentialsType type)
