@@ -3,7 +3,7 @@
 -- Types: ids INT; yes/no columns BOOLEAN (read back as bool), except those the given SQL compares
 -- with 'true'/'False', which are ENUM('False','True'); XML documents LONGTEXT.
 
--- Users (017 UserProvider; 017 JobLogic.2 search joins dbo.tbl_User AS [User]).
+-- Users (017 UserProvider; 017 JobLogic.SearchAndStreams search joins dbo.tbl_User AS [User]).
 CREATE TABLE IF NOT EXISTS tbl_UserType (
     UserTypeId INT PRIMARY KEY,
     tUserType VARCHAR(50) NOT NULL
@@ -128,7 +128,7 @@ CREATE TABLE IF NOT EXISTS tbl_TemplateItem (
     tEndTimeCode VARCHAR(20)
 );
 
--- Profiles and profile templates (012; 017 ProfileProvider; 017 JobLogic.2 search).
+-- Profiles and profile templates (012; 017 ProfileProvider; 017 JobLogic.SearchAndStreams search).
 -- Profile types as 012's Updater numbers them; names as 018 XmlValidation names them.
 CREATE TABLE IF NOT EXISTS tbl_ProfileType (
     Id INT PRIMARY KEY,
@@ -317,7 +317,7 @@ CREATE TABLE IF NOT EXISTS tbl_TemplateTestConditionValue (
     Value VARCHAR(1024)
 );
 
--- Jobs and their streams (017 JobProcess; 017 JobLogic.2 search reads dbo.tbl_JobInfo).
+-- Jobs and their streams (017 JobProcess; 017 JobLogic.SearchAndStreams search reads dbo.tbl_JobInfo).
 CREATE TABLE IF NOT EXISTS tbl_JobInfo (
     lJobId INT AUTO_INCREMENT PRIMARY KEY,
     tJobCode VARCHAR(256),

@@ -1,6 +1,6 @@
 /// <summary>
 /// The controls of NewTemplate.aspx that the code-behind names (UnknownError and rptItemCategory
-/// stand in NewTemplate.2.aspx.cs).
+/// stand in NewTemplate.ValidationErrors.aspx.cs).
 /// </summary>
 public partial class NewTemplate
 {
