@@ -1,5 +1,5 @@
 // Replacement for the commercial HiQPdf converter (not served): only the members
-// 025_PDFGenerator calls. The page is loaded and printed by Debian's chromium, run headless
+// PDFGenerator calls. The page is loaded and printed by Debian's chromium, run headless
 // through PuppeteerSharp; header and footer HTML become chromium's page templates.
 namespace HiQPdf
 {

@@ -1,5 +1,5 @@
 // Replacement for the commercial HiQPdf converter's document options (not served): only the
-// members 025_PDFGenerator sets. HtmlToPdf turns them into chromium's print settings.
+// members PDFGenerator sets. HtmlToPdf turns them into chromium's print settings.
 namespace HiQPdf
 {
     /// <summary>

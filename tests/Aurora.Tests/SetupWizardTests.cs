@@ -51,7 +51,7 @@ namespace Aurora.Tests
                 process.WaitForExit();
                 Assert.Equal(0, process.ExitCode);
             }
-            return Path.Combine(dir, "009_IXMEBEX", "bin", "Debug", "net48");
+            return Path.Combine(dir, "IXMEBEX.Aurora.SetupWizard", "bin", "Debug", "net48");
         }
 
         /// <summary>

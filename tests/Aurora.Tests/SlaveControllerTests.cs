@@ -40,7 +40,7 @@ namespace Aurora.Tests
             {
                 root = Path.GetDirectoryName(root);
             }
-            string built = Path.Combine(root, "021_IXMEBEXAuroraSlaveController", "bin", "Debug", "net48");
+            string built = Path.Combine(root, "IXMEBEX.Aurora.SlaveController", "bin", "Debug", "net48");
             string bin = Path.Combine(Folder, "bin");
             Directory.CreateDirectory(bin);
             foreach (string file in Directory.GetFiles(built, "*", SearchOption.AllDirectories))

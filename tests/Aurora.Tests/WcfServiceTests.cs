@@ -44,7 +44,7 @@ namespace Aurora.Tests
             }
             string bin = Path.Combine(Folder, "bin");
             Directory.CreateDirectory(bin);
-            foreach (string file in Directory.GetFiles(Path.Combine(root, "008_IXMEBEXAuroraMasterControllerSer", "bin", "Debug", "net48")))
+            foreach (string file in Directory.GetFiles(Path.Combine(root, "IXMEBEX.Aurora.MasterController.Services", "bin", "Debug", "net48")))
             {
                 File.Copy(file, Path.Combine(bin, Path.GetFileName(file)));
             }
