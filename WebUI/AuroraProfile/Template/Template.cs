@@ -1,6 +1,6 @@
 #pragma warning disable 1591
 // The profile template (the four branches of a template), the same classes as the master's
-// 018 AuroraTemplate/AuroraTemplate.cs, in the namespace the web code names.
+// MasterController.Wcf AuroraTemplate/AuroraTemplate.cs, in the namespace the web code names.
 
 namespace AuroraProfile.Template {
     using System.Xml.Serialization;
