@@ -2,21 +2,21 @@
 -- their callers. Loaded by start.sh after schema.sql; CREATE OR REPLACE makes a reload safe.
 DELIMITER //
 
--- 014 CheckForUpdate, 013 tray, 017 Slaves: every verification unit.
+-- CheckForUpdate, AuroraTray tray, MasterController.Business Slaves: every verification unit.
 CREATE OR REPLACE PROCEDURE GetSlaves()
 BEGIN
     SELECT Id, HostName, PortNumber, ProtocolName, ServiceName, Active, LicenseKey, OnlineActivation
     FROM tbl_Slave ORDER BY Id;
 END //
 
--- 008 Form1: every legacy template.
+-- MasterController.Services Form1: every legacy template.
 CREATE OR REPLACE PROCEDURE GetTemplates()
 BEGIN
     SELECT lTemplateId, tTemplateName, tStartTimeCode, tEndTimeCode, bIsActive, isSmart, Xml
     FROM tbl_Template ORDER BY tTemplateName;
 END //
 
--- 018 NewTemplateData.SaveXmlTemplateGetNewTID: templateId 0 adds a template, otherwise that
+-- MasterController.Wcf NewTemplateData.SaveXmlTemplateGetNewTID: templateId 0 adds a template, otherwise that
 -- template is updated; newTemplateId is the template's id.
 CREATE OR REPLACE PROCEDURE SaveNewTemplate(
     IN templateId INT, IN templateName VARCHAR(256), IN startTimeCode VARCHAR(20),
@@ -37,7 +37,7 @@ BEGIN
     END IF;
 END //
 
--- 018 NewTemplateData.SaveXmlProfile: profileType is a type name of tbl_ProfileType
+-- MasterController.Wcf NewTemplateData.SaveXmlProfile: profileType is a type name of tbl_ProfileType
 -- (QCTests, DefaultConditions, ...); profileId 0 adds a profile, otherwise it is updated.
 CREATE OR REPLACE PROCEDURE SaveNewProfile(
     IN profileId INT, IN profileName VARCHAR(256), IN IsActive BOOLEAN, IN ProfileXML LONGTEXT,
@@ -54,7 +54,7 @@ BEGIN
     END IF;
 END //
 
--- 013 tray: every hot-folder item, under the column names its grid reads.
+-- AuroraTray tray: every hot-folder item, under the column names its grid reads.
 CREATE OR REPLACE PROCEDURE GetHotFolderItems()
 BEGIN
     SELECT Id, HotFolderPath AS "HotFolder Path", Container, TemplateName AS "Template",
@@ -62,7 +62,7 @@ BEGIN
     FROM tbl_HotFolderItem ORDER BY Id;
 END //
 
--- 013 tray: containers the master has processed, with the location to move them to, oldest first.
+-- AuroraTray tray: containers the master has processed, with the location to move them to, oldest first.
 CREATE OR REPLACE PROCEDURE GetToBeMovedConatiner()
 BEGIN
     SELECT Id, HotFolderPath AS "HotFolder Path", Container, TemplateName AS "Template",
@@ -72,7 +72,7 @@ BEGIN
     ORDER BY Id;
 END //
 
--- 013 tray: sets an item's status (a NULL status keeps it); the affected row count tells success.
+-- AuroraTray tray: sets an item's status (a NULL status keeps it); the affected row count tells success.
 CREATE OR REPLACE PROCEDURE UpdateHotFolderItem(
     IN hotFolderItemId INT, IN status VARCHAR(64), OUT error VARCHAR(256))
 BEGIN
@@ -82,7 +82,7 @@ BEGIN
     WHERE Id = hotFolderItemId;
 END //
 
--- 017 JobProcess.SaveHotFolderItem: id 0 adds an item, otherwise that item is updated.
+-- MasterController.Business JobProcess.SaveHotFolderItem: id 0 adds an item, otherwise that item is updated.
 CREATE OR REPLACE PROCEDURE SaveHotFolderItem(
     IN id INT, IN hotFolderPath VARCHAR(2048), IN container VARCHAR(1024),
     IN templateName VARCHAR(256), IN jobId INT, IN jobStatus VARCHAR(64),

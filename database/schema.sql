@@ -3,7 +3,7 @@
 -- Types: ids INT; yes/no columns BOOLEAN (read back as bool), except those the given SQL compares
 -- with 'true'/'False', which are ENUM('False','True'); XML documents LONGTEXT.
 
--- Users (017 UserProvider; 017 JobLogic.SearchAndStreams search joins dbo.tbl_User AS [User]).
+-- Users (MasterController.Business UserProvider; MasterController.Business JobLogic.SearchAndStreams search joins dbo.tbl_User AS [User]).
 CREATE TABLE IF NOT EXISTS tbl_UserType (
     UserTypeId INT PRIMARY KEY,
     tUserType VARCHAR(50) NOT NULL
@@ -29,7 +29,7 @@ CREATE TABLE IF NOT EXISTS tbl_User (
     dCreated DATETIME NOT NULL DEFAULT CURRENT_TIMESTAMP
 );
 
--- Verification units (GetSlaves; 017 Slaves) and this master (017 Master).
+-- Verification units (GetSlaves; MasterController.Business Slaves) and this master (MasterController.Business Master).
 CREATE TABLE IF NOT EXISTS tbl_Slave (
     Id INT AUTO_INCREMENT PRIMARY KEY,
     ProtocolName VARCHAR(20) NOT NULL DEFAULT 'tcp',
@@ -65,7 +65,7 @@ CREATE TABLE IF NOT EXISTS tbl_SMTPInfo (
     EmailSubjectFormat VARCHAR(1024)
 );
 
--- Legacy "item" templates (017 TemplateProcess; 018 NewTemplateData reads tbl_Template).
+-- Legacy "item" templates (MasterController.Business TemplateProcess; MasterController.Wcf NewTemplateData reads tbl_Template).
 CREATE TABLE IF NOT EXISTS tbl_Template (
     lTemplateId INT AUTO_INCREMENT PRIMARY KEY,
     tTemplateName VARCHAR(256) NOT NULL,
@@ -128,8 +128,8 @@ CREATE TABLE IF NOT EXISTS tbl_TemplateItem (
     tEndTimeCode VARCHAR(20)
 );
 
--- Profiles and profile templates (012; 017 ProfileProvider; 017 JobLogic.SearchAndStreams search).
--- Profile types as 012's Updater numbers them; names as 018 XmlValidation names them.
+-- Profiles and profile templates (AuroraTemplateUpgrader; MasterController.Business ProfileProvider; MasterController.Business JobLogic.SearchAndStreams search).
+-- Profile types as AuroraTemplateUpgrader's Updater numbers them; names as MasterController.Wcf XmlValidation names them.
 CREATE TABLE IF NOT EXISTS tbl_ProfileType (
     Id INT PRIMARY KEY,
     Name VARCHAR(64) NOT NULL UNIQUE
@@ -156,7 +156,7 @@ CREATE TABLE IF NOT EXISTS tbl_ProfileTemplate (
     IsCreatedFromAPI BOOLEAN NOT NULL DEFAULT 0
 );
 
--- QC-test catalogue the template editors read (018 NewTemplateData, 017 QcTestsProcess).
+-- QC-test catalogue the template editors read (MasterController.Wcf NewTemplateData, MasterController.Business QcTestsProcess).
 CREATE TABLE IF NOT EXISTS tbl_ItemCategory (
     Id INT PRIMARY KEY,
     Name VARCHAR(256) NOT NULL,
@@ -317,7 +317,7 @@ CREATE TABLE IF NOT EXISTS tbl_TemplateTestConditionValue (
     Value VARCHAR(1024)
 );
 
--- Jobs and their streams (017 JobProcess; 017 JobLogic.SearchAndStreams search reads dbo.tbl_JobInfo).
+-- Jobs and their streams (MasterController.Business JobProcess; MasterController.Business JobLogic.SearchAndStreams search reads dbo.tbl_JobInfo).
 CREATE TABLE IF NOT EXISTS tbl_JobInfo (
     lJobId INT AUTO_INCREMENT PRIMARY KEY,
     tJobCode VARCHAR(256),
@@ -367,7 +367,7 @@ CREATE TABLE IF NOT EXISTS tbl_ToBeDeletedJobFolder (
     JobFolderPath VARCHAR(2048) NOT NULL
 );
 
--- Hot folders and the containers they picked up (017; 013 GetHotFolderItems and friends).
+-- Hot folders and the containers they picked up (MasterController.Business; AuroraTray GetHotFolderItems and friends).
 CREATE TABLE IF NOT EXISTS tbl_HotFolder (
     id INT AUTO_INCREMENT PRIMARY KEY,
     hotFolderName VARCHAR(2048) NOT NULL,
@@ -419,7 +419,7 @@ CREATE TABLE IF NOT EXISTS tbl_DXWFile (
     DXWConfigId INT NOT NULL
 );
 
--- Credentials of FTP, S3 and CIFS locations (017 SettingsProvider).
+-- Credentials of FTP, S3 and CIFS locations (MasterController.Business SettingsProvider).
 CREATE TABLE IF NOT EXISTS tbl_FilePathCredential (
     Id INT AUTO_INCREMENT PRIMARY KEY,
     Name VARCHAR(256),
@@ -525,7 +525,7 @@ CREATE TABLE IF NOT EXISTS tbl_CustomResourceFiles (
     DateModified DATETIME
 );
 
--- Audio fingerprint file of each stream (MID in the report) of a job (017/027 result comparison).
+-- Audio fingerprint file of each stream (MID in the report) of a job (MasterController.Business/ResultComparison result comparison).
 CREATE TABLE IF NOT EXISTS tbl_JobFingerprint (
     lJobId INT NOT NULL,
     StreamMID INT NOT NULL,
@@ -533,7 +533,7 @@ CREATE TABLE IF NOT EXISTS tbl_JobFingerprint (
     PRIMARY KEY (lJobId, StreamMID)
 );
 
--- IBI and quality error data a unit measured for a media file, by file name and size (017
+-- IBI and quality error data a unit measured for a media file, by file name and size (MasterController.Business
 -- CommonLogic.SaveIBIData/SaveQualityErrorData; the API hands them out).
 CREATE TABLE IF NOT EXISTS tbl_MediaData (
     DataType VARCHAR(32) NOT NULL,

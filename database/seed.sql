@@ -1,24 +1,24 @@
 -- Rows a first start needs. Every row has a fixed key and INSERT IGNORE leaves an existing row as
 -- it is, so loading this again adds nothing.
 
--- User types as the code names them (017 LDAPSearchResult: 2 = General; 017 JobLogic: superuser).
+-- User types as the code names them (MasterController.Business LDAPSearchResult: 2 = General; MasterController.Business JobLogic: superuser).
 INSERT IGNORE INTO tbl_UserType (UserTypeId, tUserType) VALUES
     (1, 'Admin'), (2, 'General'), (3, 'SuperUser');
 
 INSERT IGNORE INTO tbl_NotificationType (id, NotificationType) VALUES
     (1, 'None'), (2, 'Email');
 
--- The administrator (018 CustomizeStartup resets the password of the user named admin).
+-- The administrator (MasterController.Wcf CustomizeStartup resets the password of the user named admin).
 INSERT IGNORE INTO tbl_User (lUserId, tUserName, tPassword, tFirstName, tLastName, tEmail,
     UserTypeId, NotificationTypeId, AttachPDF, bIsActive) VALUES
     (1, 'admin', 'admin', 'Admin', '', '', 1, 1, 1, 1);
 
--- Profile types: ids of 012's Updater, names of 018's XmlValidation.
+-- Profile types: ids of AuroraTemplateUpgrader's Updater, names of MasterController.Wcf's XmlValidation.
 INSERT IGNORE INTO tbl_ProfileType (Id, Name) VALUES
     (1, 'QCTests'), (2, 'AutoFixCorrection'), (3, 'DefaultConditions'),
     (4, 'AudioLayoutAndReporting'), (5, 'FileReadConditions');
 
--- Default settings, in the formats their readers parse (017 LDAPServerSettings,
+-- Default settings, in the formats their readers parse (MasterController.Business LDAPServerSettings,
 -- LDAPSearchSettings; JobLogic universal time codes).
 INSERT IGNORE INTO tbl_Settings (Name, Value) VALUES
     ('StartTimeCode', '00:00:00:00'),
@@ -29,8 +29,8 @@ INSERT IGNORE INTO tbl_Settings (Name, Value) VALUES
     ('CustomCSSName', ''),
     ('AnalyticsCompareFingerprintsEnabled', 'False');
 
--- The default results XSL, which the site's template view and print preview (005 TemplateViewV1,
--- 022 TemplatePresenter) cut at its text() rule and its "Template Specific Templates" mark and
+-- The default results XSL, which the site's template view and print preview (WebUI TemplateViewV1,
+-- Web.Business TemplatePresenter) cut at its text() rule and its "Template Specific Templates" mark and
 -- apply to each branch of a template: one table row a default condition or a QC test's setup.
 -- Its content is stored as Developer.aspx stores it, GZip-compressed and Base64-encoded; the text:
 -- <?xml version="1.0" encoding="utf-8"?>
@@ -67,7 +67,7 @@ INSERT IGNORE INTO tbl_ItemUnit (lItemUnitId, tItemUnit, tText) VALUES
 -- legacy editor NewTemplate writes as the item's setup id), their tests (DataFunction is the
 -- setup id a QC-tests profile writes, e.g. <Setup id="3009">), operators, arguments and conditions
 -- (XmlName an attribute of that Setup). The editors know a test by its item's HelpFileName,
--- followed by '.' and the name of the item's inactive test when it has one (022
+-- followed by '.' and the name of the item's inactive test when it has one (Web.Business
 -- QcTestsProcess.GetItems: 6003 and 005 make 6003.005).
 INSERT IGNORE INTO tbl_ItemCategory (Id, Name, IsActive, DisplayOrder) VALUES
     (1, 'Video', 1, 1), (2, 'Audio', 1, 2);
@@ -105,7 +105,7 @@ INSERT IGNORE INTO tbl_OptionList (Id, Name) VALUES
 INSERT IGNORE INTO tbl_OptionListMember (Id, OptionListId, Name, Value, Label) VALUES
     (1, 1, 'Any', 'Any', 'Any channel'), (2, 1, 'All', 'All', 'All channels');
 
--- UITypeId as 019's UIType numbers them (1 = text box).
+-- UITypeId as Shared's UIType numbers them (1 = text box).
 INSERT IGNORE INTO tbl_ItemTestArgument (Id, ItemTestId, OptionListId, UITypeId, ValueType, Value,
     DefaultValue, Label, Format, "Separator", ValidExpression, ErrorMessage, XmlName, XmlNameOptions) VALUES
     (1, 1, NULL, 1, 0, '', '0', 'Tolerance (bps)', '', '', '^[0-9]+$', 'Enter a whole number', 'tolerance_bps', ''),
@@ -119,7 +119,7 @@ INSERT IGNORE INTO tbl_ItemTestCondition (Id, ItemTestId, RelationalOperatorId, 
     (2, 3, 1, 0, 'Negative tolerance', '0', 'Negative tolerance (bps)', '', '^[0-9]+$', 'Enter a whole number', 'tolerance_aud_negative_bps', '');
 
 -- Messages of the CeriTalk (Ixtavik) API by code, with the placeholders its callers fill in
--- (018 Ceritalk/CeritalkQualified/CeriTalkUtil).
+-- (MasterController.Wcf Ceritalk/CeritalkQualified/CeriTalkUtil).
 INSERT INTO tbl_ErrorMessage (ErrorCode, ErrorMessage) VALUES
     (60002, 'The media set {0} does not exist.'),
     (60003, 'Error in {0}: {1}'),
@@ -136,7 +136,7 @@ INSERT INTO tbl_ErrorMessage (ErrorCode, ErrorMessage) VALUES
     ON DUPLICATE KEY UPDATE ErrorMessage = VALUES(ErrorMessage);
 
 -- Default profiles, one of each branch the template editors compose, and the template made of
--- them, in the XML the editors save (001 AuroraProfile.*; 018 validates them by its XSDs).
+-- them, in the XML the editors save (WebUI AuroraProfile.*; MasterController.Wcf validates them by its XSDs).
 INSERT IGNORE INTO tbl_Profile (Id, Name, bIsActive, ProfileTypeId, Xml, Visibility) VALUES
     (1, 'Default QC Tests', 1, 1, '<Template name="Default QC Tests"><Test type="QC"><Setup id="3009" tolerance_bps="0" minMaxEqual="Maximum"><TestPreRoll>UseProfileDefaults</TestPreRoll><TestPostRoll>UseProfileDefaults</TestPostRoll><TestSpotCheck>UseProfileDefaults</TestSpotCheck><TestThresholdType>UseDefault</TestThresholdType><TestInfoUntilOccurences>UseDefault</TestInfoUntilOccurences><TestWarningUntilOccurences>UseDefault</TestWarningUntilOccurences><TestErrorUntilOccurences>UseDefault</TestErrorUntilOccurences><TestLimitReachedAction>UseDefault</TestLimitReachedAction><TestBlackLevel>UseDefault</TestBlackLevel><TestWhiteLevel>UseDefault</TestWhiteLevel><IgnoreSpecificErrors IgnorableErrorIDs="" SuppressErrorsCompletely="No" /></Setup></Test></Template>', 1),
     (2, 'Default Conditions', 1, 3, '<Template name="Default Conditions"><Default><TemplateThresholdType>ErrorUntil</TemplateThresholdType><TemplateInfoUntilOccurences>0</TemplateInfoUntilOccurences><TemplateWarningUntilOccurences>0</TemplateWarningUntilOccurences><TemplateErrorUntilOccurences>-1</TemplateErrorUntilOccurences><TemplateLimitReachedAction>0</TemplateLimitReachedAction><TemplateBlackLevel>16</TemplateBlackLevel><TemplateWhiteLevel>235</TemplateWhiteLevel><TemplateTitleCardLocationType>First</TemplateTitleCardLocationType><TemplateTitleCardLocationValue /><TemplateFrameInfoEnabled>False</TemplateFrameInfoEnabled><TemplateApplyFilterToLuminance>No</TemplateApplyFilterToLuminance><TemplateEnableScriptExecution>False</TemplateEnableScriptExecution><TemplateTestsPassedMoveLocation /><TemplateTestsFailedMoveLocation /><EmailOptions><EmailOption emailEvent="2" emailTo="qc@localhost" attachments="1" /></EmailOptions></Default></Template>', 1),

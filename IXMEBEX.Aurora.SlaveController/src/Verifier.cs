@@ -20,7 +20,7 @@ using IXMEBEX.Licence;
 namespace IXMEBEX.Aurora.SlaveController
 {
     /// <summary>
-    /// The verification unit the master, the tray, the web layer and 028 reach through remoting.
+    /// The verification unit the master, the tray, the web layer and VULicenseInfo reach through remoting.
     /// It serves one master, starts the verification engine for each job with the job's
     /// parameters, keeps job status through the report Provider, and answers licence questions
     /// from the licence of this machine.

@@ -1,5 +1,5 @@
 // REPLACEMENT for MediaStreams.MediaFileDetailedInfo and its parts (see MediaInfoCli.cs): the
-// file, container and stream properties that 017's smart templates test, filled from mediainfo's
+// file, container and stream properties that MasterController.Business's smart templates test, filled from mediainfo's
 // tracks. Unknown numbers are UInt32.MaxValue, unknown durations, rates and ratios NaN, unknown
 // dates DateTime.MaxValue, unknown enum values __UnKnown__, unknown texts empty.
 using System;

@@ -1,5 +1,5 @@
 // REPLACEMENT for the product's MediaStreams.dll (media file inspection), which cannot be had.
-// Only the types and members the master controller (017) uses are here: StreamInfo, which 017
+// Only the types and members the master controller (MasterController.Business) uses are here: StreamInfo, which MasterController.Business
 // loads by path in a separate AppDomain to list a file's streams, and MediaFileDetailedInfo, which
 // smart templates test. The work is done by Debian's `mediainfo` command (MediaInfoLib), run as
 // `mediainfo --Output=XML <path>`; its tracks fill the members. What MediaInfoLib reads, this

@@ -1,12 +1,12 @@
 // REPLACEMENT for MediaStreams.StreamInfo (see MediaInfoCli.cs): the stream list of a media file
-// as the XML 017's JobLogic.GetContainerStreams reads.
+// as the XML MasterController.Business's JobLogic.GetContainerStreams reads.
 using System;
 using System.Xml;
 
 namespace MediaStreams
 {
     /// <summary>
-    /// Builds a media file's stream list; 017 creates it by reflection in its own AppDomain.
+    /// Builds a media file's stream list; MasterController.Business creates it by reflection in its own AppDomain.
     /// </summary>
     public class StreamInfo
     {

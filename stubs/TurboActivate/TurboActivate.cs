@@ -3,7 +3,7 @@
 // ALWAYS REFUSES: never activated, no product key, no trial days, not genuine; every activation,
 // trial extension, activation request and deactivation fails the way the real library signals
 // failure (a false answer or a thrown TurboActivateException). No key, file, setting or date
-// changes that. Only the members IXMEBEX.Licence (011) calls are here.
+// changes that. Only the members IXMEBEX.Licence calls are here.
 using System;
 
 namespace wyDay.TurboActivate

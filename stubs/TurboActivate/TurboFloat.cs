@@ -2,7 +2,7 @@
 // TurboFloat library and a TurboFloat licence server cannot be had here. This stand-in ALWAYS
 // REFUSES: it never holds a lease; requesting a lease, reading a feature and dropping a lease
 // throw TurboFloatException, as the real library does when the server refuses. Only the members
-// IXMEBEX.Licence (011) calls are here.
+// IXMEBEX.Licence calls are here.
 using System;
 
 namespace wyDay.TF

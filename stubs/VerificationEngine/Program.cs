@@ -1,5 +1,5 @@
 // Stand-in for the verification engine (the "VU"): the analysis program a verification unit
-// (021's Verifier) starts for each job cannot be had. This plain stand-in analyses nothing. It
+// (SlaveController's Verifier) starts for each job cannot be had. This plain stand-in analyses nothing. It
 // reads the parameters the Verifier wrote into the job folder, opens the media file (waiting first
 // for a growing file to stop growing when the job asks for that), and writes what the slave code
 // reads: the job's status entries (running, then completed, or aborted when the file cannot be

@@ -5,7 +5,7 @@ using Xunit;
 namespace Aurora.Tests
 {
     /// <summary>
-    /// 007's AudioServiceMap over the native libasm replacement (stubs/AudioServiceMap), as the
+    /// ASMlib's AudioServiceMap over the native libasm replacement (stubs/AudioServiceMap), as the
     /// settings page builds, applies and saves the global map.
     /// </summary>
     public class AudioServiceMapTests

@@ -16,7 +16,7 @@ using Xunit;
 namespace Aurora.Tests
 {
     /// <summary>
-    /// 017 jobs: added, listed, ordered, held, cancelled and deleted as 018's JobService and
+    /// MasterController.Business jobs: added, listed, ordered, held, cancelled and deleted as MasterController.Wcf's JobService and
     /// ApiService call JobLogic.
     /// </summary>
     public class BusinessJobTests

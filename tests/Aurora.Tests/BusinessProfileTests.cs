@@ -10,7 +10,7 @@ using Xunit;
 namespace Aurora.Tests
 {
     /// <summary>
-    /// 017 profiles and profile templates, as 018's ProfileCls calls them.
+    /// MasterController.Business profiles and profile templates, as MasterController.Wcf's ProfileCls calls them.
     /// </summary>
     public class BusinessProfileTests
     {

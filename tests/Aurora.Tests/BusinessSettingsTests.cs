@@ -14,7 +14,7 @@ using Xunit;
 namespace Aurora.Tests
 {
     /// <summary>
-    /// 017 master settings, custom resources and UI texts, as 018's services call them.
+    /// MasterController.Business master settings, custom resources and UI texts, as MasterController.Wcf's services call them.
     /// </summary>
     public class BusinessSettingsTests
     {

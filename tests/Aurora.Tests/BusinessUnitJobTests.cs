@@ -21,7 +21,7 @@ using Xunit;
 namespace Aurora.Tests
 {
     /// <summary>
-    /// A verification unit (021 under mono-service) reached through 017's SlaveEntity, as the
+    /// A verification unit (SlaveController under mono-service) reached through MasterController.Business's SlaveEntity, as the
     /// master's SlaveConnection and JobQueueProcess reach it.
     /// </summary>
     public class BusinessUnitJobTests : IClassFixture<VerifierFixture>
@@ -40,7 +40,7 @@ namespace Aurora.Tests
             TestDatabase.SetAppSetting("CreateReportShortcut", "False");
             TestDatabase.SetAppSetting("CopyReportToContainerFolder", "False");
             CommonLogic.Instance.SetResultAnalyticsIndexLocation(Path.Combine(unit.Folder, "index"));
-            // 016 keeps the first index it opens for the process (an earlier class's folder, since
+            // LuceneLibrary keeps the first index it opens for the process (an earlier class's folder, since
             // deleted): the master's next index run opens the location just set.
             foreach (string field in new[] { "_directoryTemp", "_instance" })
             {

@@ -8,7 +8,7 @@ using Xunit;
 namespace Aurora.Tests
 {
     /// <summary>
-    /// 017 users: log-in, user records and the LDAP import, as 018's UserService calls them.
+    /// MasterController.Business users: log-in, user records and the LDAP import, as MasterController.Wcf's UserService calls them.
     /// </summary>
     public class BusinessUserTests
     {

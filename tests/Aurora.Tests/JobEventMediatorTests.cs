@@ -10,7 +10,7 @@ namespace Aurora.Tests
         [Fact]
         public void ReportCreatedReachesEachListenerWithTheJobId()
         {
-            // The master's result analytics (017) listens too once it exists and indexes the
+            // The master's result analytics (MasterController.Business) listens too once it exists and indexes the
             // report folder of each job named, so the jobs named here have (empty) report folders.
             System.IO.Directory.CreateDirectory(System.IO.Path.Combine(TestDatabase.ReportPath, "no listener yet"));
             System.IO.Directory.CreateDirectory(System.IO.Path.Combine(TestDatabase.ReportPath, "42"));

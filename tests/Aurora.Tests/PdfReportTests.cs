@@ -7,7 +7,7 @@ using Xunit;
 namespace Aurora.Tests
 {
     /// <summary>
-    /// 025's job report and PSE certificate, printed by the HiQPdf replacement through chromium and
+    /// PDFGenerator's job report and PSE certificate, printed by the HiQPdf replacement through chromium and
     /// read back with poppler's tools.
     /// </summary>
     public class PdfReportTests : IDisposable

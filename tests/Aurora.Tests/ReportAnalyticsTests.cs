@@ -8,7 +8,7 @@ using Xunit;
 namespace Aurora.Tests
 {
     /// <summary>
-    /// A report folder of two jobs, indexed once by 026's Indexer into one Lucene index (016
+    /// A report folder of two jobs, indexed once by ResultAnalytics's Indexer into one Lucene index (LuceneLibrary
     /// keeps its index folder for the whole process).
     /// </summary>
     public class ReportIndexFixture : IDisposable
@@ -23,7 +23,7 @@ namespace Aurora.Tests
             WriteJob("1001", "2024-03-01 10:00:00", "<Errors UniqueCount='1' InstanceCount='3'><Error Id='E17' Name='Freeze' Count='3'/></Errors>");
             WriteJob("1002-1", "2024-03-05 22:30:00",
                 "<Errors UniqueCount='2' InstanceCount='7'><Error Id='E4' Name='Dropout' Count='5'/><Error Id='E9' Name='Blockiness' Count='2'/></Errors>");
-            // 017's result analytics may have fixed 016's index folder first (at the location
+            // MasterController.Business's result analytics may have fixed LuceneLibrary's index folder first (at the location
             // stored for the master); constructing one sets the process's folder to this one.
             new IXMEBEX.Aurora.LuceneLibrary.GetLucene(IndexFolder);
             ForgetLucene("_directoryTemp");
@@ -65,7 +65,7 @@ namespace Aurora.Tests
         }
 
         /// <summary>
-        /// 026's Query keeps the index folder of its first use for the process; the next use after
+        /// ResultAnalytics's Query keeps the index folder of its first use for the process; the next use after
         /// this starts it anew with its own folder.
         /// </summary>
         private static void ForgetQuery()
@@ -81,7 +81,7 @@ namespace Aurora.Tests
         public void Dispose()
         {
             IXMEBEX.Aurora.LuceneLibrary.GetLucene._luceneDir = previousIndexFolder;
-            // 016 keeps the directory it opened first; the next use opens the given-back folder, or,
+            // LuceneLibrary keeps the directory it opened first; the next use opens the given-back folder, or,
             // had none been set, the folder of the next GetInstance caller.
             ForgetLucene("_directoryTemp");
             if (string.IsNullOrEmpty(previousIndexFolder))

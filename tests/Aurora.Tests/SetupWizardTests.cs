@@ -18,7 +18,7 @@ namespace Aurora.Tests
     using Settings = IXMEBEX.Aurora.SetupWizard.Settings;
 
     /// <summary>
-    /// The setup wizard (009) as Program.Main and its pages run it, on the display tests/run.sh
+    /// The setup wizard (SetupWizard) as Program.Main and its pages run it, on the display tests/run.sh
     /// gives the runner, installing the database aurora_setup (the other tests' dbo is untouched)
     /// from the scripts the build places beside the wizard's exe.
     /// </summary>

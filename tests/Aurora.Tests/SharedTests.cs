@@ -29,7 +29,7 @@ namespace Aurora.Tests
 
         /// <summary>
         /// Whether an entry holding the text was logged: in any log, as a source writes to the log
-        /// it was first registered with (017 registers "Master Controller Business" with its own
+        /// it was first registered with (MasterController.Business registers "Master Controller Business" with its own
         /// log, Server, when its code logs first).
         /// </summary>
         private static bool Logged(string text)

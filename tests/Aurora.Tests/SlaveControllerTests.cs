@@ -22,10 +22,10 @@ using Xunit;
 namespace Aurora.Tests
 {
     /// <summary>
-    /// A verification unit (021's exe under mono-service, in a folder of its own with its own
+    /// A verification unit (SlaveController's exe under mono-service, in a folder of its own with its own
     /// port and working directory) as the master reaches it. Each call is made the way the
     /// master's SlaveEntity, SlaveConnection and JobQueueProcess make it (connecting and the
-    /// processors through 017's SlaveEntity itself).
+    /// processors through MasterController.Business's SlaveEntity itself).
     /// </summary>
     public sealed class VerifierFixture : IDisposable
     {
@@ -244,7 +244,7 @@ namespace Aurora.Tests
         }
 
         /// <summary>
-        /// 017's SlaveEntity for the unit, as SlaveConnection keeps it, after a TryConnect as the
+        /// MasterController.Business's SlaveEntity for the unit, as SlaveConnection keeps it, after a TryConnect as the
         /// master with the given MAC.
         /// </summary>
         private SlaveEntity ConnectEntity(string masterMac)

@@ -11,8 +11,8 @@ using Xunit;
 namespace Aurora.Tests
 {
     /// <summary>
-    /// The template and profile model of the web editors (001): the XML the database holds loads
-    /// into it, and what the editors save from it passes the master's schemas (018).
+    /// The template and profile model of the web editors (WebUI): the XML the database holds loads
+    /// into it, and what the editors save from it passes the master's schemas (MasterController.Wcf).
     /// </summary>
     public class TemplateModelTests
     {

@@ -13,9 +13,9 @@ using Xunit;
 namespace Aurora.Tests
 {
     /// <summary>
-    /// The tray monitor (013) as Program.Main starts it: its form built in this process (on the
+    /// The tray monitor (AuroraTray) as Program.Main starts it: its form built in this process (on the
     /// display tests/run.sh gives the runner), driven through the form's own handlers, with one
-    /// verification unit (021) listed in the database.
+    /// verification unit (SlaveController) listed in the database.
     /// </summary>
     public class TrayTests : IClassFixture<VerifierFixture>, IDisposable
     {
@@ -82,9 +82,9 @@ namespace Aurora.Tests
         public void MasterAndUnitEventLogEntriesShow()
         {
             string message = "Queue process started " + Guid.NewGuid();
-            // As the master's Controller writes them (018), into the log the tray reads. In the
-            // master, 018 registers this source first; a business test may have registered it
-            // with 017's log, so it starts over as the master does.
+            // As the master's Controller writes them (MasterController.Wcf), into the log the tray reads. In the
+            // master, MasterController.Wcf registers this source first; a business test may have registered it
+            // with MasterController.Business's log, so it starts over as the master does.
             if (EventLog.SourceExists("Master Controller Service") && EventLog.LogNameFromSourceName("Master Controller Service", ".") != "Aurora")
             {
                 EventLog.DeleteEventSource("Master Controller Service");

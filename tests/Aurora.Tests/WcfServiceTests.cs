@@ -24,7 +24,7 @@ using ProfileTemplateLogic = IXMEBEX.Aurora.MasterController.Business.ProfileWor
 namespace Aurora.Tests
 {
     /// <summary>
-    /// The master controller (008's exe under mono-service, as the README starts it) in a folder of
+    /// The master controller (MasterController.Services's exe under mono-service, as the README starts it) in a folder of
     /// its own: its exe.config gets the test database, folders of its own and free ports for the
     /// 13 services and the units' call-backs.
     /// </summary>

@@ -25,7 +25,7 @@ using ProfileTemplateLogic = IXMEBEX.Aurora.MasterController.Business.ProfileWor
 namespace Aurora.Tests
 {
     /// <summary>
-    /// The master's WCF services the web site calls, opened in this process as 018's Controller
+    /// The master's WCF services the web site calls, opened in this process as MasterController.Wcf's Controller
     /// opens them (basicHttpBinding on 127.0.0.1, a free port each), and the client endpoints of
     /// the site's web.config (same names) pointed at them.
     /// </summary>
@@ -82,7 +82,7 @@ namespace Aurora.Tests
     }
 
     /// <summary>
-    /// 022's presenters and Logic classes as the web pages call them, through the web data
+    /// Web.Business's presenters and Logic classes as the web pages call them, through the web data
     /// layer's WCF clients, against the master's services.
     /// </summary>
     public class WebBusinessTests : IClassFixture<WebMasterFixture>, IClassFixture<VerifierFixture>

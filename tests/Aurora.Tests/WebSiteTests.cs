@@ -194,7 +194,7 @@ namespace Aurora.Tests
 
     /// <summary>
     /// Pages of the site that answer without the master, through nginx, fastcgi-mono-server4 and
-    /// ASP.NET as a browser reaches them, and 002's Global logging a failed request.
+    /// ASP.NET as a browser reaches them, and WebUI's Global logging a failed request.
     /// </summary>
     public class WebSiteTests : IClassFixture<WebSiteFixture>
     {
@@ -236,7 +236,7 @@ namespace Aurora.Tests
     }
 
     /// <summary>
-    /// The SSL rules of 002's Global, on a site of their own: each change of web.config starts
+    /// The SSL rules of WebUI's Global, on a site of their own: each change of web.config starts
     /// the site again.
     /// </summary>
     public class WebSiteSslTests : IClassFixture<WebSiteFixture>

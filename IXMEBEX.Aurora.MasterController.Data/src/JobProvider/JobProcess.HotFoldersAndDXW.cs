@@ -14,7 +14,7 @@ namespace IXMEBEX.Aurora.MasterController.Data.JobProvider
 
         /// <summary>
         /// Adds a hot folder when hotFolderID is 0 and no hot folder has that path (hotFolderID then
-        /// holds its new id), otherwise updates that one (018 JobService.SaveHotFolder saves an
+        /// holds its new id), otherwise updates that one (MasterController.Wcf JobService.SaveHotFolder saves an
         /// edited hot folder under its path). Returns the hot folder's id, 0 on error.
         /// </summary>
         public long SaveHotFolder(ref long hotFolderID, int userId, string path, long templateID, string successPath, string errorPath, int cascaded, bool checkSubfolders,

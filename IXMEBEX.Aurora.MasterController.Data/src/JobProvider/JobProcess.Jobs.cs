@@ -6,7 +6,7 @@ using MySqlConnector;
 namespace IXMEBEX.Aurora.MasterController.Data.JobProvider
 {
     /// <summary>
-    /// One job's row and streams: add, read, update, order and delete (017 JobLogic core).
+    /// One job's row and streams: add, read, update, order and delete (MasterController.Business JobLogic core).
     /// </summary>
     public partial class JobProcess
     {
