@@ -167,7 +167,7 @@ namespace Aurora.Tests
 
                 // The search of the job service reads the move folders from the template's default conditions.
                 ProfileLogic.Instance.UpdateProfileXml(ProfileTemplateLogic.Instance.GetTemplateById(templateId).ProfileDefaultId,
-                    "<Template><Default><TemplateTestsPassedMoveLocation>/srv/passed</TemplateTestsPassedMoveLocation></Default></Template>", true);
+                    "<Template><Default><TemplateTestsPassedMoveLocation>/srv/passed</TemplateTestsPassedMoveLocation></Default></Template>", false);
                 JobContract found = Assert.Single(JobLogic.Instance.SearchJobs(prefix + "_51.mxf"));
                 Assert.Equal("/srv/passed", found.JobTemplateContract.PassMoveContainerLocation);
                 Assert.Null(found.JobTemplateContract.FailMoveContainerLocation);
