@@ -3380,8 +3380,7 @@ public partial class Settings : System.Web.UI.Page
     public static string GetFtpFilePathCredentialsData()
     {
         FilePathCredentialsPresenter o = new FilePathCredentialsPresenter();
-        string strReturnValue = o.GetFtpFilePathCredentialsData();
-        return strReturnValue;
+        return o.GetFtpFilePathCredentialsData();
 
     }
     [System.Web.Services.WebMethod]
@@ -3417,8 +3416,7 @@ public partial class Settings : System.Web.UI.Page
     public static string GetS3FilePathCredentialsData()
     {
         FilePathCredentialsPresenter o = new FilePathCredentialsPresenter();
-        string strReturnValue = o.GetS3FilePathCredentialsData();
-        return strReturnValue;
+        return o.GetS3FilePathCredentialsData();
     }
     [System.Web.Services.WebMethod]
     public static string DeleteS3FilePathCredential(int id)
@@ -3453,8 +3451,7 @@ public partial class Settings : System.Web.UI.Page
     public static string GetCifsFilePathCredentialsData()
     {
         FilePathCredentialsPresenter o = new FilePathCredentialsPresenter();
-        string strReturnValue = o.GetCifsFilePathCredentialsData();
-        return strReturnValue;
+        return o.GetCifsFilePathCredentialsData();
 
     }
     [System.Web.Services.WebMethod]
@@ -4172,8 +4169,7 @@ public partial class Settings : System.Web.UI.Page
     public static string GetDXWConfigurationsData()
     {
         DXWConfigPresenter o = new DXWConfigPresenter();
-        string strReturnValue = o.GetDXWConfigurationsData();
-        return strReturnValue;
+        return o.GetDXWConfigurationsData();
     }
 
 

@@ -3034,7 +3034,7 @@ public partial class TemplateEditorSingle : Page, System.Web.SessionState.IRequi
                     var id = "";
                     id = "textbox_Condition_";
                     var value = "";
-                    value = ((string)test.Setup[j].GetPropValue(condition.XmlName).ToString());
+                    value = test.Setup[j].GetPropValue(condition.XmlName).ToString();
                     modifiedTestUI.Add(new TestItemUIElements
                     {
                       ID = id + elementId,
@@ -3388,8 +3388,7 @@ public partial class TemplateEditorSingle : Page, System.Web.SessionState.IRequi
   [WebMethod]
   public static System.Collections.Generic.List<string> GetTemplateListForDropDown(string nval)
   {
-    System.Collections.Generic.List<string> templateList = GetFilteredTemplateList(nval, templateDictionary);
-    return templateList;
+    return GetFilteredTemplateList(nval, templateDictionary);
   }
 
   public static System.Collections.Generic.List<string> GetFilteredTemplateList(string nval, System.Collections.Generic.Dictionary<int, string> templateList)

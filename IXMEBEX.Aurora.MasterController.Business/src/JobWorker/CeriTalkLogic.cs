@@ -532,9 +532,7 @@ namespace IXMEBEX.Aurora.MasterController.Business.JobWorker
         /// <returns></returns>
         public bool AddMediaFileToMediaSet(string mediaSetName, string mediaFileURL, string mediaLocationName)
         {
-            bool bResult = false;
-
-            return bResult;
+            return false;
         }
 
         /// <summary>
@@ -2245,8 +2243,7 @@ namespace IXMEBEX.Aurora.MasterController.Business.JobWorker
         /// <returns></returns>
         public long getNoOfAuroraJobsInQueue()
         {
-            const int auroraJobStatusQueued = 2;
-            return CeriTalkProcess.Instance.GetNoOfAuroraJobsByStatus(auroraJobStatusQueued);
+            return CeriTalkProcess.Instance.GetNoOfAuroraJobsByStatus((int)IXMEBEX.Aurora.Shared.CommonUtility.JobStatus.NextInQueue);
         }
 
         /// <summary>

@@ -294,7 +294,7 @@ namespace IXMEBEX.Aurora.MasterController.Business.ReportWorker
                 {
                     // Only a connected slave (Status 0) that lists the job as running is asked.
                     // The first such slave wins.
-                    if (slaveEntity.Status == 0 && slaveEntity.RemoteSlaveObject != null && slaveEntity.RemoteSlaveObject.RunningJobList.ContainsKey(jobId.ToString()))
+                    if (slaveEntity.Status == ConnectionStatus.Connected && slaveEntity.RemoteSlaveObject != null && slaveEntity.RemoteSlaveObject.RunningJobList.ContainsKey(jobId.ToString()))
                     {
                         slaveObject = slaveEntity.RemoteSlaveObject;
                         break;
@@ -319,7 +319,7 @@ namespace IXMEBEX.Aurora.MasterController.Business.ReportWorker
                 IVerifier slaveObject = null;
                 foreach (var slaveEntity in SlaveConnection.slaveDictionary.Values)
                 {
-                    if (slaveEntity.Status == 0 && slaveEntity.RemoteSlaveObject != null && slaveEntity.RemoteSlaveObject.RunningJobList.ContainsKey(jobId.ToString()))
+                    if (slaveEntity.Status == ConnectionStatus.Connected && slaveEntity.RemoteSlaveObject != null && slaveEntity.RemoteSlaveObject.RunningJobList.ContainsKey(jobId.ToString()))
                     {
                         slaveObject = slaveEntity.RemoteSlaveObject;
                         break;
@@ -954,7 +954,7 @@ namespace IXMEBEX.Aurora.MasterController.Business.ReportWorker
                     IVerifier slaveObject = null;
                     foreach (var slaveEntity in SlaveConnection.slaveDictionary.Values)
                     {
-                        if (slaveEntity.Status == 0 && slaveEntity.RemoteSlaveObject != null && slaveEntity.RemoteSlaveObject.RunningJobList.ContainsKey(jobId.ToString()))
+                        if (slaveEntity.Status == ConnectionStatus.Connected && slaveEntity.RemoteSlaveObject != null && slaveEntity.RemoteSlaveObject.RunningJobList.ContainsKey(jobId.ToString()))
                         {
                             slaveObject = slaveEntity.RemoteSlaveObject;
                             break;
@@ -1009,9 +1009,9 @@ namespace IXMEBEX.Aurora.MasterController.Business.ReportWorker
             // Zero means no job was found, and JobStatus is then left unset.
             if (jobStatusId != 0)
             {
-                // A numeric string parses even when it is not a defined JobStatus value. In that
-                // case ToString returns the number itself.
-                var jobStatusEnum = (JobStatus)Enum.Parse(typeof(JobStatus), jobStatusId.ToString());
+                // A number that is not a defined JobStatus value gives the number itself from
+                // ToString.
+                var jobStatusEnum = (JobStatus)jobStatusId;
                 jobStatus.JobStatus = jobStatusEnum.ToString();
             }
 
@@ -1038,7 +1038,7 @@ namespace IXMEBEX.Aurora.MasterController.Business.ReportWorker
                 IVerifier slaveObject = null;
                 foreach (var slaveEntity in SlaveConnection.slaveDictionary.Values)
                 {
-                    if (slaveEntity.Status == 0 && slaveEntity.RemoteSlaveObject != null && slaveEntity.RemoteSlaveObject.RunningJobList.ContainsKey(jobId.ToString()))
+                    if (slaveEntity.Status == ConnectionStatus.Connected && slaveEntity.RemoteSlaveObject != null && slaveEntity.RemoteSlaveObject.RunningJobList.ContainsKey(jobId.ToString()))
                     {
                         slaveObject = slaveEntity.RemoteSlaveObject;
                         break;
@@ -1064,7 +1064,7 @@ namespace IXMEBEX.Aurora.MasterController.Business.ReportWorker
             Dictionary<string, string> names = new Dictionary<string, string>();
             foreach (var slaveEntity in SlaveConnection.slaveDictionary.Values)
             {
-                if (slaveEntity.Status == 0 && slaveEntity.RemoteSlaveObject != null)
+                if (slaveEntity.Status == ConnectionStatus.Connected && slaveEntity.RemoteSlaveObject != null)
                 {
                     names = slaveEntity.RemoteSlaveObject.GetTestNames();
 
