@@ -267,10 +267,11 @@ namespace Aurora.Tests
 
         /// <summary>
         /// Asks for Error.aspx until the site, started again with its new web.config, answers as
-        /// expected (up to 60 s: Mono compiles the site again, about 13 s here, longer on a busy
-        /// machine): with a redirect, whose target it returns, or with the page (null). Answers of
-        /// a site still starting again (the old site's, or nginx's 502 during the switch) are
-        /// passed over.
+        /// expected (up to 150 s: Mono compiles the site again, about 13 s here, longer on a busy
+        /// machine, and a request that comes while it starts again may wait out nginx's 60 s and
+        /// end in a 504): with a redirect, whose target it returns, or with the page (null). Answers
+        /// of a site still starting again (the old site's, or nginx's 502 or 504 during the switch)
+        /// are passed over.
         /// </summary>
         private string AwaitAnswer(Func<string, bool> expected)
         {
@@ -280,7 +281,7 @@ namespace Aurora.Tests
                 HttpWebResponse response = site.Get("/Error.aspx");
                 string location = response.StatusCode == HttpStatusCode.Found ? response.Headers["Location"] : null;
                 bool answered = WebSiteFixture.Body(response).Contains("An error has occurred.") || location != null;
-                if ((answered && expected(location)) || waited.ElapsedMilliseconds > 60000)
+                if ((answered && expected(location)) || waited.ElapsedMilliseconds > 150000)
                 {
                     return location;
                 }
