@@ -207,7 +207,7 @@ public partial class TemplateManager : System.Web.UI.Page
     {
         OperationResponse response = new OperationResponse();
         response.Identifier = Guid.NewGuid();
-        if (HttpContext.Current.Session["UserType"] == null || Convert.ToString(HttpContext.Current.Session["UserType"]).Trim().ToLower() != "admin")
+        if (!TemplateEditorSingle.IsAdminSession())
         {
             response.OperationStatus = false;
             return response;

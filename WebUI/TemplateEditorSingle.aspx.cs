@@ -184,7 +184,7 @@ public partial class TemplateEditorSingle : Page, System.Web.SessionState.IRequi
   {
   }
 
-  private static bool IsAdminSession()
+  internal static bool IsAdminSession()
   {
     var session = System.Web.HttpContext.Current.Session;
     return session != null && session["UserType"] != null && Convert.ToString(session["UserType"]).Trim().ToLower() == "admin";

@@ -214,7 +214,7 @@ public partial class TemplateEditorVFive : System.Web.UI.Page, System.Web.Sessio
 
         OperationResponse operationResponse = new OperationResponse();
         operationResponse.Identifier = Guid.NewGuid();
-        if (!IsAdminSession())
+        if (!TemplateEditorSingle.IsAdminSession())
         {
             operationResponse.OperationStatus = false;
             return operationResponse;
@@ -397,13 +397,6 @@ public partial class TemplateEditorVFive : System.Web.UI.Page, System.Web.Sessio
         return operationResponse;
     }
 
-    private static bool IsAdminSession()
-    {
-        HttpContext context = HttpContext.Current;
-        return context != null && context.Session != null && context.Session["UserType"] != null
-            && Convert.ToString(context.Session["UserType"]).Trim().ToLower() == "admin";
-    }
-
     /// <summary>
     /// delete template
     /// </summary>
@@ -414,7 +407,7 @@ public partial class TemplateEditorVFive : System.Web.UI.Page, System.Web.Sessio
     {
         OperationResponse operationResponse = new OperationResponse();
         operationResponse.Identifier = System.Guid.NewGuid();
-        if (!IsAdminSession())
+        if (!TemplateEditorSingle.IsAdminSession())
         {
             operationResponse.OperationStatus = false;
             return operationResponse;
