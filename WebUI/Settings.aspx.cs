@@ -2693,6 +2693,8 @@ public partial class Settings : System.Web.UI.Page
     [System.Web.Services.WebMethod]
     public static bool SaveFileIntegrityValue(string val)
     {
+        if (!TemplateEditorSingle.IsAdminSession())
+            return false;
         bool isFileIntegritySettingSaved = true;
         try
         {
@@ -2713,6 +2715,8 @@ public partial class Settings : System.Web.UI.Page
     [System.Web.Services.WebMethod]
     public static bool SaveMultiCoreValue(string val)
     {
+        if (!TemplateEditorSingle.IsAdminSession())
+            return false;
         bool isMultiCoreSettingSaved = true;
         try
         {
@@ -2733,6 +2737,8 @@ public partial class Settings : System.Web.UI.Page
     [System.Web.Services.WebMethod]
     public static bool SaveEBUCoreModeValue(string val)
     {
+        if (!TemplateEditorSingle.IsAdminSession())
+            return false;
         SettingsPresenter settingPresenter = new SettingsPresenter();
         bool isSaved = true;
         try
@@ -2758,6 +2764,8 @@ public partial class Settings : System.Web.UI.Page
     [System.Web.Services.WebMethod]
     public static bool SaveFileSelectorModeValue(string val)
     {
+        if (!TemplateEditorSingle.IsAdminSession())
+            return false;
         SettingsPresenter settingPresenter = new SettingsPresenter();
         bool isSaved = true;
         try
@@ -2781,6 +2789,8 @@ public partial class Settings : System.Web.UI.Page
     [System.Web.Services.WebMethod]
     public static bool SaveMD5HashCreationModeValue(string val)
     {
+        if (!TemplateEditorSingle.IsAdminSession())
+            return false;
         SettingsPresenter settingPresenter = new SettingsPresenter();
         bool isSaved = true;
         try
@@ -2797,6 +2807,8 @@ public partial class Settings : System.Web.UI.Page
     [System.Web.Services.WebMethod]
     public static bool DeleteHotFolder(string val, string val1)
     {
+        if (!TemplateEditorSingle.IsAdminSession())
+            return false;
         string hotFolderMessage = "";
 
         int id = Convert.ToInt32(val);
@@ -2824,10 +2836,12 @@ public partial class Settings : System.Web.UI.Page
     [System.Web.Services.WebMethod]
     public static bool SaveGrowingFileOptions(string val)
     {
+        if (!TemplateEditorSingle.IsAdminSession())
+            return false;
         bool isSaved = true;
         try
         {
-            if (IXMEBEX.Aurora.Web.Business.Logic.CommonProcess.Instance.SetGrowingFileEnabled(Convert.ToBoolean(val)))
+            if (!IXMEBEX.Aurora.Web.Business.Logic.CommonProcess.Instance.SetGrowingFileEnabled(Convert.ToBoolean(val)))
             {
                 isSaved = false;
             }
@@ -2842,6 +2856,8 @@ public partial class Settings : System.Web.UI.Page
     [System.Web.Services.WebMethod]
     public static List<Dictionary<string, object>> GetDataFromDB()
     {
+        if (!TemplateEditorSingle.IsAdminSession())
+            return null;
         List<Dictionary<string, object>> table = new List<Dictionary<string, object>>();
         return table;
     }
@@ -3217,6 +3233,8 @@ public partial class Settings : System.Web.UI.Page
     [System.Web.Services.WebMethod]
     public static void SetCompareJobsShowMode(int jobsMode, int compMode)
     {
+        if (!TemplateEditorSingle.IsAdminSession())
+            return;
         int mode = 0;
         if (jobsMode < 2)
         {
@@ -3248,12 +3266,16 @@ public partial class Settings : System.Web.UI.Page
     [System.Web.Services.WebMethod]
     public static void SetCompareJobsAccuracy(string accuracy)
     {
+        if (!TemplateEditorSingle.IsAdminSession())
+            return;
         ResultAnalyticsPresenter o = new ResultAnalyticsPresenter();
         o.SetCompareJobsAccuracy(accuracy);
     }
     [System.Web.Services.WebMethod]
     public static HotFolderContract[] GetHotFolders(string id)
     {
+        if (!TemplateEditorSingle.IsAdminSession())
+            return null;
         HotFolderPresenter o = new HotFolderPresenter();
 
         HotFolderContract[] folders = o.GetHotFolders();
@@ -3285,6 +3307,8 @@ public partial class Settings : System.Web.UI.Page
     [System.Web.Services.WebMethod]
     public static bool ExecuteLuceneIndex()
     {
+        if (!TemplateEditorSingle.IsAdminSession())
+            return false;
         ResultAnalyticsPresenter o = new ResultAnalyticsPresenter();
         return o.CreateInitialReportsIndex();
     }
@@ -3292,6 +3316,8 @@ public partial class Settings : System.Web.UI.Page
     [System.Web.Services.WebMethod]
     public static bool CleanAndExecuteLuceneIndex()
     {
+        if (!TemplateEditorSingle.IsAdminSession())
+            return false;
         ResultAnalyticsPresenter o = new ResultAnalyticsPresenter();
         return o.CleanAndCreateInitialReportsIndex();
     }
@@ -3299,6 +3325,8 @@ public partial class Settings : System.Web.UI.Page
     [System.Web.Services.WebMethod]
     public static ResultAnalyticsContract GetProgressStatus()
     {
+        if (!TemplateEditorSingle.IsAdminSession())
+            return null;
         ResultAnalyticsPresenter p = new ResultAnalyticsPresenter();
         return p.GetProgressStatus();
 
@@ -3307,6 +3335,8 @@ public partial class Settings : System.Web.UI.Page
     [System.Web.Services.WebMethod]
     public static bool CancelResultAnalyticsIndexing()
     {
+        if (!TemplateEditorSingle.IsAdminSession())
+            return false;
         ResultAnalyticsPresenter p = new ResultAnalyticsPresenter();
         return p.CancelResultAnalyticsIndexing();
     }
@@ -3314,6 +3344,8 @@ public partial class Settings : System.Web.UI.Page
     [System.Web.Services.WebMethod]
     public static string SaveIndexLocation(string location)
     {
+        if (!TemplateEditorSingle.IsAdminSession())
+            return null;
         location = System.Web.HttpUtility.UrlDecode(location);
 
         ResultAnalyticsPresenter o = new ResultAnalyticsPresenter();
@@ -3323,6 +3355,8 @@ public partial class Settings : System.Web.UI.Page
     [System.Web.Services.WebMethod]
     public static string GetResultAnalyticsIndexLocation()
     {
+        if (!TemplateEditorSingle.IsAdminSession())
+            return null;
         ResultAnalyticsPresenter o = new ResultAnalyticsPresenter();
         return o.GetResultAnalyticsIndexLocation();
     }
@@ -3330,6 +3364,8 @@ public partial class Settings : System.Web.UI.Page
     [System.Web.Services.WebMethod]
     public static string GetResultAnalyticsIndexOperationStatus()
     {
+        if (!TemplateEditorSingle.IsAdminSession())
+            return null;
         ResultAnalyticsPresenter o = new ResultAnalyticsPresenter();
         return o.GetResultAnalyticsIndexOperationStatus();
     }
@@ -3337,6 +3373,8 @@ public partial class Settings : System.Web.UI.Page
     [System.Web.Services.WebMethod]
     public static bool GetResultAnalyticsEnabled()
     {
+        if (!TemplateEditorSingle.IsAdminSession())
+            return false;
         ResultAnalyticsPresenter o = new ResultAnalyticsPresenter();
         return o.GetResultComparisonEnabled();
     }
@@ -3352,6 +3390,8 @@ public partial class Settings : System.Web.UI.Page
     [System.Web.Services.WebMethod]
     public static VUCoreCountInfo GetCoreCountInfo()
     {
+        if (!TemplateEditorSingle.IsAdminSession())
+            return new VUCoreCountInfo();
         VUCoreCountInfo info = new VUCoreCountInfo()
         {
             CoreCountPerVU = "",
@@ -3368,6 +3408,8 @@ public partial class Settings : System.Web.UI.Page
     [System.Web.Services.WebMethod]
     public static bool SaveCoreCountPerVU(int coreCount)
     {
+        if (!TemplateEditorSingle.IsAdminSession())
+            return false;
         SettingsPresenter o = new SettingsPresenter();
         return o.SetCoreCountPerVU(coreCount.ToString());
     }
@@ -3379,6 +3421,8 @@ public partial class Settings : System.Web.UI.Page
     [System.Web.Services.WebMethod]
     public static string GetFtpFilePathCredentialsData()
     {
+        if (!TemplateEditorSingle.IsAdminSession())
+            return null;
         FilePathCredentialsPresenter o = new FilePathCredentialsPresenter();
         return o.GetFtpFilePathCredentialsData();
 
@@ -3386,6 +3430,8 @@ public partial class Settings : System.Web.UI.Page
     [System.Web.Services.WebMethod]
     public static string DeleteFtpFilePathCredential(int id)
     {
+        if (!TemplateEditorSingle.IsAdminSession())
+            return null;
         FilePathCredentialsPresenter o = new FilePathCredentialsPresenter();
         string strReturnValue = string.Empty;
         o.DeleteFilePathCredentials(id, ref strReturnValue);
@@ -3394,12 +3440,16 @@ public partial class Settings : System.Web.UI.Page
     [System.Web.Services.WebMethod]
     public static FilePathCredentialContract GetFtpFilePathCredentials(int id)
     {
+        if (!TemplateEditorSingle.IsAdminSession())
+            return null;
         FilePathCredentialsPresenter o = new FilePathCredentialsPresenter();
         return o.GetFilePathCredentialsById(id);
     }
     [System.Web.Services.WebMethod]
     public static string SaveFtpFilePathCredentials(int id, string path, string userName, string password)
     {
+        if (!TemplateEditorSingle.IsAdminSession())
+            return null;
         FilePathCredentialsPresenter o = new FilePathCredentialsPresenter();
         int returnID = 0;
         string returnTextValue = string.Empty;
@@ -3409,18 +3459,24 @@ public partial class Settings : System.Web.UI.Page
     [System.Web.Services.WebMethod]
     public static bool ValidateFtpFilePathCredentials(string path, string userName, string password)
     {
+        if (!TemplateEditorSingle.IsAdminSession())
+            return false;
         FilePathCredentialsPresenter o = new FilePathCredentialsPresenter();
         return o.CheckFTPLocationValid(path, userName, password);
     }
     [System.Web.Services.WebMethod]
     public static string GetS3FilePathCredentialsData()
     {
+        if (!TemplateEditorSingle.IsAdminSession())
+            return null;
         FilePathCredentialsPresenter o = new FilePathCredentialsPresenter();
         return o.GetS3FilePathCredentialsData();
     }
     [System.Web.Services.WebMethod]
     public static string DeleteS3FilePathCredential(int id)
     {
+        if (!TemplateEditorSingle.IsAdminSession())
+            return null;
         FilePathCredentialsPresenter o = new FilePathCredentialsPresenter();
         string strReturnValue = string.Empty;
         o.DeleteS3FilePathCredentials(id, ref strReturnValue);
@@ -3429,12 +3485,16 @@ public partial class Settings : System.Web.UI.Page
     [System.Web.Services.WebMethod]
     public static S3FilePathCredentialContract GetS3FilePathCredentials(int id)
     {
+        if (!TemplateEditorSingle.IsAdminSession())
+            return null;
         FilePathCredentialsPresenter o = new FilePathCredentialsPresenter();
         return o.GetS3FilePathCredentialsById(id);
     }
     [System.Web.Services.WebMethod]
     public static string SaveS3FilePathCredentials(int id, string endpointUrl, string accessKey, string secretKey, string bucketName, string signatureVersion)
     {
+        if (!TemplateEditorSingle.IsAdminSession())
+            return null;
         FilePathCredentialsPresenter o = new FilePathCredentialsPresenter();
         int returnID = 0;
         string returnTextValue = string.Empty;
@@ -3444,12 +3504,16 @@ public partial class Settings : System.Web.UI.Page
     [System.Web.Services.WebMethod]
     public static bool ValidateS3FilePathCredentials(string endpointUrl, string accessKey, string secretKey, string bucketName, string signatureVersion)
     {
+        if (!TemplateEditorSingle.IsAdminSession())
+            return false;
         FilePathCredentialsPresenter o = new FilePathCredentialsPresenter();
         return o.CheckS3LocationValid(endpointUrl, accessKey, secretKey, bucketName, signatureVersion);
     }
     [System.Web.Services.WebMethod]
     public static string GetCifsFilePathCredentialsData()
     {
+        if (!TemplateEditorSingle.IsAdminSession())
+            return null;
         FilePathCredentialsPresenter o = new FilePathCredentialsPresenter();
         return o.GetCifsFilePathCredentialsData();
 
@@ -3457,6 +3521,8 @@ public partial class Settings : System.Web.UI.Page
     [System.Web.Services.WebMethod]
     public static string DeleteCifsFilePathCredential(int id)
     {
+        if (!TemplateEditorSingle.IsAdminSession())
+            return null;
         FilePathCredentialsPresenter o = new FilePathCredentialsPresenter();
         string strReturnValue = string.Empty;
         o.DeleteCifsFilePathCredentials(id, ref strReturnValue);
@@ -3465,12 +3531,16 @@ public partial class Settings : System.Web.UI.Page
     [System.Web.Services.WebMethod]
     public static CifsFilePathCredentialContract GetCifsFilePathCredentials(int id)
     {
+        if (!TemplateEditorSingle.IsAdminSession())
+            return null;
         FilePathCredentialsPresenter o = new FilePathCredentialsPresenter();
         return o.GetCifsFilePathCredentialsById(id);
     }
     [System.Web.Services.WebMethod]
     public static string SaveCifsFilePathCredentials(int id, string path, string userName, string password)
     {
+        if (!TemplateEditorSingle.IsAdminSession())
+            return null;
         FilePathCredentialsPresenter o = new FilePathCredentialsPresenter();
         int returnID = 0;
         string returnTextValue = string.Empty;
@@ -3480,12 +3550,16 @@ public partial class Settings : System.Web.UI.Page
     [System.Web.Services.WebMethod]
     public static bool ValidateCifsFilePathCredentials(string path, string userName, string password)
     {
+        if (!TemplateEditorSingle.IsAdminSession())
+            return false;
         FilePathCredentialsPresenter o = new FilePathCredentialsPresenter();
         return o.CheckCifsLocationValid(path, userName, password);
     }
     [System.Web.Services.WebMethod]
     public static bool GetServersideBrowserControlModeEnabled()
     {
+        if (!TemplateEditorSingle.IsAdminSession())
+            return false;
         CommonProcess.Instance.GetBrowserControlMode();
         if (CommonProcess.Instance.GetBrowserControlMode() == "0") return true;
         return false;
@@ -3505,6 +3579,8 @@ public partial class Settings : System.Web.UI.Page
     [System.Web.Services.WebMethod]
     public static ScheduledJobDeleteInfo GetScheduledJobDeletionInfo()
     {
+        if (!TemplateEditorSingle.IsAdminSession())
+            return new ScheduledJobDeleteInfo();
         ScheduledJobDeleteInfo info = new ScheduledJobDeleteInfo();
 
         SettingsPresenter p = new SettingsPresenter();
@@ -3525,6 +3601,8 @@ public partial class Settings : System.Web.UI.Page
     [System.Web.Services.WebMethod]
     public static string GetScheduledJobDeletionStatus()
     {
+        if (!TemplateEditorSingle.IsAdminSession())
+            return null;
         SettingsPresenter o = new SettingsPresenter();
         return o.GetScheduledJobDeletionStatus();
     }
@@ -3532,6 +3610,8 @@ public partial class Settings : System.Web.UI.Page
     [System.Web.Services.WebMethod]
     public static bool CheckCredentialsAdded(string path, string userName, string password)
     {
+        if (!TemplateEditorSingle.IsAdminSession())
+            return false;
         FilePathCredentialsPresenter o = new FilePathCredentialsPresenter();
         List<CifsFilePathCredentialContract> credentials = o.GetCifsFilePathCredentials();
         foreach (CifsFilePathCredentialContract c in credentials)
@@ -3553,6 +3633,8 @@ public partial class Settings : System.Web.UI.Page
     [System.Web.Services.WebMethod]
     public static bool ChangeForceStereoPair(bool val)
     {
+        if (!TemplateEditorSingle.IsAdminSession())
+            return false;
         ASMlib.AudioServiceMap asm = GetASM(false);
         asm.ForceStereoPairs = val;
         UpdateASM(asm);
@@ -3562,6 +3644,8 @@ public partial class Settings : System.Web.UI.Page
     [System.Web.Services.WebMethod]
     public static bool ChangeServiceSelection(int tracks, int item, int idx, bool val)
     {
+        if (!TemplateEditorSingle.IsAdminSession())
+            return false;
         ASMlib.AudioServiceMap asm = GetASM(false);
 
         ASMlib.ServiceMapTrack tr = asm.Tracks.FirstOrDefault(e => e.TrackCount == tracks);
@@ -3588,6 +3672,8 @@ public partial class Settings : System.Web.UI.Page
     [System.Web.Services.WebMethod]
     public static bool SelectItem(int tracks, int item)
     {
+        if (!TemplateEditorSingle.IsAdminSession())
+            return false;
         ASMlib.AudioServiceMap asm = GetASM(false);
 
         ASMlib.ServiceMapTrack tr = asm.Tracks.FirstOrDefault(e => e.TrackCount == tracks);
@@ -4140,6 +4226,8 @@ public partial class Settings : System.Web.UI.Page
     [System.Web.Services.WebMethod]
     public static DXWConfigurationContract[] GetDXWConfigurations()
     {        
+        if (!TemplateEditorSingle.IsAdminSession())
+            return null;
         DXWConfigPresenter o = new DXWConfigPresenter();
         DXWConfigurationContract[] dxwConfigurations = o.GetDXWConfigurationDetails();
 
@@ -4155,6 +4243,8 @@ public partial class Settings : System.Web.UI.Page
     [System.Web.Services.WebMethod]
     public static DXWConfigurationContract GetDXWConfigurationForId(int id)
     {
+        if (!TemplateEditorSingle.IsAdminSession())
+            return null;
         DXWConfigPresenter o = new DXWConfigPresenter();
         DXWConfigurationContract dxwConfigurations = o.GetDXWConfigurationForId(id);
         dxwConfigurations.FolderPath = PrepareLongNameForWrapping(dxwConfigurations.FolderPath);
@@ -4168,6 +4258,8 @@ public partial class Settings : System.Web.UI.Page
     [System.Web.Services.WebMethod]
     public static string GetDXWConfigurationsData()
     {
+        if (!TemplateEditorSingle.IsAdminSession())
+            return null;
         DXWConfigPresenter o = new DXWConfigPresenter();
         return o.GetDXWConfigurationsData();
     }
@@ -4177,6 +4269,8 @@ public partial class Settings : System.Web.UI.Page
     public static bool ValidateDXWConfiguration(string DxwFolderPath, string RegExForAudioFiles, 
         string RegExForVideoFiles, byte LocationPreference, string UserDefinedFolderPath)
     {
+        if (!TemplateEditorSingle.IsAdminSession())
+            return false;
         DXWConfigPresenter o = new DXWConfigPresenter();
         return o.ValidateDXWConfiguration(DxwFolderPath, RegExForAudioFiles, RegExForVideoFiles);
     }
@@ -4185,6 +4279,8 @@ public partial class Settings : System.Web.UI.Page
     public static bool SaveDXWConfiguration(string Id, string DxwFolderPath, string RegExForAudioFiles, 
         string RegExForVideoFiles, byte LocationPreference, string UserDefinedFolderPath)
     {
+        if (!TemplateEditorSingle.IsAdminSession())
+            return false;
         DXWConfigPresenter o = new DXWConfigPresenter();
 
         string directorySeparator = PathExtensions.GetDirectorySeparatorForPath(DxwFolderPath);
@@ -4214,6 +4310,8 @@ public partial class Settings : System.Web.UI.Page
     [System.Web.Services.WebMethod]
     public static bool DeleteDXWConfiguration(string Id)
     {
+        if (!TemplateEditorSingle.IsAdminSession())
+            return false;
         DXWConfigPresenter o = new DXWConfigPresenter();
         return o.DeleteDXWConfiguration(Id);
     }

@@ -594,22 +594,51 @@ namespace Aurora.Tests
         }
 
         /// <summary>
-        /// The growing file block: the stabilization interval saved comes back.
+        /// The growing file block: the stabilization interval saved comes back, and the page method
+        /// that saves the option answers true.
         /// </summary>
         [Fact]
         public void GrowingFileIntervalIsSavedAndReadBack()
         {
             object saved = Query("SELECT Value FROM tbl_Settings WHERE Name = @name", "GrowingFileStabilizationInterval");
+            object enabled = Query("SELECT Value FROM tbl_Settings WHERE Name = @name", "GrowingFileEnabled");
             CookieContainer admin = Administrator();
             try
             {
                 PostBack("/Settings.aspx", admin, SettingsPage(admin), new Dictionary<string, string> { { "growingfileinterval", "45" } }, "LinkButton2").Close();
                 Assert.Equal("45", Attribute(Regex.Match(SettingsPage(admin), "<input [^>]*growingfileinterval\"[^>]*>").Value, "value"));
+                Assert.Equal("{\"d\":true}", PageMethod("Settings.aspx", "SaveGrowingFileOptions", "{\"val\":\"true\"}", admin));
+                Assert.Equal("True", Query("SELECT Value FROM tbl_Settings WHERE Name = @name", "GrowingFileEnabled"));
             }
             finally
             {
                 Restore("GrowingFileStabilizationInterval", saved);
+                Restore("GrowingFileEnabled", enabled);
             }
+        }
+
+        /// <summary>
+        /// FTP credentials are saved, read and deleted through the page's methods by the
+        /// administrator; a caller who is not logged in is answered nothing and changes nothing.
+        /// </summary>
+        [Fact]
+        public void FtpCredentialsAreSavedReadAndDeletedByTheAdministratorOnly()
+        {
+            CookieContainer admin = Administrator();
+            string path = "{\"path\":\"ftp://127.0.0.1/web-" + Guid.NewGuid().ToString("N").Substring(0, 8) + "/\",\"userName\":\"qc\",\"password\":\"secret\"";
+            Assert.Equal("{\"d\":null}", PageMethod("Settings.aspx", "SaveFtpFilePathCredentials", "{\"id\":0," + path.Substring(1) + "}"));
+            string id = Regex.Match(PageMethod("Settings.aspx", "SaveFtpFilePathCredentials", "{\"id\":0," + path.Substring(1) + "}", admin), "\"d\":\"(\\d+)\"").Groups[1].Value;
+            try
+            {
+                Assert.Equal("{\"d\":null}", PageMethod("Settings.aspx", "GetFtpFilePathCredentials", "{\"id\":" + id + "}"));
+                Assert.Equal("{\"d\":null}", PageMethod("Settings.aspx", "DeleteFtpFilePathCredential", "{\"id\":" + id + "}"));
+                Assert.Contains("\"Password\":\"secret\"", PageMethod("Settings.aspx", "GetFtpFilePathCredentials", "{\"id\":" + id + "}", admin));
+            }
+            finally
+            {
+                PageMethod("Settings.aspx", "DeleteFtpFilePathCredential", "{\"id\":" + id + "}", admin);
+            }
+            Assert.DoesNotContain("\"Password\":\"secret\"", PageMethod("Settings.aspx", "GetFtpFilePathCredentials", "{\"id\":" + id + "}", admin));
         }
 
         /// <summary>
