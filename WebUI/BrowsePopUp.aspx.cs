@@ -207,7 +207,10 @@ namespace WebUI
         {
             try
             {
-                if (IsValidPath(txtPath.Text.Trim()))
+                // Only the container folder and the folders below it may be browsed.
+                string root = System.IO.Path.GetFullPath(CommonProcess.Instance.GetDefaultContainerPath()).TrimEnd('\\', '/') + System.IO.Path.DirectorySeparatorChar;
+                if (IsValidPath(txtPath.Text.Trim())
+                    && (System.IO.Path.GetFullPath(txtPath.Text.Trim()).TrimEnd('\\', '/') + System.IO.Path.DirectorySeparatorChar).StartsWith(root, StringComparison.OrdinalIgnoreCase))
                 {
                     load(txtPath.Text.Trim());
                 }
