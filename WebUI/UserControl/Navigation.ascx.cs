@@ -38,7 +38,13 @@ public class UserControl_Navigation : System.Web.UI.UserControl
 
     public bool ResultComparisonEnabled;
     protected static bool EnableTemplateLegacyImport;
-    protected static bool IsUserTypeAdmin;
+    // Kept per page in its ViewState: the flag is read on the first load and the tabs are drawn on
+    // every postback too.
+    protected bool IsUserTypeAdmin
+    {
+        get { return ViewState["IsUserTypeAdmin"] != null && Convert.ToBoolean(ViewState["IsUserTypeAdmin"]); }
+        set { ViewState["IsUserTypeAdmin"] = value; }
+    }
 
     public event EventHandler TimerTick;
 

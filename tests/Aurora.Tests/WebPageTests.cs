@@ -131,6 +131,35 @@ namespace Aurora.Tests
             Assert.Contains("User Name cannot contain characters", WebSiteFixture.Body(LogIn(new CookieContainer(), "ad'min", "admin")));
         }
 
+        /// <summary>
+        /// Each user's pages show the tabs of that user's own role, on a postback too, whoever
+        /// loaded a page in between.
+        /// </summary>
+        [Fact]
+        public void NavigationShowsEachUserTheTabsOfTheirOwnRole()
+        {
+            string name = "web.general." + Guid.NewGuid().ToString("N").Substring(0, 6);
+            string error = string.Empty;
+            long userId;
+            Assert.True(IXMEBEX.Aurora.MasterController.Business.UserWorker.UserLogic.Instance.SaveUpdateUser(0, name, "pw", "Web", "General", "general@aurora.test", true, "2", "1", true, ref error, out userId), error);
+            try
+            {
+                var general = new CookieContainer();
+                LogIn(general, name, "pw").Close();
+                string page = WebSiteFixture.Body(site.Get("/Dashboard.aspx", general));
+                Assert.DoesNotContain("href=\"Settings.aspx\"", page);
+                CookieContainer admin = Administrator();
+                Assert.Contains("href=\"Settings.aspx\"", WebSiteFixture.Body(site.Get("/Dashboard.aspx", admin)));
+                string body = string.Join("&", Regex.Matches(page, "<input type=\"hidden\" name=\"([^\"]+)\" id=\"[^\"]*\" value=\"([^\"]*)\"").Cast<Match>()
+                    .Select(m => HttpUtility.UrlEncode(m.Groups[1].Value) + "=" + HttpUtility.UrlEncode(HttpUtility.HtmlDecode(m.Groups[2].Value))));
+                Assert.DoesNotContain("href=\"Settings.aspx\"", WebSiteFixture.Body(site.Post("/Dashboard.aspx", general, "application/x-www-form-urlencoded", body)));
+            }
+            finally
+            {
+                IXMEBEX.Aurora.MasterController.Business.UserWorker.UserLogic.Instance.DeleteUser(userId, ref error);
+            }
+        }
+
         [Fact]
         public void NavigationSendsAnAnonymousVisitorToLogin()
         {
