@@ -109,9 +109,9 @@ namespace AuroraTray
                 if (masterAutoRestartEnabled && masterController.Status == System.ServiceProcess.ServiceControllerStatus.Stopped)
                 {
                     masterController.Start();
-                    // WaitForStatus without a timeout blocks this tick until the service reports
-                    // Running.
-                    masterController.WaitForStatus(System.ServiceProcess.ServiceControllerStatus.Running);
+                    // The wait ends after ten seconds (a TimeoutException, logged below), so a
+                    // service that falls back to Stopped does not hold this tick.
+                    masterController.WaitForStatus(System.ServiceProcess.ServiceControllerStatus.Running, TimeSpan.FromSeconds(10));
                 }
 
                 if (slaveController.Status == System.ServiceProcess.ServiceControllerStatus.Running)
@@ -122,7 +122,7 @@ namespace AuroraTray
                 if (slaveAutoRestartEnabled && slaveController.Status == System.ServiceProcess.ServiceControllerStatus.Stopped)
                 {
                     slaveController.Start();
-                    slaveController.WaitForStatus(System.ServiceProcess.ServiceControllerStatus.Running);
+                    slaveController.WaitForStatus(System.ServiceProcess.ServiceControllerStatus.Running, TimeSpan.FromSeconds(10));
                 }
 
                 SetButtonStatus();
@@ -157,7 +157,8 @@ namespace AuroraTray
                     if (MD5HashUtility.DOMD5Hash(container, newPath))
                     {
                         System.IO.File.Delete(container);
-                        HotFolderProcessBL.Instance.UpdateHotFolderItem(item.Id, "Moved", string.Empty);
+                        string errorMessage = string.Empty;
+                        HotFolderProcessBL.Instance.UpdateHotFolderItem(item.Id, "Moved", ref errorMessage);
                         BindHotFolders();
                     }
                 }

@@ -111,10 +111,10 @@ namespace AuroraTray.Business
         /// <param name="hotFolderItemID">Id of the Hotfolder item</param>
         /// <param name="status">updated Status on the Hotfolder item</param>
         /// <param name="errorMessage">Error message if any</param>
-        public void UpdateHotFolderItem(long hotFolderItemID, string status, string errorMessage)
+        public void UpdateHotFolderItem(long hotFolderItemID, string status, ref string errorMessage)
         {
             // Database exceptions from the data layer propagate to the caller.
-            HotFolderProcessData.Instance.UpdateHotFolderItem(hotFolderItemID, status, errorMessage);
+            HotFolderProcessData.Instance.UpdateHotFolderItem(hotFolderItemID, status, ref errorMessage);
         }
 
         #endregion

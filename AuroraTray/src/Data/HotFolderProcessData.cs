@@ -99,7 +99,7 @@ namespace AuroraTray.Data
         /// <param name="status">updated Status on the Hotfolder item</param>
         /// <param name="errorMessage">Error message if any</param>
         /// <returns>boolean indicating success</returns>
-        public bool UpdateHotFolderItem(long hotFolderItemID, string status, string errorMessage)
+        public bool UpdateHotFolderItem(long hotFolderItemID, string status, ref string errorMessage)
         {
             bool success = false;
 

@@ -13,6 +13,14 @@ namespace AuroraTray.source
         private Label _masterStatus;
         private bool masterControllerStatus;
 
+        /// <summary>
+        /// The monitor shows the master's status in the given label.
+        /// </summary>
+        public MasterControllServiceMonitor(Label masterStatus)
+        {
+            _masterStatus = masterStatus;
+        }
+
         public bool MasterControllerStatus
         {
             get { return masterControllerStatus; }
