@@ -26,13 +26,16 @@ namespace IXMEBEX.Aurora.LuceneLibrary
         {
             get
             {
-                // The directory is opened once and reused. Every read of this property then
-                // force-releases the index lock and deletes any leftover write.lock file, so each
-                // caller starts without a lock, including one held by another writer.
-                if (_directoryTemp == null) _directoryTemp = FSDirectory.Open(new DirectoryInfo(_luceneDir));
-                if (IndexWriter.IsLocked(_directoryTemp)) IndexWriter.Unlock(_directoryTemp);
-                var lockFilePath = Path.Combine(_luceneDir, "write.lock");
-                if (System.IO.File.Exists(lockFilePath)) System.IO.File.Delete(lockFilePath);
+                // The directory is opened once and reused. When it is opened, the index lock and
+                // any write.lock file left by an earlier run are released; a lock that a writer
+                // takes later is kept.
+                if (_directoryTemp == null)
+                {
+                    _directoryTemp = FSDirectory.Open(new DirectoryInfo(_luceneDir));
+                    if (IndexWriter.IsLocked(_directoryTemp)) IndexWriter.Unlock(_directoryTemp);
+                    var lockFilePath = Path.Combine(_luceneDir, "write.lock");
+                    if (System.IO.File.Exists(lockFilePath)) System.IO.File.Delete(lockFilePath);
+                }
                 return _directoryTemp;
             }
         }

@@ -149,13 +149,8 @@ namespace ResultAnalytics
             // iterate report folder, get sub directories recursively
             foreach (DirectoryInfo dir in dInfo.GetDirectories())
             {
-                // Only subfolders that themselves have subfolders are recursed into; a leaf
-                // folder's files are read only when its parent is parsed, through the file loop
-                // below.
-                if (dir.GetDirectories().Count() > 0)
-                {
-                    ParseDirectory(dir.FullName);
-                }
+                // Every subfolder is parsed, a job folder holding only its report.xml too.
+                ParseDirectory(dir.FullName);
             }
 
             // Files are handled after all subfolders, so the deepest reports are indexed first.

@@ -149,6 +149,36 @@ namespace Aurora.Tests
         }
 
         [Fact]
+        public void AJobFolderHoldingOnlyItsReportIsIndexed()
+        {
+            string job = Path.Combine(index.Reports, "1003");
+            Directory.CreateDirectory(job);
+            File.WriteAllText(Path.Combine(job, "Report.xml"), File.ReadAllText(Path.Combine(index.Reports, "1001", "Report.xml")).Replace("1001", "1003").Replace("Freeze", "Judder"));
+            try
+            {
+                index.Index();
+                Assert.Equal(new[] { "1003" }, Find("Error_Name:Judder"));
+            }
+            finally
+            {
+                new Indexer(index.Reports, index.IndexFolder).DeleteReportIndexUsingJobId("1003");
+                Directory.Delete(job, true);
+            }
+        }
+
+        [Fact]
+        public void ASearchLeavesTheLockOfAnOpenWriter()
+        {
+            using (var directory = Lucene.Net.Store.FSDirectory.Open(new DirectoryInfo(index.IndexFolder)))
+            using (var writer = new Lucene.Net.Index.IndexWriter(directory, new Lucene.Net.Index.IndexWriterConfig(Lucene.Net.Util.LuceneVersion.LUCENE_48,
+                new Lucene.Net.Analysis.Core.KeywordAnalyzer())))
+            {
+                Assert.Equal(new[] { "1001" }, Find("Error_Name:Freeze"));
+                Assert.True(Lucene.Net.Index.IndexWriter.IsLocked(directory));
+            }
+        }
+
+        [Fact]
         public void FieldNamesInAnyCaseAndOperatorWordsAreUnderstood()
         {
             Assert.Equal(new[] { "1001", "1002-1" }, Find("error_name:freeze or ERROR_COUNT:5"));
