@@ -251,6 +251,24 @@ namespace Aurora.Tests
             }
         }
 
+        /// <summary>
+        /// A DXW file recorded for a configuration is listed with its path and hash, and goes with
+        /// its configuration.
+        /// </summary>
+        [Fact]
+        public void DxwFileEntriesAreListedAndGoWithTheirConfiguration()
+        {
+            string folder = Path.Combine(Folder, "dxw-" + Guid.NewGuid().ToString("N").Substring(0, 8));
+            Assert.True(JobLogic.Instance.AddOrEditDXWConfiguration(new DXWConfigurationContract { FolderPath = folder, RegExForAudioFiles = ".*\\.wav" }));
+            DXWConfigurationContract config = JobLogic.Instance.GetDXWConfigurations().Single(c => c.FolderPath == folder);
+            Assert.True(JobLogic.Instance.AddDXWFileEntry(new DXWFileContract { DxwFilePath = Path.Combine(folder, "clip.dxw"), HashCode = "abc", DxwConfigId = config.Id }));
+            DXWFileContract entry = JobLogic.Instance.GetDXWFileEntries().Single(e => e.DxwConfigId == config.Id);
+            Assert.Equal(Path.Combine(folder, "clip.dxw"), entry.DxwFilePath);
+            Assert.Equal("abc", entry.HashCode);
+            Assert.True(JobLogic.Instance.DeleteDXWConfiguration(config.Id));
+            Assert.DoesNotContain(JobLogic.Instance.GetDXWFileEntries(), e => e.DxwConfigId == config.Id);
+        }
+
         [Fact]
         public void AnXjcfFileDroppedInTheXjcfFolderBecomesAJob()
         {
@@ -272,6 +290,7 @@ namespace Aurora.Tests
                 File.Copy(media, refusedMedia);
                 var refused = new IXMEBEX.Aurora.Shared.Jobs.xJCF { Id = "2", Username = "admin", Password = "wrong", SourcePath = refusedMedia, Template = template, CreateDate = DateTime.Now };
                 refused.Write(Path.Combine(xJCFProcessor.xJCFRoot, "refused.xjcf"));
+                File.WriteAllText(Path.Combine(xJCFProcessor.xJCFRoot, "unreadable.xjcf"), "not a job control file");
 
                 // The watcher waits 10 s for the writer to finish, then files a copy in InQueue, or
                 // one with the master's reason in Errors for a job it refused.
@@ -282,6 +301,9 @@ namespace Aurora.Tests
                 Assert.True(Wait(() => File.Exists(Path.Combine(xJCFProcessor.ErrorPath, "refused.xjcf")), 30));
                 Assert.Contains("wrong password", IXMEBEX.Aurora.Shared.Jobs.xJCF.Read(Path.Combine(xJCFProcessor.ErrorPath, "refused.xjcf")).Result);
                 Assert.Empty(Found(refusedName));
+                // A drop that is no job control file is filed in Errors as it came.
+                Assert.True(Wait(() => File.Exists(Path.Combine(xJCFProcessor.ErrorPath, "unreadable.xjcf")), 30));
+                Assert.False(File.Exists(Path.Combine(xJCFProcessor.xJCFRoot, "unreadable.xjcf")));
                 JobLogic.Instance.DeleteJob(job.JobId, ref error);
             }
             finally

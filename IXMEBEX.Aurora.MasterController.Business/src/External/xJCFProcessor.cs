@@ -84,9 +84,10 @@ namespace IXMEBEX.Aurora.MasterController.Business.External
             // Created can fire before the writer has finished the file, so the handler waits ten
             // seconds before reading it. This blocks the watcher's callback thread for that time.
             Thread.Sleep(10000);
-            xJCF xjcf = xJCF.Read(e.FullPath);
+            xJCF xjcf = null;
             try
             {
+                xjcf = xJCF.Read(e.FullPath);
                 string errorMessage = string.Empty;
                 if (JobLogic.Instance.SaveJob(xjcf.Username, xjcf.Password, xjcf.SourcePath, xjcf.Template, "", false, false, true, xjcf.CreateDate, 9, ref errorMessage) == null)
                 {
@@ -98,8 +99,16 @@ namespace IXMEBEX.Aurora.MasterController.Business.External
             }
             catch (Exception ex)
             {
-                xjcf.Result = "Error:" + ex.Message;
-                xjcf.Write(Path.Combine(ErrorPath, e.Name));
+                if (xjcf == null)
+                {
+                    // A drop that cannot be read is filed in Errors as it came.
+                    File.Copy(e.FullPath, Path.Combine(ErrorPath, e.Name), true);
+                }
+                else
+                {
+                    xjcf.Result = "Error:" + ex.Message;
+                    xjcf.Write(Path.Combine(ErrorPath, e.Name));
+                }
             }
             finally
             {

@@ -390,8 +390,8 @@ namespace IXMEBEX.Aurora.MasterController.Business.JobWorker
         }
 
         /// <summary>
-        /// This reads the result of GetDXWConfigurations but expects the columns Id, FilePath,
-        /// HashCode and DXWConfigId. A row lacking any of them throws and is skipped.
+        /// Every DXW file entry (Id, FilePath, HashCode, DXWConfigId). A row that fails to convert
+        /// is logged and skipped.
         /// </summary>
         public List<DXWFileContract> GetDXWFileEntries()
         {
@@ -401,7 +401,7 @@ namespace IXMEBEX.Aurora.MasterController.Business.JobWorker
             DataSet dataSet = null;
             try
             {
-                dataSet = JobProcess.Instance.GetDXWConfigurations();
+                dataSet = JobProcess.Instance.GetDXWFileEntries();
             }
             catch (Exception ex)
             {
@@ -481,9 +481,7 @@ namespace IXMEBEX.Aurora.MasterController.Business.JobWorker
         public bool DeleteDXWConfiguration(long dxwConfigId)
         {
             string errorMessage = string.Empty;
-            // The file entry is deleted first, using the configuration id as its key, and its
-            // result is ignored. The configuration delete decides the return value.
-            DeleteDXWFileEntry(dxwConfigId);
+            // The data layer deletes the configuration's file entries with it.
             return JobProcess.Instance.DeleteDXWConfiguration(dxwConfigId, ref errorMessage);
         }
 

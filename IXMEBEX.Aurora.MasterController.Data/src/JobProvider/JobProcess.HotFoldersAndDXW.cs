@@ -283,6 +283,14 @@ namespace IXMEBEX.Aurora.MasterController.Data.JobProvider
         }
 
         /// <summary>
+        /// Every DXW file written: Id, FilePath, HashCode, DXWConfigId.
+        /// </summary>
+        public DataSet GetDXWFileEntries()
+        {
+            return SqlHelper.ExecuteDataSet("SELECT Id, FilePath, HashCode, DXWConfigId FROM tbl_DXWFile ORDER BY Id");
+        }
+
+        /// <summary>
         /// Records a DXW file written for a configuration; newDxwFileId is its id.
         /// </summary>
         public bool AddDXWFileEntry(string dxwFilePath, string hashCode, long dxwConfigId, ref long newDxwFileId, ref string errorMessage)
