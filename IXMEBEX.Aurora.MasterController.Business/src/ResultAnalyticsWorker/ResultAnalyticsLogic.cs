@@ -89,7 +89,10 @@ namespace IXMEBEX.Aurora.MasterController.Business.ResultAnalyticsWorker
         /// <param name="e"></param>
         private void QCJob_ReportCreated(object sender, JobEventArgs e)
         {
-            liJobQueue.Add(e.JobID);
+            lock (liJobQueue)
+            {
+                liJobQueue.Add(e.JobID);
+            }
             waitTimer.Enabled = true;
             // Removing the handler before adding it keeps exactly one waitTimer_Elapsed
             // subscription, however many reports arrive. Without the removal, each completed job
@@ -106,26 +109,31 @@ namespace IXMEBEX.Aurora.MasterController.Business.ResultAnalyticsWorker
             // it.
             try
             {
-                if (liJobQueue.Count > 0)
+                // The queue and the status gate are read and changed under one lock, since the timer
+                // and a report event may both get here at once.
+                lock (liJobQueue)
                 {
-                    string strJobID = liJobQueue[0];
-
-                    // Only one index run may be active at a time. The single-job path and both
-                    // full-index methods share resultAnalyticsJobStatus as that gate.
-                    if (resultAnalyticsJobStatus != JobStatus.CurrentlyInProcess)
+                    if (liJobQueue.Count > 0)
                     {
-                        string strJobPath = Path.Combine(CommonLogic.Instance.GetDefaultReportPath(), strJobID);
-                        string strIndexPath = CommonLogic.Instance.GetResultAnalyticsIndexLocation();
-                        Indexer ObjIndexer = new Indexer(strJobPath, strIndexPath);
+                        string strJobID = liJobQueue[0];
 
-                        resultAnalyticsJobStatus = JobStatus.CurrentlyInProcess;
-                        ThreadPool.QueueUserWorkItem(ObjIndexer.IndexAuroraReports, 
-                            new CustomCancellationToken(false));
-                        // A job leaves the queue only after its indexing work has been queued. If
-                        // an index run is already going, the job stays at the head and is picked
-                        // up on a later timer tick or report event, once
-                        // Program_ReportParseComplete sets the status back to NotRunning.
-                        liJobQueue.RemoveAt(0);
+                        // Only one index run may be active at a time. The single-job path and both
+                        // full-index methods share resultAnalyticsJobStatus as that gate.
+                        if (resultAnalyticsJobStatus != JobStatus.CurrentlyInProcess)
+                        {
+                            string strJobPath = Path.Combine(CommonLogic.Instance.GetDefaultReportPath(), strJobID);
+                            string strIndexPath = CommonLogic.Instance.GetResultAnalyticsIndexLocation();
+                            Indexer ObjIndexer = new Indexer(strJobPath, strIndexPath);
+
+                            resultAnalyticsJobStatus = JobStatus.CurrentlyInProcess;
+                            ThreadPool.QueueUserWorkItem(ObjIndexer.IndexAuroraReports, 
+                                new CustomCancellationToken(false));
+                            // A job leaves the queue only after its indexing work has been queued. If
+                            // an index run is already going, the job stays at the head and is picked
+                            // up on a later timer tick or report event, once
+                            // Program_ReportParseComplete sets the status back to NotRunning.
+                            liJobQueue.RemoveAt(0);
+                        }
                     }
                 }
             }
