@@ -147,6 +147,19 @@ namespace IXMEBEX.Aurora.MasterController.Wcf
             multilanguageuiService = new ServiceHost(typeof(MultiLanguageUIService));
             profileService = new ServiceHost(typeof(ProfileService));
             vuService = new ServiceHost(typeof(VUService));
+            // The job lists' item limit is set before the host opens, which applies its behaviors.
+            OperationDescription opDes = jobService.Description.Endpoints[0].Contract.Operations.Find("GetOlderJobs");
+            DataContractSerializerOperationBehavior dataContractBehavior =
+                opDes.Behaviors.Find<DataContractSerializerOperationBehavior>();
+            if (dataContractBehavior != null) // Mono's operations carry no DataContractSerializerOperationBehavior
+                dataContractBehavior.MaxItemsInObjectGraph = 250000;
+
+            opDes = jobService.Description.Endpoints[0].Contract.Operations.Find("GetJobs");
+            dataContractBehavior =
+                opDes.Behaviors.Find<DataContractSerializerOperationBehavior>();
+            if (dataContractBehavior != null) // Mono's operations carry no DataContractSerializerOperationBehavior
+                dataContractBehavior.MaxItemsInObjectGraph = 250000;
+
             commonService.Open();
             userService.Open();
             jobService.Open();
@@ -181,18 +194,6 @@ namespace IXMEBEX.Aurora.MasterController.Wcf
             DoBackGroundProcess();
             ResultComparisonWorker resultComparisonWorker = ResultComparisonWorker.Instance;
             resultComparisonWorker.RestartUnCompletedJobs();
-
-            OperationDescription opDes = jobService.Description.Endpoints[0].Contract.Operations.Find("GetOlderJobs");
-            DataContractSerializerOperationBehavior dataContractBehavior =
-                opDes.Behaviors.Find<DataContractSerializerOperationBehavior>();
-            if (dataContractBehavior != null) // Mono's operations carry no DataContractSerializerOperationBehavior
-                dataContractBehavior.MaxItemsInObjectGraph = 250000;
-
-            opDes = jobService.Description.Endpoints[0].Contract.Operations.Find("GetJobs");
-            dataContractBehavior =
-                opDes.Behaviors.Find<DataContractSerializerOperationBehavior>();
-            if (dataContractBehavior != null) // Mono's operations carry no DataContractSerializerOperationBehavior
-                dataContractBehavior.MaxItemsInObjectGraph = 250000;
 
             try
             {

@@ -829,16 +829,18 @@ namespace IXMEBEX.Aurora.MasterController.Wcf.Implementation
 					throw new Exception("Provided template does not contain [Name] field or [Name] field is empty.");
 				}
 
-				// The result of the save is ignored, so true is returned even if the save was
-				// logged as failed (-1) or returned 0. An existing template with the same name is
-				// not checked for.
-				this.SaveXmlTemplate(name,
+				// A save that was logged as failed (-1) or returned no id (0) throws. An existing
+				// template with the same name is not checked for.
+				if (this.SaveXmlTemplateGetNewTID(name,
 											Convert.ToByte(true),
 											DateTime.Now,
 											String.Empty,
 											String.Empty,
 											TemplateXml,
-											userId);
+											userId) <= 0)
+				{
+					throw new Exception("The template " + name + " could not be saved.");
+				}
 
 				return true;
 			}
@@ -870,11 +872,14 @@ namespace IXMEBEX.Aurora.MasterController.Wcf.Implementation
 					throw new Exception("Provided template does not contain [Name] field or [Name] field is empty.");
 				}
 
-				// As with templates, the new profile id is not checked.
-				SaveXmlProfile(name,
+				// As with templates, a save that gives no profile id throws.
+				if (SaveXmlProfile(name,
 					Convert.ToByte(true),
 					ProfileType,
-					TemplateXml);
+					TemplateXml) <= 0)
+				{
+					throw new Exception("The profile " + name + " could not be saved.");
+				}
 
 				return true;
 			}
