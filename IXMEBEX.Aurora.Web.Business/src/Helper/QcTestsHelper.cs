@@ -41,15 +41,13 @@ namespace IXMEBEX.Aurora.Web.Business.Helper
             return categories;
         }
 
-        public List<Item> GetItems(int categoryId)
+        public List<Item> GetItems(int categoryId, int profileId)
         {
             List<Item> items = new List<Item>();
             DataSet ds = null;
             // Unlike categories, this assumes the DataSet and its first table exist.
             ds = qcTestsProcess.GetItems(categoryId);// by default items for particular profile are displayed
-            // Item-level saved roll values are always read from profile 1, whatever profile the
-            // caller is working on.
-            int profileId = 1;
+            // Item-level saved roll values are read from the profile the caller is working on.
             foreach (DataRow row in ds.Tables[0].Rows)
             {
                 // Tests excluded by the template validator are dropped before any profile lookup.

@@ -193,9 +193,9 @@ namespace IXMEBEX.Aurora.Web.Business.Presenter
             {
                 ddl.Items.Clear();
                 ddl.DataSource = hfSortContracts;
-                ddl.DataBind();
                 ddl.DataValueField = "Id";
                 ddl.DataTextField = "Name";
+                ddl.DataBind();
             }
             catch (Exception)
             {
@@ -213,10 +213,10 @@ namespace IXMEBEX.Aurora.Web.Business.Presenter
             {
                 ddl.Items.Clear();
                 ddl.DataSource = hfPrioritytContracts;
-                ddl.DataBind();
-                ddl.SelectedIndex = ddl.Items.Count - 1;
                 ddl.DataValueField = "Id";
                 ddl.DataTextField = "Name";
+                ddl.DataBind();
+                ddl.SelectedIndex = ddl.Items.Count - 1;
             }
             catch (Exception)
             {

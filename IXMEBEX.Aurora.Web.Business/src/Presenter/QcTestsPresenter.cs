@@ -50,7 +50,7 @@ namespace IXMEBEX.Aurora.Web.Business.Presenter
         public List<Item> GetItems(int categoryId, int profileId)
         {
             List<Item> items = new List<Item>();
-            foreach (Item item in qcTestsHelper.GetItems(categoryId))
+            foreach (Item item in qcTestsHelper.GetItems(categoryId, profileId))
             {
                 // Tests are sorted by DisplayOrder and then by TestId, so tests with the same
                 // display order still come out in a fixed sequence.
@@ -418,7 +418,7 @@ namespace IXMEBEX.Aurora.Web.Business.Presenter
         public List<Item> GetItemsByTestId(int categoryId, int testId, int profileId)
         {
             List<Item> itemList = new List<Item>();
-            foreach (Item item in qcTestsHelper.GetItems(categoryId).FindAll(p => p.ItemID == testId))
+            foreach (Item item in qcTestsHelper.GetItems(categoryId, profileId).FindAll(p => p.ItemID == testId))
             {
                 item.TestList = GetItemTests(item.ItemID, profileId);
                 itemList.Add(item);

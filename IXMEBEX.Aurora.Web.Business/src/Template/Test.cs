@@ -1,3 +1,4 @@
+using System;
 using System.Collections.Generic;
 
 namespace IXMEBEX.Aurora.Web.Business.Template
@@ -6,6 +7,7 @@ namespace IXMEBEX.Aurora.Web.Business.Template
     /// Describes one quality-control check in a profile template. The class only holds values and
     /// runs no validation, so any rules on the check live wherever it is filled or read.
     /// </summary>
+    [Serializable]
     public class Test
     {
         private int testId;

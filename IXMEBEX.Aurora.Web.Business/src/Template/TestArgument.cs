@@ -7,6 +7,7 @@ namespace IXMEBEX.Aurora.Web.Business.Template
     /// One input argument of a check: where it is written (XmlName), how it is shown (Label,
     /// UIType) and how it is checked (ValidExpression, ErrorMessage).
     /// </summary>
+    [Serializable]
     public class TestArgument
     {
         private int testArgId;

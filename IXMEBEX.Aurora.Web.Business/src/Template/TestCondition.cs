@@ -1,3 +1,4 @@
+using System;
 using System.Collections.Generic;
 
 namespace IXMEBEX.Aurora.Web.Business.Template
@@ -6,6 +7,7 @@ namespace IXMEBEX.Aurora.Web.Business.Template
     /// One condition attached to a check, with the same naming, validation and separator fields as
     /// TestArgument plus a hide flag.
     /// </summary>
+    [Serializable]
     public class TestCondition
     {
         private int conditionId;
