@@ -625,9 +625,9 @@ namespace Aurora.Tests
         public void FtpCredentialsAreSavedReadAndDeletedByTheAdministratorOnly()
         {
             CookieContainer admin = Administrator();
-            string path = "{\"path\":\"ftp://127.0.0.1/web-" + Guid.NewGuid().ToString("N").Substring(0, 8) + "/\",\"userName\":\"qc\",\"password\":\"secret\"";
-            Assert.Equal("{\"d\":null}", PageMethod("Settings.aspx", "SaveFtpFilePathCredentials", "{\"id\":0," + path.Substring(1) + "}"));
-            string id = Regex.Match(PageMethod("Settings.aspx", "SaveFtpFilePathCredentials", "{\"id\":0," + path.Substring(1) + "}", admin), "\"d\":\"(\\d+)\"").Groups[1].Value;
+            string credential = "{\"id\":0,\"path\":\"ftp://127.0.0.1/web-" + Guid.NewGuid().ToString("N").Substring(0, 8) + "/\",\"userName\":\"qc\",\"password\":\"secret\"}";
+            Assert.Equal("{\"d\":null}", PageMethod("Settings.aspx", "SaveFtpFilePathCredentials", credential));
+            string id = Regex.Match(PageMethod("Settings.aspx", "SaveFtpFilePathCredentials", credential, admin), "\"d\":\"(\\d+)\"").Groups[1].Value;
             try
             {
                 Assert.Equal("{\"d\":null}", PageMethod("Settings.aspx", "GetFtpFilePathCredentials", "{\"id\":" + id + "}"));
