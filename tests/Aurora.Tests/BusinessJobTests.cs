@@ -387,10 +387,12 @@ namespace Aurora.Tests
             string set = "set-" + Guid.NewGuid().ToString("N").Substring(0, 8);
             string jobName = "job-" + Guid.NewGuid().ToString("N").Substring(0, 8);
             string media = MediaFile("ceri" + Guid.NewGuid().ToString("N").Substring(0, 6) + ".wav");
+            string second = MediaFile("ceri" + Guid.NewGuid().ToString("N").Substring(0, 6) + ".wav");
             string error;
             long setId, fileId;
             Assert.Equal(0, CeriTalkLogic.Instance.CreateMediaSet(set, out setId, out error));
             Assert.Equal(0, CeriTalkLogic.Instance.AddMediaFilesToMediaSet(setId, media, out fileId, out error));
+            Assert.Equal(0, CeriTalkLogic.Instance.AddMediaFilesToMediaSet(setId, second, out fileId, out error));
             Assert.Contains(set, CeriTalkLogic.Instance.GetMediaSets().GetMediaSetsResponse1);
 
             Assert.True(CeriTalkLogic.Instance.CreateJob(jobName, set, template, null, null, null));
@@ -401,6 +403,8 @@ namespace Aurora.Tests
                 Assert.Equal(Path.GetFileName(media), job.ContainerName);
                 GetJobStatusResponse status = CeriTalkLogic.Instance.GetJobStatus(jobName);
                 Assert.Equal(jobStatusType.waiting, status.status);
+                // Each file of the set is its own job: a file's status is that of the file its URL names.
+                Assert.Equal(Path.GetFileName(second), CeriTalkLogic.Instance.GetMediaFileStatus(jobName, second).name);
                 Assert.Contains(CeriTalkLogic.Instance.GetIxtavikJobNames(null, null, null).Cast<string>(), n => n == jobName);
                 // A second job on the same media set is refused.
                 Assert.ThrowsAny<Exception>(() => CeriTalkLogic.Instance.CreateJob(jobName + "b", set, template, null, null, null));
@@ -408,6 +412,10 @@ namespace Aurora.Tests
             finally
             {
                 string message = string.Empty;
+                using (var connection = TestDatabase.Open())
+                {
+                    JobLogic.Instance.DeleteJobOnAnyState(Convert.ToInt64(TestDatabase.Scalar(connection, "SELECT AuroraJobId FROM tbl_MediaFile WHERE FileURL = @p0", second)), ref message);
+                }
                 CeriTalkLogic.Instance.ControlJob(auroraJobId, jobName, "delete", out message);
                 CeriTalkLogic.Instance.deleteMediaSetByName(set, out message);
                 ProfileTemplateLogic.Instance.DeleteTemplateAndTemplateBranches(templateId, ref message);

@@ -193,20 +193,23 @@ namespace Aurora.Tests
             }
         }
 
-        [Fact]
-        public void AHotFolderJobDoneOnAUnitIsBoundForItsFoldersSuccessPath()
+        [Theory]
+        [InlineData("passed", false)]
+        // The template's move folders, when it has none, move nothing.
+        [InlineData("", true)]
+        public void AHotFolderJobDoneOnAUnitIsBoundForItsFoldersSuccessPath(string successFolder, bool useTemplateMoveLocation)
         {
             string template = "Hot unit tpl " + Guid.NewGuid().ToString("N").Substring(0, 8);
             int templateId = BusinessJobTests.SaveTemplate(template);
-            string watched = Directory.CreateDirectory(Path.Combine(unit.Folder, "hot")).FullName;
-            string passed = Path.Combine(unit.Folder, "passed");
+            string watched = Directory.CreateDirectory(Path.Combine(unit.Folder, "hot" + successFolder)).FullName;
+            string passed = successFolder == "" ? "" : Path.Combine(unit.Folder, successFolder);
             string error = string.Empty;
             // The master's container folder: a hot-folder job's xJCF response goes to its
             // xJCF/Complete, made when the master starts (xJCFProcessor.Start).
             TestDatabase.SetAppSetting("DefaultContainerPath", Path.Combine(unit.Folder, "containers"));
             Directory.CreateDirectory(xJCFProcessor.CompletedPath);
             long hotFolderId = 0;
-            JobLogic.Instance.SaveHotFolder(ref hotFolderId, 1, watched, templateId, passed, Path.Combine(unit.Folder, "failed"), 1, false, 0, 9, false, false, true, "", "", false, ref error);
+            JobLogic.Instance.SaveHotFolder(ref hotFolderId, 1, watched, templateId, passed, Path.Combine(unit.Folder, "failed"), 1, false, 0, 9, useTemplateMoveLocation, false, true, "", "", false, ref error);
             File.Copy(BusinessJobTests.MediaFile("hotunit.wav"), Path.Combine(watched, "hotunit.wav"));
             SlaveEntity slave = Connect();
             SlaveConnection.slaveDictionary[slave.Id] = slave;
@@ -224,7 +227,8 @@ namespace Aurora.Tests
                 using (var connection = TestDatabase.Open())
                 {
                     Assert.Equal("Processed", TestDatabase.Scalar(connection, "SELECT Status FROM tbl_HotFolderItem WHERE JobId = @p0", jobId));
-                    Assert.StartsWith(passed, (string)TestDatabase.Scalar(connection, "SELECT NewLocation FROM tbl_HotFolderItem WHERE JobId = @p0", jobId));
+                    string location = (string)TestDatabase.Scalar(connection, "SELECT NewLocation FROM tbl_HotFolderItem WHERE JobId = @p0", jobId);
+                    Assert.True(passed == "" ? location == "" : location.StartsWith(passed), location);
                 }
             }
             finally

@@ -2587,7 +2587,8 @@ namespace IXMEBEX.Aurora.MasterController.Business.Entity
                                     {
                                         destinationFilePath = destinationFilePath.EndsWith("/") ? destinationFilePath : destinationFilePath + "/";
                                     }
-                                    else
+                                    // No destination stays empty, so nothing is moved below.
+                                    else if (!string.IsNullOrEmpty(destinationFilePath))
                                     {
                                         destinationFilePath = destinationFilePath.EndsWith("\\") ? destinationFilePath : destinationFilePath + "\\";
                                     }
@@ -2598,7 +2599,7 @@ namespace IXMEBEX.Aurora.MasterController.Business.Entity
                                             AuroraPath.CheckAndCreateDirectory(destinationFilePath);
                                         }
 
-                                        string contentPath = destinationFilePath + "\\" + fileName + "." + jobId;
+                                        string contentPath = destinationFilePath + fileName + "." + jobId;
                                         if (Http.IsHttp(destinationFilePath))
                                         {
                                             contentPath = destinationFilePath + fileName + "." + jobId;

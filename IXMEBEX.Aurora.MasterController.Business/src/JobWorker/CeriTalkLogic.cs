@@ -607,8 +607,8 @@ namespace IXMEBEX.Aurora.MasterController.Business.JobWorker
         /// <returns></returns>
         public GetMediaFileStatusResponse GetMediaFileStatus(string jobName, string url)
         {
-            // Reports a single file status for the job. The URL argument does not select a row;
-            // the job's first row supplies name, path and size.
+            // Reports the status of the job's file that the URL names; when no file of the job has
+            // that URL, the job's first file.
             GetMediaFileStatusResponse fileStatus = new GetMediaFileStatusResponse();
             int errorCount = 0;
             int warningCount = 0;
@@ -624,7 +624,7 @@ namespace IXMEBEX.Aurora.MasterController.Business.JobWorker
                 if (jobStatusDataSet != null && jobStatusDataSet.Tables.Count > 0 && jobStatusDataSet.Tables[0].Rows.Count > 0)
                 {
                     fileStatus.name = jobName;
-                    DataRow jobRow = jobStatusDataSet.Tables[0].Rows[0];
+                    DataRow jobRow = jobStatusDataSet.Tables[0].Rows.Cast<DataRow>().FirstOrDefault(r => r["FileURL"].ToString() == url) ?? jobStatusDataSet.Tables[0].Rows[0];
                     string auroraJobID = jobRow["lJobId"].ToString();
                     if (CommonUtility.checkStringValue(auroraJobID))
                     {

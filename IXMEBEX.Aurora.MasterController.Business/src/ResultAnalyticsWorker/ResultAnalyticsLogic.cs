@@ -199,6 +199,14 @@ namespace IXMEBEX.Aurora.MasterController.Business.ResultAnalyticsWorker
                 string strJobPath = CommonLogic.Instance.GetDefaultReportPath();
                 string strIndexPath = CommonLogic.Instance.GetResultAnalyticsIndexLocation();
 
+                // The full index takes the shared gate under the queue's lock, as a single-job run
+                // does, and is refused while another index run is active.
+                lock (liJobQueue)
+                {
+                    if (resultAnalyticsJobStatus == JobStatus.CurrentlyInProcess) return false;
+                    resultAnalyticsJobStatus = JobStatus.CurrentlyInProcess;
+                }
+
                 progressStatus = new ResultAnalyticsContract
                 {
                     LastScannedDateTime = DateTime.Now,
@@ -217,8 +225,6 @@ namespace IXMEBEX.Aurora.MasterController.Business.ResultAnalyticsWorker
                 ThreadPool.QueueUserWorkItem(ObjIndexer.IndexAuroraReports, 
                     new CustomCancellationToken(false));
 
-                // The status is set to Running only after the work is queued. A single-job event
-                // arriving in between could still start its own run.
                 resultAnalyticsJobStatus = JobStatus.CurrentlyInProcess;
                 CommonLogic.Instance.SetResultAnalyticsIndexOperationStatus(
                     Routines.ToDescription<JobStatus>(resultAnalyticsJobStatus));
@@ -241,6 +247,14 @@ namespace IXMEBEX.Aurora.MasterController.Business.ResultAnalyticsWorker
             {
                 string strJobPath = CommonLogic.Instance.GetDefaultReportPath();
                 string strIndexPath = CommonLogic.Instance.GetResultAnalyticsIndexLocation();
+
+                // The full index takes the shared gate under the queue's lock, as a single-job run
+                // does, and is refused while another index run is active.
+                lock (liJobQueue)
+                {
+                    if (resultAnalyticsJobStatus == JobStatus.CurrentlyInProcess) return false;
+                    resultAnalyticsJobStatus = JobStatus.CurrentlyInProcess;
+                }
 
                 progressStatus = new ResultAnalyticsContract
                 {

@@ -79,12 +79,13 @@ namespace IXMEBEX.Aurora.MasterController.Data.JobProvider
 
         /// <summary>
         /// The Aurora jobs of the API job's media files: lJobId, lErrorCount, lWarningCount,
-        /// JobPriority, dProcessStart, lJobStatusId, tContainerName, tContainerPath, bIsOnHold.
+        /// JobPriority, dProcessStart, lJobStatusId, tContainerName, tContainerPath, bIsOnHold, and
+        /// the media file's FileURL.
         /// </summary>
         public DataSet GetJobStatusInformation(string ixtavikJobName)
         {
             return SqlHelper.ExecuteDataSet(
-                "SELECT j.lJobId, j.lErrorCount, j.lWarningCount, j.JobPriority, j.dProcessStart, j.lJobStatusId, j.tContainerName, j.tContainerPath, j.bIsOnHold " +
+                "SELECT j.lJobId, j.lErrorCount, j.lWarningCount, j.JobPriority, j.dProcessStart, j.lJobStatusId, j.tContainerName, j.tContainerPath, j.bIsOnHold, f.FileURL " +
                 "FROM tbl_IxtavikJob x JOIN tbl_MediaFile f ON f.MediaSetId = x.MediaSetId JOIN tbl_JobInfo j ON j.lJobId = f.AuroraJobId WHERE x.Name = @name ORDER BY f.Id",
                 SqlHelper.P("@name", ixtavikJobName));
         }
