@@ -262,9 +262,12 @@ namespace IXMEBEX.Aurora.MasterController.Wcf.Implementation
 
 		public string SaveXmlTemplate(string templateName, byte flag, DateTime time, string sDate, string eDate, string xml, int userId)
 		{
-			// The new id is dropped, so callers can't tell success from failure. The saved XML is
+			// A save that gives no template id throws, as ImportTemplate does. The saved XML is
 			// returned unchanged.
-			SaveXmlTemplateGetNewTID(templateName, flag, time, sDate, eDate, xml, userId);
+			if (SaveXmlTemplateGetNewTID(templateName, flag, time, sDate, eDate, xml, userId) <= 0)
+			{
+				throw new Exception("The template " + templateName + " could not be saved.");
+			}
 			return xml;
 		}
 
