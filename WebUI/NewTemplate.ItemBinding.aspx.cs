@@ -132,6 +132,7 @@ public partial class NewTemplate : System.Web.UI.Page
 
             item.NavigateUrl = "javascript:CategoryMenuitemClicked('" + 
                 itemCategory.CategoryID.ToString() + "');";
+            categoryMenu.Items.Add(item);
         }
     }
 

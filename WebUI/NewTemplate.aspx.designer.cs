@@ -19,6 +19,7 @@ public partial class NewTemplate
     protected System.Web.UI.WebControls.HiddenField hfIsNewTemplate;
     protected System.Web.UI.WebControls.HiddenField hfIsPageRefreshed;
     protected System.Web.UI.WebControls.HiddenField hfMenuCategory;
+    protected System.Web.UI.WebControls.Menu categoryMenu;
     protected System.Web.UI.WebControls.HiddenField hfSelectedTests;
     protected System.Web.UI.WebControls.PlaceHolder phCustomError;
     protected System.Web.UI.WebControls.DropDownList ddlAC3CRCDefaults;

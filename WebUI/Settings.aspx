@@ -138,8 +138,6 @@
                             <asp:TextBox ID="txtFooterUserName" runat="server" />
                             <asp:RequiredFieldValidator ID="reqFooterUserName" runat="server" ControlToValidate="txtFooterUserName" ErrorMessage="Enter user name" ValidationGroup="UserFooter" />
                             <asp:CustomValidator ID="cusValTxtFooterUsername" runat="server" ControlToValidate="txtFooterUserName" ErrorMessage="Invalid user name" OnServerValidate="Username_ServerValidate" ValidationGroup="UserFooter" />
-                            <asp:CustomValidator ID="cusValTxtUsername" runat="server" ControlToValidate="txtFooterUserName" ErrorMessage="Invalid user name" OnServerValidate="Username_ServerValidate" ValidationGroup="UserFooter" />
-                            <asp:RequiredFieldValidator ID="reqtxtEmptyUserName" runat="server" ControlToValidate="txtFooterUserName" ErrorMessage="Enter user name" ValidationGroup="UserEmpty" />
                         </FooterTemplate>
                     </asp:TemplateField>
                     <asp:TemplateField HeaderText="First name">
@@ -158,7 +156,6 @@
                         <FooterTemplate>
                             <asp:TextBox ID="txtFooterEmail" runat="server" />
                             <asp:RequiredFieldValidator ID="reqFooterEmail" runat="server" ControlToValidate="txtFooterEmail" ErrorMessage="Enter e-mail" ValidationGroup="UserFooter" />
-                            <asp:RequiredFieldValidator ID="reqtxtEmptyEmail" runat="server" ControlToValidate="txtFooterEmail" ErrorMessage="Enter e-mail" ValidationGroup="UserEmpty" />
                         </FooterTemplate>
                     </asp:TemplateField>
                     <asp:TemplateField HeaderText="Password">
@@ -197,14 +194,17 @@
                 </Columns>
                 <EmptyDataTemplate>
                     <asp:TextBox ID="txtEmptyUserName" runat="server" />
+                    <asp:RequiredFieldValidator ID="reqtxtEmptyUserName" runat="server" ControlToValidate="txtEmptyUserName" ErrorMessage="Enter user name" ValidationGroup="UserEmpty" />
+                    <asp:CustomValidator ID="cusValTxtUsername" runat="server" ControlToValidate="txtEmptyUserName" ErrorMessage="Invalid user name" OnServerValidate="Username_ServerValidate" ValidationGroup="UserEmpty" />
                     <asp:TextBox ID="txtEmptyFirstName" runat="server" />
                     <asp:TextBox ID="txtEmptyLastName" runat="server" />
                     <asp:TextBox ID="txtEmptyEmail" runat="server" />
+                    <asp:RequiredFieldValidator ID="reqtxtEmptyEmail" runat="server" ControlToValidate="txtEmptyEmail" ErrorMessage="Enter e-mail" ValidationGroup="UserEmpty" />
                     <asp:TextBox ID="txtEmptyPassword" runat="server" TextMode="Password" />
                     <asp:DropDownList ID="ddlEmptyUserType" runat="server" />
                     <asp:DropDownList ID="ddlEmptyNotificationType" runat="server" />
                     <asp:RadioButtonList ID="rblEmptyAttachPDFActive" runat="server"><asp:ListItem Value="1">Yes</asp:ListItem><asp:ListItem Value="0" Selected="True">No</asp:ListItem></asp:RadioButtonList>
-                    <asp:ImageButton ID="btnUserAddInner" runat="server" ImageUrl="images/add.png" AlternateText="Add" OnClick="btnUserAddInner_Click" />
+                    <asp:ImageButton ID="btnUserAddInner" runat="server" ImageUrl="images/add.png" AlternateText="Add" OnClick="btnUserAddInner_Click" ValidationGroup="UserEmpty" />
                 </EmptyDataTemplate>
             </asp:GridView>
         </ContentTemplate>

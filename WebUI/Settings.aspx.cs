@@ -1835,7 +1835,7 @@ public partial class Settings : System.Web.UI.Page
             _userMessage = string.Empty;
             grdViewUser.Caption = string.Empty;
 
-            CustomValidator cusValTxtUsername = (CustomValidator)grdViewUser.FooterRow.FindControl("cusValTxtUsername");
+            CustomValidator cusValTxtUsername = (CustomValidator)((ImageButton)sender).NamingContainer.FindControl("cusValTxtUsername");
             if (!cusValTxtUsername.IsValid) return;
 
             long lUserId;
@@ -1864,7 +1864,7 @@ public partial class Settings : System.Web.UI.Page
                 if (-1 < _userMessage.IndexOf("email", StringComparison.InvariantCultureIgnoreCase))
                 {
                     txtEmail.Text = string.Empty;
-                    RequiredFieldValidator reqtxtEmptyEmail = (RequiredFieldValidator)grdViewUser.FooterRow.FindControl("reqtxtEmptyEmail");
+                    RequiredFieldValidator reqtxtEmptyEmail = (RequiredFieldValidator)((ImageButton)sender).NamingContainer.FindControl("reqtxtEmptyEmail");
                     reqtxtEmptyEmail.ErrorMessage = _userMessage;
                     txtEmail.BackColor = Color.Khaki;
                 }
@@ -1872,7 +1872,7 @@ public partial class Settings : System.Web.UI.Page
                 if (-1 < _userMessage.IndexOf("user", StringComparison.InvariantCultureIgnoreCase))
                 {
                     txtUserName.Text = string.Empty;
-                    RequiredFieldValidator reqtxtEmptyUserName = (RequiredFieldValidator)grdViewUser.FooterRow.FindControl("reqtxtEmptyUserName");
+                    RequiredFieldValidator reqtxtEmptyUserName = (RequiredFieldValidator)((ImageButton)sender).NamingContainer.FindControl("reqtxtEmptyUserName");
                     reqtxtEmptyUserName.ErrorMessage = _userMessage;
                     txtUserName.BackColor = Color.Khaki;
                 }
@@ -1928,7 +1928,7 @@ public partial class Settings : System.Web.UI.Page
             }
             else
             {
-                keyValue = extensionUC.Path(((LinkButton)sender).NamingContainer.FindControl("c_customResutlsXSLFilePath") as UserControl_ServerFileSelector);
+                keyValue = extensionUC.Path(((LinkButton)sender).NamingContainer.FindControl("c_customResutlsXSLFilePath") as UserControl_FileSelector);
             }
             
             objCR.AddItem(newKeyName, keyValue, isActive, ref _result);
@@ -4047,6 +4047,9 @@ public partial class Settings : System.Web.UI.Page
         UserPresenter up = new UserPresenter();
         LDAPImportResponce rsp;
         rsp = up.LDAPImport(ldapLoginDN.Text, ldapPassword.Text);
+        // Kept for the page's later loads, which show the users that need a decision.
+        this.ViewState["ImportResponce"] = rsp;
+        ShowResults();
         if (rsp.Status == LDAPImportStatus.Successful)
         {
             ldapImportStatus.Text = "Import successful";

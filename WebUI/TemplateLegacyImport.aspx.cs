@@ -110,18 +110,22 @@ public partial class TemplateLegacyImport : System.Web.UI.Page
                 //QCTests Branch
                 string qcTestsBranch = string.Empty;
                 int profileQcTestsId = ImportBranchInternal(templateXml, ref status, ProfileType.QCTests, ref qcTestsBranch);
+                if (profileQcTestsId == 0) throw new Exception(status);
 
                 //Audio Report Branch
                 string audioReportBrnach = string.Empty;
                 int profileAudioReportId = ImportBranchInternal(templateXml, ref status, ProfileType.AudioLayoutReporting, ref audioReportBrnach);
+                if (profileAudioReportId == 0) throw new Exception(status);
 
                 //Default Branch
                 string defaultBranch = string.Empty;
                 int profileDefaultId = ImportBranchInternal(templateXml, ref status, ProfileType.DefaultConditions, ref defaultBranch);
+                if (profileDefaultId == 0) throw new Exception(status);
                 
                 //FileRead Branch
                 string fileReadBranch = string.Empty;
                 int profileFileReadId = ImportBranchInternal(templateXml, ref status, ProfileType.FileReadConditions, ref fileReadBranch);
+                if (profileFileReadId == 0) throw new Exception(status);
 
                 //Set branches into one template
                 string oTemplateXml = new AuroraProfile.Template.Template 

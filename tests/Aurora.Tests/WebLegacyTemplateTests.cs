@@ -229,13 +229,15 @@ namespace Aurora.Tests
 
         /// <summary>
         /// Export answers the form as an XML file named after the name box: the template's
-        /// defaults and a Setup for each added item only.
+        /// defaults and a Setup for each added item only. The form's category menu links each
+        /// category.
         /// </summary>
         [Fact]
         public void NewTemplateExportsTheFormAsAnXmlFile()
         {
             var cookies = LogIn();
             string page = WebSiteFixture.Body(site.Get("/NewTemplate.aspx", cookies));
+            Assert.Matches("href=\"javascript:CategoryMenuitemClicked\\(&#39;1&#39;\\);\">Video", page);
             var values = new Dictionary<string, string> { { "txtTemplateName", "Exported" }, { "btnExport", "Export" }, { ItemField(page, 3, "hfTestAdded"), "true" } };
             HttpWebResponse response = PostBack("/NewTemplate.aspx", cookies, page, values);
             string disposition = response.Headers["Content-Disposition"];

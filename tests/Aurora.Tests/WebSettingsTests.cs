@@ -7,6 +7,7 @@ using System.Net;
 using System.Net.Sockets;
 using System.Text.RegularExpressions;
 using System.Web;
+using IXMEBEX.Aurora.MasterController.Business.LDAPConnection;
 using IXMEBEX.Aurora.MasterController.Wcf.ServiceContracts;
 using MySqlConnector;
 using Xunit;
@@ -291,6 +292,80 @@ namespace Aurora.Tests
             finally
             {
                 Query("UPDATE tbl_Settings SET Value = '" + ((string)saved).Replace("'", "''") + "' WHERE Name = @name", "LDAPServer");
+            }
+        }
+
+        /// <summary>
+        /// LDAP import with the "choose" policy: the directory's new user is listed for a decision,
+        /// and the list still stands when the choice is saved.
+        /// </summary>
+        [Fact]
+        public void LdapImportListsTheNewUsersToChooseAndSavesTheChoice()
+        {
+            var users = IXMEBEX.Aurora.MasterController.Business.UserWorker.UserLogic.Instance;
+            var server = users.GetLDAPServer();
+            var search = users.GetLDAPSearchSettings();
+            string error = string.Empty;
+            using (var directory = new TestDirectory())
+            {
+                try
+                {
+                    users.SetLDAPServer(new LDAPServerSettings { Server = "127.0.0.1", Port = directory.Port, UseSSL = false });
+                    users.SetLDAPSearchSettings(new LDAPSearchSettings
+                    {
+                        SearchDN = TestDirectory.People, SearchTemplate = "objectClass=inetOrgPerson", UserName = "uid",
+                        FirstName = "givenName", LastName = "sn", Email = "mail", ImportPolicy = LDAPImportType.Choose
+                    });
+                    CookieContainer admin = Administrator();
+                    string page = WebSiteFixture.Body(PostBack("/Settings.aspx", admin, SettingsPage(admin), new Dictionary<string, string>
+                    {
+                        { "ldapLoginDN", TestDirectory.AdminDN }, { "ldapPassword", TestDirectory.AdminPassword }, { "ldapImport", "Import" }
+                    }, null));
+                    Assert.Contains("uid=jdoe," + TestDirectory.People, page);
+                    Assert.Contains("New User", page);
+
+                    PostBack("/Settings.aspx", admin, page, new Dictionary<string, string>
+                    {
+                        { "SelectAllLDAPUsersCheck", "on" }, { "ldapImportSave", "Save import" }
+                    }, null).Close();
+                    Assert.Contains(users.GetAllUsers(ref error), u => u.UserName == "jdoe");
+                }
+                finally
+                {
+                    var stored = users.GetAllUsers(ref error).FirstOrDefault(u => u.UserName == "jdoe");
+                    if (stored != null)
+                    {
+                        users.DeleteUser(stored.Id, ref error);
+                    }
+                    users.SetLDAPServer(server);
+                    users.SetLDAPSearchSettings(search);
+                }
+            }
+        }
+
+        /// <summary>
+        /// A custom results XSL added in the client file browser's mode keeps the path typed in
+        /// that browser's box.
+        /// </summary>
+        [Fact]
+        public void CustomXslIsAddedWithTheClientFileBrowsersPath()
+        {
+            string name = "xsl" + Guid.NewGuid().ToString("N").Substring(0, 8);
+            string mode = IXMEBEX.Aurora.MasterController.Business.CommonWorker.CommonLogic.Instance.GetBrowserControlMode();
+            try
+            {
+                IXMEBEX.Aurora.MasterController.Business.CommonWorker.CommonLogic.Instance.SetBrowserControlMode(1);
+                CookieContainer admin = Administrator();
+                PostBack("/Settings.aspx", admin, SettingsPage(admin), new Dictionary<string, string>
+                {
+                    { "txtCustomXSLName", name }, { "c_customResutlsXSLFilePath$tbPath", "/srv/xsl/" + name + ".xsl" }
+                }, "btnCustomXSLAdd").Close();
+                Assert.Equal("/srv/xsl/" + name + ".xsl", Query("SELECT FilePath FROM tbl_CustomResourceFiles WHERE Name = @name", name));
+            }
+            finally
+            {
+                Query("DELETE FROM tbl_CustomResourceFiles WHERE Name = @name", name);
+                IXMEBEX.Aurora.MasterController.Business.CommonWorker.CommonLogic.Instance.SetBrowserControlMode(int.Parse(mode));
             }
         }
 

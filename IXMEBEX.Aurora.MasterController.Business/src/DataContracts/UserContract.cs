@@ -1,3 +1,4 @@
+using System;
 using System.Runtime.Serialization;
 
 namespace IXMEBEX.Aurora.MasterController.Business.DataContracts
@@ -5,7 +6,7 @@ namespace IXMEBEX.Aurora.MasterController.Business.DataContracts
     /// <summary>
     /// User Contract
     /// </summary>
-    [DataContract(Namespace = "http://zalrotor.com/aurora/userservice/2015/01")]
+    [Serializable, DataContract(Namespace = "http://zalrotor.com/aurora/userservice/2015/01")]
     public class UserContract
     {
         private int id;

@@ -1,3 +1,4 @@
+using System;
 using System.Collections.Generic;
 using IXMEBEX.Aurora.MasterController.Business.DataContracts;
 
@@ -7,6 +8,7 @@ namespace IXMEBEX.Aurora.MasterController.Business.LDAPConnection
     /// Holds the outcome of an import attempt: an error, or the users sorted into import, conflict
     /// and update lists.
     /// </summary>
+    [Serializable]
     public class LDAPImportResponce
     {
         public LDAPImportStatus Status;

@@ -36,9 +36,12 @@ namespace IXMEBEX.Aurora.Web.Business.Presenter
 
        public static readonly List<Pair> InQItems = new List<Pair>();
        private static DataTable myTable = null;
-       private static long jobId1 = 0;
-       private static long jobId2 = 0;
-       private static long jobId3 = 0;
+       // The last seen ids are kept in the caller's session, so every user and session learns of
+       // each change.
+       private static long jobId1 { get { return LastSeenJobId("LastJobCompleted"); } set { System.Web.HttpContext.Current.Session["LastJobCompleted"] = value; } }
+       private static long jobId2 { get { return LastSeenJobId("LastJobAbortedByUser"); } set { System.Web.HttpContext.Current.Session["LastJobAbortedByUser"] = value; } }
+       private static long jobId3 { get { return LastSeenJobId("LastJobAbortedByApp"); } set { System.Web.HttpContext.Current.Session["LastJobAbortedByApp"] = value; } }
+       private static long LastSeenJobId(string name) { return Convert.ToInt64(System.Web.HttpContext.Current.Session[name]); }
         #region- Public Methods -
 
         /// <summary>
@@ -448,9 +451,9 @@ namespace IXMEBEX.Aurora.Web.Business.Presenter
             //Get Last Aborted job(due to error)
             long curJobId3 = JobProcess.Instance.GetLastJobAbortedByApp();
 
-            // The last seen ids live in static fields shared by all instances. A zero id means
-            // none and is ignored. The result is true when any of the three ids differs from the
-            // last seen one, and the new id is then stored.
+            // The last seen ids are the session's own. A zero id means none and is ignored. The
+            // result is true when any of the three ids differs from the last seen one, and the new
+            // id is then stored.
             if (curJobId1 != 0 && jobId1 != curJobId1)
             {
                 jobId1 = curJobId1;

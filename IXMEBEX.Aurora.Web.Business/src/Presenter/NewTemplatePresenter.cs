@@ -268,9 +268,8 @@ namespace IXMEBEX.Aurora.Web.Business.Presenter
             List<Test> lstTest = new List<Test>();
             TemplateContract oTemplateContract = new TemplateContract();
 
-            // Template id 1 is fixed here, so test selections, arguments and conditions always
-            // come from that template whatever the job is.
-            int templateId = 1;
+            // Test selections, arguments and conditions come from the job's template.
+            int templateId = (int)job.TemplateId;
 
             string start = string.Empty;
             string end = string.Empty;
@@ -282,9 +281,7 @@ namespace IXMEBEX.Aurora.Web.Business.Presenter
             doc.AppendChild(decl);
 
             XmlElement rootNode = doc.CreateElement("Template");
-            // The literal text "template.Name" is passed through here, not a template's name, so
-            // every generated document gets the same Name attribute.
-            rootNode.SetAttribute("Name", ReplaceSpecialCharacter("template.Name"));
+            rootNode.SetAttribute("Name", ReplaceSpecialCharacter(job.TemplateName));
             rootNode.SetAttribute("JobId", job.JobId.ToString());
             rootNode.SetAttribute("Priority", job.SortOrder.ToString());
             rootNode.SetAttribute("DateStarted", "");
