@@ -225,9 +225,8 @@ namespace IXMEBEX.Aurora.MasterController.Business.ResultAnalyticsWorker
                 ThreadPool.QueueUserWorkItem(ObjIndexer.IndexAuroraReports, 
                     new CustomCancellationToken(false));
 
-                resultAnalyticsJobStatus = JobStatus.CurrentlyInProcess;
                 CommonLogic.Instance.SetResultAnalyticsIndexOperationStatus(
-                    Routines.ToDescription<JobStatus>(resultAnalyticsJobStatus));
+                    Routines.ToDescription<JobStatus>(JobStatus.CurrentlyInProcess));
             }
             catch
             {
@@ -274,9 +273,8 @@ namespace IXMEBEX.Aurora.MasterController.Business.ResultAnalyticsWorker
                 ThreadPool.QueueUserWorkItem(ObjIndexer.CleanAndIndexAuroraReports, 
                     new CustomCancellationToken(false));
 
-                resultAnalyticsJobStatus = JobStatus.CurrentlyInProcess;
                 CommonLogic.Instance.SetResultAnalyticsIndexOperationStatus(
-                    Routines.ToDescription<JobStatus>(resultAnalyticsJobStatus));
+                    Routines.ToDescription<JobStatus>(JobStatus.CurrentlyInProcess));
             }
             catch
             {
