@@ -351,10 +351,11 @@ namespace Aurora.Tests
         public void CustomXslIsAddedWithTheClientFileBrowsersPath()
         {
             string name = "xsl" + Guid.NewGuid().ToString("N").Substring(0, 8);
-            string mode = IXMEBEX.Aurora.MasterController.Business.CommonWorker.CommonLogic.Instance.GetBrowserControlMode();
+            var common = IXMEBEX.Aurora.MasterController.Business.CommonWorker.CommonLogic.Instance;
+            string mode = common.GetBrowserControlMode();
             try
             {
-                IXMEBEX.Aurora.MasterController.Business.CommonWorker.CommonLogic.Instance.SetBrowserControlMode(1);
+                common.SetBrowserControlMode(1);
                 CookieContainer admin = Administrator();
                 PostBack("/Settings.aspx", admin, SettingsPage(admin), new Dictionary<string, string>
                 {
@@ -365,7 +366,7 @@ namespace Aurora.Tests
             finally
             {
                 Query("DELETE FROM tbl_CustomResourceFiles WHERE Name = @name", name);
-                IXMEBEX.Aurora.MasterController.Business.CommonWorker.CommonLogic.Instance.SetBrowserControlMode(int.Parse(mode));
+                common.SetBrowserControlMode(int.Parse(mode));
             }
         }
 
